@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class AndroidOnly : MonoBehaviour
+{
+	void Start ()
+    {
+	
+	}
+}

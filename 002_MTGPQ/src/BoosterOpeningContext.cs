@@ -1,0 +1,11 @@
+using UnityEngine;
+using Lorrorio.Unity.PresentationManager;
+using PRIDEREN.Controller;
+
+
+public class BoosterOpeningContext : PresentationStateContext {
+    [SerializeField]
+    private BoosterOpeningController _controller;
+
+    public BoosterOpeningController Controller { get { return _controller; } }
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+public class CardDebugView : MonoBehaviour 
+{
+	public Button DiscardButton;
+	public Button FillManaButton;
+}

@@ -1,0 +1,6 @@
+using Lorrorio.Unity.PresentationManager;
+
+public class CardScenePreview : PresentationStateContext
+{
+
+}

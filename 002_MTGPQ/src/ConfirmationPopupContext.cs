@@ -1,0 +1,12 @@
+using UnityEngine;
+using Lorrorio.Unity.PresentationManager;
+using PRIDEREN.View;
+
+public class ConfirmationPopupContext : ContextBase
+{
+    [SerializeField]
+    [PresentationStateContextField(0)]
+    private UGUIConfirmationPopupView _popupView;
+
+    public UGUIConfirmationPopupView PopupView{ get{ return _popupView; } }
+}

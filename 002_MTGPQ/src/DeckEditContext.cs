@@ -1,0 +1,17 @@
+using UnityEngine;
+using Lorrorio.Unity.PresentationManager;
+using PRIDEREN.Controller;
+
+public class DeckEditContext : PresentationStateContext {
+    [SerializeField]
+    [PresentationStateContextField(0)]
+    private GameObject _root;
+
+    [SerializeField]
+    private GameObject _contentRoot;
+
+    [SerializeField]
+    private DeckEditController _deckEditController;
+
+    public DeckEditController DeckEditController{ get{ return _deckEditController; } }
+}

@@ -1,0 +1,57 @@
+using Lorrorio.Unity.Flow;
+using Lorrorio.Unity.PresentationManager;
+using System.Collections.Generic;
+using UnityEngine.SceneManagement;
+
+public class GoToStoryModeFromGameTransition : PresentationTransitionImplementation
+{
+    private const string SceneName = "scene_loading";
+
+    private LoadingSceneController loadingView;
+
+    public override IEnumerator<FlowExecutionStatus> Init()
+    {
+        var status = new FlowExecutionStatus();
+
+        while (true)
+        {
+            yield return status.SetReady();
+
+            yield return status.SetWaitAsyncOperation(SceneManager.LoadSceneAsync(SceneName, LoadSceneMode.Additive));
+
+            loadingView = UnityEngine.Object.FindObjectOfType<LoadingSceneController>();
+            if (loadingView != null)
+            {
+                loadingView.DestroyOnSceneLoad = false;
+                loadingView.SetLoreText(true);
+            }
+
+            MTGPQ.ArtManager.ClearCache();
+            MTGPQ.ArtManager.Initialize();
+
+            yield return status.SetBreak();
+        }
+    }
+
+    public override IEnumerator<FlowExecutionStatus> Done()
+    {
+        var status = new FlowExecutionStatus();
+
+        while (true)
+        {
+            yield return status.SetReady();
+
+            if (loadingView != null)
+            {
+                yield return status.SetWaitFrame();
+
+                if (loadingView != null)
+                {
+                    UnityEngine.Object.Destroy(loadingView.gameObject);
+                }
+            }
+
+            yield return status.SetBreak();
+        }
+    }
+}

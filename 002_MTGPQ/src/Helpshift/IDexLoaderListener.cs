@@ -1,0 +1,7 @@
+namespace Helpshift
+{
+	public interface IDexLoaderListener
+	{
+		void onDexLoaded ();
+	}
+}

@@ -1,0 +1,11 @@
+namespace Helpshift
+{
+	public interface IHelpshiftCampaignsDelegate
+	{
+		void sessionBegan ();
+
+		void sessionEnded ();
+
+		void didReceiveUnreadMessagesCount (int count);
+	}
+}

@@ -1,0 +1,7 @@
+namespace Helpshift
+{
+	public interface IHelpshiftInboxPushNotificationDelegate
+	{
+		void OnInboxMessagePushNotificationClicked(string messageIdentifier);
+	}
+}

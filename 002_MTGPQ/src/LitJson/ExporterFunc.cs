@@ -1,0 +1,5 @@
+namespace LitJson
+{
+    internal delegate void ExporterFunc (object obj, JsonWriter writer);
+    public delegate void ExporterFunc<T> (T obj, JsonWriter writer);
+}

@@ -1,0 +1,10 @@
+namespace Lorrorio.ContentManager
+{
+	public enum BundleState
+	{
+		Initializing,
+		InProgress,
+		Failure,
+		Success
+	}
+}

@@ -1,0 +1,12 @@
+namespace Lorrorio.ContentManager
+{
+	using Backend;
+
+	public interface IContentServer
+	{
+		Backend.GenericResource<string> GetStaticFile(string filePath);
+		Backend.GenericResource<byte[]> GetStaticFileBytes(string filePath);
+
+		string URL { get; }
+	}
+}

@@ -1,0 +1,8 @@
+using System.Collections.Concurrent;
+
+namespace Lorrorio.EntityComponentSystem {
+	public class EntityManager {
+
+		public EntityManager() {}
+	}
+}

@@ -1,0 +1,8 @@
+namespace Lorrorio.Mixpanel
+{
+    public interface IMixpanelProperty
+    {
+        string GetPropertyValue();
+        object GetRawValue();
+    }
+}

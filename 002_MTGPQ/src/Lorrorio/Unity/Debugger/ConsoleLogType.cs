@@ -1,0 +1,14 @@
+namespace Lorrorio.Unity.Debugger
+{
+	public enum ConsoleLogType
+	{
+		Error,
+		Assert,
+		Warning,
+		Log,
+		Exception,
+		Info,
+		CommandInput,
+		CommandOutput
+	}
+}

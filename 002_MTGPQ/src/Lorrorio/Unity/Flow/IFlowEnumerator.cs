@@ -1,0 +1,10 @@
+using System.Collections.Generic; 
+using System.Collections;
+
+namespace Lorrorio.Unity.Flow
+{
+	public interface IFlowEnumerator : IEnumerator
+	{
+		bool IsResetable ();
+	}
+}

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+namespace Lorrorio.Unity.Flow
+{
+	public interface IFlowHost : IHost
+	{
+		IFlow Flow { get; }
+	}
+}

@@ -1,0 +1,8 @@
+namespace Lorrorio.Unity.PresentationManager
+{
+	public enum PresentationStateTriggerEvents
+	{
+		OnEnter,
+		OnExit
+	}
+}

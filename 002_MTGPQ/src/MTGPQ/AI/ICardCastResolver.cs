@@ -1,0 +1,7 @@
+namespace MTGPQ.AI
+{
+	public interface ICardCastResolver
+	{
+		bool Execute();
+	}
+}

@@ -1,0 +1,7 @@
+namespace MTGPQ.AI
+{
+	public interface IGemSwapResolver:IResolver
+	{
+		void ClearActionCache ();
+	}
+}

@@ -1,0 +1,9 @@
+namespace MTGPQ.AI
+{
+    public interface IResolver
+    {
+		string Name { get; }
+
+        bool Execute();
+    }
+}

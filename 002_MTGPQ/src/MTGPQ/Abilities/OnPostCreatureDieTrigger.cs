@@ -1,0 +1,92 @@
+using MTGPQ.Data;
+using System.Text;
+using MTGPQ.Model;
+using UnityEngine;
+using Newtonsoft.Json;
+using P31RestKit.Persistence;
+using P31RestKit.Persistence.Concurrency;
+using MTGPQ.Persistence;
+using MTGPQ.Persistence.NativeAPI;
+using DynamicDescription;
+using MTGPQ;
+using MTGPQ.View;
+
+namespace MTGPQ.Abilities
+{
+    [TriggerResolver(TriggerType.OnPostCreatureDie)]
+    public class OnPostCreatureDieTrigger : TriggerBase
+    {
+        #region Constructors
+        public OnPostCreatureDieTrigger()
+            : base()
+        {
+        }
+        #endregion
+
+        #region Public Methods
+        protected override bool CheckThis(AbilityEventData pAbilityEventData, AbilityData pAbilityData)
+        {
+            return true;
+        }
+
+        protected override bool CheckAny(AbilityEventData pAbilityEventData, AbilityData pAbilityData)
+        {
+            if (pAbilityData.Filter != null)
+            {
+                if (!ControllerMatchesFilter(pAbilityEventData.TriggerController, pAbilityEventData.SourceController, pAbilityData.Filter))
+                {
+                    return false;
+                }
+
+                if (pAbilityData.Filter.ExcludeSelf && pAbilityEventData.TriggerCard == pAbilityEventData.SourceCard)
+                {
+                    return false;
+                }
+
+                if (!CardMatchesFilter(pAbilityEventData.TriggerCard, pAbilityData.Filter, pAbilityEventData))
+                {
+                    return false;
+                }
+            }
+
+            return true;
+        }
+
+        protected override string GetDescriptionThis(CardData card, AbilityData abilityData)
+        {
+            StringBuilder sb = new StringBuilder();
+
+            sb.AppendFormat("When {0} dies a few frames ago,", card.Title);
+
+            if (abilityData.Conditions != null && abilityData.Conditions.Count > 0)
+            {
+                sb.AppendFormat(" {0},",
+                                    DescriptionGenerator.GetConditions(card, abilityData.Conditions));
+
+            }
+
+            return sb.ToString();
+        }
+
+        protected override string GetDescriptionAny(CardData card, AbilityData abilityData)
+        {
+            StringBuilder sb = new StringBuilder();
+
+            var filter = abilityData.Filter;
+            sb.AppendFormat("Whenever {0}",
+                DescriptionGenerator.GetSubject(filter, "card", false));
+
+            sb.AppendFormat(" died a few frames ago,");
+
+            if (abilityData.Conditions != null && abilityData.Conditions.Count > 0)
+            {
+                sb.AppendFormat(" {0},",
+                                    DescriptionGenerator.GetConditions(card, abilityData.Conditions));
+
+            }
+
+            return sb.ToString();
+        }
+        #endregion
+    }
+}

@@ -1,0 +1,9 @@
+namespace MTGPQ.BattleTest
+{
+	public enum BattlePlayTestEvents
+	{
+		OnRecordedInput,
+		OnFinishRecordedInputs,
+		OnInputExecuted,
+	}
+}

@@ -1,0 +1,9 @@
+namespace MTGPQ.Controller
+{
+	public enum PeriodFilter
+	{
+		Today,
+		Month,
+		Week
+	}
+}

@@ -1,0 +1,9 @@
+namespace MTGPQ.Data
+{
+	public enum ActionConsiderationType
+	{
+		Neutral = 0,
+		Friendly = 1,
+		Hostile = 2
+	}
+}

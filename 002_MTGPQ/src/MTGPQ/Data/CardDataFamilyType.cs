@@ -1,0 +1,9 @@
+namespace MTGPQ.Data
+{
+	public enum CardDataFamilyType
+	{
+		None,
+		Original,
+		FullArt,
+	}
+}

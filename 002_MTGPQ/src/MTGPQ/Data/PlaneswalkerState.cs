@@ -1,0 +1,11 @@
+namespace MTGPQ.Data
+{
+  public enum PlaneswalkerState
+  {
+    Ascend,
+    Hexproof,
+    PreventDamage,
+    Devotion,
+    ExperienceCounter,
+  }
+}

@@ -1,0 +1,9 @@
+namespace MTGPQ.Data
+{
+  public enum ProductGroupType
+  {
+    Default,
+    Fblthp,
+    Gingebrute,
+  }
+}

@@ -1,0 +1,8 @@
+namespace MTGPQ.Data
+{
+  public enum ProfileProgresssionType
+  {
+    Regular,
+    Migration
+  }
+}

@@ -1,0 +1,8 @@
+namespace MTGPQ.Data
+{
+  public enum PromotionType
+  {
+    Salvage,
+    BoosterCraftDiscount
+  }
+}

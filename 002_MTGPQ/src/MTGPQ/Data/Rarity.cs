@@ -1,0 +1,11 @@
+namespace MTGPQ.Data
+{
+  public enum Rarity
+  {
+    Common,
+    Uncommon,
+    Rare,
+    Mythic,
+    Masterpiece
+  }
+}

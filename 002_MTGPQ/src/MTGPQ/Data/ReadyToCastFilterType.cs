@@ -1,0 +1,9 @@
+namespace MTGPQ.Data
+{
+  public enum ReadyToCastFilterType
+  {
+    DoNotFilter,
+    ReadyToCast,
+    NotReadyToCast
+  }
+}

@@ -1,0 +1,9 @@
+namespace MTGPQ.Data
+{
+  public enum ReferralType
+  {
+    None,
+    Referrer,
+    Referree
+  }
+}

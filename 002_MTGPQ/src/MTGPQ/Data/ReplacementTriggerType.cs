@@ -1,0 +1,35 @@
+namespace MTGPQ.Data
+{
+  public enum ReplacementTriggerType
+  {
+    OnWouldDrawCard,
+    OnWouldGainLife,
+    OnWouldAttack,
+    OnWouldDealCombatDamage,
+    OnWouldStatic,
+    OnWouldActivate,
+    OnWouldEnterBattlefield,
+    OnWouldCastCard,
+    OnWouldMatch,
+    OnWouldBlock,
+    OnWouldBlocked,
+    OnWouldDie,
+    OnWouldUpKeep,
+    OnWouldDiscardCard,
+    OnWouldTakeDamage,
+    OnWouldEnterGraveyard,
+    OnWouldSacrificeCard,
+    OnWouldPreventDamage,
+    OnWouldEndStep,
+    OnWouldBeginCombat,
+    OnWouldDealAbilityDamage,
+    OnWouldReinforce,
+    OnWouldTransform,
+    OnWouldConvertGem,
+    OnWouldEnterExile,
+    OnWouldPreEnterBattlefield,
+    OnWouldGainMana,
+    OnWouldSupportDestroyed,
+    OnWouldFetchCard
+  }
+}

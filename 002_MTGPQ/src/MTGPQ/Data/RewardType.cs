@@ -1,0 +1,33 @@
+namespace MTGPQ.Data
+{
+  public enum RewardType
+  {
+    CurrencySoft,
+    CurrencyHard,
+    UniqueCard,
+    BoxProduct,
+    Xp,
+    PowerUp,
+    Planeswalker,
+    Potion,
+    PotionMax,
+    ClaimableReward,
+    EventScore,
+    UnlockEncounter,
+    UnlockPlane,
+    CardXP,
+    EditGuildToken,
+    GuildEventScore,
+    CurrencyElite,
+    Deck,
+    CurrencyBasic,
+    CurrencyPremium,
+    JoinSegment,
+    LeaveSegment,
+    UnlockObjective,
+    UnlockStar,
+    RemovePlaneswalker,
+    FavoriteDeckSlot,
+    VipPlan
+  }
+}

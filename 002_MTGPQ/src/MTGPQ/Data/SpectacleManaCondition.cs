@@ -1,0 +1,21 @@
+using MTGPQ.Conditions;
+using MTGPQ.Controller;
+using MTGPQ.Models;
+using MTGPQ.Data;
+using MTGPQ.Abilities;
+using MTGPQ.Utils;
+using MTGPQ.Model;
+
+namespace MTGPQ.Data
+{
+    [ConditionResolver(ConditionType.SpectacleMana)]
+    public class SpectacleManaCondition : StoredManaCondition
+    {
+        public SpectacleManaCondition() { }
+
+        protected override int GetTargetMana(ManaData pManaData)
+        {
+            return pManaData.StoredSpectacle;
+        }
+    }
+}

@@ -1,0 +1,10 @@
+namespace MTGPQ.Data
+{
+  public enum StackPosition
+  {
+    Last,
+    First,
+    Any,
+    Random
+  }
+}

@@ -1,0 +1,11 @@
+namespace MTGPQ.Data
+{
+  public enum TextureSizeType
+  {
+    Default,
+    Saga,
+    SplashScreen,
+    FullArt,
+    FullArtDefault
+  }
+}

@@ -1,0 +1,10 @@
+namespace MTGPQ.Data
+{
+  public enum VIPType
+  {
+    None,
+    Basic,
+    Pro,
+    Master
+  }
+}

@@ -1,0 +1,40 @@
+namespace MTGPQ.Data
+{
+  public enum VariableCountType
+  {
+    None,
+    Count,
+    Power,
+    Toughness,
+    DamageTaken,
+    ConvergeColors,
+    ValidMatches,
+    AttackDamage,
+    Shield,
+    Countdown,
+    LifeGained,
+    ConvertedCost,
+    NumberOfReinforcements,
+    ToughnessMinusPower,
+    Token,
+    Banding,
+    MatchBonus,
+    LifeGainedOnThisTurn,
+    StoredMana,
+    NumberOfReinforcementsPlusCreature,
+    Loyalty,
+    CardColor,
+    DevotionCount,
+    VariableValue,
+    HighestDevotionCount,
+    ExperienceCounter,
+    BattlefieldCreatureDifferenceOpponentToController,
+    HighestManaBonusCount,
+    DifferentBasicEvergreenCount,
+    ConvertedCostAccumulated,
+    CreaturesDestroyedThisTurn,
+    SupportsDestroyedThisTurn,
+    DamageResult,
+    ConvertedCostPlusStoredMana
+  }
+}

@@ -1,0 +1,37 @@
+namespace MTGPQ.Data
+{
+  public enum WidgetPromotionLayout
+  {
+    CardPackHardSoft,
+    PackHardSoft,
+    PlaneswalkerPackSoftElite,
+    PackPackHardSoftElite,
+    PlaneswalkerPackPackSoftElite,
+    PlaneswalkerPackPackHardSoft,
+    CardCardCard,
+    FourPackHardSoft,
+    Generic,
+    HardSoft,
+    FivePackHard,
+    PackHardElite,
+    PlaneswalkerPackHardSoftElite,
+    CardPackHardSoft2,
+    PackPackHardSoftElite2,
+    OnlyBooster,
+    OnlySoft,
+    EliteSoft,
+    OnlyCard,
+    PlaneswalkerSoft,
+    CardPack,
+    CardPackSoftElite,
+    BoosterSoftHardElite,
+    BoosterSoftHardElite2,
+    PlaneswalkerPackHardSoftElite2,
+    CardPackHardElite,
+    PackPackSoft,
+    PackSoftElite,
+    OnlySoft2,
+    OnlySoft3,
+    CardPackHardSoft3
+  }
+}

@@ -1,0 +1,8 @@
+namespace MTGPQ.Data
+{
+  public enum WidgetSize
+  {
+    medium,
+    big
+  }
+}

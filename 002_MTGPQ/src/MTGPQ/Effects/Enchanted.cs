@@ -1,0 +1,57 @@
+using UnityEngine;
+using Lorrorio.Core;
+using MTGPQ;
+using MTGPQ.Controller;
+using MTGPQ.Cost;
+using MTGPQ.Data;
+using MTGPQ.Data.Prompt;
+using MTGPQ.Effects;
+using MTGPQ.Interaction;
+using MTGPQ.Messaging;
+using MTGPQ.Model;
+using MTGPQ.Service;
+
+namespace MTGPQ.Effects
+{
+	public class Enchanted : MonoBehaviour
+	{
+		#region Fields (2)
+
+		private PlayerController _controller;
+
+		private Card _source;
+
+		#endregion
+
+		#region Properties (2)
+
+		public PlayerController Controller
+		{
+			get
+			{
+				return _controller;
+			}
+
+			set
+			{
+				_controller = value;
+			}
+		}
+
+		public Card Source
+		{
+			get
+			{
+				return _source;
+			}
+
+			set
+			{
+				_source = value;
+			}
+		}
+
+		#endregion
+
+	}
+}

@@ -1,0 +1,17 @@
+using UnityEngine;
+using MTGPQ.Data;
+using MTGPQ.Effects;
+
+
+namespace MTGPQ.Effects
+{
+	public class Escape : EvergreenBase
+	{
+		protected override void Awake()
+		{
+			base.Awake ();
+
+			SetEvergreenType (EvergreenType.Escape);
+		}
+	}
+}

@@ -1,0 +1,21 @@
+using UnityEngine;
+using MTGPQ;
+using MTGPQ.Controller;
+using MTGPQ.Data;
+using MTGPQ.Effects;
+using MTGPQ.Model;
+
+namespace MTGPQ.Effects
+{
+	public class FakeRiot : EvergreenBase
+	{
+		#region Methods: protected
+		protected override void Awake()
+		{
+			base.Awake ();
+
+			SetEvergreenType (EvergreenType.FakeRiot);
+		}
+		#endregion
+	}
+}

@@ -1,0 +1,11 @@
+namespace MTGPQ.Effects
+{
+  public interface ICountedEffect
+  {
+    int GetCount();
+
+    void AddCount();
+
+    void RemoveCount();
+  }
+}

@@ -1,0 +1,14 @@
+using MTGPQ.Data;
+
+namespace MTGPQ.Effects
+{
+	public class MutateEvergreen : EvergreenBase
+	{
+		// Use this for initialization
+		protected override void Awake()
+		{
+			base.Awake();
+			this.SetEvergreenType(EvergreenType.Mutate);
+		}
+	}
+}

@@ -1,0 +1,8 @@
+namespace MTGPQ.Events
+{
+  public enum CardFullscreenStateEvents
+  {
+    Close,
+    FindCard
+  }
+}

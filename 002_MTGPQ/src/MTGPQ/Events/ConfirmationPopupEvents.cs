@@ -1,0 +1,8 @@
+namespace MTGPQ.Events
+{
+  public enum ConfirmationPopupEvents
+  {
+    Confirm,
+    Close,
+  }
+}

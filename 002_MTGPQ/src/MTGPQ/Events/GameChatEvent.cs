@@ -1,0 +1,9 @@
+namespace MTGPQ.Events
+{
+    public enum GameChatEvent
+    {
+        Open,
+        Close,
+        RefreshNotification = 3
+    }
+}

@@ -1,0 +1,9 @@
+namespace MTGPQ.Events
+{
+  public interface IBoardEventDispatcher
+  {
+    SwapGemsEvent OnSwapGems { get; }
+
+    ShowHelpEvent OnShowHelp { get; }
+  }
+}

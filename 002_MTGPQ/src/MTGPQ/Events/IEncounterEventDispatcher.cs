@@ -1,0 +1,9 @@
+namespace MTGPQ.Events
+{
+  public interface IEncounterEventDispatcher
+  {
+    SelectEncounterEvent OnSelectEncounterEvent { get; }
+
+    ExitEncounterEvent OnExitEncounterEvent { get; }
+  }
+}

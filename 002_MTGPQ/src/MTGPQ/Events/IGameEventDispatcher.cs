@@ -1,0 +1,13 @@
+using UnityEngine.Events;
+
+namespace MTGPQ.Events
+{
+  public interface IGameEventDispatcher :
+    IBoardEventDispatcher,
+    ICardEventDispatcher,
+    ITurnEventDispatcher,
+    IPlaneswalkerAbilityEventDispatcher
+  {
+    QuitGameEvent OnQuitGame { get; }
+  }
+}

@@ -1,0 +1,7 @@
+namespace MTGPQ.Events
+{
+  public interface IIAPBundleEventDispatcher
+  {
+    PurchaseBundleEvent onPurchaseBundle { get; }
+  }
+}

@@ -1,0 +1,7 @@
+namespace MTGPQ.Events
+{
+  public interface IPlaneswalkerAbilityEventDispatcher
+  {
+    CastPlaneswalkerAbilityEvent OnCastPlaneswalkerAbility { get; }
+  }
+}

@@ -1,0 +1,7 @@
+namespace MTGPQ.Events
+{
+  public interface IPlaneswalkerEventDispatcher
+  {
+    SelectPlaneswalkerEvent OnSelectPlaneswalkerEvent { get; }
+  }
+}

@@ -1,0 +1,7 @@
+namespace MTGPQ.Events
+{
+  public interface ITurnEventDispatcher
+  {
+    EndTurnEvent onEndTurn { get; }
+  }
+}

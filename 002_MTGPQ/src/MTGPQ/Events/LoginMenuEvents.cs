@@ -1,0 +1,9 @@
+namespace MTGPQ.Events
+{
+  public enum LoginMenuEvents
+  {
+    Guest,
+    Facebook,
+    Exit
+  }
+}

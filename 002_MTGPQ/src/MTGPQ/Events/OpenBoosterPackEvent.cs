@@ -1,0 +1,8 @@
+namespace MTGPQ.Events
+{
+	using UnityEngine.Events;
+
+	public class OpenBoosterPackEvent : UnityEvent
+	{
+	}
+}

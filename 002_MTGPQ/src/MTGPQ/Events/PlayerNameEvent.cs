@@ -1,0 +1,10 @@
+namespace MTGPQ.Events
+{
+  public enum PlayerNameEvent
+  {
+    Facebook,
+    Pass,
+    Continue,
+    GoToActivityLog = 4,
+  }
+}

@@ -1,0 +1,11 @@
+namespace MTGPQ.Events
+{
+  public enum PreFightEvents
+  {
+    Close,
+    Validate,
+    OverwriteDeck,
+    PlaneswalkerLocked,
+    DeckMissingCards,
+  }
+}

@@ -1,0 +1,9 @@
+namespace MTGPQ.Events
+{
+  public enum ShowSpecialOfferPopupStateEvents
+  {
+    Close,
+    UpgradeVaultPromoFromMainMenu,
+    UpgradeVaultPromoFromGameMenu,
+  }
+}

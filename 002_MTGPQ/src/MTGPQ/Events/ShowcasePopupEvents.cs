@@ -1,0 +1,8 @@
+namespace MTGPQ.Events
+{
+  public enum ShowcasePopupEvents
+  {
+    Confirm,
+    Close,
+  }
+}

@@ -1,0 +1,8 @@
+namespace MTGPQ.Guilds
+{
+  public enum GuildRole
+  {
+    leader,
+    member
+  }
+}

@@ -1,0 +1,7 @@
+namespace MTGPQ
+{
+    public interface IPoolable
+    {
+        void Release();
+    }
+}

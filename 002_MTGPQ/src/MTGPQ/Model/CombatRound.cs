@@ -1,0 +1,8 @@
+namespace MTGPQ.Model
+{
+  public enum CombatRound
+  {
+    First,
+    Normal
+  }
+}

@@ -1,0 +1,46 @@
+using System;
+
+using Lorrorio.Extensions;
+
+using MTGPQ.Core;
+using MTGPQ.CoreModel;
+using MTGPQ.Data;
+using MTGPQ.Effects;
+using MTGPQ.Selectors;
+using MTGPQ.Shared;
+
+namespace MTGPQ.Model
+{
+	[Serializable]
+	public class Counter
+	{
+		#region Member Variables
+
+		private int _power;
+
+		private int _toughness;
+		#endregion
+
+		public Counter(int power, int toughness)
+		{
+			_power = power;
+			_toughness = toughness;
+		}
+		
+		public int Power
+		{
+			get
+			{
+				return _power;
+			}
+		}
+		
+		public int Toughness
+		{
+			get
+			{
+				return _toughness;
+			}
+		}
+	}
+}

@@ -1,0 +1,8 @@
+using UnityEngine.Events;
+
+namespace MTGPQ.Model
+{
+    public class DealDamageEvent : UnityEvent<int>
+    {
+    }
+}

@@ -1,0 +1,43 @@
+using P31.Localization;
+using MTGPQ.Data;
+
+namespace MTGPQ.Model
+{
+	public class EncounterSpecialRule
+	{
+		private Encounter _encounter;
+		private EncounterSpecialRuleData _data;
+		
+		public EncounterSpecialRule ( EncounterSpecialRuleData data )
+		{
+			_data = data;
+		}
+
+		public Encounter Encounter
+		{
+			get
+			{
+				return _encounter; 
+			}
+			set
+			{
+				_encounter = value; 
+			}
+		}
+		
+		public EncounterSpecialRuleData Data
+		{
+			get
+			{
+				return _data; 
+			}
+		}
+		
+
+		public static EncounterSpecialRule Create ( EncounterSpecialRuleData data )
+		{
+			return new EncounterSpecialRule(data);
+
+		}
+	}
+}

@@ -1,0 +1,12 @@
+using MTGPQ.Data;
+
+namespace MTGPQ.Model
+{
+	public class Evergreen : DataModelBase<EvergreenData>
+	{
+		public Evergreen ()
+		{
+
+		}
+	}
+}

@@ -1,0 +1,15 @@
+namespace MTGPQ.Model
+{
+  public enum GemType
+  {
+    None,
+    Colorless,
+    White,
+    Blue,
+    Black,
+    Red,
+    Green,
+    Planeswalker,
+    Void,
+  }
+}

@@ -1,0 +1,11 @@
+namespace MTGPQ.Model
+{
+  public enum MatchShape
+  {
+    Unknown,
+    Line,
+    XShape,
+    TShape,
+    LShape
+  }
+}

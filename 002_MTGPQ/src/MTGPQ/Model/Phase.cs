@@ -1,0 +1,12 @@
+namespace MTGPQ.Model
+{
+  public enum Phase
+  {
+    Idle,
+    Beginning,
+    Main,
+    Match,
+    Combat,
+    Ending,
+  }
+}

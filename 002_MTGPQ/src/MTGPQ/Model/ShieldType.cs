@@ -1,0 +1,9 @@
+namespace MTGPQ.Model
+{
+  public enum ShieldType
+  {
+    UntilEndOfTurn,
+    UntilBeginningOfNextTurn,
+    StaticPermanent,
+  }
+}

@@ -1,0 +1,10 @@
+using MTGPQ.Data;
+using MTGPQ.Model;
+
+namespace MTGPQ.Selectors
+{
+  public interface ISortableTarget
+  {
+    int GetVariableValue(VariableCountType eVariableCountType, bool bUseBaseStats);
+  }
+}

@@ -1,0 +1,10 @@
+namespace MTGPQ.Selectors
+{
+  public enum SelectionStatus
+  {
+    Active,
+    Success,
+    Error,
+    Canceled,
+  }
+}

@@ -1,0 +1,9 @@
+namespace MTGPQ.Service
+{
+  public enum CardVisualAidType
+  {
+    Auto,
+    StepByStep,
+    Off
+  }
+}

@@ -1,0 +1,9 @@
+using System.Collections;
+
+namespace MTGPQ.Service
+{
+  public interface IRequestFactory
+  {
+    IEnumerator GetRequest();
+  }
+}

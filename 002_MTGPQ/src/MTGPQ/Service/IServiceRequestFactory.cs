@@ -1,0 +1,7 @@
+namespace MTGPQ.Service
+{
+  public interface IServiceRequestFactory
+  {
+    ServiceRequest GetServiceRequest();
+  }
+}

@@ -1,0 +1,9 @@
+namespace MTGPQ.Service
+{
+  public interface IServiceRequestStatus
+  {
+    ServiceRequestStatusState State { get; }
+
+    ServiceRequestError Error { get; }
+  }
+}

@@ -1,0 +1,8 @@
+namespace MTGPQ.Service
+{
+  public enum MessageType
+  {
+    Default,
+    Vip,
+  }
+}

@@ -1,0 +1,8 @@
+namespace MTGPQ.Service
+{
+	public class RenrenorStoreResponse
+	{
+		public int statusCode;
+		public string data;
+	}
+}

@@ -1,0 +1,9 @@
+namespace MTGPQ.Service
+{
+  public enum RewardLogOperationType
+  {
+    Add,
+    Delete,
+    Unlock
+  }
+}

@@ -1,0 +1,10 @@
+namespace MTGPQ.Service
+{
+  public enum ServiceRequestStatusState
+  {
+    Active,
+    Success,
+    Error,
+    UserCanceled,
+  }
+}

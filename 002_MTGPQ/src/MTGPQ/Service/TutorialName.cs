@@ -1,0 +1,21 @@
+namespace MTGPQ.Service
+{
+  public enum TutorialName
+  {
+    BATTLE1,
+    PREFIGHT,
+    BATTLE2,
+    LOOTING,
+    FOCUS_TILES,
+    BONUS_TILES,
+    REPUTATION,
+    MULTIPLAYER,
+    REINFORCEMENT_TILES,
+    WORLDS_NAVIGATION,
+    FORGE,
+    RANDOM_BATTLES,
+    SIDE_QUESTS,
+    FIRST_PLAY_WORLD_MAP,
+    CHARACTER_SCREEN
+  }
+}

@@ -1,0 +1,13 @@
+using UnityEngine;
+using MTGPQ.Controllers;
+
+namespace MTGPQ.View
+{
+	public class InboxView : MonoBehaviour
+	{
+		[SerializeField]
+		private RectTransform _widgetList;
+
+		public RectTransform WidgetList { get { return _widgetList;} }
+	}
+}

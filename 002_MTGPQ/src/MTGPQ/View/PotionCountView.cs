@@ -1,0 +1,14 @@
+using MTGPQ.Data;
+using UnityEngine;
+using MTGPQ.Game;
+
+namespace MTGPQ.View
+{
+    public class PotionCountView : BaseCurrencyView
+    {
+        public override int GetCurrency()
+        {
+            return ApplicationContextProxy.UserProfile.PotionsRemaining;
+        }
+    }
+}

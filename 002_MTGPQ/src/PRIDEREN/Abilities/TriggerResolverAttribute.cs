@@ -1,0 +1,15 @@
+ using PRIDEREN.Data;
+using System;
+
+
+namespace PRIDEREN.Abilities {
+  public class TriggerResolverAttribute : Attribute {
+    private TriggerType _type;
+
+    public TriggerResolverAttribute(TriggerType type) {
+      this._type = type;
+    }
+
+    public TriggerType type { get { return _type; } }
+  }
+}

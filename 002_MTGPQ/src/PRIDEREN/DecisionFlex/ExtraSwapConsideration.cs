@@ -1,0 +1,24 @@
+namespace PRIDEREN.DecisionFlex
+{
+    using UnityEngine;
+    using PRIDEREN.Model;
+    using PRIDEREN.Controller;
+
+    public class ExtraSwapConsideration : GemSwapConsideration {
+
+        [SerializeField]
+        private float m_fPositiveWeight = 1f;
+
+        [SerializeField]
+        private float m_fNegativeWeight = -1f;
+
+        protected override float MakeConsideration(PlayerController pPlayer, PlayerController pOpponent, BoardController board, GemSwapOutcome pGemSwapOutcome ) {
+            bool extraSwap = pGemSwapOutcome.GetShapeBonusCount() > 0 || pGemSwapOutcome.GetLineBonusCount() > 0;
+
+            if ( extraSwap )
+                return m_fPositiveWeight;
+            
+            return m_fNegativeWeight;
+        }
+    }
+}

@@ -1,0 +1,21 @@
+namespace PRIDEREN.DecisionFlex {
+	using TenPN.DecisionFlex;
+	using PRIDEREN.Controller;
+	using PRIDEREN.Model;
+    using UnityEngine;
+
+    public class FillCardConsideration : GemSwapConsideration {
+
+        [SerializeField]
+        private float _value = 5f;
+
+        protected override float MakeConsideration(PlayerController player, PlayerController opponent, BoardController board, GemSwapOutcome gemSwapOutcome) {
+            for ( int i = 0; i < gemSwapOutcome.MatchResults.Count; i++ ) {
+                if ( player.ManaController.WillMatchResultFillAnyCard( gemSwapOutcome.MatchResults[ i ] ) )
+                    return _value;
+            }
+
+            return 0;
+        }
+    }
+}

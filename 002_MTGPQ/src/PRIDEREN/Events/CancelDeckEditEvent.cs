@@ -1,0 +1,10 @@
+using UnityEngine;
+using UnityEngine.Events;
+
+namespace PRIDEREN.Events
+{
+    public class CancelDeckEditEvent : UnityEvent
+    {
+
+    }
+}

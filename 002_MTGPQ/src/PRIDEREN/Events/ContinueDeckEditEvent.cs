@@ -1,0 +1,14 @@
+using UnityEngine;
+using UnityEngine.Events;
+
+
+namespace PRIDEREN.Events
+{
+    /// <summary>
+    /// Used to indicate that the user has decided to continue deck editing.
+    /// </summary>
+    public class ContinueDeckEditEvent : UnityEvent
+    {
+
+    }
+}

@@ -1,0 +1,11 @@
+using UnityEngine;
+using UnityEngine.Events;
+
+
+namespace PRIDEREN.Events
+{
+    public class DeckInvalidEvent : UnityEvent
+    {
+
+    }
+}

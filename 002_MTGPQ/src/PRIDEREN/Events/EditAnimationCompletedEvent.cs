@@ -1,0 +1,14 @@
+using UnityEngine;
+using UnityEngine.Events;
+
+
+namespace PRIDEREN.Events
+{
+    /// <summary>
+    /// Indicates that the animation upon deck edit is now complete.
+    /// </summary>
+    public class EditAnimationCompletedEvent : UnityEvent
+    {
+
+    }
+}

@@ -1,0 +1,13 @@
+using UnityEngine;
+using UnityEngine.Events;
+
+namespace PRIDEREN.Events
+{
+    /// <summary>
+    /// Event when user taps a deck to edit.
+    /// </summary>
+    public class EditSelectedDeckEvent : UnityEvent
+    {
+
+    }
+}

@@ -1,0 +1,14 @@
+using UnityEngine;
+using UnityEngine.Events;
+
+
+namespace PRIDEREN.Events
+{
+    /// <summary>
+    /// Used to indicate that the user is saving the new deck he edited.
+    /// </summary>
+    public class SaveDeckEditEvent : UnityEvent
+    {
+
+    }
+}

@@ -1,0 +1,8 @@
+using UnityEngine.Events;
+
+namespace PRIDEREN.Events
+{
+    public class ShowAllCardsEvent : UnityEvent<bool>
+    {
+    }
+}

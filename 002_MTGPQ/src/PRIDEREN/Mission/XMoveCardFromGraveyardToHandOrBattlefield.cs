@@ -1,0 +1,16 @@
+using UnityEngine;
+
+using PRIDEREN.Data;
+using PRIDEREN.Service;
+
+namespace PRIDEREN.Mission {
+    [MissionResolver(new ObjectiveType[]{ ObjectiveType.XMoveCardFromGraveyardToHandOrBattlefieldSingleFight })]
+    public class XMoveCardFromGraveyardToHandOrBattlefield : XMoveCardToFromBase{
+
+        protected override bool Verify(BattleLogEntry pEntry, PRIDEREN.Model.Player pPlayer)
+        {
+            return (pEntry.EntryType == BattleLogEntryType.MoveCard && pEntry.SourcePlayer == pPlayer && pEntry.SourceLocation == LocationType.Graveyard &&
+                   (pEntry.DestinationLocation == LocationType.Battlefield || pEntry.DestinationLocation == LocationType.Hand));
+        }
+    }
+}

@@ -1,0 +1,27 @@
+using System.Collections.Generic;
+using PRIDEREN.Service.Generic;
+using UnityEngine;
+
+namespace PRIDEREN.Service
+{
+    /// <summary>
+    /// Local KS Service
+    /// Debug Purpose, bypass remote KS Startup
+    /// </summary>
+    public class LocalKillSwitchService : KillSwitchServiceBase
+    {
+        [SerializeField]
+        private bool _kill;
+
+        /// <summary>
+        /// Kill Switch
+        /// </summary>
+        /// <returns></returns>
+        public override IEnumerator<IServiceRequestStatus> KillSwitch()
+        {
+            SetLastCheckNow();
+
+            yield return ServiceRequestStatus<bool>.CreateSuccess(_kill);
+        }
+    }
+}

@@ -1,0 +1,14 @@
+using System.Collections.Generic;
+using PRIDEREN.Service.Generic;
+
+namespace PRIDEREN.Service
+{
+  public class LocalVersionService : VersionServiceBase, IService, IVersionService
+  {
+    public override IEnumerator<IServiceRequestStatus> InitializeVersion()
+    {
+      ApplicationContextProxy.VersionModel.Initialize(new VersionResponse());
+      yield return ServiceRequestStatus.CreateSuccess(null);
+    }
+  }
+}

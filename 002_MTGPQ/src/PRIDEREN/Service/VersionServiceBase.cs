@@ -1,0 +1,15 @@
+using System.Collections.Generic;
+using PRIDEREN.Service.Generic;
+
+namespace PRIDEREN.Service
+{
+  public abstract class VersionServiceBase : UnityEngine.MonoBehaviour, IService, IVersionService
+  {
+    public abstract IEnumerator<IServiceRequestStatus> InitializeVersion();
+
+    public IServiceRequestFactory InitializeVersionFactory()
+    {
+      return ServiceRequestFactory.CreateFactory(new System.Func<IEnumerator<IServiceRequestStatus>>(this.InitializeVersion));
+    }
+  }
+}

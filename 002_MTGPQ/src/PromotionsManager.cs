@@ -1,0 +1,19 @@
+using UnityEngine;
+
+using MTGPQ.Models;
+using MTGPQ.Utilities;
+using MTGPQ.Data.Store;
+using MTGPQ.Model.Segments;
+
+public class PromotionsManager : MonoBehaviour
+{
+    private MTGPQ.Data.IPromotionDatabase _database;
+
+    public bool Initialized { get; private set; }
+
+    public void Initialize(MTGPQ.Data.StaticDatabaseLocator locator)
+    {
+        _database = locator.Get<MTGPQ.Data.IPromotionDatabase>();
+		Initialized = _database != null;
+    }
+}

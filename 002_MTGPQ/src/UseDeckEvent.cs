@@ -1,0 +1,5 @@
+using UnityEngine.Events;
+
+public class UseDeckEvent : UnityEvent<bool>
+{
+}
