@@ -1,0 +1,4 @@
+namespace Solmevio.Patterns.Ioc {
+	public interface IContainer {
+	}
+}

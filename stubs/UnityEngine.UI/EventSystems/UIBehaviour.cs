@@ -1,0 +1,23 @@
+// Unity engine stand-in: UIBehaviour, the base of every UI component (lifecycle hooks subclasses override).
+using UnityEngine;
+
+namespace UnityEngine.EventSystems
+{
+    public abstract class UIBehaviour : MonoBehaviour
+    {
+        protected UIBehaviour() { }
+
+        protected virtual void Awake() { }
+        protected virtual void OnEnable() { }
+        protected virtual void Start() { }
+        protected virtual void OnDisable() { }
+        protected virtual void OnDestroy() { }
+
+        public virtual bool IsActive()
+        {
+            return isActiveAndEnabled;
+        }
+
+        protected virtual void OnCanvasHierarchyChanged() { }
+    }
+}
