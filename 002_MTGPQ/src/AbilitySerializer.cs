@@ -1,8 +1,8 @@
-using PRIDEREN.Data;
+using MTGPQ.Data;
 using System.Collections.Generic;
 using System.Reflection;
 using System;
-using PRIDEREN.Utilities;
+using MTGPQ.Utilities;
 
 public class AbilitySerializer
 {

@@ -1,7 +1,7 @@
 using System.Collections;
 using System.Collections.Generic;
 using Lorrorio.Tween;
-using PRIDEREN.Data;
+using MTGPQ.Data;
 using UnityEngine;
 using UnityEngine.UI;
 

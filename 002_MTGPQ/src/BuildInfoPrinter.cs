@@ -4,7 +4,6 @@ using UnityEngine;
 using Lorrorio.Unity.BuildTools;
 
 using Solmevio.Json;
-using Solmevio.Security;
 
 using MTGPQ.View;
 

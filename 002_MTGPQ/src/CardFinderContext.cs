@@ -1,6 +1,6 @@
 using UnityEngine;
 using Lorrorio.Unity.PresentationManager;
-using PRIDEREN.Controller;
+using MTGPQ.Controller;
 
 
 public class CardFinderContext : PresentationStateContext {

@@ -71,7 +71,7 @@ public class CardFinderState : PresentationStateImplementation
                 GenericStateEvents evt = (GenericStateEvents)gateId;
                 switch (evt)
                 {
-                    case GenericStateEvents.Done:
+                    case GenericStateEvents.Close:
                         relativeTarget.SetPath(false, Presentation.StatesGuid, "..");
                         break;
                 }

@@ -1,9 +1,9 @@
 using UnityEngine;
 using System.Collections;
 using Lorrorio.Unity.PresentationManager;
-using PRIDEREN.Controller;
-using PRIDEREN.Model;
-using PRIDEREN.View;
+using MTGPQ.Controller;
+using MTGPQ.Model;
+using MTGPQ.View;
 
 public class CardFullscreenContext : PresentationStateContext {
 

@@ -1,6 +1,6 @@
 using UnityEngine;
 using TMPro;
-using PRIDEREN.Events;
+using MTGPQ.Events;
 
 public class ChatNotificationView : MonoBehaviour
 {

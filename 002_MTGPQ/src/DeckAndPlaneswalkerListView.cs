@@ -1,4 +1,4 @@
-using PRIDEREN.Model;
+using MTGPQ.Model;
 using UnityEngine;
 using UnityEngine.Events;
 using UnityEngine.UI;
@@ -6,7 +6,7 @@ using UnityEngine.UI;
 public class DeckAndPlaneswalkerListView : MonoBehaviour
 {
 	[SerializeField]
-	private PRIDEREN.Events.MainMenuEventDispatcher m_pMainMenuEventDispatcher = null;
+	private MTGPQ.Events.MainMenuEventDispatcher m_pMainMenuEventDispatcher = null;
 
 	[SerializeField]
 	private Lorrorio.Tween.TweenGroup _show;

@@ -1,4 +1,4 @@
-using PRIDEREN.Model;
+using MTGPQ.Model;
 using System.Collections.Generic;
 using UnityEngine;
 

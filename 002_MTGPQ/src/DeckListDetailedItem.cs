@@ -1,6 +1,6 @@
-using PRIDEREN;
-using PRIDEREN.Events;
-using PRIDEREN.Model;
+using MTGPQ;
+using MTGPQ.Events;
+using MTGPQ.Model;
 using TMPro;
 using UnityEngine;
 using UnityEngine.EventSystems;

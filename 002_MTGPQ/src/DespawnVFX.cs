@@ -5,9 +5,9 @@ public class DespawnVFX : StateMachineBehaviour
     // OnStateEnter is called when a transition starts and the state machine starts to evaluate this state
     override public void OnStateEnter(Animator animator, AnimatorStateInfo stateInfo, int layerIndex)
     {
-        if (PathologicalGames.PoolManager.Pools.ContainsKey(PRIDEREN.Constants.kVFXPoolName))
+        if (PathologicalGames.PoolManager.Pools.ContainsKey(MTGPQ.Constants.kVFXPoolName))
         {
-            PathologicalGames.PoolManager.Pools[PRIDEREN.Constants.kVFXPoolName]
+            PathologicalGames.PoolManager.Pools[MTGPQ.Constants.kVFXPoolName]
                 .Despawn(animator.transform.parent);
         }
         else

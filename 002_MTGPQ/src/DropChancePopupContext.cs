@@ -1,6 +1,6 @@
 using UnityEngine;
 using Lorrorio.Unity.PresentationManager;
-using PRIDEREN.View;
+using MTGPQ.View;
 
 public class DropChancePopupContext : ContextBase
 {

@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 
-using PRIDEREN.Data;
+using MTGPQ.Data;
 using UnityEngine;
 using System.IO;
 
@@ -13,7 +13,7 @@ public class EncounterSerializer
     public static EncounterDataDB GetEncounterDbSplit()
     {
         EncounterDataDB encounterDB = new EncounterDataDB();
-        encounterDB.Entities = new List<PRIDEREN.Data.Entity>();
+        encounterDB.Entities = new List<MTGPQ.Data.Entity>();
 
         encounterDB.Init(false, true);
 
@@ -37,7 +37,7 @@ public class EncounterSerializer
             byte[] encounterData = File.ReadAllBytes(assetPath);
             if (encounterData.Length > 0)
             {
-                DB newDB = PRIDEREN.Export.SerializationFrontEnd.Accept<DB>(encounterData);
+                DB newDB = MTGPQ.Export.SerializationFrontEnd.Accept<DB>(encounterData);
 
                 // Completes deserialization
                 newDB.Init(false, true);
@@ -71,7 +71,7 @@ public class EncounterSerializer
             string basePath = Path.Combine(Application.dataPath, "../GameData/Encounters/");
             string assetPath = Path.Combine(basePath, encounterId + ".bytes");
 
-            PRIDEREN.Export.SerializationBackend.Persist<DB>(assetPath, newDB);
+            MTGPQ.Export.SerializationBackend.Persist<DB>(assetPath, newDB);
             lAssetPaths.Add(encounterId);
         }
 

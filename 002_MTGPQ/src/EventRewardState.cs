@@ -96,7 +96,7 @@ public class EventRewardState : PresentationStateImplementation
             int gateId;
             switch ((GenericStateEvents)(gateId = _eventGates.GetFirstGateIdAndReset()))
             {
-                case GenericStateEvents.OnRewardClicked:
+                case GenericStateEvents.Close:
                     relativeTarget.SetPath(false, Presentation.StatesGuid, "..");
                     yield return status.SetReturn(relativeTarget);
                     yield return status.SetBreak();

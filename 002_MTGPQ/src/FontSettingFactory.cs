@@ -1,5 +1,5 @@
 using UnityEngine;
-using PRIDEREN.Data;
+using MTGPQ.Data;
 using TMPro;
 using UnityEngine.UI;
 using System.Collections.Generic;
@@ -32,13 +32,13 @@ public class FontSettingFactory : MonoBehaviour
         private string GetIconNameFromDb ()
         {
             string sIconName = string.Empty;
-            PRIDEREN.Data.ISalvageDatabase pDatabase = ApplicationContextProxy.StaticDatabaseLocator.Get<PRIDEREN.Data.ISalvageDatabase> ();
+            MTGPQ.Data.ISalvageDatabase pDatabase = ApplicationContextProxy.StaticDatabaseLocator.Get<MTGPQ.Data.ISalvageDatabase> ();
             
             if (pDatabase != null &&
                 pDatabase.GetFrontendSalvageData ().FormatViewMapping != null)
             {
-                PRIDEREN.Data.FormatTypeViewData pFormatView;
-                int iIndex = PRIDEREN.Utilities.GameUtility.GetSalvageScheduleIndex ();
+                MTGPQ.Data.FormatTypeViewData pFormatView;
+                int iIndex = MTGPQ.Utilities.GameUtility.GetSalvageScheduleIndex ();
                 if (pDatabase.GetFrontendSalvageData ().FormatViewMapping[ iIndex ].TryGetValue (this.m_eFormatType, out pFormatView))
                 {
                     sIconName = pFormatView.TextureName;
@@ -62,7 +62,7 @@ public class FontSettingFactory : MonoBehaviour
                 if (pImage != null)
                 {
                     pImage.gameObject.SetActive (true);
-                    PRIDEREN.ArtManager.RequestRawImageSprite (GetIconName (), pImage, PRIDEREN.Constants.kBoosterIngredientsSubPath + GetIconName ());
+                    MTGPQ.ArtManager.RequestRawImageSprite (GetIconName (), pImage, MTGPQ.Constants.kBoosterIngredientsSubPath + GetIconName ());
                 }
             }
             else

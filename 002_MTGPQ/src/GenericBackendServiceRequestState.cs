@@ -5,7 +5,6 @@ using Lorrorio.Core;
 using MTGPQ.Service;
 using Newtonsoft.Json;
 using UnityEngine;
-using Lorrorio.Rest;
 using Lorrorio.Localization;
 using MTGPQ.Events;
 

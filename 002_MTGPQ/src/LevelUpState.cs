@@ -1,11 +1,9 @@
 using Lorrorio.Localization;
 using Lorrorio.Unity.Flow;
 using Lorrorio.Unity.PresentationManager;
-using MTGPQ.Assets.Scripts.Common.MTGPQResources.Scripts.Component;
 using MTGPQ.Data;
 using MTGPQ.Events;
 using MTGPQ.UI.Context;
-using MTGPQ.UI.Presentation;
 using Solmevio.Trigger;
 using System.Collections;
 using System.Collections.Generic;

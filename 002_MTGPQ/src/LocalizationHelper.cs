@@ -1,7 +1,7 @@
 using System.Collections;
 using Lorrorio.Localization;
 using Lorrorio.Localization.Data;
-using PRIDEREN.Data;
+using MTGPQ.Data;
 using UnityEngine;
 
 public static class LocalizationHelper

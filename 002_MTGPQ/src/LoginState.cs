@@ -1,7 +1,6 @@
 using Lorrorio.Unity.Flow;
 using Lorrorio.Unity.PresentationManager;
 using MTGPQ;
-using MTGPQ.Authentication;
 using MTGPQ.Data;
 using MTGPQ.Service;
 using MTGPQ.UI.Context;

@@ -1,5 +1,5 @@
-using PRIDEREN.Abilities;
-using PRIDEREN.Data;
+using MTGPQ.Abilities;
+using MTGPQ.Data;
 using UnityEngine;
 
 [TriggerResolver(TriggerType.OnCustomAbility)]

@@ -1,6 +1,5 @@
 using System.Collections;
 using MTGPQ.Controller;
-using MTGPQ.Purchase;
 using Lorrorio.Unity.PresentationManager;
 using UnityEngine;
 

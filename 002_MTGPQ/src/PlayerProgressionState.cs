@@ -3,7 +3,6 @@ using Lorrorio.Unity.PresentationManager;
 using MTGPQ.Events;
 using MTGPQ.Localization;
 using MTGPQ.UI;
-using MTGPQ.Utility;
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.SceneManagement;
@@ -70,7 +69,7 @@ public class PlayerProgressionState : PresentationStateImplementation
 
             switch (gateId = eventGates.FirstGateId())
             {
-                case (int)PlayerProgressionStateEvents.Back:
+                case (int)PlayerProgressionStateEvents.Close:
                     {
                         relativeTarget.SetPath(false, Presentation.StatesGuid, new string[] { ".." });
                     }

@@ -1,4 +1,3 @@
-using Lorrorio.Tools;
 using Lorrorio.Unity.Flow;
 using Lorrorio.Unity.PresentationManager;
 using MTGPQ.Service;

@@ -1,13 +1,12 @@
 using Lorrorio.GST;
 using Lorrorio.IAP;
-using Lorrorio.JobSystem;
 using Lorrorio.Localization;
 using Lorrorio.Unity.Flow;
 using Lorrorio.Unity.PresentationManager;
-using PRIDEREN.Data;
-using PRIDEREN.Model;
-using PRIDEREN.Service;
-using PRIDEREN.Service.Generic;
+using MTGPQ.Data;
+using MTGPQ.Model;
+using MTGPQ.Service;
+using MTGPQ.Service.Generic;
 using System.Collections.Generic;
 using UnityEngine;
 using System;
@@ -91,7 +90,7 @@ public class ProcessProductTransactionState : PresentationStateImplementation {
 					yield return status.SetWait(confirmRun);
 					// Proceed or cancel
 					string activeTarget = _confirmationPopupPresentation.Presentation.ActiveTargetName;
-					if (activeTarget != PRIDEREN.Events.ConfirmationPopupEvents.Confirm.ToString()) {
+					if (activeTarget != MTGPQ.Events.ConfirmationPopupEvents.Confirm.ToString()) {
 						productTransaction.SetCompleted(ServiceRequestStatus.UserCanceld);
 						continue;
 					}

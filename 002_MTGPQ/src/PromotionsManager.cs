@@ -3,7 +3,6 @@ using UnityEngine;
 using MTGPQ.Models;
 using MTGPQ.Utilities;
 using MTGPQ.Data.Store;
-using MTGPQ.Model.Segments;
 
 public class PromotionsManager : MonoBehaviour
 {

@@ -1,6 +1,6 @@
 using UnityEngine;
-using PRIDEREN.Model;
-using PRIDEREN.Data;
+using MTGPQ.Model;
+using MTGPQ.Data;
 
 public class QuickBattleRewardsController : MonoBehaviour
 {

@@ -1,14 +1,14 @@
 using System.Collections;
 using System.Collections.Generic;
-using PRIDEREN;
-using PRIDEREN.Data;
+using MTGPQ;
+using MTGPQ.Data;
 using UnityEngine;
 using UnityEngine.UI;
 
 public class RandomizeSplashScreen : MonoBehaviour
 {
     private const string SPLASH_SCREEN_BUNDLE_PATH = "Background/";
-    private const PRIDEREN.Data.TextureSizeType SPLASH_SCREEN_TEXTURE_TYPE = PRIDEREN.Data.TextureSizeType.SplashScreen;
+    private const MTGPQ.Data.TextureSizeType SPLASH_SCREEN_TEXTURE_TYPE = MTGPQ.Data.TextureSizeType.SplashScreen;
 
     [SerializeField] private RawImage m_pRawImage;
 

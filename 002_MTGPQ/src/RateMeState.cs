@@ -1,6 +1,6 @@
 using Lorrorio.Unity.Flow;
 using Lorrorio.Unity.PresentationManager;
-using PRIDEREN.Events;
+using MTGPQ.Events;
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.SceneManagement;

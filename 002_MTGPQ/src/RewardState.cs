@@ -1,8 +1,8 @@
 using Lorrorio.GST;
 using Lorrorio.Unity.Flow;
 using Lorrorio.Unity.PresentationManager;
-using PRIDEREN.Events;
-using PRIDEREN.Model;
+using MTGPQ.Events;
+using MTGPQ.Model;
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;

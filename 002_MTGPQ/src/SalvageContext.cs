@@ -1,7 +1,5 @@
 using MTGPQ.Effects;
 using Lorrorio.Unity.PresentationManager;
-using MTGPQ.Salvage;
-using MTGPQ.Sounds;
 using UnityEngine;
 
 public class SalvageContext : PresentationStateContext

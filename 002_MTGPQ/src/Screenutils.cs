@@ -1,5 +1,4 @@
 using UnityEngine;
-using Lorrorio.UGUI;
 
 public class ScreenUtils 
 {

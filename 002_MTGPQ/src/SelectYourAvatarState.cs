@@ -54,7 +54,7 @@ public class SelectYourAvatarState : PresentationStateImplementation
       {
         switch (iGateId)
         {
-          case (int)SelectYourAvatarEvents.Exit:
+          case (int)SelectYourAvatarEvents.Close:
             pRelativeTarget.SetPath(false, Presentation.StatesGuid, new string[] { ".." });
             break;
         }

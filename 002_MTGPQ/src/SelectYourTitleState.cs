@@ -54,7 +54,7 @@ public class SelectYourTitleState : PresentationStateImplementation
       {
         switch (iGateId)
         {
-          case (int)SelectYourTitleEvents.Exit:
+          case (int)SelectYourTitleEvents.Close:
             pRelativeTarget.SetPath(false, Presentation.StatesGuid, new string[] { ".." });
             break;
         }

@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using Newtonsoft.Json;
 using Lorrorio;
 using Lorrorio.Core;
-using Lorrorio.Core.io;
 using UnityEngine;
 using MTGPQ.Controller;
 using MTGPQ.Model;
@@ -10,7 +9,6 @@ using MTGPQ.Data;
 using UnityEngine.Events;
 using Newtonsoft.Json.Linq;
 using MTGPQ.Events;
-using Lorrorio.Core.Utils;
 using MTGPQ.Service;
 
 public class ThreadedSearchHandle<T>

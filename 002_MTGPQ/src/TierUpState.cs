@@ -46,7 +46,7 @@ public class TierUpState : PresentationStateImplementation
             {
                 switch ((TierUpEvent)gateId)
                 {
-                    case TierUpEvent.Close:
+                    case TierUpEvent.Exit:
                         relativeTarget.SetPath(false, Presentation.StatesGuid, "..");
                         break;
                 }

@@ -1,4 +1,4 @@
-using PRIDEREN.Events;
+using MTGPQ.Events;
 using UnityEngine;
 
 /// <summary>

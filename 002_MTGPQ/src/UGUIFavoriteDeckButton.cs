@@ -1,5 +1,5 @@
 using UnityEngine;
-using PRIDEREN.Events;
+using MTGPQ.Events;
 
 public class UGUIFavoriteDeckButton : MonoBehaviour
 {

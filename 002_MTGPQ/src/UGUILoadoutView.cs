@@ -1,6 +1,6 @@
-using PRIDEREN.Controller;
+using MTGPQ.Controller;
 using TMPro;
-using PRIDEREN.Model;
+using MTGPQ.Model;
 using Lorrorio.Localization;
 using UnityEngine;
 

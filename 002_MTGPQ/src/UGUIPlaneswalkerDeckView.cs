@@ -1,16 +1,15 @@
 using System.Collections;
 using System.Collections.Generic;
 using TMPro;
-using PRIDEREN;
-using PRIDEREN.Controller;
-using PRIDEREN.Model;
+using MTGPQ;
+using MTGPQ.Controller;
+using MTGPQ.Model;
 using Lorrorio.Core;
 using Lorrorio.Tween;
 using Lorrorio.UI;
 using UnityEngine;
 using UnityEngine.UI;
 using Lorrorio.Localization;
-using Lorrorio.Sound;
 
 public class UGUIPlaneswalkerDeckView : UGUIBaseDeckListView
 {

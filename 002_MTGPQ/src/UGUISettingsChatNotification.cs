@@ -1,7 +1,6 @@
 using MTGPQ.Data;
 using MTGPQ.Model;
 using UnityEngine;
-using UnityEngine.Assertions;
 using UnityEngine.UI;
 
 public class UGUISettingsChatNotification : MonoBehaviour

@@ -1,5 +1,5 @@
-using PRIDEREN.Data;
-using PRIDEREN.Events;
+using MTGPQ.Data;
+using MTGPQ.Events;
 using TMPro;
 using UnityEngine;
 using UnityEngine.UI;

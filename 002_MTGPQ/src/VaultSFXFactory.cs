@@ -1,6 +1,6 @@
 using Lorrorio.Core;
 using DarkTonic.MasterAudio;
-using PRIDEREN.Data;
+using MTGPQ.Data;
 using UnityEngine;
 
 public class VaultSFXFactory : SingletonBehaviour<VaultSFXFactory>

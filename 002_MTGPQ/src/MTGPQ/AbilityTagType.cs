@@ -10,5 +10,6 @@ namespace MTGPQ
 		ActivateEffect			=	0x04,
 		SpawnHumanEffect		=	0x08,
         GiveBasicEvergreen      =   0x10,
+        NoType                  =   0x20,
 	}
 }

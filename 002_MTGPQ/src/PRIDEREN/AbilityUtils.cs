@@ -1,15 +1,15 @@
 using System.Collections;
 using System.Collections.Generic;
-using PRIDEREN.Abilities;
-using PRIDEREN.Actions;
-using PRIDEREN.Controller;
-using PRIDEREN.Data;
-using PRIDEREN.Effects;
-using PRIDEREN.Model;
-using PRIDEREN.Utilities;
+using MTGPQ.Abilities;
+using MTGPQ.Actions;
+using MTGPQ.Controller;
+using MTGPQ.Data;
+using MTGPQ.Effects;
+using MTGPQ.Model;
+using MTGPQ.Utilities;
 using UnityEngine;
 
-namespace PRIDEREN
+namespace MTGPQ
 {
     class AbilityUtils
     {
@@ -690,7 +690,7 @@ namespace PRIDEREN
 
         public static IEnumerator DoBravery(PlayerController pPlayer, Card pCard)
         {
-            ActionData pBraveryAction = PRIDEREN.Actions.ActionBase.CreateDummyActionData();
+            ActionData pBraveryAction = MTGPQ.Actions.ActionBase.CreateDummyActionData();
             pBraveryAction.DurationType = DurationType.UntilEndOfTurn;
             pBraveryAction.EvergreenType = EvergreenType.BattlefieldPriority;
             EffectController pEffectController = pCard.GetEffectController();

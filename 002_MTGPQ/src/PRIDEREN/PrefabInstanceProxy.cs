@@ -1,6 +1,6 @@
 using UnityEngine;
 
-namespace PRIDEREN
+namespace MTGPQ
 {
     public class PrefabInstanceProxy : MonoBehaviour
     {

@@ -1,7 +1,7 @@
 using System.IO;
 using UnityEngine;
 
-namespace PRIDEREN
+namespace MTGPQ
 {
     public static class ResourcePaths
     {

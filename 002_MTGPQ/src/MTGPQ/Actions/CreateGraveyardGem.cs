@@ -11,7 +11,6 @@ using MTGPQ.Controller;
 using MTGPQ.Model;
 using MTGPQ.Effects;
 using MTGPQ.Board;
-using MTGPQ.Managers;
 
 namespace MTGPQ.Actions
 {

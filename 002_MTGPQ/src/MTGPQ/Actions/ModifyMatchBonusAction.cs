@@ -7,7 +7,6 @@ using MTGPQ.Data;
 using MTGPQ.UI;
 using MTGPQ.Model;
 using MTGPQ.Abilities;
-using MTGPQ.Audio;
 using MTGPQ.Controller;
 
 namespace MTGPQ.Actions

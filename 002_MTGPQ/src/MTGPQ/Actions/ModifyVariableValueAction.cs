@@ -11,7 +11,6 @@ using MTGPQ.Controller;
 using MTGPQ.Data;
 using MTGPQ.Model;
 using MTGPQ.UI;
-using MTGPQ.Audio;
 
 namespace MTGPQ.Actions
 {

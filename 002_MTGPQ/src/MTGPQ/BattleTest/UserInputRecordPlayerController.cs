@@ -103,7 +103,7 @@ namespace MTGPQ.BattleTest
 
                     if (bExecuteInput)
                     {
-                        if (pData.InputType == InputType.FinishTurn)
+                        if (pData.InputType == InputType.Finish)
                         {
                             Debug.Log("Finish Turn");
                         }

@@ -229,6 +229,10 @@ namespace MTGPQ.Data
 		/// Gain the evergreen to a specified card for the rest of the game 
 		/// </summary>
 		GainSharedEvergreen				= 0x4C, // 76
+		Bolster							= 0x4D, // 77
+		CantAttack						= 0x4E, // 78
+		CantBlock						= 0x4F, // 79
+		DealDamageEqualToDamagePlusValue	= 0x50, // 80
 	}
 
 }

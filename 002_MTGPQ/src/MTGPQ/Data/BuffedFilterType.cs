@@ -7,5 +7,6 @@ namespace MTGPQ.Data
 		NotBuffed = 2,
 		Nerfed = 3,
 		NotNerfed = 4,
+		None = 5,
 	}
 }

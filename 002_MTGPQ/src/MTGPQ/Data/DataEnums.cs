@@ -279,6 +279,7 @@ namespace MTGPQ.Data
 		Spell,
 		Support,
 		PlaneswalkerState,
+		Card,
 	}
 
 	public enum CombatState
@@ -313,6 +314,7 @@ namespace MTGPQ.Data
 		Range,
 		Even,
 		Odd,
+		Any,
 	}
 
 	public enum ConditionType
@@ -388,6 +390,8 @@ namespace MTGPQ.Data
 		Any,
 		Control,
 		DontControl,
+		None,
+		Ignore,
 	}
 
 	public enum CurrencyType
@@ -420,6 +424,7 @@ namespace MTGPQ.Data
 		UntilBeginningOfTurn,
 		OnlyOnce,
 		OnlyThisAbility,
+		Match,
 	}
 
 	public enum EncounterSpecialRulesType
@@ -541,6 +546,7 @@ namespace MTGPQ.Data
 		DoNotFilter,
 		Even,
 		Odd,
+		None,
 	}
 
 	public enum EventDeckAssignType
@@ -843,6 +849,7 @@ namespace MTGPQ.Data
 		HighestManaBonus,
 		TriggerColor,
 		RandomColor,
+		ColorOnly,
 	}
 
 	public enum MatchBonusType

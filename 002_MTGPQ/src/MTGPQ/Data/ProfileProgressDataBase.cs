@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using Export;
-using P31RestKit.Logging;
 using UnityEngine;
 using MTGPQ.Service;
 

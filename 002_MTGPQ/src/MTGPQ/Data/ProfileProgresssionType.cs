@@ -3,6 +3,7 @@ namespace MTGPQ.Data
   public enum ProfileProgresssionType
   {
     Regular,
-    Migration
+    Migration,
+    LevelUp
   }
 }

@@ -46,5 +46,7 @@ namespace MTGPQ.Data
     TOR = 57, // 0x00000039
     M21 = 58, // 0x0000003A
     JUD = 59, // 0x0000003B
+    None = 60, // 0x0000003C
+    Unknown = 61, // 0x0000003D
   }
 }

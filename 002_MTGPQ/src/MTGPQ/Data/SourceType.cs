@@ -3,6 +3,7 @@ namespace MTGPQ.Data
   public enum SourceType
   {
     This,
-    Any
+    Any,
+    Player
   }
 }

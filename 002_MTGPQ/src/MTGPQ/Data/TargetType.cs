@@ -30,6 +30,8 @@ namespace MTGPQ.Data
     PickMultiple,
     LastPickOneTarget,
     LastSelectOneTarget,
-    CardShareColorFirstCreature
+    CardShareColorFirstCreature,
+    Self,
+    None
   }
 }

@@ -3,6 +3,7 @@ namespace MTGPQ.Events
   public enum FacebookLoginEvent
   {
     Close,
-    Facebook
+    Facebook,
+    Back
   }
 }

@@ -2,6 +2,9 @@ namespace MTGPQ.Events
 {
   public enum GenericStateEvents
   {
-    Close
+    Close,
+    Back,
+    OnBackClicked,
+    GateH_1
   }
 }

@@ -2,6 +2,7 @@ namespace MTGPQ.Events
 {
   public enum PlayerProfileEvents
   {
-    Close
+    Close,
+    Back
   }
 }

@@ -4,6 +4,7 @@ namespace MTGPQ.Events
   {
     Exit,
     Claimed,
-    Next
+    Next,
+    Cancel
   }
 }

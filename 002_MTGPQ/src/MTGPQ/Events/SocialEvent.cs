@@ -3,6 +3,7 @@ namespace MTGPQ.Events
   public enum SocialEvent
   {
     Close,
-    ValidateReferralCode
+    ValidateReferralCode,
+    Back
   }
 }

@@ -1,6 +1,5 @@
 using System;
 
-using Lorrorio.Extensions;
 
 using MTGPQ.Core;
 using MTGPQ.CoreModel;

@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using UnityEngine;
 
 using Magic.Backend;
-using Magic.Backend.Models;
 
 namespace MTGPQ.Service
 {

@@ -1,5 +1,4 @@
 using UnityEngine;
-using MTGPQ.Game;
 using MTGPQ.Utilities;
 
 namespace MTGPQ.View

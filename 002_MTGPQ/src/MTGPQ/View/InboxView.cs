@@ -1,5 +1,4 @@
 using UnityEngine;
-using MTGPQ.Controllers;
 
 namespace MTGPQ.View
 {

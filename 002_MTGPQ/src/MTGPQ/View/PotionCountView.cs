@@ -1,6 +1,5 @@
 using MTGPQ.Data;
 using UnityEngine;
-using MTGPQ.Game;
 
 namespace MTGPQ.View
 {

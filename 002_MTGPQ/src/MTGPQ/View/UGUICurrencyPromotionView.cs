@@ -1,6 +1,5 @@
 using UnityEngine;
 using UnityEngine.UI;
-using MTGPQ.Game;
 using Lorrorio.Core;
 using MTGPQ.Model;
 using MTGPQ.Events;

@@ -2,7 +2,6 @@ using System;
 using Lorrorio.UI;
 using MTGPQ.Data;
 using MTGPQ.Utilities;
-using MTGPQ.Services;
 using Solmevio.UGUI.Animators;
 using UnityEngine;
 using UnityEngine.UI;
@@ -11,7 +10,6 @@ using System.Collections.Generic;
 using Solmevio.UGUI;
 using Lorrorio.Localization;
 using MTGPQ.Events;
-using MTGPQ.View.Popup;
 using MTGPQ.Context;
 using MTGPQ.Localization;
 

@@ -5,9 +5,7 @@ using Solmevio.Utils;
 using Lorrorio.Localization;
 using MTGPQ.Model;
 using TMPro;
-using Lean.Touch;
 using Lorrorio.Tween;
-using MTGPQ.Logic;
 
 namespace MTGPQ.View {
     public class UGUIGameView : MonoBehaviour {

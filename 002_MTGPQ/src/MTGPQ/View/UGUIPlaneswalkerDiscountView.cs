@@ -6,7 +6,6 @@ using TMPro;
 using UnityEngine;
 using UnityEngine.UI;
 
-using Lorrorio.Inventory;
 
 using Lorrorio.Localization;
 

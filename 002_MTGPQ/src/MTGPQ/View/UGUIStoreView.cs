@@ -1,7 +1,6 @@
 using MTGPQ.Data;
 using MTGPQ.Events;
 using MTGPQ.Model;
-using MTGPQ.Services;
 using MTGPQ.Utilities;
 using Solmevio.UGUI;
 using Solmevio.UGUI.Animators;

@@ -1,9 +1,7 @@
 using Lorrorio.Core;
 using MTGPQ.Events;
 using MTGPQ.Model;
-using MTGPQ.Services;
 using MTGPQ.Utilities;
-using Opencoding.CommandHandlers;
 using UnityEngine;
 using UnityEngine.UI;
 using Solmevio.Trigger;

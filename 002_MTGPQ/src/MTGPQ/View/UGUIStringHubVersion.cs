@@ -1,6 +1,4 @@
-using Lorrorio.Crypto;
 using MTGPQ.Data;
-using MTGPQ.Game;
 using MTGPQ.Utilities;
 using UnityEngine;
 using UnityEngine.UI;

@@ -1,5 +1,4 @@
 using UnityEngine;
-using MTGPQ.Game;
 
 namespace MTGPQ.View
 {

@@ -1,8 +1,8 @@
 using System.Text;
-using PRIDEREN.Data;
+using MTGPQ.Data;
 using UnityEngine;
 
-namespace PRIDEREN.Abilities
+namespace MTGPQ.Abilities
 {
     [TriggerResolver( TriggerType.OnCycle )]
     public class OnCycleTrigger

@@ -1,10 +1,10 @@
 using System.Text;
-using PRIDEREN.Data;
-using PRIDEREN.Model;
+using MTGPQ.Data;
+using MTGPQ.Model;
 using UnityEngine;
 
 
-namespace PRIDEREN.Abilities {
+namespace MTGPQ.Abilities {
   [TriggerResolver(TriggerType.OnSupportGainShield)]
   public class OnSupportGainShield : TriggerBase {
     public OnSupportGainShield() { }

@@ -1,9 +1,9 @@
-using PRIDEREN.Data;
-using PRIDEREN.Model;
+using MTGPQ.Data;
+using MTGPQ.Model;
 using UnityEngine;
 
 
-namespace PRIDEREN.Abilities {
+namespace MTGPQ.Abilities {
   [TriggerResolver(TriggerType.OnSurveil)]
   public class OnSurveyTrigger : TriggerBase {
     public OnSurveyTrigger() { }

@@ -1,8 +1,8 @@
- using PRIDEREN.Data;
+ using MTGPQ.Data;
 using System;
 
 
-namespace PRIDEREN.Abilities {
+namespace MTGPQ.Abilities {
   public class TriggerResolverAttribute : Attribute {
     private TriggerType _type;
 

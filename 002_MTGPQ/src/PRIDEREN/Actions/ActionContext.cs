@@ -1,14 +1,13 @@
-using PRIDEREN.Abilities;
-using PRIDEREN.Controller;
-using PRIDEREN.Data;
-using PRIDEREN.Effects;
-using PRIDEREN.Model;
-using PRIDEREN.Services;
-using PRIDEREN.UI;
+using MTGPQ.Abilities;
+using MTGPQ.Controller;
+using MTGPQ.Data;
+using MTGPQ.Effects;
+using MTGPQ.Model;
+using MTGPQ.UI;
 using UnityEngine;
 using UnityEngine.UI;
 
-namespace PRIDEREN.Actions
+namespace MTGPQ.Actions
 {
     public class ActionContext {
         public bool Canceled = false;

@@ -1,15 +1,15 @@
 using Lorrorio.Core;
-using PRIDEREN.Abilities;
-using PRIDEREN.Controller;
-using PRIDEREN.Data;
-using PRIDEREN.Model;
+using MTGPQ.Abilities;
+using MTGPQ.Controller;
+using MTGPQ.Data;
+using MTGPQ.Model;
 using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 
-namespace PRIDEREN.Actions
+namespace MTGPQ.Actions
 {
     [ActionResolver(ActionType.DiscardCard)]
     public class DiscardCardAction : ActionBase

@@ -1,9 +1,9 @@
 using Lorrorio.Core;
-using PRIDEREN.Abilities;
-using PRIDEREN.Data;
+using MTGPQ.Abilities;
+using MTGPQ.Data;
 using System.Collections;
 
-namespace PRIDEREN.Actions
+namespace MTGPQ.Actions
 {
     [ActionResolver(ActionType.DoNothing)]
     public class DoNothingAction : ActionBase

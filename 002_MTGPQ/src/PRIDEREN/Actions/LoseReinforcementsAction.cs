@@ -1,15 +1,15 @@
 using System.Collections;
 using System.Collections.Generic;
 using Lorrorio.Core;
-using PRIDEREN.Abilities;
-using PRIDEREN.Conditions;
-using PRIDEREN.Controller;
-using PRIDEREN.Data;
-using PRIDEREN.Effects;
-using PRIDEREN.Model;
+using MTGPQ.Abilities;
+using MTGPQ.Conditions;
+using MTGPQ.Controller;
+using MTGPQ.Data;
+using MTGPQ.Effects;
+using MTGPQ.Model;
 using UnityEngine;
 
-namespace PRIDEREN.Actions
+namespace MTGPQ.Actions
 {
     [ActionResolver(ActionType.LoseReinforcements)]
     public class LoseReinforcementsAction : ActionBase

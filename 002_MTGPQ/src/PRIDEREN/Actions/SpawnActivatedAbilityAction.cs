@@ -1,14 +1,14 @@
 using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
-using PRIDEREN.Data;
-using PRIDEREN.Abilities;
-using PRIDEREN.Model;
-using PRIDEREN.Controller;
-using PRIDEREN.Context;
+using MTGPQ.Data;
+using MTGPQ.Abilities;
+using MTGPQ.Model;
+using MTGPQ.Controller;
+using MTGPQ.Context;
 using Lorrorio.Core;
 
-namespace PRIDEREN.Actions
+namespace MTGPQ.Actions
 {
     [ActionResolver(ActionType.SpawnActivatedAbility)]
     public class SpawnActivatedAbilityAction : ActionBase
@@ -20,7 +20,7 @@ namespace PRIDEREN.Actions
             foreach (Creature pCreature in pTargetGroup.Creatures)
             {
                 PlayerController pPlayerController = pCreature.Card.Controller;
-                List<PRIDEREN.Model.ActivatedAbility> lActivatedAbilities = new List<PRIDEREN.Model.ActivatedAbility>(pCreature.GetComponents<PRIDEREN.Model.ActivatedAbility>());
+                List<MTGPQ.Model.ActivatedAbility> lActivatedAbilities = new List<MTGPQ.Model.ActivatedAbility>(pCreature.GetComponents<MTGPQ.Model.ActivatedAbility>());
                 FilterActivatedAbility(lActivatedAbilities, pActionData);
                 if (pActionData.ReverseEffect)
                 {
@@ -49,7 +49,7 @@ namespace PRIDEREN.Actions
 
             foreach(PlayerController pPlayer in pTargetGroup.Players)
             {
-                List<PRIDEREN.Model.ActivatedAbility> lActivatedAbilities = new List<PRIDEREN.Model.ActivatedAbility>(GameController.Instance.GetActivatedAbilities(pPlayer));
+                List<MTGPQ.Model.ActivatedAbility> lActivatedAbilities = new List<MTGPQ.Model.ActivatedAbility>(GameController.Instance.GetActivatedAbilities(pPlayer));
                 FilterActivatedAbility(lActivatedAbilities, pActionData);
 
                 if (pActionData.ReverseEffect)
@@ -79,7 +79,7 @@ namespace PRIDEREN.Actions
             }
         }
 
-        protected void FilterActivatedAbility(List<PRIDEREN.Model.ActivatedAbility> lActivatedAbilities, ActionData pActionData)
+        protected void FilterActivatedAbility(List<MTGPQ.Model.ActivatedAbility> lActivatedAbilities, ActionData pActionData)
         {
             FilterData pFilterData = pActionData.ActionFilter;
 
@@ -101,7 +101,7 @@ namespace PRIDEREN.Actions
 
             for (int i = lActivatedAbilities.Count - 1; i >= 0; i--)
             {
-                PRIDEREN.Model.ActivatedAbility pResult = lActivatedAbilities[i];
+                MTGPQ.Model.ActivatedAbility pResult = lActivatedAbilities[i];
 
                 bool bIsValid = true;
                 if (pActionData.ReverseEffect)

@@ -4,15 +4,15 @@ using System.Collections.Generic;
 using UnityEngine;
 
 using PathologicalGames;
-using PRIDEREN.Abilities;
-using PRIDEREN.Data;
-using PRIDEREN.Model;
-using PRIDEREN.Controller;
-using PRIDEREN.Context;
+using MTGPQ.Abilities;
+using MTGPQ.Data;
+using MTGPQ.Model;
+using MTGPQ.Controller;
+using MTGPQ.Context;
 
 using Lorrorio.Core;
 
-namespace PRIDEREN.Actions
+namespace MTGPQ.Actions
 {
     [ActionResolver(ActionType.SpawnVFX)]
     public class SpawnVFXAbilityAction : ActionBase

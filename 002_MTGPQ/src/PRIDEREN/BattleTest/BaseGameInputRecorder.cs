@@ -2,12 +2,10 @@ using System;
 
 using UnityEngine;
 
-using PRIDEREN.Battle;
-using PRIDEREN.Cards;
-using PRIDEREN.Data;
-using PRIDEREN.Selectors;
+using MTGPQ.Data;
+using MTGPQ.Selectors;
 
-namespace PRIDEREN.BattleTest
+namespace MTGPQ.BattleTest
 {
     public class BaseGameInputRecorder
     {

@@ -3,7 +3,7 @@ using System;
 using UnityEngine;
 using Newtonsoft.Json;
 
-namespace PRIDEREN.BattleTest
+namespace MTGPQ.BattleTest
 {
     [System.Serializable]
     public class BattleInputData

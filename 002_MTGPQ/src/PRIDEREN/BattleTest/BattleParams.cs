@@ -5,7 +5,7 @@ using System.Collections.Generic;
 using Lorrorio.Unity.Serialization;
 using Thrift.Protocol;
 
-namespace PRIDEREN.BattleTest
+namespace MTGPQ.BattleTest
 {
     [System.Serializable]
     public class BattleParams

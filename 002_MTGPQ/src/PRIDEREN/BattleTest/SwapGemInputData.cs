@@ -1,6 +1,6 @@
 using UnityEngine;
 
-namespace PRIDEREN.BattleTest
+namespace MTGPQ.BattleTest
 {
     public class SwapGemInputData : BattleInputData
     {

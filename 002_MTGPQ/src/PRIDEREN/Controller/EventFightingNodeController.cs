@@ -8,13 +8,13 @@ using UnityEngine.UI;
 using Solmevio.Utils;
 using Lorrorio.Core;
 using Lorrorio.Events;
-using PRIDEREN.Model;
-using PRIDEREN.Service;
-using PRIDEREN.View;
-using PRIDEREN.Data;
-using PRIDEREN.Events;
+using MTGPQ.Model;
+using MTGPQ.Service;
+using MTGPQ.View;
+using MTGPQ.Data;
+using MTGPQ.Events;
 
-namespace PRIDEREN.Controller
+namespace MTGPQ.Controller
 {
 	public class EventFightingNodeController : AutoReferenceMonoBehaviour
 	{

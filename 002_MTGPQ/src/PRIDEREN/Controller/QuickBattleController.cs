@@ -1,16 +1,16 @@
 using System.Collections;
-using PRIDEREN.Data;
-using PRIDEREN.Events;
-using PRIDEREN.Service;
-using PRIDEREN.Model;
+using MTGPQ.Data;
+using MTGPQ.Events;
+using MTGPQ.Service;
+using MTGPQ.Model;
 using UnityEngine;
 using UnityEngine.Events;
 using Lorrorio.Localization;
 using System;
 using System.Linq;
-using PRIDEREN.View;
+using MTGPQ.View;
 
-namespace PRIDEREN.Controller
+namespace MTGPQ.Controller
 {
     public class QuickBattleController : MonoBehaviour
     {

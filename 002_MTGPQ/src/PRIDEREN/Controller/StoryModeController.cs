@@ -1,12 +1,12 @@
 using UnityEngine;
 using System.Collections;
 using Lorrorio.Core;
-using PRIDEREN.Controller;
-using PRIDEREN.Service;
-using PRIDEREN.Events;
-using PRIDEREN.Model;
+using MTGPQ.Controller;
+using MTGPQ.Service;
+using MTGPQ.Events;
+using MTGPQ.Model;
 
-namespace PRIDEREN.Controller
+namespace MTGPQ.Controller
 {
 	public class StoryModeController : MonoBehaviour {
 		public IPlaneEventDispatcher			EventDispatcher { get; set; }
@@ -45,7 +45,7 @@ namespace PRIDEREN.Controller
 			yield break;
 		}
 
-		private void OnPlaneSelected(PRIDEREN.Model.Plane plane) {
+		private void OnPlaneSelected(MTGPQ.Model.Plane plane) {
 			if (TabView.GetSelectedTab() == 0) {
 				BottomMenuAnchor.SetActive(false);
 			}

@@ -1,9 +1,9 @@
 using UnityEngine;
-using PRIDEREN.Service;
-using PRIDEREN.Controller;
-using PRIDEREN.View;
+using MTGPQ.Service;
+using MTGPQ.Controller;
+using MTGPQ.View;
 
-namespace PRIDEREN.Controller
+namespace MTGPQ.Controller
 {
     public class StoryModeTutorial : MonoBehaviour
     {

@@ -1,4 +1,4 @@
-namespace PRIDEREN.Data
+namespace MTGPQ.Data
 {
   [global::System.Serializable]
   public class ProfileCustomizationItemData : Thrift.Protocol.TBase, IComponent, global::System.ICloneable, Thrift.Protocol.TAbstractBase

@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 
-namespace PRIDEREN.Data
+namespace MTGPQ.Data
 {
 	[Serializable]
 	public class RemoteDatabaseManifest

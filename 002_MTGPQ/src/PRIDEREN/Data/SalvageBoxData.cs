@@ -1,4 +1,4 @@
-namespace PRIDEREN.Data
+namespace MTGPQ.Data
 {
   [System.Serializable]
   public class SalvageBoxData : Thrift.Protocol.TBase, Thrift.Protocol.TAbstractBase

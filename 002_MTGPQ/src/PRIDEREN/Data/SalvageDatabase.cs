@@ -1,8 +1,8 @@
 using System.Collections.Generic;
-using PRIDEREN.Service;
+using MTGPQ.Service;
 using UnityEngine;
 
-namespace PRIDEREN.Data
+namespace MTGPQ.Data
 {
 	public class SalvageDatabase : MonoBehaviour, ISalvageDatabase, IDatabase
 	{

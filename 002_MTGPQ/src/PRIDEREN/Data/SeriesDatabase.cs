@@ -1,9 +1,9 @@
 using System.Collections.Generic;
 using System.Linq;
-using PRIDEREN.Service;
+using MTGPQ.Service;
 using UnityEngine;
 
-namespace PRIDEREN.Data
+namespace MTGPQ.Data
 {
 	public class SeriesDatabase : MonoBehaviour, ISeriesDatabase, IDatabase
 	{

@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using UnityEngine;
 
-namespace PRIDEREN.Data
+namespace MTGPQ.Data
 {
 	public class StaticDatabaseLocator : MonoBehaviour
 	{

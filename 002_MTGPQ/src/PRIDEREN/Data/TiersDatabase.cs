@@ -1,8 +1,8 @@
 using System.Collections.Generic;
-using PRIDEREN.Service;
+using MTGPQ.Service;
 using UnityEngine;
 
-namespace PRIDEREN.Data
+namespace MTGPQ.Data
 {
 	public class TiersDatabase : MonoBehaviour, ITiersDatabase, IDatabase
 	{

@@ -1,9 +1,9 @@
-namespace PRIDEREN.DecisionFlex
+namespace MTGPQ.DecisionFlex
 {
     using UnityEngine;
     using TenPN.DecisionFlex;
-    using PRIDEREN.Controller;
-    using PRIDEREN.Model;
+    using MTGPQ.Controller;
+    using MTGPQ.Model;
 
     public class ActivatedAbilityConsideration : GemSwapConsideration
     {

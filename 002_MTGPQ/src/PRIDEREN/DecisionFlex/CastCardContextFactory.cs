@@ -1,8 +1,8 @@
-namespace PRIDEREN.DecisionFlex {
+namespace MTGPQ.DecisionFlex {
     using UnityEngine;
 	using TenPN.DecisionFlex;
     using System.Collections.Generic;
-    using PRIDEREN.Model;
+    using MTGPQ.Model;
 
 	public class CastCardContextFactory : GameContextFactoryBase {
 

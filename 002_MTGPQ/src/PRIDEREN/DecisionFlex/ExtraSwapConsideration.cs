@@ -1,8 +1,8 @@
-namespace PRIDEREN.DecisionFlex
+namespace MTGPQ.DecisionFlex
 {
     using UnityEngine;
-    using PRIDEREN.Model;
-    using PRIDEREN.Controller;
+    using MTGPQ.Model;
+    using MTGPQ.Controller;
 
     public class ExtraSwapConsideration : GemSwapConsideration {
 

@@ -1,7 +1,7 @@
-namespace PRIDEREN.DecisionFlex {
+namespace MTGPQ.DecisionFlex {
     using TenPN.DecisionFlex;
-    using PRIDEREN.Controller;
-    using PRIDEREN.Model;
+    using MTGPQ.Controller;
+    using MTGPQ.Model;
 
     public abstract class GemSwapConsideration : Consideration {
 

@@ -1,11 +1,11 @@
-namespace PRIDEREN.DecisionFlex
+namespace MTGPQ.DecisionFlex
 {
     using UnityEngine;
-    using PRIDEREN.Model;
-    using PRIDEREN.Controller;
+    using MTGPQ.Model;
+    using MTGPQ.Controller;
     using System.Collections.Generic;
-    using PRIDEREN.Data;
-    using PRIDEREN.UI;
+    using MTGPQ.Data;
+    using MTGPQ.UI;
 
     public class LoyaltyConsideration : GemSwapConsideration {
 

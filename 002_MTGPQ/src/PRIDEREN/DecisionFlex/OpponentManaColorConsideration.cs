@@ -1,9 +1,9 @@
-namespace PRIDEREN.DecisionFlex {
-	using PRIDEREN.Data;
+namespace MTGPQ.DecisionFlex {
+	using MTGPQ.Data;
 	using TenPN.DecisionFlex;
-	using PRIDEREN.Controller;
+	using MTGPQ.Controller;
 	using System.Collections.Generic;
-	using PRIDEREN.Model;
+	using MTGPQ.Model;
     using UnityEngine;
 
     public class OpponentManaColorConsideration : GemSwapConsideration {

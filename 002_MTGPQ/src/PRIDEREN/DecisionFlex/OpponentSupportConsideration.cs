@@ -1,8 +1,8 @@
-namespace PRIDEREN.DecisionFlex {
-	using PRIDEREN.Data;
+namespace MTGPQ.DecisionFlex {
+	using MTGPQ.Data;
 	using TenPN.DecisionFlex;
-	using PRIDEREN.Controller;
-	using PRIDEREN.Model;
+	using MTGPQ.Controller;
+	using MTGPQ.Model;
     using UnityEngine;
 
     public class OpponentSupportConsideration : GemSwapConsideration {

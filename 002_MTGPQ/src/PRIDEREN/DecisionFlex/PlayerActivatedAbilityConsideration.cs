@@ -1,8 +1,8 @@
-namespace PRIDEREN.DecisionFlex {
-	using PRIDEREN.Data;
-	using PRIDEREN.Model;
+namespace MTGPQ.DecisionFlex {
+	using MTGPQ.Data;
+	using MTGPQ.Model;
 	using TenPN.DecisionFlex;
-	using PRIDEREN.Controller;
+	using MTGPQ.Controller;
     using UnityEngine;
 
     public class PlayerActivatedAbilityConsideration : GemSwapConsideration {

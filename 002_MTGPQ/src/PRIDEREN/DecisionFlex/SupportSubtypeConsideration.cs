@@ -1,8 +1,8 @@
-namespace PRIDEREN.DecisionFlex {
+namespace MTGPQ.DecisionFlex {
     using System.Collections.Generic;
-    using PRIDEREN.Controller;
-	using PRIDEREN.Model;
-    using PRIDEREN.Data;
+    using MTGPQ.Controller;
+	using MTGPQ.Model;
+    using MTGPQ.Data;
     using UnityEngine;
 
     public class SupportSubtypeConsideration : GemSwapConsideration {

@@ -2,7 +2,7 @@ using UnityEngine;
 using UnityEngine.Events;
 
 
-namespace PRIDEREN.Events
+namespace MTGPQ.Events
 {
     public class DeckInvalidEvent : UnityEvent
     {

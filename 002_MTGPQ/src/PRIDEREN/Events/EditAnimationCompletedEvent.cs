@@ -2,7 +2,7 @@ using UnityEngine;
 using UnityEngine.Events;
 
 
-namespace PRIDEREN.Events
+namespace MTGPQ.Events
 {
     /// <summary>
     /// Indicates that the animation upon deck edit is now complete.

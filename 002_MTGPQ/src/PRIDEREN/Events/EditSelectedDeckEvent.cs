@@ -1,7 +1,7 @@
 using UnityEngine;
 using UnityEngine.Events;
 
-namespace PRIDEREN.Events
+namespace MTGPQ.Events
 {
     /// <summary>
     /// Event when user taps a deck to edit.

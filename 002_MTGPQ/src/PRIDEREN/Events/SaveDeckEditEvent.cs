@@ -2,7 +2,7 @@ using UnityEngine;
 using UnityEngine.Events;
 
 
-namespace PRIDEREN.Events
+namespace MTGPQ.Events
 {
     /// <summary>
     /// Used to indicate that the user is saving the new deck he edited.

@@ -1,6 +1,6 @@
 using UnityEngine.Events;
 
-namespace PRIDEREN.Events
+namespace MTGPQ.Events
 {
     public class ShowAllCardsEvent : UnityEvent<bool>
     {

@@ -1,7 +1,7 @@
 using UnityEngine;
 using Solmevio.Utils;
 
-namespace PRIDEREN.LoopPrevention
+namespace MTGPQ.LoopPrevention
 {
     public class LoopPreventionCountdown
     {

@@ -2,14 +2,14 @@ using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 
-using PRIDEREN.Data;
-using PRIDEREN.Service;
+using MTGPQ.Data;
+using MTGPQ.Service;
 
-namespace PRIDEREN.Mission {
+namespace MTGPQ.Mission {
     [MissionResolver(new ObjectiveType[]{ ObjectiveType.XDealTotalDamageCreatureSingleTurn })]
     public class XDealTotalDamageCreatureSingleTurnMission : MissionBase{
 
-        public override bool IsComplete(MissionProgress pMissionProgress, GameStats pGameStats, PRIDEREN.Controller.PlayerController pPlayerController, PRIDEREN.Model.Encounter pEncounter, ObjectiveCondition pObjectiveCondition) {
+        public override bool IsComplete(MissionProgress pMissionProgress, GameStats pGameStats, MTGPQ.Controller.PlayerController pPlayerController, MTGPQ.Model.Encounter pEncounter, ObjectiveCondition pObjectiveCondition) {
             if (pObjectiveCondition == null || pObjectiveCondition.Value == null || pEncounter == null) {
                 return false;
             }
@@ -21,7 +21,7 @@ namespace PRIDEREN.Mission {
             return true;
         }
         
-        public override int GetProgress(MissionProgress pMissionProgress, GameStats pGameStats, BattleLogTurn pBattleLogTurn, PRIDEREN.Controller.PlayerController pPlayerController, PRIDEREN.Model.Encounter pEncounter, ObjectiveCondition pObjectiveCondition){
+        public override int GetProgress(MissionProgress pMissionProgress, GameStats pGameStats, BattleLogTurn pBattleLogTurn, MTGPQ.Controller.PlayerController pPlayerController, MTGPQ.Model.Encounter pEncounter, ObjectiveCondition pObjectiveCondition){
             int totalDamage = 0;
 
             if (pBattleLogTurn.Phases != null) {
@@ -31,8 +31,8 @@ namespace PRIDEREN.Mission {
                             if (entry.EntryType != BattleLogEntryType.DealDamage && entry.EntryType != BattleLogEntryType.Combat) {
                                 continue;
                             }
-                            PRIDEREN.Model.Card attacker = entry.SourceCard;
-                            PRIDEREN.Model.Card defender = entry.TargetCard;
+                            MTGPQ.Model.Card attacker = entry.SourceCard;
+                            MTGPQ.Model.Card defender = entry.TargetCard;
                             if (defender == null || !defender.IsCreature) {
                                 continue;
                             }
@@ -70,7 +70,7 @@ namespace PRIDEREN.Mission {
             return totalDamage;
         }
 
-        public override int GetMaxProgress(GameStats pGameStats, PRIDEREN.Controller.PlayerController pPlayerController, PRIDEREN.Model.Encounter pEncounter, ObjectiveCondition pObjectiveCondition) {
+        public override int GetMaxProgress(GameStats pGameStats, MTGPQ.Controller.PlayerController pPlayerController, MTGPQ.Model.Encounter pEncounter, ObjectiveCondition pObjectiveCondition) {
             
             int maxProgress = 0;
             if (pObjectiveCondition != null && pObjectiveCondition.Value != null) {

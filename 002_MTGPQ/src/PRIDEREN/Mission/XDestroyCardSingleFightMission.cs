@@ -1,13 +1,13 @@
 using UnityEngine;
 
-using PRIDEREN.Data;
-using PRIDEREN.Service;
+using MTGPQ.Data;
+using MTGPQ.Service;
 
-namespace PRIDEREN.Mission {
+namespace MTGPQ.Mission {
     [MissionResolver(new ObjectiveType[]{ ObjectiveType.XDestroyCardSingleFight })]
     public class XDestroyCardSingleFightMission : MissionBase{
 
-        public override bool IsComplete(MissionProgress pMissionProgress, GameStats pGameStats, PRIDEREN.Controller.PlayerController pPlayerController, PRIDEREN.Model.Encounter pEncounter, ObjectiveCondition pObjectiveCondition) {
+        public override bool IsComplete(MissionProgress pMissionProgress, GameStats pGameStats, MTGPQ.Controller.PlayerController pPlayerController, MTGPQ.Model.Encounter pEncounter, ObjectiveCondition pObjectiveCondition) {
             if (pObjectiveCondition == null || pObjectiveCondition.Value == null || pEncounter == null) {
                 return false;
             }
@@ -18,7 +18,7 @@ namespace PRIDEREN.Mission {
             return true;
         }
 
-        public override int GetProgress(MissionProgress pMissionProgress, GameStats pGameStats, BattleLogTurn pBattleLogTurn, PRIDEREN.Controller.PlayerController pPlayerController, PRIDEREN.Model.Encounter pEncounter, ObjectiveCondition pObjectiveCondition) {
+        public override int GetProgress(MissionProgress pMissionProgress, GameStats pGameStats, BattleLogTurn pBattleLogTurn, MTGPQ.Controller.PlayerController pPlayerController, MTGPQ.Model.Encounter pEncounter, ObjectiveCondition pObjectiveCondition) {
             int totalDestroyed = 0;
 
             if (pBattleLogTurn == null || pBattleLogTurn.Phases == null) {
@@ -32,8 +32,8 @@ namespace PRIDEREN.Mission {
                             continue;
                         }
 
-                        PRIDEREN.Model.Card card = entry.TargetCard;
-                        PRIDEREN.Model.Player ownerOrSource = pPlayerController.Player;
+                        MTGPQ.Model.Card card = entry.TargetCard;
+                        MTGPQ.Model.Player ownerOrSource = pPlayerController.Player;
                         if (entry.SourcePlayer != null) {
                             ownerOrSource = entry.SourcePlayer;
                         }
@@ -53,7 +53,7 @@ namespace PRIDEREN.Mission {
             return totalDestroyed;
         }
 
-        public override int GetMaxProgress(GameStats pGameStats, PRIDEREN.Controller.PlayerController pPlayerController, PRIDEREN.Model.Encounter pEncounter, ObjectiveCondition pObjectiveCondition) {
+        public override int GetMaxProgress(GameStats pGameStats, MTGPQ.Controller.PlayerController pPlayerController, MTGPQ.Model.Encounter pEncounter, ObjectiveCondition pObjectiveCondition) {
 
             int maxProgress = 0;
             if (pObjectiveCondition != null && pObjectiveCondition.Value != null) {

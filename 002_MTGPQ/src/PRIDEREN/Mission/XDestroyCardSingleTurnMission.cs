@@ -1,13 +1,13 @@
 using UnityEngine;
 
-using PRIDEREN.Data;
-using PRIDEREN.Service;
+using MTGPQ.Data;
+using MTGPQ.Service;
 
-namespace PRIDEREN.Mission {
+namespace MTGPQ.Mission {
     [MissionResolver(new ObjectiveType[]{ ObjectiveType.XDestroyCardSingleTurn })]
     public class XDestroyCardSingleTurnMission : MissionBase{
 
-        public override bool IsComplete(MissionProgress pMissionProgress, GameStats pGameStats, PRIDEREN.Controller.PlayerController pPlayerController, PRIDEREN.Model.Encounter pEncounter, ObjectiveCondition pObjectiveCondition) {
+        public override bool IsComplete(MissionProgress pMissionProgress, GameStats pGameStats, MTGPQ.Controller.PlayerController pPlayerController, MTGPQ.Model.Encounter pEncounter, ObjectiveCondition pObjectiveCondition) {
             bool returnValue = false;
             if (pObjectiveCondition != null && pObjectiveCondition.Value != null && pEncounter != null) {
 
@@ -18,7 +18,7 @@ namespace PRIDEREN.Mission {
             return returnValue;
         }
         
-        public override int GetProgress(MissionProgress pMissionProgress, GameStats pGameStats, BattleLogTurn pBattleLogTurn, PRIDEREN.Controller.PlayerController pPlayerController, PRIDEREN.Model.Encounter pEncounter, ObjectiveCondition pObjectiveCondition){
+        public override int GetProgress(MissionProgress pMissionProgress, GameStats pGameStats, BattleLogTurn pBattleLogTurn, MTGPQ.Controller.PlayerController pPlayerController, MTGPQ.Model.Encounter pEncounter, ObjectiveCondition pObjectiveCondition){
             
             int totalDestroyed = 0;
 
@@ -30,7 +30,7 @@ namespace PRIDEREN.Mission {
                                 continue;
                             }
 
-                            PRIDEREN.Model.Card card = entry.TargetCard;
+                            MTGPQ.Model.Card card = entry.TargetCard;
                             if (SatisfiesFilter(card, pObjectiveCondition) && !HasSameOwner(card, pPlayerController.Player)) {
                                 totalDestroyed++;
                             }
@@ -46,7 +46,7 @@ namespace PRIDEREN.Mission {
             return totalDestroyed;
         }
 
-        public override int GetMaxProgress(GameStats pGameStats, PRIDEREN.Controller.PlayerController pPlayerController, PRIDEREN.Model.Encounter pEncounter, ObjectiveCondition pObjectiveCondition) {
+        public override int GetMaxProgress(GameStats pGameStats, MTGPQ.Controller.PlayerController pPlayerController, MTGPQ.Model.Encounter pEncounter, ObjectiveCondition pObjectiveCondition) {
             
             int maxProgress = 0;
             if (pObjectiveCondition != null && pObjectiveCondition.Value != null) {

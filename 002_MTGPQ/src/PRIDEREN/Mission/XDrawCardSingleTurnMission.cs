@@ -2,14 +2,14 @@ using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 
-using PRIDEREN.Data;
-using PRIDEREN.Service;
+using MTGPQ.Data;
+using MTGPQ.Service;
 
-namespace PRIDEREN.Mission {
+namespace MTGPQ.Mission {
     [MissionResolver(new ObjectiveType[]{ ObjectiveType.XDrawCardSingleTurn })]
     public class XDrawCardSingleTurnMission : MissionBase{
 
-        public override int GetMaxProgress(GameStats pGameStats, PRIDEREN.Controller.PlayerController pPlayerController, PRIDEREN.Model.Encounter pEncounter, ObjectiveCondition pObjectiveCondition) {
+        public override int GetMaxProgress(GameStats pGameStats, MTGPQ.Controller.PlayerController pPlayerController, MTGPQ.Model.Encounter pEncounter, ObjectiveCondition pObjectiveCondition) {
             
             int maxProgress = 0;
             if (pObjectiveCondition != null && pObjectiveCondition.Value != null) {
@@ -18,7 +18,7 @@ namespace PRIDEREN.Mission {
             return maxProgress;
         }
 
-        public override int GetProgress(MissionProgress pMissionProgress, GameStats pGameStats, BattleLogTurn pBattleLogTurn, PRIDEREN.Controller.PlayerController pPlayerController, PRIDEREN.Model.Encounter pEncounter, ObjectiveCondition pObjectiveCondition)
+        public override int GetProgress(MissionProgress pMissionProgress, GameStats pGameStats, BattleLogTurn pBattleLogTurn, MTGPQ.Controller.PlayerController pPlayerController, MTGPQ.Model.Encounter pEncounter, ObjectiveCondition pObjectiveCondition)
         {
             int totalDrawn = 0;
 
@@ -46,7 +46,7 @@ namespace PRIDEREN.Mission {
             return totalDrawn;
         }
 
-        public override bool IsComplete(MissionProgress pMissionProgress, GameStats pGameStats, PRIDEREN.Controller.PlayerController pPlayerController, PRIDEREN.Model.Encounter pEncounter, ObjectiveCondition pObjectiveCondition)
+        public override bool IsComplete(MissionProgress pMissionProgress, GameStats pGameStats, MTGPQ.Controller.PlayerController pPlayerController, MTGPQ.Model.Encounter pEncounter, ObjectiveCondition pObjectiveCondition)
         {
             bool returnValue = false;
             if (pObjectiveCondition != null && pObjectiveCondition.Value != null && pEncounter != null) {

@@ -1,13 +1,13 @@
 using UnityEngine;
 
-using PRIDEREN.Data;
-using PRIDEREN.Service;
+using MTGPQ.Data;
+using MTGPQ.Service;
 
-namespace PRIDEREN.Mission {
+namespace MTGPQ.Mission {
     [MissionResolver(new ObjectiveType[]{ ObjectiveType.XEvergreen })]
     public class XEvergreenMission : IMissionBase{
 
-        public bool IsComplete(MissionProgress pMissionProgress, GameStats pGameStats, PRIDEREN.Controller.PlayerController pPlayerController, PRIDEREN.Model.Encounter pEncounter, ObjectiveCondition pObjectiveCondition) {
+        public bool IsComplete(MissionProgress pMissionProgress, GameStats pGameStats, MTGPQ.Controller.PlayerController pPlayerController, MTGPQ.Model.Encounter pEncounter, ObjectiveCondition pObjectiveCondition) {
 
             bool returnValue = false;
 
@@ -22,7 +22,7 @@ namespace PRIDEREN.Mission {
             return returnValue;
         }
 
-        public int GetProgress(MissionProgress pMissionProgress, GameStats pGameStats, BattleLogTurn pBattleLogTurn, PRIDEREN.Controller.PlayerController pPlayerController, PRIDEREN.Model.Encounter pEncounter, ObjectiveCondition pObjectiveCondition) {
+        public int GetProgress(MissionProgress pMissionProgress, GameStats pGameStats, BattleLogTurn pBattleLogTurn, MTGPQ.Controller.PlayerController pPlayerController, MTGPQ.Model.Encounter pEncounter, ObjectiveCondition pObjectiveCondition) {
             int gameStatValue = 0;
             if (pObjectiveCondition != null && pObjectiveCondition.Value != null && pGameStats != null && pGameStats.XEvergreen != null && pGameStats.XEvergreen.ContainsKey(pObjectiveCondition.EvergreenVar)) {
                 gameStatValue = pGameStats.XEvergreen[pObjectiveCondition.EvergreenVar];
@@ -31,7 +31,7 @@ namespace PRIDEREN.Mission {
             return gameStatValue;
         }
 
-        public int GetMaxProgress(GameStats pGameStats, PRIDEREN.Controller.PlayerController pPlayerController, PRIDEREN.Model.Encounter pEncounter, ObjectiveCondition pObjectiveCondition) {
+        public int GetMaxProgress(GameStats pGameStats, MTGPQ.Controller.PlayerController pPlayerController, MTGPQ.Model.Encounter pEncounter, ObjectiveCondition pObjectiveCondition) {
             int maxProgress = 0;
             if (pObjectiveCondition != null && pObjectiveCondition.Value != null) {
                 maxProgress = pObjectiveCondition.Value.Value;

@@ -2,15 +2,15 @@ using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 
-using PRIDEREN.Data;
-using PRIDEREN.Service;
+using MTGPQ.Data;
+using MTGPQ.Service;
 
-namespace PRIDEREN.Mission {
+namespace MTGPQ.Mission {
     public abstract class XGainLifeBaseMission : IMissionBase{
 
         protected abstract int GetProgressValue(MissionProgress pMissionProgress);
 
-        public int GetMaxProgress(GameStats pGameStats, PRIDEREN.Controller.PlayerController pPlayerController, PRIDEREN.Model.Encounter pEncounter, ObjectiveCondition pObjectiveCondition) {
+        public int GetMaxProgress(GameStats pGameStats, MTGPQ.Controller.PlayerController pPlayerController, MTGPQ.Model.Encounter pEncounter, ObjectiveCondition pObjectiveCondition) {
             int value = 0;
             if (pObjectiveCondition != null && pObjectiveCondition.Value != null) {
                 value = pObjectiveCondition.Value.Value;
@@ -18,7 +18,7 @@ namespace PRIDEREN.Mission {
             return value;
         }
 
-        public int GetProgress(MissionProgress pMissionProgress, GameStats pGameStats, BattleLogTurn pBattleLogTurn, PRIDEREN.Controller.PlayerController pPlayerController, PRIDEREN.Model.Encounter pEncounter, ObjectiveCondition pObjectiveCondition)
+        public int GetProgress(MissionProgress pMissionProgress, GameStats pGameStats, BattleLogTurn pBattleLogTurn, MTGPQ.Controller.PlayerController pPlayerController, MTGPQ.Model.Encounter pEncounter, ObjectiveCondition pObjectiveCondition)
         {
             int lifeGained = 0;
 
@@ -38,7 +38,7 @@ namespace PRIDEREN.Mission {
             return lifeGained;
         }
 
-        public bool IsComplete(MissionProgress pMissionProgress, GameStats pGameStats, PRIDEREN.Controller.PlayerController pPlayerController, PRIDEREN.Model.Encounter pEncounter, ObjectiveCondition pObjectiveCondition) {
+        public bool IsComplete(MissionProgress pMissionProgress, GameStats pGameStats, MTGPQ.Controller.PlayerController pPlayerController, MTGPQ.Model.Encounter pEncounter, ObjectiveCondition pObjectiveCondition) {
             bool returnValue = false;
             if (pObjectiveCondition != null && pObjectiveCondition.Value != null && pEncounter != null) {
                 int progressValue = GetProgressValue(pMissionProgress);

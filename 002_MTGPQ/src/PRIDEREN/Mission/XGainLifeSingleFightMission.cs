@@ -1,9 +1,9 @@
 using UnityEngine;
 
-using PRIDEREN.Data;
-using PRIDEREN.Service;
+using MTGPQ.Data;
+using MTGPQ.Service;
 
-namespace PRIDEREN.Mission {
+namespace MTGPQ.Mission {
     [MissionResolver(new ObjectiveType[]{ ObjectiveType.XGainLifeSingleFight })]
     public class XGainLifeSingleFightMission : XGainLifeBaseMission {
 

@@ -1,13 +1,13 @@
 using UnityEngine;
 
-using PRIDEREN.Data;
-using PRIDEREN.Service;
+using MTGPQ.Data;
+using MTGPQ.Service;
 
-namespace PRIDEREN.Mission {
+namespace MTGPQ.Mission {
     [MissionResolver(new ObjectiveType[]{ ObjectiveType.XHpRemaining })]
     public class XHpRemainingMission : IMissionBase{
 
-        public bool IsComplete(MissionProgress pMissionProgress, GameStats pGameStats, PRIDEREN.Controller.PlayerController pPlayerController, PRIDEREN.Model.Encounter pEncounter, ObjectiveCondition pObjectiveCondition) {
+        public bool IsComplete(MissionProgress pMissionProgress, GameStats pGameStats, MTGPQ.Controller.PlayerController pPlayerController, MTGPQ.Model.Encounter pEncounter, ObjectiveCondition pObjectiveCondition) {
             bool returnValue = false;
             if (pObjectiveCondition != null && pObjectiveCondition.Value != null && pPlayerController != null) {
 
@@ -17,7 +17,7 @@ namespace PRIDEREN.Mission {
             return returnValue;
         }
 
-        public int GetProgress(MissionProgress pMissionProgress, GameStats pGameStats, BattleLogTurn pBattleLogTurn, PRIDEREN.Controller.PlayerController pPlayerController, PRIDEREN.Model.Encounter pEncounter, ObjectiveCondition pObjectiveCondition) {
+        public int GetProgress(MissionProgress pMissionProgress, GameStats pGameStats, BattleLogTurn pBattleLogTurn, MTGPQ.Controller.PlayerController pPlayerController, MTGPQ.Model.Encounter pEncounter, ObjectiveCondition pObjectiveCondition) {
             int planeswalkerHpRemaining = 0;
             if (pPlayerController != null && pPlayerController.Player.Planeswalker != null) {
                 planeswalkerHpRemaining = pPlayerController.Player.Planeswalker.CurrentHp;
@@ -26,7 +26,7 @@ namespace PRIDEREN.Mission {
             return planeswalkerHpRemaining;
         }
 
-        public int GetMaxProgress(GameStats pGameStats, PRIDEREN.Controller.PlayerController pPlayer, PRIDEREN.Model.Encounter pEncounter, ObjectiveCondition pObjectiveCondition) {
+        public int GetMaxProgress(GameStats pGameStats, MTGPQ.Controller.PlayerController pPlayer, MTGPQ.Model.Encounter pEncounter, ObjectiveCondition pObjectiveCondition) {
             int maxProgress = 0;
             if (pObjectiveCondition != null && pObjectiveCondition.Value != null) {
                 maxProgress = pObjectiveCondition.Value.Value;

@@ -1,13 +1,13 @@
 using UnityEngine;
 
-using PRIDEREN.Data;
-using PRIDEREN.Service;
+using MTGPQ.Data;
+using MTGPQ.Service;
 
-namespace PRIDEREN.Mission {
+namespace MTGPQ.Mission {
     [MissionResolver(new ObjectiveType[]{ ObjectiveType.XKillAnyCreatureSingleFight })]
     public class XKillAnyCreatureSingleFight : MissionBase{
 
-        public override bool IsComplete(MissionProgress pMissionProgress, GameStats pGameStats, PRIDEREN.Controller.PlayerController pPlayerController, PRIDEREN.Model.Encounter pEncounter, ObjectiveCondition pObjectiveCondition) {
+        public override bool IsComplete(MissionProgress pMissionProgress, GameStats pGameStats, MTGPQ.Controller.PlayerController pPlayerController, MTGPQ.Model.Encounter pEncounter, ObjectiveCondition pObjectiveCondition) {
             if (pObjectiveCondition == null || pObjectiveCondition.Value == null || pEncounter == null || !pObjectiveCondition.Value.Check(pMissionProgress.GetTotalProgress())) {
                 return false;
             }
@@ -15,7 +15,7 @@ namespace PRIDEREN.Mission {
             return true;
         }
 
-        public override int GetProgress(MissionProgress pMissionProgress, GameStats pGameStats, BattleLogTurn pBattleLogTurn, PRIDEREN.Controller.PlayerController pPlayerController, PRIDEREN.Model.Encounter pEncounter, ObjectiveCondition pObjectiveCondition) {
+        public override int GetProgress(MissionProgress pMissionProgress, GameStats pGameStats, BattleLogTurn pBattleLogTurn, MTGPQ.Controller.PlayerController pPlayerController, MTGPQ.Model.Encounter pEncounter, ObjectiveCondition pObjectiveCondition) {
             int totalDestroyed = 0;
 
             if (pBattleLogTurn != null && pBattleLogTurn.Phases != null) {
@@ -26,15 +26,15 @@ namespace PRIDEREN.Mission {
                                 continue;
                             }
 
-                            PRIDEREN.Model.Card card = entry.TargetCard;
-                            PRIDEREN.Model.Player playerWhoKilled = pPlayerController.Player;
+                            MTGPQ.Model.Card card = entry.TargetCard;
+                            MTGPQ.Model.Player playerWhoKilled = pPlayerController.Player;
                             bool killedByPlanewalker = entry.IsFromPlaneswalker;
-                            PRIDEREN.Model.Card sourceCard = entry.SourceCard;
+                            MTGPQ.Model.Card sourceCard = entry.SourceCard;
                             if (entry.SourcePlayer != null) {
                                 playerWhoKilled = entry.SourcePlayer;
                             }
 
-                            bool isHumanPlayer = PRIDEREN.Controller.GameController.Instance.GetHumanPlayer().Player == playerWhoKilled;
+                            bool isHumanPlayer = MTGPQ.Controller.GameController.Instance.GetHumanPlayer().Player == playerWhoKilled;
                             if (SatisfiesFilter(card, pObjectiveCondition) && isHumanPlayer) {
                                 if (sourceCard || killedByPlanewalker) {
                                     ++totalDestroyed;
@@ -53,7 +53,7 @@ namespace PRIDEREN.Mission {
             return totalDestroyed;
         }
 
-        public override int GetMaxProgress(GameStats pGameStats, PRIDEREN.Controller.PlayerController pPlayerController, PRIDEREN.Model.Encounter pEncounter, ObjectiveCondition pObjectiveCondition) {
+        public override int GetMaxProgress(GameStats pGameStats, MTGPQ.Controller.PlayerController pPlayerController, MTGPQ.Model.Encounter pEncounter, ObjectiveCondition pObjectiveCondition) {
             int maxProgress = 0;
             if (pObjectiveCondition != null && pObjectiveCondition.Value != null) {
                 maxProgress = pObjectiveCondition.Value.Value;

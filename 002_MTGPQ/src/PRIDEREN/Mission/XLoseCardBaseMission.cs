@@ -1,14 +1,14 @@
 using UnityEngine;
 
-using PRIDEREN.Data;
-using PRIDEREN.Service;
+using MTGPQ.Data;
+using MTGPQ.Service;
 
-namespace PRIDEREN.Mission {
+namespace MTGPQ.Mission {
     public abstract class XLoseCardBaseMission : MissionBase{
 
         protected abstract int GetProgressValue(MissionProgress pMissionProgress);
 
-        public override bool IsComplete(MissionProgress pMissionProgress, GameStats pGameStats, PRIDEREN.Controller.PlayerController pPlayerController, PRIDEREN.Model.Encounter pEncounter, ObjectiveCondition pObjectiveCondition) {
+        public override bool IsComplete(MissionProgress pMissionProgress, GameStats pGameStats, MTGPQ.Controller.PlayerController pPlayerController, MTGPQ.Model.Encounter pEncounter, ObjectiveCondition pObjectiveCondition) {
             if (pObjectiveCondition == null || pObjectiveCondition.Value == null || pEncounter == null) {
                 return false;
             }
@@ -20,14 +20,14 @@ namespace PRIDEREN.Mission {
             return true;
         }
 
-        public override int GetProgress(MissionProgress pMissionProgress, GameStats pGameStats, BattleLogTurn pBattleLogTurn, PRIDEREN.Controller.PlayerController pPlayerController, PRIDEREN.Model.Encounter pEncounter, ObjectiveCondition pObjectiveCondition) {
+        public override int GetProgress(MissionProgress pMissionProgress, GameStats pGameStats, BattleLogTurn pBattleLogTurn, MTGPQ.Controller.PlayerController pPlayerController, MTGPQ.Model.Encounter pEncounter, ObjectiveCondition pObjectiveCondition) {
             int totalLost = 0;
 
             if (pBattleLogTurn != null && pBattleLogTurn.Phases != null) {
                 foreach (BattleLogPhase phase in pBattleLogTurn.Phases) {
                     if (phase.Entries != null) {
                         foreach (BattleLogEntry entry in phase.Entries) {
-                            PRIDEREN.Model.Card card = null;
+                            MTGPQ.Model.Card card = null;
                             if (IsCardDestroyed(entry)) {
                                 card = entry.TargetCard;
                             }
@@ -53,7 +53,7 @@ namespace PRIDEREN.Mission {
             return totalLost;
         }
 
-        public override int GetMaxProgress(GameStats pGameStats, PRIDEREN.Controller.PlayerController pPlayerController, PRIDEREN.Model.Encounter pEncounter, ObjectiveCondition pObjectiveCondition) {
+        public override int GetMaxProgress(GameStats pGameStats, MTGPQ.Controller.PlayerController pPlayerController, MTGPQ.Model.Encounter pEncounter, ObjectiveCondition pObjectiveCondition) {
             
             int maxProgress = 0;
             if (pObjectiveCondition != null && pObjectiveCondition.Value != null) {

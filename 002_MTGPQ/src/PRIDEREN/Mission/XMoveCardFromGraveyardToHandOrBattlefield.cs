@@ -1,13 +1,13 @@
 using UnityEngine;
 
-using PRIDEREN.Data;
-using PRIDEREN.Service;
+using MTGPQ.Data;
+using MTGPQ.Service;
 
-namespace PRIDEREN.Mission {
+namespace MTGPQ.Mission {
     [MissionResolver(new ObjectiveType[]{ ObjectiveType.XMoveCardFromGraveyardToHandOrBattlefieldSingleFight })]
     public class XMoveCardFromGraveyardToHandOrBattlefield : XMoveCardToFromBase{
 
-        protected override bool Verify(BattleLogEntry pEntry, PRIDEREN.Model.Player pPlayer)
+        protected override bool Verify(BattleLogEntry pEntry, MTGPQ.Model.Player pPlayer)
         {
             return (pEntry.EntryType == BattleLogEntryType.MoveCard && pEntry.SourcePlayer == pPlayer && pEntry.SourceLocation == LocationType.Graveyard &&
                    (pEntry.DestinationLocation == LocationType.Battlefield || pEntry.DestinationLocation == LocationType.Hand));

@@ -2,10 +2,10 @@ using System;
 using System.Collections.Generic;
 using System.Text.RegularExpressions;
 using Lorrorio.Localization;
-using PRIDEREN.Data;
+using MTGPQ.Data;
 using UnityEngine;
 
-namespace PRIDEREN.Model
+namespace MTGPQ.Model
 {
     public class EncounterObjective
     {

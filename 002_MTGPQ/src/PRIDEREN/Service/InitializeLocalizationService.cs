@@ -15,7 +15,7 @@ using Solmevio.Utils;
 using Opencoding.CommandHandlerSystem;
 using Opencoding.Console;
 
-namespace PRIDEREN.Service
+namespace MTGPQ.Service
 {
     /// <summary>
     /// InitializeLocalizationService
@@ -433,7 +433,7 @@ namespace PRIDEREN.Service
 
             if (Application.isPlaying)
             {
-                PRIDEREN.Data.IGameConfigurationDatabase gameConfigs = ApplicationContextProxy.StaticDatabaseLocator.Get<PRIDEREN.Data.IGameConfigurationDatabase>();
+                MTGPQ.Data.IGameConfigurationDatabase gameConfigs = ApplicationContextProxy.StaticDatabaseLocator.Get<MTGPQ.Data.IGameConfigurationDatabase>();
 
                 if (gameConfigs != null)
                 {

@@ -1,14 +1,13 @@
 using System.Collections.Generic;
 using System.Linq;
-using PRIDEREN.Service.Generic;
-using PRIDEREN.Service.Generic.Extensions;
+using MTGPQ.Service.Generic;
 using Newtonsoft.Json;
 using Opencoding.Console;
 using Opencoding.CommandHandlerSystem;
 using UnityEngine;
 using Lorrorio.Unity.BuildTools;
 
-namespace PRIDEREN.Service
+namespace MTGPQ.Service
 {
     /// <summary>
     /// Kill Switch Status (Up or Down)

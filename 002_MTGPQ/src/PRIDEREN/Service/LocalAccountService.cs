@@ -1,7 +1,7 @@
-namespace PRIDEREN.Service
+namespace MTGPQ.Service
 {
     using UnityEngine;
-    using PRIDEREN.Data;
+    using MTGPQ.Data;
 
     public class LocalAccountService : MonoBehaviour, IAccountService, IService
     {

@@ -1,8 +1,8 @@
 using System.Collections.Generic;
-using PRIDEREN.Service.Generic;
+using MTGPQ.Service.Generic;
 using UnityEngine;
 
-namespace PRIDEREN.Service
+namespace MTGPQ.Service
 {
     /// <summary>
     /// Local KS Service

@@ -1,7 +1,7 @@
 using System.Collections.Generic;
-using PRIDEREN.Service.Generic;
+using MTGPQ.Service.Generic;
 
-namespace PRIDEREN.Service
+namespace MTGPQ.Service
 {
   public class LocalVersionService : VersionServiceBase, IService, IVersionService
   {

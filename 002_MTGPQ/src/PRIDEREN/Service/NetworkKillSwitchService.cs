@@ -1,4 +1,4 @@
-using PRIDEREN.Service.Generic;
+using MTGPQ.Service.Generic;
 using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
@@ -9,7 +9,7 @@ using Opencoding.CommandHandlerSystem;
 using Lorrorio.Localization;
 using Lorrorio.Unity.BuildTools;
 
-namespace PRIDEREN.Service
+namespace MTGPQ.Service
 {
     /// <summary>
     /// Network Service For KillSwitch

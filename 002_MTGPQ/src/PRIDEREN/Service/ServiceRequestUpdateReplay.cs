@@ -1,11 +1,10 @@
 using System;
 using System.Text;
 using Thrift;
-using Thrift.Collections;
 using Thrift.Protocol;
 using Thrift.Transport;
 
-namespace PRIDEREN.Service
+namespace MTGPQ.Service
 {
   [Serializable]
   public class ServiceRequestUpdateReplay : TBase

@@ -1,7 +1,7 @@
 using System.Collections.Generic;
-using PRIDEREN.Service.Generic;
+using MTGPQ.Service.Generic;
 
-namespace PRIDEREN.Service
+namespace MTGPQ.Service
 {
   public abstract class VersionServiceBase : UnityEngine.MonoBehaviour, IService, IVersionService
   {

@@ -5,7 +5,7 @@ using Lorrorio.Zendesk;
 using Pathfinding.JsonFx;
 using ZendeskSDK;
 
-namespace PRIDEREN.Service
+namespace MTGPQ.Service
 {
 public class ZendeskManager : SingletonBehaviour<ZendeskManager>
 {

@@ -1,9 +1,8 @@
-namespace PRIDEREN.StaticData
+namespace MTGPQ.StaticData
 {
     using System.Collections.Generic;
     using System.IO;
-    using PRIDEREN.Data;
-    using PRIDEREN.Export;
+    using MTGPQ.Data;
 
 
     public static class PlaneswalkerSerializer

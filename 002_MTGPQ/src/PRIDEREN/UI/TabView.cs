@@ -1,7 +1,7 @@
 using UnityEngine;
 using UnityEngine.Events;
 
-namespace PRIDEREN.UI
+namespace MTGPQ.UI
 {
     public class TabView : MonoBehaviour
     {

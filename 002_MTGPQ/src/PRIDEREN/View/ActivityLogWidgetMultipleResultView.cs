@@ -1,8 +1,8 @@
-using PRIDEREN.Data;
+using MTGPQ.Data;
 using System.Collections.Generic;
 using UnityEngine;
 
-namespace PRIDEREN.View
+namespace MTGPQ.View
 {
 	public class ActivityLogWidgetMultipleResultView : ActivityLogWidgetViewBase
 	{

@@ -1,11 +1,11 @@
 using System;
 using System.Text;
-using PRIDEREN.Data;
-using PRIDEREN.Model;
+using MTGPQ.Data;
+using MTGPQ.Model;
 using UnityEngine;
 using UnityEngine.UI;
 
-namespace PRIDEREN.View
+namespace MTGPQ.View
 {
 	public class AvatarView : MonoBehaviour
 	{

@@ -1,11 +1,11 @@
 using System;
 using System.Collections.Generic;
-using PRIDEREN.Events;
+using MTGPQ.Events;
 using UnityEngine.Events;
 using UnityEngine.UI;
-using PRIDEREN.Model;
+using MTGPQ.Model;
 
-namespace PRIDEREN.View
+namespace MTGPQ.View
 {
     using UnityEngine;
 

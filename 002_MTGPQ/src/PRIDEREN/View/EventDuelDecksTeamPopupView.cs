@@ -2,16 +2,15 @@ using System;
 using System.Collections.Generic;
 using Lorrorio.Core;
 using Lorrorio.Localization;
-using PRIDEREN.Controller;
-using PRIDEREN.Data;
-using PRIDEREN.Model;
-using Solmevio.Texturing;
+using MTGPQ.Controller;
+using MTGPQ.Data;
+using MTGPQ.Model;
 using Solmevio.Utils;
 using TMPro;
 using UnityEngine;
 using UnityEngine.UI;
 
-namespace PRIDEREN.View
+namespace MTGPQ.View
 {
     public class EventDuelDecksTeamPopupView : AutoReferenceMonoBehaviour
     {
@@ -24,7 +23,7 @@ namespace PRIDEREN.View
         [SerializeField] protected Button m_buttonCancel = null;
         [SerializeField] protected Transform m_tOptionParent = null;
 
-        private Action<PRIDEREN.Model.Encounter> m_delOnConfirm = null;
+        private Action<MTGPQ.Model.Encounter> m_delOnConfirm = null;
         private Action                    m_delOnClose   = null;
         private Action<EventDuelDecksTeamPopupView> m_delOnUpdate = null;
 

@@ -5,7 +5,7 @@ using Lorrorio.Localization;
 using UnityEngine;
 using UnityEngine.UI;
 
-namespace PRIDEREN.View
+namespace MTGPQ.View
 {
     public class ExperienceView : MonoBehaviour
     {

@@ -1,7 +1,7 @@
 using UnityEngine;
 using UnityEngine.UI;
 
-namespace PRIDEREN.View {
+namespace MTGPQ.View {
 	public class LoadingIndicator : MonoBehaviour {
 
 		[SerializeField]

@@ -1,14 +1,14 @@
 using UnityEngine;
 using System.Collections;
-using PRIDEREN.Utilities;
-using PRIDEREN.LoopPrevention;
-using PRIDEREN.Controller;
-using PRIDEREN.Data;
-using PRIDEREN.Model;
+using MTGPQ.Utilities;
+using MTGPQ.LoopPrevention;
+using MTGPQ.Controller;
+using MTGPQ.Data;
+using MTGPQ.Model;
 using System.Collections.Generic;
 using Lorrorio.Core;
 
-namespace PRIDEREN.View
+namespace MTGPQ.View
 {
     /// <summary>
     /// Handle the displaying of the Loop Prevention System inside the Game Table

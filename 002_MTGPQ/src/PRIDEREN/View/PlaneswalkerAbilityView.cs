@@ -1,7 +1,7 @@
 using Lorrorio.Core;
 using Lorrorio.Tween;
-using PRIDEREN.Controller;
-using PRIDEREN.Model;
+using MTGPQ.Controller;
+using MTGPQ.Model;
 using PathologicalGames;
 using System;
 using System.Collections;
@@ -10,7 +10,7 @@ using UnityEngine;
 using UnityEngine.Events;
 using UnityEngine.UI;
 
-namespace PRIDEREN.View
+namespace MTGPQ.View
 {
 	[Serializable]
 	public class OnCastClickEvent : UnityEvent<int, Planeswalker>

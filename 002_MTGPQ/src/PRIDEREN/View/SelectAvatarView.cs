@@ -3,11 +3,11 @@ using System.Collections.Generic;
 using System.Linq;
 using Lorrorio.Core;
 using Lorrorio.Services;
-using PRIDEREN.Data;
-using PRIDEREN.Events;
-using PRIDEREN.Model;
-using PRIDEREN.Service;
-using PRIDEREN.Utilities;
+using MTGPQ.Data;
+using MTGPQ.Events;
+using MTGPQ.Model;
+using MTGPQ.Service;
+using MTGPQ.Utilities;
 using PathologicalGames;
 using TMPro;
 using UnityEngine;
@@ -15,7 +15,7 @@ using UnityEngine.Events;
 using UnityEngine.UI;
 using ArtManager = Lorrorio.Assets.ArtManager;
 
-namespace PRIDEREN.View
+namespace MTGPQ.View
 {
     public class SelectAvatarView : MonoBehaviour
     {

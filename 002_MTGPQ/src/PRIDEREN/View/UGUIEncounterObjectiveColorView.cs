@@ -1,4 +1,4 @@
-namespace PRIDEREN.View
+namespace MTGPQ.View
 {
 	using UnityEngine;
     using UnityEngine.UI;

@@ -1,10 +1,10 @@
-namespace PRIDEREN.View
+namespace MTGPQ.View
 {
     using UnityEngine;
     using UnityEngine.UI;
-    using PRIDEREN.Events;
-    using PRIDEREN.Model;
-    using PRIDEREN.Data;
+    using MTGPQ.Events;
+    using MTGPQ.Model;
+    using MTGPQ.Data;
     using Lorrorio.Tween;
     using Lorrorio.Core;
     using System.Collections;

@@ -1,9 +1,9 @@
-namespace PRIDEREN.View
+namespace MTGPQ.View
 {
     using UnityEngine;
     using UnityEngine.UI;
     using TMPro;
-    using PRIDEREN.Data;
+    using MTGPQ.Data;
     using Lorrorio.Tween;
     using System.Collections;
     using System.Collections.Generic;

@@ -2,7 +2,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Lorrorio.UI;
 
-namespace PRIDEREN.View
+namespace MTGPQ.View
 {
     public class UGUIPlaneswalkerTextureFix : MonoBehaviour
     {

@@ -1,9 +1,9 @@
-using PRIDEREN.Data;
+using MTGPQ.Data;
 using TMPro;
 using UnityEngine;
 using UnityEngine.UI;
 
-namespace PRIDEREN.View
+namespace MTGPQ.View
 {
     /// <summary>
     /// View affichant le nombre de potions restantes sur le bouton

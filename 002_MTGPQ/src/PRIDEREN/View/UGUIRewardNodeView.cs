@@ -1,9 +1,9 @@
-using PRIDEREN.Data;
+using MTGPQ.Data;
 using TMPro;
 using UnityEngine;
 using UnityEngine.UI;
 
-namespace PRIDEREN.View
+namespace MTGPQ.View
 {
     /// <summary>
     /// View permettant l'affichage d'un noeud de reward

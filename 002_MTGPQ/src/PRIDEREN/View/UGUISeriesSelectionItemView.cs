@@ -2,7 +2,7 @@ using TMPro;
 using UnityEngine;
 using UnityEngine.UI;
 
-namespace PRIDEREN.View
+namespace MTGPQ.View
 {
     /// <summary>
     /// View utilisée pour les items de la sélection des séries

@@ -1,10 +1,10 @@
-using PRIDEREN.Data;
-using PRIDEREN.Events;
+using MTGPQ.Data;
+using MTGPQ.Events;
 using Newtonsoft.Json;
 using UnityEngine;
 using UnityEngine.UI;
 
-namespace PRIDEREN.View
+namespace MTGPQ.View
 {
     public class UGUITierUpView : MonoBehaviour
     {

@@ -1,9 +1,9 @@
 using UnityEngine;
 using UnityEngine.UI;
-using PRIDEREN.Model;
+using MTGPQ.Model;
 using System.Collections.Generic;
 
-namespace PRIDEREN.View
+namespace MTGPQ.View
 {
 	public class UGUITutorialPointToSupportView : UGUITutorialPopupGenericView
 	{

@@ -1,7 +1,7 @@
 using UnityEngine;
 using UnityEngine.UI;
-using PRIDEREN.Events;
-namespace PRIDEREN.View
+using MTGPQ.Events;
+namespace MTGPQ.View
 {
     public class UGUIVictoryView : MenuViewBase
     {

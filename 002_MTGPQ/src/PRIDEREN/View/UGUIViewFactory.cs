@@ -2,12 +2,12 @@ using UnityEngine;
 using UnityEngine.UI;
 using UnityEngine.EventSystems;
 using PathologicalGames;
-using PRIDEREN.Context;
-using PRIDEREN.Model;
+using MTGPQ.Context;
+using MTGPQ.Model;
 using Lorrorio.Core;
 using Lorrorio.UI;
 
-namespace PRIDEREN.View
+namespace MTGPQ.View
 {
 	public class UGUIViewFactory : SingletonBehaviour<UGUIViewFactory>
 	{

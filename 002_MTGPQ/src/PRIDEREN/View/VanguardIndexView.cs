@@ -1,7 +1,7 @@
-using PRIDEREN.Model;
+using MTGPQ.Model;
 using UnityEngine;
 
-namespace PRIDEREN.View
+namespace MTGPQ.View
 {
     public class VanguardIndexView : SagaIndexView
     {

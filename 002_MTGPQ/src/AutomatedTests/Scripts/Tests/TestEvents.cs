@@ -73,7 +73,7 @@ namespace AutomatedTests.Scripts.Tests
                                 }
 
 
-                                if (gameEvent.EventType == GameEventType.Pve)
+                                if (gameEvent.EventType == GameEventType.PVE)
                                 {
                                     // Get a planeswalker with matching eligibility
                                     TestContext.Log("Generate deck for encounter : " + encounter.Data.Name);

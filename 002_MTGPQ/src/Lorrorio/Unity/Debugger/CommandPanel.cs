@@ -6,7 +6,6 @@ using System.Collections.Generic;
 
 using System.Reflection;
 
-using Utils;
 
 namespace Lorrorio.Unity.Debugger
 {
