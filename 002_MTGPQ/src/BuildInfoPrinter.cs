@@ -3,7 +3,6 @@ using UnityEngine;
 
 using Lorrorio.Unity.BuildTools;
 
-using Solmevio.Json;
 
 using MTGPQ.View;
 

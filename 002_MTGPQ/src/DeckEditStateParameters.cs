@@ -8,17 +8,10 @@ using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Lorrorio.Core;
-using Lorrorio.Flow;
 using Lorrorio.Localization;
 using Lorrorio.Unity.Flow;
-using Lorrorio.Unity.Yield;
-using Lorrorio.Unity.Machine;
 using Lorrorio.Unity.PresentationManager;
 using MTGPQ.Events;
-using Lorrorio.Unity.VideoPlayer;
-using Lorrorio.Debug.Unity.Implementation;
-using Lorrorio.Unity.Loading;
-using MTG;
 
 public class DeckEditStateParameters
 {

@@ -1,6 +1,5 @@
 using System;
 using Lorrorio.Core;
-using Lorrorio.Flow;
 using Lorrorio.Unity.Flow;
 using Lorrorio.Unity.PresentationManager;
 using MTGPQ.Controller;
@@ -12,9 +11,6 @@ using Solmevio.Trigger;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
-using Lorrorio.Debug.Unity.Implementation;
-using Lorrorio.Unity.Loading;
-using MTG;
 
 public class EventRewardsParameters
 {

@@ -1,13 +1,10 @@
 using Lorrorio.Unity.Flow;
 using Lorrorio.Unity.PresentationManager;
-using Lorrorio.Unity.Script;
 using System.Collections;
 using System.Collections.Generic;
 using MTGPQ.Service;
 using MTGPQ.Service.Generic;
 using Lorrorio.Localization;
-using MTGPQ.Service.Status;
-using MTGPQ.Runtime.Manager;
 using MTGPQ.Data;
 using Lorrorio.Unity.BuildTools;
 using UnityEngine;

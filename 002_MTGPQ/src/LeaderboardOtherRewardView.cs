@@ -1,4 +1,3 @@
-using Lorrorio.Debug;
 using UnityEngine;
 using UnityEngine.UI;
 

@@ -3,7 +3,6 @@ using Lorrorio.Unity.Flow;
 using Lorrorio.Unity.PresentationManager;
 using MTGPQ.Data;
 using MTGPQ.Events;
-using MTGPQ.UI.Context;
 using Solmevio.Trigger;
 using System.Collections;
 using System.Collections.Generic;

@@ -3,7 +3,6 @@ using Lorrorio.Unity.PresentationManager;
 using MTGPQ;
 using MTGPQ.Data;
 using MTGPQ.Service;
-using MTGPQ.UI.Context;
 using Solmevio.Trigger;
 using Solmevio.Utils;
 using System;

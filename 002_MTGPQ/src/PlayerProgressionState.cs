@@ -1,7 +1,6 @@
 using Lorrorio.Unity.Flow;
 using Lorrorio.Unity.PresentationManager;
 using MTGPQ.Events;
-using MTGPQ.Localization;
 using MTGPQ.UI;
 using System.Collections.Generic;
 using UnityEngine;

@@ -1,8 +1,6 @@
 using UnityEngine;
 
-using MTGPQ.Models;
 using MTGPQ.Utilities;
-using MTGPQ.Data.Store;
 
 public class PromotionsManager : MonoBehaviour
 {

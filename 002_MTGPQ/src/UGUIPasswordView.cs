@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using Lorrorio.Data;
 using MTGPQ.Events;
 using UnityEngine;
 using UnityEngine.UI;

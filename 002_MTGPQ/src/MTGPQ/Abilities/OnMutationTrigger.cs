@@ -5,7 +5,6 @@ using UnityEngine;
 using Newtonsoft.Json;
 using MTGPQ;
 using MTGPQ.View;
-using Opencoding.Console;
 
 namespace MTGPQ.Abilities
 {

@@ -10,7 +10,6 @@ using MTGPQ.Abilities;
 using MTGPQ.Controller;
 using MTGPQ.Model;
 using MTGPQ.Effects;
-using MTGPQ.Board;
 
 namespace MTGPQ.Actions
 {

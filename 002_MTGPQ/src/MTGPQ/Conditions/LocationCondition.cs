@@ -2,7 +2,6 @@ using MTGPQ.Data;
 using MTGPQ.Abilities;
 using System.Runtime.CompilerServices;
 using MTGPQ.Model;
-using MTGPQ.Utils;
 using MTGPQ.Controller;
 
 namespace MTGPQ.Conditions

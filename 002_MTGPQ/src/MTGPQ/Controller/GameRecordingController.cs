@@ -12,7 +12,6 @@ using MTGPQ.Service;
 using MTGPQ.Utilities;
 using MTGPQ.Context;
 using Newtonsoft.Json;
-using P31RestKit;
 
 
 namespace MTGPQ.Controller

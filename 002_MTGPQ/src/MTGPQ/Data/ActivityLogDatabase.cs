@@ -3,7 +3,6 @@ using System.Linq;
 using System.Collections;
 using System.Collections.Generic;
 using MTGPQ.Service;
-using Export;
 
 namespace MTGPQ.Data
 {

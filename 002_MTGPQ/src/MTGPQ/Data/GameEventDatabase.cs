@@ -1,7 +1,5 @@
 using System.Collections.Generic;
 using System.IO;
-using Lorrorio.Serialization;
-using Lorrorio.Serialization.Export;
 using MTGPQ.Service;
 using UnityEngine;
 using System.Linq;

@@ -1,6 +1,4 @@
 using System.Collections.Generic;
-using Lorrorio.Serialization;
-using Lorrorio.Serialization.Export;
 using MTGPQ.Service;
 using UnityEngine;
 using System.Linq;

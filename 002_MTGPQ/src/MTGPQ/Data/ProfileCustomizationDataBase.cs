@@ -1,4 +1,3 @@
-using Export;
 using MTGPQ.Service;
 using System.Collections.Generic;
 using UnityEngine;

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using Export;
 using UnityEngine;
 using MTGPQ.Service;
 

@@ -5,7 +5,6 @@ using MTGPQ.Effects;
 using MTGPQ.Model;
 using MTGPQ.Service;
 using UnityEngine;
-using UnityEngine.SocialPlatforms;
 
 namespace MTGPQ.Effects
 {

@@ -1,6 +1,5 @@
 using Lorrorio.Unity.PresentationManager;
 using MTGPQ.View;
-using MTGPQ.View.UI;
 
 namespace MTGPQ.Events
 {

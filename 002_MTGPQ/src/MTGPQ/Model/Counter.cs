@@ -1,12 +1,9 @@
 using System;
 
 
-using MTGPQ.Core;
-using MTGPQ.CoreModel;
 using MTGPQ.Data;
 using MTGPQ.Effects;
 using MTGPQ.Selectors;
-using MTGPQ.Shared;
 
 namespace MTGPQ.Model
 {

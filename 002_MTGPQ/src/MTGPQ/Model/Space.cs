@@ -1,4 +1,3 @@
-using MTGPQ.Server.Data;
 
 namespace MTGPQ.Model
 {

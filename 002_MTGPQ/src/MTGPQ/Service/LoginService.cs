@@ -1,7 +1,6 @@
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
-using Lorrorio.FabricCrashlytics;
 using Solmevio.Utils;
 
 namespace MTGPQ.Service

@@ -2,16 +2,13 @@ using System;
 using Lorrorio.UI;
 using MTGPQ.Data;
 using MTGPQ.Utilities;
-using Solmevio.UGUI.Animators;
 using UnityEngine;
 using UnityEngine.UI;
 using MTGPQ.Model;
 using System.Collections.Generic;
-using Solmevio.UGUI;
 using Lorrorio.Localization;
 using MTGPQ.Events;
 using MTGPQ.Context;
-using MTGPQ.Localization;
 
 namespace MTGPQ.View
 {

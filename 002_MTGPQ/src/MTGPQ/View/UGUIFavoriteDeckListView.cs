@@ -1,5 +1,4 @@
 using Lorrorio.Core;
-using Lorrorio.Core.Extensions;
 using Lorrorio.Tween;
 using MTGPQ.Data;
 using MTGPQ.Events;

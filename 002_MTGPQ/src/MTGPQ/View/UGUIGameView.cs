@@ -1,6 +1,5 @@
 using UnityEngine;
 using MTGPQ.Data;
-using MiniJSON;
 using Solmevio.Utils;
 using Lorrorio.Localization;
 using MTGPQ.Model;

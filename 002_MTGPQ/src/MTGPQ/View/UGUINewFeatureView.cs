@@ -1,4 +1,3 @@
-using MTGPQ.Models;
 using MTGPQ.Events;
 
 

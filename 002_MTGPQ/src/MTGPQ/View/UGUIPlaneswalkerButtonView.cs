@@ -1,4 +1,3 @@
-using Lorrorio.Core.Extensions;
 using Lorrorio.Tween;
 using Lorrorio.UI;
 using MTGPQ.Events;

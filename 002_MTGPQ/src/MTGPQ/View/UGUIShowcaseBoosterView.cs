@@ -1,6 +1,5 @@
 using UnityEngine;
 using TMPro;
-using MTGPQ.Core;
 using UnityEngine.UI;
 
 namespace MTGPQ.View

@@ -1,6 +1,5 @@
 using UnityEngine;
 using UnityEngine.UI;
-using MTGPQ.Core;
 
 namespace MTGPQ.View
 {

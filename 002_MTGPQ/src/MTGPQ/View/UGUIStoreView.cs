@@ -2,8 +2,6 @@ using MTGPQ.Data;
 using MTGPQ.Events;
 using MTGPQ.Model;
 using MTGPQ.Utilities;
-using Solmevio.UGUI;
-using Solmevio.UGUI.Animators;
 using UnityEngine;
 using UnityEngine.UI;
 using UnityEngine.Events;

@@ -5,7 +5,6 @@ using MTGPQ.Utilities;
 using UnityEngine;
 using UnityEngine.UI;
 using Solmevio.Trigger;
-using Facebook.Unity;
 using MTGPQ.Context;
 
 namespace MTGPQ.View

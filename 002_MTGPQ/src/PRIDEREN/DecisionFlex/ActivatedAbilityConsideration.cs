@@ -1,7 +1,6 @@
 namespace MTGPQ.DecisionFlex
 {
     using UnityEngine;
-    using TenPN.DecisionFlex;
     using MTGPQ.Controller;
     using MTGPQ.Model;
 

@@ -1,5 +1,4 @@
 namespace MTGPQ.DecisionFlex {
-	using TenPN.DecisionFlex;
 	using MTGPQ.Controller;
 	using MTGPQ.Model;
     using UnityEngine;

@@ -1,6 +1,5 @@
 namespace MTGPQ.DecisionFlex {
 	using MTGPQ.Data;
-	using TenPN.DecisionFlex;
 	using MTGPQ.Controller;
 	using System.Collections.Generic;
 	using MTGPQ.Model;

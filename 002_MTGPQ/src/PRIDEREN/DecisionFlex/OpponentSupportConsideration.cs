@@ -1,6 +1,5 @@
 namespace MTGPQ.DecisionFlex {
 	using MTGPQ.Data;
-	using TenPN.DecisionFlex;
 	using MTGPQ.Controller;
 	using MTGPQ.Model;
     using UnityEngine;

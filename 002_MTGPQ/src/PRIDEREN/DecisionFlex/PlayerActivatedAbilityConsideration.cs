@@ -1,7 +1,6 @@
 namespace MTGPQ.DecisionFlex {
 	using MTGPQ.Data;
 	using MTGPQ.Model;
-	using TenPN.DecisionFlex;
 	using MTGPQ.Controller;
     using UnityEngine;
 

@@ -2,8 +2,6 @@ using System.Collections.Generic;
 using System.Linq;
 using MTGPQ.Service.Generic;
 using Newtonsoft.Json;
-using Opencoding.Console;
-using Opencoding.CommandHandlerSystem;
 using UnityEngine;
 using Lorrorio.Unity.BuildTools;
 

@@ -4,8 +4,6 @@ using System.Linq;
 using UnityEngine;
 using BestHTTP;
 using Newtonsoft.Json;
-using Opencoding.Console;
-using Opencoding.CommandHandlerSystem;
 using Lorrorio.Localization;
 using Lorrorio.Unity.BuildTools;
 

@@ -2,7 +2,6 @@ using System;
 using System.Text;
 using Thrift;
 using Thrift.Protocol;
-using Thrift.Transport;
 
 namespace MTGPQ.Service
 {

@@ -4,7 +4,6 @@ using UnityEngine;
 using MTGPQ.Service;
 using MTGPQ.Model;
 using MTGPQ;
-using Opencoding.Console;
 
 namespace AutomatedTests.Scripts.Tests
 {

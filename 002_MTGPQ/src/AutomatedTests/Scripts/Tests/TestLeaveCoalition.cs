@@ -5,7 +5,6 @@ using UnityEngine;
 using MTGPQ.Data;
 using MTGPQ.Service;
 using MTGPQ.Guilds;
-using Opencoding.Console;
 
 namespace AutomatedTests.Scripts.Tests
 {

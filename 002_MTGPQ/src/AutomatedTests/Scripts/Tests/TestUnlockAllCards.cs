@@ -2,7 +2,6 @@ using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 using MTGPQ.Service;
-using Opencoding.Console;
 
 namespace AutomatedTests.Scripts.Tests
 {

@@ -4,7 +4,6 @@ using Lorrorio.Core;
 using MTGPQ.Data;
 using UnityEngine;
 using MTGPQ.Service;
-using Opencoding.Console;
 
 namespace AutomatedTests.Scripts.Tests
 {

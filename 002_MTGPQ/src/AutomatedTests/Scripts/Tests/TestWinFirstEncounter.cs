@@ -5,7 +5,6 @@ using UnityEngine;
 using MTGPQ.Data;
 using MTGPQ.Model;
 using MTGPQ.Service;
-using Opencoding.Console;
 
 namespace AutomatedTests.Scripts.Tests
 {

@@ -1,0 +1,7 @@
+using System;
+
+namespace Solmevio.Utils {
+	[AttributeUsage(AttributeTargets.Field)]
+	public class IgnoreAutoReferenceAttribute : Attribute {
+	}
+}

@@ -1,0 +1,39 @@
+using Lorrorio.Unity.PresentationManager;
+using MTGPQ.Service;
+using UnityEngine;
+
+/// <summary>
+/// The boot scene's application object: it holds what the application shares and hands it out through ApplicationContextProxy
+/// </summary>
+public class ApplicationContext : MonoBehaviour
+{
+	[SerializeField]
+	private PresentationHostComponent _mainPresentation;
+
+	[SerializeField]
+	private PresentationHostComponent _genericPopupPresentation;
+
+	[SerializeField]
+	private ServiceLocator _serviceLocator;
+
+	public static ApplicationContext Instance { get; private set; }
+
+	public PresentationHostComponent PresentationHostComponent { get { return _mainPresentation; } }
+
+	public PresentationHostComponent GenericPopupPresentation { get { return _genericPopupPresentation; } }
+
+	public ServiceLocator ServiceLocator { get { return _serviceLocator; } }
+
+	private void Awake()
+	{
+		Instance = this;
+	}
+
+	private void OnDestroy()
+	{
+		if (Instance == this)
+		{
+			Instance = null;
+		}
+	}
+}

@@ -1,0 +1,18 @@
+using Lorrorio.Unity.PresentationManager;
+using MTGPQ.Service;
+
+/// <summary>
+/// Static access to what the application context holds
+/// </summary>
+public static class ApplicationContextProxy
+{
+	public static ApplicationContext ApplicationContext { get { return ApplicationContext.Instance; } }
+
+	public static bool Exists { get { return ApplicationContext != null; } }
+
+	public static PresentationHostComponent PresentationHostComponent { get { return ApplicationContext.PresentationHostComponent; } }
+
+	public static PresentationHostComponent GenericPopupPresentation { get { return ApplicationContext.GenericPopupPresentation; } }
+
+	public static ServiceLocator ServiceLocator { get { return ApplicationContext.ServiceLocator; } }
+}

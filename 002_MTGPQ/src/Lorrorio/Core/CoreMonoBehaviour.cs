@@ -1,0 +1,8 @@
+using UnityEngine;
+
+namespace Lorrorio.Core
+{
+	public class CoreMonoBehaviour : MonoBehaviour
+	{
+	}
+}

@@ -1,0 +1,6 @@
+namespace Lorrorio.Core
+{
+	public class CoroutineHelper : IndestructibleSingletonBehaviour<CoroutineHelper>
+	{
+	}
+}

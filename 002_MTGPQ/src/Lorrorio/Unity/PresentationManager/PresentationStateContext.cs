@@ -1,0 +1,53 @@
+using System;
+using System.Reflection;
+using UnityEngine;
+
+namespace Lorrorio.Unity.PresentationManager
+{
+	public enum ContextFields
+	{
+		Game,
+		Self
+	}
+
+	/// <summary>
+	/// Marks a context's field that the context fills itself when it wakes: Game with its root object, Self with itself
+	/// </summary>
+	[AttributeUsage(AttributeTargets.Field)]
+	public class PresentationStateContextFieldAttribute : Attribute
+	{
+		public PresentationStateContextFieldAttribute(ContextFields field)
+		{
+			Field = field;
+		}
+
+		public ContextFields Field { get; private set; }
+	}
+
+	/// <summary>
+	/// What a scene hands its presentation state: registered in the context repo while it lives
+	/// </summary>
+	public class PresentationStateContext : MonoBehaviour
+	{
+		public virtual void Awake()
+		{
+			for (Type type = GetType(); type != typeof(PresentationStateContext); type = type.BaseType)
+			{
+				foreach (FieldInfo field in type.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+				{
+					PresentationStateContextFieldAttribute attribute = field.GetCustomAttribute<PresentationStateContextFieldAttribute>();
+					if (attribute != null)
+					{
+						field.SetValue(this, attribute.Field == ContextFields.Game ? (object)transform.root.gameObject : this);
+					}
+				}
+			}
+			PresentationStateContextRepo.Register(this);
+		}
+
+		public virtual void OnDestroy()
+		{
+			PresentationStateContextRepo.Unregister(this);
+		}
+	}
+}

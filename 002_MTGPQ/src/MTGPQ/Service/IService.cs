@@ -1,0 +1,6 @@
+namespace MTGPQ.Service
+{
+	public interface IService
+	{
+	}
+}

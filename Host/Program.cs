@@ -1,0 +1,36 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using UnityEngine;
+
+namespace Host
+{
+    /// <summary>
+    /// The start: builds the boot objects, then runs frames and prints each state a presentation enters.
+    /// Usage: Host [frames] (default: 600 frames, 20 seconds of game time).
+    /// </summary>
+    public static class Program
+    {
+        public static void Main(string[] args)
+        {
+            int frames = args.Length > 0 ? int.Parse(args[0]) : 600;
+            Boot boot = Boot.Create(Path.Combine(AppContext.BaseDirectory, "states.json"));
+            Dictionary<string, string> current = new Dictionary<string, string>();
+            for (int frame = 0; frame < frames; frame++)
+            {
+                EngineLoop.RunFrame();
+                foreach (KeyValuePair<string, Lorrorio.Unity.PresentationManager.PresentationHostComponent> presentation in boot.Presentations)
+                {
+                    string state = presentation.Value.Presentation.GetCurrentStateName();
+                    string previous;
+                    current.TryGetValue(presentation.Key, out previous);
+                    if (state != previous)
+                    {
+                        current[presentation.Key] = state;
+                        Console.WriteLine(string.Format("[{0:0.00}s] {1}: {2}", Time.time, presentation.Key, state ?? "(done)"));
+                    }
+                }
+            }
+        }
+    }
+}
