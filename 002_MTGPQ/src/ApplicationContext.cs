@@ -1,4 +1,5 @@
 using Lorrorio.Unity.PresentationManager;
+using MTGPQ.Events;
 using MTGPQ.Service;
 using UnityEngine;
 
@@ -16,6 +17,9 @@ public class ApplicationContext : MonoBehaviour
 	[SerializeField]
 	private ServiceLocator _serviceLocator;
 
+	[SerializeField]
+	private MainMenuEventDispatcher _mainMenuEventDispatcher;
+
 	public static ApplicationContext Instance { get; private set; }
 
 	public PresentationHostComponent PresentationHostComponent { get { return _mainPresentation; } }
@@ -23,6 +27,8 @@ public class ApplicationContext : MonoBehaviour
 	public PresentationHostComponent GenericPopupPresentation { get { return _genericPopupPresentation; } }
 
 	public ServiceLocator ServiceLocator { get { return _serviceLocator; } }
+
+	public MainMenuEventDispatcher MainMenuEventDispatcher { get { return _mainMenuEventDispatcher; } }
 
 	private void Awake()
 	{

@@ -1,4 +1,5 @@
 using Lorrorio.Unity.PresentationManager;
+using MTGPQ.Events;
 using MTGPQ.Service;
 
 /// <summary>
@@ -15,4 +16,6 @@ public static class ApplicationContextProxy
 	public static PresentationHostComponent GenericPopupPresentation { get { return ApplicationContext.GenericPopupPresentation; } }
 
 	public static ServiceLocator ServiceLocator { get { return ApplicationContext.ServiceLocator; } }
+
+	public static MainMenuEventDispatcher MainMenuEventDispatcher { get { return ApplicationContext.MainMenuEventDispatcher; } }
 }
