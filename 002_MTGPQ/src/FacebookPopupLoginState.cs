@@ -4,6 +4,7 @@ using MTGPQ.Events;
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.SceneManagement;
+using Lorrorio.Kameia.PresentationManager.Context;
 
 public class FacebookPopupLoginState : PresentationStateImplementation
 {

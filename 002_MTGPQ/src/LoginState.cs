@@ -1,8 +1,10 @@
 using Lorrorio.Unity.Flow;
 using Lorrorio.Unity.PresentationManager;
 using MTGPQ;
+using MTGPQ.Authentication;
 using MTGPQ.Data;
 using MTGPQ.Service;
+using MTGPQ.UI.Context;
 using Solmevio.Trigger;
 using Solmevio.Utils;
 using System;

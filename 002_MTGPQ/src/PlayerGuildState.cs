@@ -1,7 +1,9 @@
 using System.Collections.Generic;
+using Lorrorio.Unity.ApplicationLogic;
 using Lorrorio.Unity.Flow;
 using Lorrorio.Unity.PresentationManager;
 using MTGPQ;
+using MTGPQ.Common;
 using MTGPQ.Guilds;
 using MTGPQ.Service;
 using UnityEngine;

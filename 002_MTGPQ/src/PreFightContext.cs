@@ -1,5 +1,6 @@
 using MTGPQ.Controller;
 using Lorrorio.Unity.PresentationManager;
+using MTGPQ.Tutorial1.GameSequence;
 using UnityEngine;
 
 public class PreFightContext : PresentationStateContext

@@ -1,9 +1,11 @@
+using Lorrorio.Core.Extensions;
 using Lorrorio.Localization;
 using Lorrorio.Tween;
 using Lorrorio.UI;
 using MTGPQ.Controller;
 using MTGPQ.Data;
 using MTGPQ.Events;
+using MTGPQ.Localization;
 using MTGPQ.Model;
 using System.Collections;
 using System.Collections.Generic;

@@ -1,3 +1,4 @@
+using Lorrorio.Debug;
 using Lorrorio.Tween;
 using Lorrorio.UI;
 using MTGPQ.Events;

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using Lorrorio.Debug;
 using Lorrorio.UI;
 using MTGPQ.Events;
 using MTGPQ.Model;

@@ -10,6 +10,7 @@ using Lorrorio.UI;
 using UnityEngine;
 using UnityEngine.UI;
 using Lorrorio.Localization;
+using Lorrorio.Sound;
 
 public class UGUIPlaneswalkerDeckView : UGUIBaseDeckListView
 {

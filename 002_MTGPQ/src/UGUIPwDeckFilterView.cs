@@ -4,6 +4,7 @@ using UnityEngine.UI;
 
 using Lorrorio.Tween;
 using UnityEngine.EventSystems;
+using PondSDK;
 using Lorrorio.Localization;
 
 public class UGUIPwDeckFilterView : MonoBehaviour

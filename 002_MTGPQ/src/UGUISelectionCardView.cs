@@ -1,5 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
+using ThreeLetterCodes;
 using MTGPQ.Model;
 using MTGPQ.Data;
 

@@ -1,6 +1,7 @@
 using System.Text;
 using MTGPQ.Data;
 using MTGPQ.Model;
+using MTGPQ.Utils;
 using UnityEngine;
 
 namespace MTGPQ.Abilities

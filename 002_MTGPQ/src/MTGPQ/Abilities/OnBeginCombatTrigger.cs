@@ -2,6 +2,7 @@ using System.Linq;
 using System.Text;
 using MTGPQ.Data;
 using MTGPQ.Model;
+using MTGPQ.Utils;
 using UnityEngine;
 
 namespace MTGPQ.Abilities

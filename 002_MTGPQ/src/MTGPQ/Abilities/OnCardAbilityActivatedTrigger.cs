@@ -2,6 +2,7 @@ using System.Text;
 using MTGPQ.Data;
 using MTGPQ.Model;
 using MTGPQ.Selectors;
+using MTGPQ.Utils;
 using UnityEngine;
 
 namespace MTGPQ.Abilities

@@ -6,6 +6,7 @@ using UnityEngine;
 using MTGPQ.Controller;
 using MTGPQ.Data;
 using MTGPQ.Model;
+using MTGPQ.UI.Widget;
 
 namespace MTGPQ.Abilities
 {

@@ -3,8 +3,14 @@ using System;
 using MTGPQ.Model;
 using UnityEngine;
 using Newtonsoft.Json;
+using P31RestKit.Persistence;
+using P31RestKit.Persistence.Concurrency;
+using MTGPQ.Persistence;
+using MTGPQ.Persistence.NativeAPI;
+using DynamicDescription;
 using MTGPQ;
 using MTGPQ.View;
+using Opencoding.Console;
 
 namespace MTGPQ.Abilities
 {

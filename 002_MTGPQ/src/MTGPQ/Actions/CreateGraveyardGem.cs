@@ -10,6 +10,8 @@ using MTGPQ.Abilities;
 using MTGPQ.Controller;
 using MTGPQ.Model;
 using MTGPQ.Effects;
+using MTGPQ.Board;
+using MTGPQ.Managers;
 
 namespace MTGPQ.Actions
 {

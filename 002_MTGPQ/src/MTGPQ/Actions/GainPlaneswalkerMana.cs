@@ -8,6 +8,7 @@ using MTGPQ.Model;
 using MTGPQ.View;
 using System.Linq;
 using MTGPQ.Utilities;
+using MTGPQ.Networking;
 using Lorrorio.Core;
 
 namespace MTGPQ.Actions

@@ -7,6 +7,7 @@ using MTGPQ.Data;
 using MTGPQ.UI;
 using MTGPQ.Model;
 using MTGPQ.Abilities;
+using MTGPQ.Audio;
 using MTGPQ.Controller;
 
 namespace MTGPQ.Actions

@@ -11,6 +11,7 @@ using MTGPQ.Controller;
 using MTGPQ.Data;
 using MTGPQ.Model;
 using MTGPQ.UI;
+using MTGPQ.Audio;
 
 namespace MTGPQ.Actions
 {

@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using MTGPQ.Abilities;
 using MTGPQ.Actions;
+using MTGPQ.CardResolver;
 using MTGPQ.Controller;
 using MTGPQ.Data;
 using MTGPQ.Model;

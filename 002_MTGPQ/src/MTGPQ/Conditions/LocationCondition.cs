@@ -2,6 +2,8 @@ using MTGPQ.Data;
 using MTGPQ.Abilities;
 using System.Runtime.CompilerServices;
 using MTGPQ.Model;
+using MTGPQ.Model.Filter;
+using MTGPQ.Utils;
 using MTGPQ.Controller;
 
 namespace MTGPQ.Conditions

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using MTGPQ.Controller;
 using MTGPQ.Model;
 using MTGPQ.Data;
+using MTGPQ.Utils;
 using MTGPQ.Abilities;
 
 namespace MTGPQ.Conditions

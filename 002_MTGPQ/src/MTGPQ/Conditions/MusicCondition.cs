@@ -1,4 +1,5 @@
 using MTGPQ.Data;
+using MTGPQ.Utils;
 using MTGPQ.Model;
 using MTGPQ.Abilities;
 

@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using MTGPQ.Controller;
 using MTGPQ.Data;
+using MTGPQ.Utils;
 using MTGPQ.Model;
 using MTGPQ.Abilities;
 

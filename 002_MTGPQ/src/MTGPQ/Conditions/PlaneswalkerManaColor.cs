@@ -2,6 +2,7 @@ using MTGPQ.Data;
 using MTGPQ.Model;
 using MTGPQ.Abilities;
 using System.Runtime.CompilerServices;
+using MTGPQ.Utils;
 using MTGPQ.Controller;
 using System.Collections.Generic;
 

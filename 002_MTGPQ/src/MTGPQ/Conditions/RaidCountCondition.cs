@@ -1,5 +1,6 @@
 using System.Text;
 using MTGPQ.Model;
+using MTGPQ.Utils;
 using MTGPQ.Data;
 using MTGPQ.Abilities;
 using UnityEngine;

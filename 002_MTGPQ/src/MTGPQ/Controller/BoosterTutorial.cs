@@ -4,6 +4,7 @@ using MTGPQ.Events;
 using MTGPQ.Service;
 using MTGPQ.View;
 using UnityEngine;
+using Lorrorio.DebugTools;
 
 namespace MTGPQ.Controller
 {

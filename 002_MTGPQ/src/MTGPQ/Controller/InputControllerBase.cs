@@ -1,6 +1,7 @@
 using UnityEngine;
 using MTGPQ.Model;
 using Lorrorio.Core;
+using Lorrorio.Config;
 using MTGPQ.Context;
 using MTGPQ.Events;
 

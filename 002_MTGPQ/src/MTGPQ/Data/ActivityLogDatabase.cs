@@ -3,6 +3,7 @@ using System.Linq;
 using System.Collections;
 using System.Collections.Generic;
 using MTGPQ.Service;
+using Export;
 
 namespace MTGPQ.Data
 {

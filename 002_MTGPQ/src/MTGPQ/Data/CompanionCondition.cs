@@ -6,6 +6,7 @@ using MTGPQ.Conditions;
 using System.Text;
 using MTGPQ.Controller;
 using MTGPQ.Model;
+using Solmevio.Extensions;
 using MTGPQ.Actions;
 using MTGPQ.Selectors;
 

@@ -2,6 +2,8 @@ using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 using MTGPQ.Service;
+using Lorrorio.Serialization;
+using Lorrorio.Serialization.Export;
 
 namespace MTGPQ.Data
 {

@@ -1,5 +1,7 @@
 using System;
 using System.Collections.Generic;
+using Lorrorio.Serialization;
+using Lorrorio.Serialization.Export;
 using UnityEngine;
 using MTGPQ.Service;
 

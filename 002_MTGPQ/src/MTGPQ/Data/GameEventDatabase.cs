@@ -1,5 +1,7 @@
 using System.Collections.Generic;
 using System.IO;
+using Lorrorio.Serialization;
+using Lorrorio.Serialization.Export;
 using MTGPQ.Service;
 using UnityEngine;
 using System.Linq;

@@ -1,4 +1,6 @@
 using System.Collections.Generic;
+using Lorrorio.Serialization;
+using Lorrorio.Serialization.Export;
 using MTGPQ.Service;
 using UnityEngine;
 using System.Linq;

@@ -1,4 +1,6 @@
+using Export;
 using MTGPQ.Service;
+using P31RestKit.Logging;
 using System.Collections.Generic;
 using UnityEngine;
 namespace MTGPQ.Data

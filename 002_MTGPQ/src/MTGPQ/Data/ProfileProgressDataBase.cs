@@ -1,4 +1,6 @@
 using System.Collections.Generic;
+using Export;
+using P31RestKit.Logging;
 using UnityEngine;
 using MTGPQ.Service;
 

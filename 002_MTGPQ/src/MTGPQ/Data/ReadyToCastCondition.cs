@@ -5,6 +5,7 @@ using MTGPQ.Controller;
 using MTGPQ.Data;
 using MTGPQ.Effects;
 using MTGPQ.Model;
+using MTGPQ.Utils;
 using UnityEngine;
 
 

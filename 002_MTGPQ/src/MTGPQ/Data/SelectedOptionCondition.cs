@@ -4,6 +4,7 @@ using MTGPQ.Conditions;
 using MTGPQ.Controller;
 using MTGPQ.Data;
 using MTGPQ.Model;
+using MTGPQ.Utils;
 using UnityEngine;
 
 

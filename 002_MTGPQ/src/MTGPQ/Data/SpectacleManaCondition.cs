@@ -1,7 +1,9 @@
 using MTGPQ.Conditions;
 using MTGPQ.Controller;
+using MTGPQ.Models;
 using MTGPQ.Data;
 using MTGPQ.Abilities;
+using MTGPQ.Utils;
 using MTGPQ.Model;
 
 namespace MTGPQ.Data

@@ -1,3 +1,4 @@
+using MTGPQ.View.UI;
 using MTGPQ.Model;
 using UnityEngine.Events;
 

@@ -1,6 +1,7 @@
 using MTGPQ.Abilities;
 using MTGPQ.Actions;
 using MTGPQ.Conditions;
+using MTGPQ.Controllers;
 using MTGPQ.Data;
 using MTGPQ.Effects;
 using MTGPQ.Service;

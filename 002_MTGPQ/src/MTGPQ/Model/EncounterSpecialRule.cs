@@ -1,3 +1,4 @@
+using P31.Localization;
 using MTGPQ.Data;
 
 namespace MTGPQ.Model

@@ -1,3 +1,4 @@
+using MTGPQ.Server.Data;
 using System.Collections.Generic;
 
 namespace MTGPQ.Model

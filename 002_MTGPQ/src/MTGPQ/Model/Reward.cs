@@ -1,6 +1,7 @@
 namespace MTGPQ.Model
 {
 	using MTGPQ.Data;
+	using MTGPQ.Server.Data;
 
 	public class  Reward
 	{

@@ -1,6 +1,7 @@
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
+using Lorrorio.FabricCrashlytics;
 using Solmevio.Utils;
 
 namespace MTGPQ.Service

@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using Magic;
 using Magic.Backend;
+using Mtgpq.Service.BackendStructure.ServerResponse;
 using UnityEngine;
 
 namespace MTGPQ.Service

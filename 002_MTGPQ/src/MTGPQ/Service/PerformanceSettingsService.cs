@@ -1,3 +1,4 @@
+using MTGPQ.Animation;
 using Solmevio.Trigger;
 using Solmevio.Utils;
 using System.Collections;

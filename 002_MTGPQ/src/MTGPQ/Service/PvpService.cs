@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using Magic.Backend;
+using Mtgpq.Service.BackendStructure.ServerResponse;
 using MTGPQ.Data;
 using MTGPQ.Model;
 using UnityEngine;

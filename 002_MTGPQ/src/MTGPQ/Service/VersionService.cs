@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using UnityEngine;
 
 using Magic.Backend;
+using Magic.Backend.Models;
 
 namespace MTGPQ.Service
 {

@@ -1,4 +1,5 @@
 using Lorrorio.Core;
+using MTGPQ.Game;
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;

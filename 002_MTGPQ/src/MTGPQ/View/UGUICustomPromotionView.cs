@@ -1,5 +1,6 @@
 using UnityEngine;
 using MTGPQ.Model;
+using MTGPQ.Game;
 using Solmevio.Utils;
 using MTGPQ.Data;
 using MTGPQ.Utilities;

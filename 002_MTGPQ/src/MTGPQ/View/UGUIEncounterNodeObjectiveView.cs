@@ -1,6 +1,7 @@
 using MTGPQ.Data;
 using MTGPQ.Model;
 using MTGPQ.Utilities;
+using Solmevio.UGUI.Animators;
 using UnityEngine;
 using UnityEngine.UI;
 using Lorrorio.Tween;

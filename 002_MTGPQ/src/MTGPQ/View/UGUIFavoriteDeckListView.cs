@@ -1,9 +1,12 @@
 using Lorrorio.Core;
+using Lorrorio.Core.Extensions;
 using Lorrorio.Tween;
 using MTGPQ.Data;
 using MTGPQ.Events;
 using MTGPQ.Model;
+using MTGPQ.Model.Factory;
 using MTGPQ.Service;
+using MTGPQ.UserRequests;
 using Solmevio.UGUI;
 using Solmevio.Utils;
 using System;

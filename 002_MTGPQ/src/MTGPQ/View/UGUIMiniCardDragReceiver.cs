@@ -1,3 +1,4 @@
+using MTGPQ.Logic;
 using UnityEngine;
 using UnityEngine.EventSystems;
 

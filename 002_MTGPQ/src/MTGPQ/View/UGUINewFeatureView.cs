@@ -1,4 +1,6 @@
+using MTGPQ.Models;
 using MTGPQ.Events;
+using Lorrorio.Unity.Utilities;
 
 
 using UnityEngine;

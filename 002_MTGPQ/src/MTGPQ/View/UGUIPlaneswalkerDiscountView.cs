@@ -5,6 +5,7 @@ using Solmevio.Utils;
 using TMPro;
 using UnityEngine;
 using UnityEngine.UI;
+using Lorrorio.Inventory;
 
 
 using Lorrorio.Localization;

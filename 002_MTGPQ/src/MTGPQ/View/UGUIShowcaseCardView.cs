@@ -1,5 +1,6 @@
 using Lorrorio.Core.Extensions;
 using MTGPQ.Data;
+using MTGPQ.Core;
 using TMPro;
 using UnityEngine;
 using UnityEngine.UI;

@@ -1,5 +1,7 @@
 using System;
+using Lorrorio.Crypto;
 using MTGPQ.Data;
+using MTGPQ.Game;
 using MTGPQ.Utilities;
 using UnityEngine;
 using UnityEngine.UI;

@@ -1,6 +1,7 @@
 namespace MTGPQ.DecisionFlex
 {
     using UnityEngine;
+    using TenPN.DecisionFlex;
     using MTGPQ.Controller;
     using MTGPQ.Model;
 

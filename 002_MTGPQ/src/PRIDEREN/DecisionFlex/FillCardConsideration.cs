@@ -1,4 +1,5 @@
 namespace MTGPQ.DecisionFlex {
+	using TenPN.DecisionFlex;
 	using MTGPQ.Controller;
 	using MTGPQ.Model;
     using UnityEngine;

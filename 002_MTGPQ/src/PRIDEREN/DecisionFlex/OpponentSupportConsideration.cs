@@ -1,5 +1,6 @@
 namespace MTGPQ.DecisionFlex {
 	using MTGPQ.Data;
+	using TenPN.DecisionFlex;
 	using MTGPQ.Controller;
 	using MTGPQ.Model;
     using UnityEngine;

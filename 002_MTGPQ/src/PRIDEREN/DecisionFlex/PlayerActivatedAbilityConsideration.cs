@@ -1,6 +1,7 @@
 namespace MTGPQ.DecisionFlex {
 	using MTGPQ.Data;
 	using MTGPQ.Model;
+	using TenPN.DecisionFlex;
 	using MTGPQ.Controller;
     using UnityEngine;
 

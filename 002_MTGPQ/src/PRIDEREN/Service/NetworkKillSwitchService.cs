@@ -4,6 +4,8 @@ using System.Linq;
 using UnityEngine;
 using BestHTTP;
 using Newtonsoft.Json;
+using Opencoding.Console;
+using Opencoding.CommandHandlerSystem;
 using Lorrorio.Localization;
 using Lorrorio.Unity.BuildTools;
 

@@ -1,3 +1,4 @@
+using MTGPQ.HttpProxy.CloudRouting;
 using MTGPQ.Model;
 using MTGPQ.Service;
 using System.Collections;

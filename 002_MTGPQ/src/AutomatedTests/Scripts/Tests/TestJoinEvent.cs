@@ -4,6 +4,7 @@ using UnityEngine;
 using MTGPQ.Service;
 using MTGPQ.Model;
 using MTGPQ;
+using Opencoding.Console;
 
 namespace AutomatedTests.Scripts.Tests
 {

@@ -5,6 +5,7 @@ using UnityEngine;
 using MTGPQ.Data;
 using MTGPQ.Service;
 using MTGPQ.Guilds;
+using Opencoding.Console;
 
 namespace AutomatedTests.Scripts.Tests
 {

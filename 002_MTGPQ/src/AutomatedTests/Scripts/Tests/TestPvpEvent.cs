@@ -5,6 +5,7 @@ using UnityEngine;
 using MTGPQ.Data;
 using MTGPQ.Model;
 using MTGPQ.Service;
+using Opencoding.Console;
 
 namespace AutomatedTests.Scripts.Tests
 {

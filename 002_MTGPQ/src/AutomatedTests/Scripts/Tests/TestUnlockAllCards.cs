@@ -2,6 +2,7 @@ using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 using MTGPQ.Service;
+using Opencoding.Console;
 
 namespace AutomatedTests.Scripts.Tests
 {

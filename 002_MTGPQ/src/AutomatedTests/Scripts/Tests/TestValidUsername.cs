@@ -4,6 +4,8 @@ using Lorrorio.Core;
 using MTGPQ.Data;
 using UnityEngine;
 using MTGPQ.Service;
+using MTGPQ.Scripts.App;
+using Opencoding.Console;
 
 namespace AutomatedTests.Scripts.Tests
 {

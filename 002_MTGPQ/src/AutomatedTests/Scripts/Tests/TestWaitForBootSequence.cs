@@ -5,6 +5,8 @@ using UnityEngine;
 using MTGPQ.Data;
 using MTGPQ.Model;
 using MTGPQ.Service;
+using MTGPQ.Scripts.App;
+using Opencoding.Console;
 
 namespace AutomatedTests.Scripts.Tests
 {

@@ -1,3 +1,4 @@
+using Lorrorio.Unity.Extensions;
 
 using UnityEngine;
 

@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using Lorrorio.Unity.Debugger;
 using UnityEngine;
+using Utils;
 
 namespace Lorrorio.Unity.Debugger
 {
