@@ -17,7 +17,7 @@ namespace MTGPQ.Service {
             }
         }
 
-        public static TBase FromByteArrayGeneric(TBase t, byte[] bytes) {
+        public static TBase FromByteArrayGeneric(this TBase t, byte[] bytes) {
             using (TMemoryBuffer trans = new TMemoryBuffer(bytes)) {
                 using (TBinaryProtocol iprot = new TBinaryProtocol(trans)) {
                     t.Read(iprot);
