@@ -1,13 +1,15 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using Lorrorio.Unity.Debugger;
 using UnityEngine;
 
 namespace Host
 {
     /// <summary>
-    /// The start: builds the boot objects, then runs frames and prints each state a presentation enters.
-    /// Usage: Host [frames] (default: 600 frames, 20 seconds of game time).
+    /// The start: builds the boot objects, then runs frames and prints each state a presentation enters;
+    /// then types each command given into the debug console.
+    /// Usage: Host [frames] [command ...] (default: 600 frames, 20 seconds of game time).
     /// </summary>
     public static class Program
     {
@@ -27,9 +29,14 @@ namespace Host
                     if (state != previous)
                     {
                         current[presentation.Key] = state;
-                        Console.WriteLine(string.Format("[{0:0.00}s] {1}: {2}", Time.time, presentation.Key, state ?? "(done)"));
+                        System.Console.WriteLine(string.Format("[{0:0.00}s] {1}: {2}", Time.time, presentation.Key, state ?? "(done)"));
                     }
                 }
+            }
+            LocalCommandLine commandLine = new LocalCommandLine();
+            for (int i = 1; i < args.Length; i++)
+            {
+                commandLine.Execute(args[i]);
             }
         }
     }

@@ -17,6 +17,7 @@ namespace UnityEngine
     {
         public static void Log(object message) { Write(LogType.Log, message); }
         public static void LogWarning(object message) { Write(LogType.Warning, message); }
+        public static void LogWarning(object message, Object context) { Write(LogType.Warning, message); }
         public static void LogError(object message) { Write(LogType.Error, message); }
 
         public static void LogFormat(string format, params object[] args) { Write(LogType.Log, string.Format(format, args)); }

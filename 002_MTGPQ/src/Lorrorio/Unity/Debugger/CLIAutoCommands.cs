@@ -1,4 +1,3 @@
-using Lorrorio.Unity.Extensions;
 
 using UnityEngine;
 

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using Lorrorio.Unity.Debugger;
 using UnityEngine;
-using Utils;
 
 namespace Lorrorio.Unity.Debugger
 {
