@@ -27,14 +27,14 @@ namespace Lorrorio.Unity.Debugger
         private static Dictionary<string, Command> _commands = new Dictionary<string, Command>();
 
         // The CLIAutoCommands maker of a property's setter command, by the property's type.
-        private static Dictionary<Type, string> _setterMakers = new Dictionary<Type, string>
+        private static Dictionary<Type, Func<PropertyInfo, object, CommandDelegate>> _setterMakers = new Dictionary<Type, Func<PropertyInfo, object, CommandDelegate>>
         {
-            { typeof(bool), "BoolSetterCommand" },
-            { typeof(int), "IntSetterCommand" },
-            { typeof(long), "LongSetterCommand" },
-            { typeof(float), "FloatSetterCommand" },
-            { typeof(double), "DoubleSetterCommand" },
-            { typeof(string), "StringSetterCommand" },
+            { typeof(bool), CLIAutoCommands.BoolSetterCommand },
+            { typeof(int), CLIAutoCommands.IntSetterCommand },
+            { typeof(long), CLIAutoCommands.LongSetterCommand },
+            { typeof(float), CLIAutoCommands.FloatSetterCommand },
+            { typeof(double), CLIAutoCommands.DoubleSetterCommand },
+            { typeof(string), CLIAutoCommands.StringSetterCommand },
         };
 
         // Registers the attributed static members of the game's assembly.
@@ -147,7 +147,7 @@ namespace Lorrorio.Unity.Debugger
                 {
                     if (attribute.HasGetter)
                     {
-                        RegisterCommand(attribute.GetInvocation, AutoCommand("DefaultGetterCommand", property, target), attribute.GetterHelp, target);
+                        RegisterCommand(attribute.GetInvocation, CLIAutoCommands.DefaultGetterCommand(property, target), attribute.GetterHelp, target);
                     }
 
                     if (attribute.HasSetter)
@@ -164,23 +164,14 @@ namespace Lorrorio.Unity.Debugger
 
         private static CommandDelegate SetterCommand(PropertyInfo property, object target)
         {
-            string maker;
+            Func<PropertyInfo, object, CommandDelegate> maker;
             if (!_setterMakers.TryGetValue(property.PropertyType, out maker))
             {
                 DebuggerLogging.LogWarn(string.Format("No setter command for '{0}' of type {1}.", property.Name, property.PropertyType));
                 return null;
             }
 
-            return AutoCommand(maker, property, target);
-        }
-
-        // Makes a property's command with the maker of that name in CLIAutoCommands (found by name: the
-        // registry compiles on its own, CLIAutoCommands compiles against it).
-        private static CommandDelegate AutoCommand(string maker, PropertyInfo property, object target)
-        {
-            Type autoCommands = typeof(CLI).Assembly.GetType("Lorrorio.Unity.Debugger.CLIAutoCommands");
-            MethodInfo method = autoCommands.GetMethod(maker, new Type[] { typeof(PropertyInfo), typeof(object) });
-            return (CommandDelegate)method.Invoke(null, new object[] { property, target });
+            return maker(property, target);
         }
 
         // Splits a command into its words; double quotes keep spaces inside one word.
