@@ -1,0 +1,7 @@
+namespace MTGPQ.Data
+{
+  public enum EnumType
+  {
+    General
+  }
+}
