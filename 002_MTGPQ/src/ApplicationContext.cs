@@ -1,4 +1,5 @@
 using Lorrorio.Unity.PresentationManager;
+using MTGPQ.Data;
 using MTGPQ.Events;
 using MTGPQ.Service;
 using UnityEngine;
@@ -20,6 +21,9 @@ public class ApplicationContext : MonoBehaviour
 	[SerializeField]
 	private MainMenuEventDispatcher _mainMenuEventDispatcher;
 
+	[SerializeField]
+	private StaticDatabaseLocator _staticDatabaseLocator;
+
 	public static ApplicationContext Instance { get; private set; }
 
 	public PresentationHostComponent PresentationHostComponent { get { return _mainPresentation; } }
@@ -29,6 +33,8 @@ public class ApplicationContext : MonoBehaviour
 	public ServiceLocator ServiceLocator { get { return _serviceLocator; } }
 
 	public MainMenuEventDispatcher MainMenuEventDispatcher { get { return _mainMenuEventDispatcher; } }
+
+	public StaticDatabaseLocator StaticDatabaseLocator { get { return _staticDatabaseLocator; } }
 
 	private void Awake()
 	{

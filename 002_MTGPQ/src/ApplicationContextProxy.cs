@@ -1,4 +1,5 @@
 using Lorrorio.Unity.PresentationManager;
+using MTGPQ.Data;
 using MTGPQ.Events;
 using MTGPQ.Service;
 
@@ -18,4 +19,6 @@ public static class ApplicationContextProxy
 	public static ServiceLocator ServiceLocator { get { return ApplicationContext.ServiceLocator; } }
 
 	public static MainMenuEventDispatcher MainMenuEventDispatcher { get { return ApplicationContext.MainMenuEventDispatcher; } }
+
+	public static StaticDatabaseLocator StaticDatabaseLocator { get { return ApplicationContext.StaticDatabaseLocator; } }
 }

@@ -37,7 +37,7 @@ public class EncounterSerializer
             byte[] encounterData = File.ReadAllBytes(assetPath);
             if (encounterData.Length > 0)
             {
-                DB newDB = MTGPQ.Export.SerializationFrontEnd.Accept<DB>(encounterData);
+                DB newDB = Lorrorio.Serialization.Export.SerializationFrontEnd.Accept<DB>(encounterData);
 
                 // Completes deserialization
                 newDB.Init(false, true);
@@ -71,7 +71,7 @@ public class EncounterSerializer
             string basePath = Path.Combine(Application.dataPath, "../GameData/Encounters/");
             string assetPath = Path.Combine(basePath, encounterId + ".bytes");
 
-            MTGPQ.Export.SerializationBackend.Persist<DB>(assetPath, newDB);
+            Lorrorio.Serialization.Export.SerializationBackend.Persist<DB>(assetPath, newDB);
             lAssetPaths.Add(encounterId);
         }
 

@@ -1,5 +1,5 @@
 using System.Collections.Generic;
-using Export;
+using Lorrorio.Serialization.Export;
 using MTGPQ;
 using MTGPQ.Data;
 using MTGPQ.Service;

@@ -3,7 +3,7 @@ using System.Linq;
 using System.Collections;
 using System.Collections.Generic;
 using MTGPQ.Service;
-using Export;
+using Lorrorio.Serialization.Export;
 
 namespace MTGPQ.Data
 {

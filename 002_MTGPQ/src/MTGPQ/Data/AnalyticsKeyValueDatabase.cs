@@ -2,7 +2,7 @@ using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
 using MTGPQ.Service;
-using Export;
+using Lorrorio.Serialization.Export;
 
 namespace MTGPQ.Data
 {

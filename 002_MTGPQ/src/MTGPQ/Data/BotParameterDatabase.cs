@@ -24,7 +24,7 @@ namespace MTGPQ.Data
 		public IEnumerator<IServiceRequestStatus> Initialize()
 		{
 			// Deserialize database file
-            var db = Export.SerializationFrontEnd.Accept<DB>(ResourcePaths.BotParameters);
+            var db = Lorrorio.Serialization.Export.SerializationFrontEnd.Accept<DB>(ResourcePaths.BotParameters);
 			db.Init();
 
 			// Add entities to table for quick access

@@ -18,7 +18,7 @@ namespace MTGPQ.Data
 
         public IEnumerator<IServiceRequestStatus> Initialize()
         {
-            DB database = Export.SerializationFrontEnd.Accept<DB>(ResourcePaths.CardFamiliy);
+            DB database = Lorrorio.Serialization.Export.SerializationFrontEnd.Accept<DB>(ResourcePaths.CardFamiliy);
             database.Init(false, true);
 
             m_lCardFamilies = new List<Entity>();

@@ -22,9 +22,9 @@ namespace MTGPQ.Data
 
 		public IEnumerator<IServiceRequestStatus> Initialize()
 		{
-            _db = Export.SerializationFrontEnd.Accept<DB>(ResourcePaths.CardSets);
+            _db = Lorrorio.Serialization.Export.SerializationFrontEnd.Accept<DB>(ResourcePaths.CardSets);
             _db.Init(false, true);
-            _dbGroup = Export.SerializationFrontEnd.Accept<DB>(ResourcePaths.CardSetGroups);
+            _dbGroup = Lorrorio.Serialization.Export.SerializationFrontEnd.Accept<DB>(ResourcePaths.CardSetGroups);
             _dbGroup.Init(false, true);
 
             Dictionary<string, CardSetData> dCardSets = new Dictionary<string, CardSetData>();

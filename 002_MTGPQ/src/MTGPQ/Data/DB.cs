@@ -50,9 +50,10 @@ namespace MTGPQ.Data
     }
 
     /// <summary>
-    /// Makes the database usable: its components go into the ComponentManager, where its entities find them
+    /// Makes the database usable: by their ids, its components go into the ComponentManager, where its entities find them
+    /// (the components are not frozen here: makeImmutable changes nothing)
     /// </summary>
-    public void Init(bool bClearComponents, bool bRegisterComponents)
+    public void Init(bool makeImmutable = false, bool createReferencesByName = true)
     {
       if (Entities == null)
       {
@@ -62,11 +63,7 @@ namespace MTGPQ.Data
       {
         Components = new Components();
       }
-      if (bClearComponents)
-      {
-        ComponentManager.Instance.Clear();
-      }
-      if (bRegisterComponents)
+      if (createReferencesByName)
       {
         foreach (IComponent component in Components.GetAll())
         {

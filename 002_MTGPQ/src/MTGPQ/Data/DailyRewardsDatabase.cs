@@ -17,7 +17,7 @@ namespace MTGPQ.Data
 
         public IEnumerator<IServiceRequestStatus> Initialize()
         {
-            DB db = Export.SerializationFrontEnd.Accept<DB>(ResourcePaths.DailyRewards);
+            DB db = Lorrorio.Serialization.Export.SerializationFrontEnd.Accept<DB>(ResourcePaths.DailyRewards);
             db.Init(false, true);
 
             for (int iCount = 0; iCount < db.Entities.Count; ++iCount)

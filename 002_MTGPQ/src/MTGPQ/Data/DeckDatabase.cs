@@ -18,7 +18,7 @@ namespace MTGPQ.Data
 
 		public IEnumerator<IServiceRequestStatus> Initialize()
 		{
-			DB db = Export.SerializationFrontEnd.Accept<DB>(ResourcePaths.Decks);
+			DB db = Lorrorio.Serialization.Export.SerializationFrontEnd.Accept<DB>(ResourcePaths.Decks);
             db.Init(false, true);
 
             for (int iCount = 0; iCount < db.Entities.Count; ++iCount)

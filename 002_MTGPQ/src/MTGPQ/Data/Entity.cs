@@ -88,20 +88,20 @@ namespace MTGPQ.Data
       public bool components;
     }
 
-    public T GetComponent<T>() where T : class, IComponent
+    public T GetComponent<T>() where T : IComponent
     {
       if (Components != null)
       {
         for (int i = 0; i < Components.Count; i++)
         {
-          T component = ComponentManager.Instance.GetComponent(Components[i]) as T;
-          if (component != null)
+          IComponent component = ComponentManager.Instance.GetComponent(Components[i]);
+          if (component is T)
           {
-            return component;
+            return (T)component;
           }
         }
       }
-      return null;
+      return default(T);
     }
 
     public T AddComponent<T>() where T : class, IComponent, new()

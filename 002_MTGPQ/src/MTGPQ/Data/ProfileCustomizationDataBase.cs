@@ -1,4 +1,4 @@
-using Export;
+using Lorrorio.Serialization.Export;
 using MTGPQ.Service;
 using P31RestKit.Logging;
 using System.Collections.Generic;

@@ -1,5 +1,5 @@
 using System.Collections.Generic;
-using Export;
+using Lorrorio.Serialization.Export;
 using P31RestKit.Logging;
 using UnityEngine;
 using MTGPQ.Service;

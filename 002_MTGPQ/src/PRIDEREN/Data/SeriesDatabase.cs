@@ -17,7 +17,7 @@ namespace MTGPQ.Data
 
 		public IEnumerator<IServiceRequestStatus> Initialize()
 		{
-			DB db = Export.SerializationFrontEnd.Accept<DB>(ResourcePaths.Series);
+			DB db = Lorrorio.Serialization.Export.SerializationFrontEnd.Accept<DB>(ResourcePaths.Series);
 			db.Init(false, true);
 			for (int i = 0; i < db.Entities.Count; i++)
 			{

@@ -38,7 +38,7 @@ namespace MTGPQ.Data
 		{
 			if (this.m_pSplashScreenDB == null)
 			{
-				this.m_pSplashScreenDB = Export.SerializationFrontEnd.Accept<DB>(ResourcePaths.SplashScreens);
+				this.m_pSplashScreenDB = Lorrorio.Serialization.Export.SerializationFrontEnd.Accept<DB>(ResourcePaths.SplashScreens);
 				this.m_pSplashScreenDB.Init(false, true);
 			}
 			if (!this.Initialized)

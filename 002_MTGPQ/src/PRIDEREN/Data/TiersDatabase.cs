@@ -16,7 +16,7 @@ namespace MTGPQ.Data
 
 		public IEnumerator<IServiceRequestStatus> Initialize()
 		{
-			DB db = Export.SerializationFrontEnd.Accept<DB>(ResourcePaths.Tiers);
+			DB db = Lorrorio.Serialization.Export.SerializationFrontEnd.Accept<DB>(ResourcePaths.Tiers);
 			db.Init(false, true);
 			for (int i = 0; i < db.Entities.Count; i++)
 			{

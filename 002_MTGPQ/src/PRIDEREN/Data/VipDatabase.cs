@@ -18,7 +18,7 @@ namespace MTGPQ.Data
 
 		public IEnumerator<IServiceRequestStatus> Initialize()
 		{
-			DB db = Export.SerializationFrontEnd.Accept<DB>(ResourcePaths.VipPlans);
+			DB db = Lorrorio.Serialization.Export.SerializationFrontEnd.Accept<DB>(ResourcePaths.VipPlans);
 			db.Init(false, true);
 			this.m_lVipPlans = new List<Entity>();
 			for (int i = 0; i < db.Entities.Count; i++)
@@ -30,7 +30,7 @@ namespace MTGPQ.Data
 					this.m_lVipPlans.Add(entity);
 				}
 			}
-			db = Export.SerializationFrontEnd.Accept<DB>(ResourcePaths.VipTiers);
+			db = Lorrorio.Serialization.Export.SerializationFrontEnd.Accept<DB>(ResourcePaths.VipTiers);
 			db.Init(false, true);
 			this.m_lVipTiers = new List<Entity>();
 			for (int j = 0; j < db.Entities.Count; j++)

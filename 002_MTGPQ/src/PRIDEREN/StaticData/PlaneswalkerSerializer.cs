@@ -3,7 +3,7 @@ namespace MTGPQ.StaticData
     using System.Collections.Generic;
     using System.IO;
     using MTGPQ.Data;
-    using MTGPQ.Export;
+    using Lorrorio.Serialization.Export;
 
 
     public static class PlaneswalkerSerializer

@@ -1,0 +1,564 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Text;
+using Lorrorio.Serialization.Export;
+using MTGPQ.Data;
+using Newtonsoft.Json;
+
+namespace GameDataGenerator
+{
+	/// <summary>
+	/// Writes the game's static data files from the game's own data classes.
+	/// Run from the repo root: dotnet run --project GameData
+	/// Every id is fixed here, so two runs write the same bytes.
+	/// </summary>
+	public static class Program
+	{
+		// Cards: Varro's (red/green)
+		const string CinderPup = "card_cinder_pup";
+		const string MossbackBoar = "card_mossback_boar";
+		const string EmberVolley = "card_ember_volley";
+		const string WildgrowthTotem = "card_wildgrowth_totem";
+
+		// Cards: Ilse's (white/blue)
+		const string LanternAcolyte = "card_lantern_acolyte";
+		const string ReefScout = "card_reef_scout";
+		const string TidalInsight = "card_tidal_insight";
+		const string BeaconOfDawn = "card_beacon_of_dawn";
+
+		const string Varro = "pw_varro";
+		const string Ilse = "pw_ilse";
+
+		const string VarroDeck = "deck_varro_starter";
+		const string IlseDeck = "deck_ilse_starter";
+
+		const string FirstDuel = "enc_first_duel";
+		const string DefaultEnvironment = "env_default";
+
+		const string BasicBooster = "booster_basic";
+		const string BasicBox = "box_basic";
+		const string BasicBoosterProduct = "product_basic_booster";
+
+		static readonly List<string> VarroCards = new List<string> { CinderPup, MossbackBoar, EmberVolley, WildgrowthTotem };
+		static readonly List<string> IlseCards = new List<string> { LanternAcolyte, ReefScout, TidalInsight, BeaconOfDawn };
+
+		static string s_sStaticData;
+		static string s_sEncounters;
+		static string s_sCards;
+		static readonly HashSet<string> s_componentIds = new HashSet<string>();
+
+		public static int Main(string[] args)
+		{
+			string sRoot = Directory.GetCurrentDirectory();
+			if (!Directory.Exists(Path.Combine(sRoot, "002_MTGPQ")))
+			{
+				Console.Error.WriteLine("Run from the repo root: dotnet run --project GameData");
+				return 1;
+			}
+
+			s_sStaticData = Path.Combine(sRoot, "002_MTGPQ", "GameData", "StaticData");
+			s_sEncounters = Path.Combine(sRoot, "002_MTGPQ", "GameData", "Encounters");
+			s_sCards = Path.Combine(sRoot, "002_MTGPQ", "Data", "GameData", "Cards");
+			ClearBytes(s_sEncounters);
+			ClearBytes(s_sCards);
+
+			WriteCards();
+			WritePlaneswalkers();
+			WriteDecks();
+			WriteEnvironments();
+			WriteEncounters();
+			WriteBoosters();
+			WriteBoxes();
+			WriteProducts();
+			return 0;
+		}
+
+		#region Cards (Data/GameData/Cards/<cardId>.bytes, one CardDatabaseAsset each)
+
+		static void WriteCards()
+		{
+			WriteCard(CinderPup, "Cinder Pup", CardType.Creature, CardSubType.Elemental, Rarity.Common,
+				new ManaData { Red = 5 }, new StatsData { Power = 2, Toughness = 2 }, new[] { "2" },
+				Ability(TriggerType.OnEnterBattlefield, null, DealDamage(2, TargetType.Opponent, null)));
+
+			WriteCard(MossbackBoar, "Mossback Boar", CardType.Creature, CardSubType.Beast, Rarity.Common,
+				new ManaData { Green = 7 }, new StatsData { Power = 4, Toughness = 5 }, new string[0]);
+
+			WriteCard(EmberVolley, "Ember Volley", CardType.Spell, null, Rarity.Uncommon,
+				new ManaData { Red = 6 }, null, new[] { "3" },
+				Ability(TriggerType.OnCastCard, null, DealDamage(3, TargetType.Each, Creatures(ControlType.DontControl))));
+
+			WriteCard(WildgrowthTotem, "Wildgrowth Totem", CardType.Support, null, Rarity.Rare,
+				new ManaData { Green = 8 }, new StatsData { Shield = 3 }, new[] { "2" },
+				Ability(TriggerType.OnBeginUpkeep, new FilterData { ControlType = ControlType.Control }, GainLife(2)));
+
+			WriteCard(LanternAcolyte, "Lantern Acolyte", CardType.Creature, CardSubType.Cleric, Rarity.Common,
+				new ManaData { White = 5 }, new StatsData { Power = 1, Toughness = 4 }, new[] { "3" },
+				Ability(TriggerType.OnEnterBattlefield, null, GainLife(3)));
+
+			WriteCard(ReefScout, "Reef Scout", CardType.Creature, CardSubType.Merfolk, Rarity.Common,
+				new ManaData { Blue = 4 }, new StatsData { Power = 2, Toughness = 1 }, new[] { "1" },
+				Ability(TriggerType.OnEnterBattlefield, null, DrawCard(1)));
+
+			WriteCard(TidalInsight, "Tidal Insight", CardType.Spell, null, Rarity.Uncommon,
+				new ManaData { Blue = 6 }, null, new[] { "2" },
+				Ability(TriggerType.OnCastCard, null, DrawCard(2)));
+
+			WriteCard(BeaconOfDawn, "Beacon of Dawn", CardType.Support, null, Rarity.Rare,
+				new ManaData { White = 7 }, new StatsData { Shield = 3 }, new[] { "1", "1" },
+				Ability(TriggerType.OnBeginUpkeep, new FilterData { ControlType = ControlType.Control },
+					ModifyStats(1, 1, TargetType.Each, Creatures(ControlType.Control))));
+		}
+
+		/// <summary>
+		/// The CardData's id is the card's id; its other components are "<cardId>.art", ".mana", ".stats", ".ability1"...
+		/// </summary>
+		static void WriteCard(string sId, string sTitle, CardType eType, CardSubType? eSubType, Rarity eRarity,
+			ManaData pMana, StatsData pStats, string[] vLocalizationVariables, params AbilityData[] vAbilities)
+		{
+			CardData pCard = new CardData
+			{
+				Id = sId,
+				Title = sTitle,
+				Types = new List<CardType> { eType },
+				SubTypes = eSubType.HasValue ? new List<CardSubType> { eSubType.Value } : new List<CardSubType>(),
+				Rarity = eRarity,
+				Series = SeriesType.Origins,
+				Tags = new List<string>(),
+				InternalStatus = CardInternalStatus.Done,
+				LocalizationVariables = new List<string>(vLocalizationVariables),
+			};
+			CardArtData pArt = new CardArtData { Id = sId + ".art", ArtId = sId.Substring("card_".Length) };
+			pMana.Id = sId + ".mana";
+
+			List<AbilityData> lAbilities = new List<AbilityData>(vAbilities);
+			for (int i = 0; i < lAbilities.Count; i++)
+			{
+				lAbilities[i].Id = sId + ".ability" + (i + 1);
+			}
+
+			List<StatsData> lStats = new List<StatsData>();
+			if (pStats != null)
+			{
+				pStats.Id = sId + ".stats";
+				lStats.Add(pStats);
+			}
+
+			CardDatabaseAsset pAsset = new CardDatabaseAsset
+			{
+				Cards = new List<CardData> { pCard },
+				Abilities = lAbilities,
+				CardArts = new List<CardArtData> { pArt },
+				Evergreens = new List<EvergreenData>(),
+				Mana = new List<ManaData> { pMana },
+				Stats = lStats,
+			};
+			Track(pCard, pArt, pMana);
+			Track(lAbilities.ToArray());
+			Track(lStats.ToArray());
+
+			string sPath = Path.Combine(s_sCards, sId + ".bytes");
+			SerializationBackend.Persist(sPath, pAsset);
+			Console.WriteLine("wrote " + sPath);
+		}
+
+		#endregion
+
+		#region Planeswalkers (StaticData/Planeswalkers.bytes)
+
+		/// <summary>
+		/// A planeswalker entity: its PlaneswalkerData, then per ability a PlaneswalkerAbilityData ("<pwId>.ability<n>")
+		/// and the AbilityData doing it ("<pwId>.ability<n>.effect"), in ability order.
+		/// </summary>
+		static void WritePlaneswalkers()
+		{
+			Entity pVarro = Planeswalker(Varro, "Varro, Ember Warden", new ManaData { Red = 1, Green = 1 });
+			AddPlaneswalkerAbility(pVarro, 1, 6, new[] { "3" },
+				Ability(TriggerType.Activated, null, DealDamage(3, TargetType.Opponent, null)));
+			AddPlaneswalkerAbility(pVarro, 2, 10, new[] { "2", "2" },
+				Ability(TriggerType.Activated, null, ModifyStats(2, 2, TargetType.Each, Creatures(ControlType.Control))));
+			AddPlaneswalkerAbility(pVarro, 3, 14, new[] { "4" },
+				Ability(TriggerType.Activated, null, DealDamage(4, TargetType.Each, Creatures(ControlType.DontControl))));
+
+			Entity pIlse = Planeswalker(Ilse, "Ilse, Tide Scholar", new ManaData { White = 1, Blue = 1 });
+			AddPlaneswalkerAbility(pIlse, 1, 5, new[] { "4" },
+				Ability(TriggerType.Activated, null, GainLife(4)));
+			AddPlaneswalkerAbility(pIlse, 2, 9, new[] { "2" },
+				Ability(TriggerType.Activated, null, DrawCard(2)));
+			AddPlaneswalkerAbility(pIlse, 3, 13, new[] { "1", "3" },
+				Ability(TriggerType.Activated, null, ModifyStats(1, 3, TargetType.Each, Creatures(ControlType.Control))));
+
+			WriteDB(Path.Combine(s_sStaticData, "Planeswalkers.bytes"), pVarro, pIlse);
+		}
+
+		static Entity Planeswalker(string sId, string sName, ManaData pColors)
+		{
+			Entity pEntity = NewEntity(sId, sName);
+			string sArt = sId.Substring("pw_".Length);
+			AddComponent(pEntity, new PlaneswalkerData
+			{
+				Id = sId + ".data",
+				Name = sName,
+				Series = SeriesType.Origins,
+				Mana = pColors,
+				Art = new CardArtData { ArtId = sArt },
+				ArtMenu = sArt + "_menu",
+				ArtGameScene = sArt + "_game",
+				BackstoryKey = sId + "_backstory",
+				Playable = true,
+			});
+			return pEntity;
+		}
+
+		static void AddPlaneswalkerAbility(Entity pPlaneswalker, int iIndex, int iCost, string[] vLocalizationVariables, AbilityData pEffect)
+		{
+			string sId = pPlaneswalker.Id + ".ability" + iIndex;
+			AddComponent(pPlaneswalker, new PlaneswalkerAbilityData
+			{
+				Id = sId,
+				TitleKey = pPlaneswalker.Id + "_ability" + iIndex + "_title",
+				DescriptionKey = pPlaneswalker.Id + "_ability" + iIndex + "_desc",
+				Cost = iCost,
+				LocalizationVariables = new List<string>(vLocalizationVariables),
+			});
+			pEffect.Id = sId + ".effect";
+			AddComponent(pPlaneswalker, pEffect);
+		}
+
+		#endregion
+
+		#region Decks (StaticData/Decks.bytes)
+
+		static void WriteDecks()
+		{
+			Entity pVarroDeck = NewEntity(VarroDeck, "Varro Starter Deck");
+			AddComponent(pVarroDeck, new DeckData { Id = VarroDeck + ".data", Cards = new List<string>(VarroCards) });
+
+			Entity pIlseDeck = NewEntity(IlseDeck, "Ilse Starter Deck");
+			AddComponent(pIlseDeck, new DeckData { Id = IlseDeck + ".data", Cards = new List<string>(IlseCards) });
+
+			WriteDB(Path.Combine(s_sStaticData, "Decks.bytes"), pVarroDeck, pIlseDeck);
+		}
+
+		#endregion
+
+		#region Environments (StaticData/Environments.bytes): the battle's backdrop an encounter names
+
+		static void WriteEnvironments()
+		{
+			WriteDB(Path.Combine(s_sStaticData, "Environments.bytes"), NewEntity(DefaultEnvironment, "Default Environment"));
+		}
+
+		#endregion
+
+		#region Encounters (GameData/Encounters/<id>.bytes + StaticData/EncounterDBManifest.json)
+
+		/// <summary>
+		/// An encounter entity holds its EncounterData, its objectives (ObjectivesRef) and the rewards they name (RewardRef).
+		/// </summary>
+		static void WriteEncounters()
+		{
+			Entity pFirstDuel = NewEntity(FirstDuel, "First Duel");
+			AddComponent(pFirstDuel, new EncounterData
+			{
+				Id = FirstDuel + ".data",
+				Name = "First Duel",
+				Planeswalker = new PlaneswalkerInfo
+				{
+					Id = FirstDuel + ".opponent",
+					StaticId = Ilse,
+					Xp = 0,
+					DamageTaken = 0,
+					CustomDecks = new List<string>(),
+					ThemeDecks = new List<string> { IlseDeck },
+				},
+				Deck = new DeckInfo
+				{
+					Id = FirstDuel + ".deck",
+					StaticId = IlseDeck,
+					Name = "Ilse Starter Deck",
+					PlaneswalkerId = Ilse,
+					Cards = new List<string>(IlseCards),
+					Wishlist = new List<string>(),
+					IsThemeDeck = true,
+				},
+				Environment = DefaultEnvironment,
+				ObjectivesRef = new List<string> { FirstDuel + ".objective1" },
+				SpecialRulesRef = new List<string>(),
+				TutorialEventsRef = new List<string>(),
+				DefaultUnlocked = true,
+				EncounterUnlocks = new List<EncounterUnlock>(),
+			});
+			AddComponent(pFirstDuel, new ObjectiveData
+			{
+				Id = FirstDuel + ".objective1",
+				Title = "enc_first_duel_objective1_title",
+				Description = "enc_first_duel_objective1_desc",
+				Conditions = new List<ObjectiveCondition>
+				{
+					new ObjectiveCondition
+					{
+						ObjectiveType = ObjectiveType.Win,
+						Value = new ComparisonValue { ComparisonType = ComparisonType.GreaterEqual, Value = 1 },
+					},
+				},
+				RewardRef = FirstDuel + ".reward1",
+			});
+			AddComponent(pFirstDuel, new RewardsData
+			{
+				Id = FirstDuel + ".reward1",
+				Rewards = new List<RewardData>
+				{
+					new RewardData { Id = FirstDuel + ".reward1.soft", RewardType = RewardType.CurrencySoft, Amount = 250 },
+				},
+			});
+
+			List<string> lEncounterIds = new List<string>();
+			foreach (Entity pEncounter in new[] { pFirstDuel })
+			{
+				WriteDB(Path.Combine(s_sEncounters, pEncounter.Id + ".bytes"), pEncounter);
+				lEncounterIds.Add(pEncounter.Id);
+			}
+			File.WriteAllBytes(Path.Combine(s_sStaticData, "EncounterDBManifest.json"),
+				Encoding.UTF8.GetBytes(JsonConvert.SerializeObject(lEncounterIds, Formatting.Indented)));
+		}
+
+		#endregion
+
+		#region Boosters (StaticData/BoosterProducts.bytes)
+
+		static void WriteBoosters()
+		{
+			List<CardWeightData> lWeights = new List<CardWeightData>();
+			foreach (string sCardId in VarroCards)
+			{
+				lWeights.Add(new CardWeightData { CardId = sCardId, Weight = 1.0 });
+			}
+			foreach (string sCardId in IlseCards)
+			{
+				lWeights.Add(new CardWeightData { CardId = sCardId, Weight = 1.0 });
+			}
+
+			Entity pBooster = NewEntity(BasicBooster, "Basic Booster");
+			AddComponent(pBooster, new BoosterProductData
+			{
+				Id = BasicBooster + ".data",
+				NbCards = 3,
+				Background = "booster_basic",
+				Weights = lWeights,
+				NoDuplicatedCard = true,
+			});
+
+			WriteDB(Path.Combine(s_sStaticData, "BoosterProducts.bytes"), pBooster);
+		}
+
+		#endregion
+
+		#region Boxes (StaticData/BoxProducts.bytes): what a product's BoxProduct reward opens
+
+		static void WriteBoxes()
+		{
+			Entity pBox = NewEntity(BasicBox, "Basic Booster Box");
+			AddComponent(pBox, new BoxProductData
+			{
+				Id = BasicBox + ".data",
+				Boosters = new List<string> { BasicBooster },
+			});
+
+			WriteDB(Path.Combine(s_sStaticData, "BoxProducts.bytes"), pBox);
+		}
+
+		#endregion
+
+		#region Products (StaticData/Products.bytes)
+
+		static void WriteProducts()
+		{
+			Entity pProduct = NewEntity(BasicBoosterProduct, "Basic Booster", "box_product");
+			AddComponent(pProduct, new ProductStoreData
+			{
+				Id = BasicBoosterProduct + ".store",
+				NameLocKey = "product_basic_booster_name",
+				Caption = "product_basic_booster_caption",
+				Description = "product_basic_booster_desc",
+				IconMiddle = "icon_booster_basic",
+				ProductBanner = "banner_booster_basic",
+				BoosterBackground = "booster_basic",
+				VaultType = ProductVaultType.Basic,
+				ProductGroupType = ProductGroupType.Default,
+			});
+			AddComponent(pProduct, new ProductIAPCostData
+			{
+				Id = BasicBoosterProduct + ".iap",
+				Sku = "example.mtgpq.basic_booster",
+				Revenue = 0.99,
+			});
+			AddComponent(pProduct, new RewardsData
+			{
+				Id = BasicBoosterProduct + ".rewards",
+				Rewards = new List<RewardData>
+				{
+					new RewardData { Id = BasicBoosterProduct + ".rewards.box", RewardType = RewardType.BoxProduct, ProductId = BasicBox, Amount = 1 },
+				},
+			});
+
+			WriteDB(Path.Combine(s_sStaticData, "Products.bytes"), pProduct);
+		}
+
+		#endregion
+
+		#region Abilities and actions
+
+		/// <summary>
+		/// An ability: its trigger, the trigger's filter (who it listens to; null for the card itself), no conditions, its actions in sequence
+		/// </summary>
+		static AbilityData Ability(TriggerType eTrigger, FilterData pFilter, params ActionData[] vActions)
+		{
+			AbilityData pAbility = new AbilityData
+			{
+				TriggerType = eTrigger,
+				Conditions = new List<ConditionData>(),
+				Actions = new List<ActionData>(vActions),
+				ExecutionType = ActionExecutionType.Sequence,
+			};
+			if (pFilter != null)
+			{
+				pAbility.Filter = pFilter;
+			}
+			return pAbility;
+		}
+
+		static ActionData DealDamage(int iDamage, TargetType eTarget, FilterData pTargetFilter)
+		{
+			ActionData pAction = new ActionData
+			{
+				ActionType = ActionType.DealDamage,
+				TargetType = eTarget,
+				Count = iDamage,
+				Conditions = new List<ConditionData>(),
+			};
+			if (pTargetFilter != null)
+			{
+				pAction.TargetFilter = pTargetFilter;
+			}
+			return pAction;
+		}
+
+		static ActionData GainLife(int iLife)
+		{
+			return new ActionData
+			{
+				ActionType = ActionType.GainLife,
+				TargetType = TargetType.AbilityController,
+				Count = iLife,
+				Conditions = new List<ConditionData>(),
+			};
+		}
+
+		static ActionData DrawCard(int iCards)
+		{
+			return new ActionData
+			{
+				ActionType = ActionType.DrawCard,
+				TargetType = TargetType.AbilityController,
+				Count = iCards,
+				Conditions = new List<ConditionData>(),
+			};
+		}
+
+		static ActionData ModifyStats(int iPower, int iToughness, TargetType eTarget, FilterData pTargetFilter)
+		{
+			return new ActionData
+			{
+				ActionType = ActionType.ModifyStats,
+				TargetType = eTarget,
+				TargetFilter = pTargetFilter,
+				Power = iPower,
+				Toughness = iToughness,
+				DurationType = DurationType.Permanent,
+				Conditions = new List<ConditionData>(),
+			};
+		}
+
+		/// <summary>
+		/// Creatures on the battlefield that the ability's controller controls or doesn't control
+		/// </summary>
+		static FilterData Creatures(ControlType eControl)
+		{
+			return new FilterData
+			{
+				ControlType = eControl,
+				LocationType = LocationType.Battlefield,
+				CardTypeFilter = new CardTypeFilterData
+				{
+					CardTypes = new List<CardType> { CardType.Creature },
+					Operator = BooleanOperator.Or,
+				},
+			};
+		}
+
+		#endregion
+
+		#region Writing
+
+		static Entity NewEntity(string sId, string sName, params string[] vTags)
+		{
+			return new Entity
+			{
+				Id = sId,
+				Name = sName,
+				Tags = new List<string>(vTags),
+				Components = new List<string>(),
+			};
+		}
+
+		static void AddComponent(Entity pEntity, IComponent pComponent)
+		{
+			Track(pComponent);
+			pEntity.AddComponent(pComponent, true);
+		}
+
+		/// <summary>
+		/// Component ids must be unique across every file: the game keeps them all in one ComponentManager
+		/// </summary>
+		static void Track(params IComponent[] vComponents)
+		{
+			foreach (IComponent pComponent in vComponents)
+			{
+				if (!s_componentIds.Add(pComponent.Id))
+				{
+					throw new InvalidOperationException("Component id used twice: " + pComponent.Id);
+				}
+			}
+		}
+
+		static void WriteDB(string sPath, params Entity[] vEntities)
+		{
+			DB pDB = new DB
+			{
+				Entities = new List<Entity>(),
+				Components = new Components(),
+			};
+			foreach (Entity pEntity in vEntities)
+			{
+				pDB.AddEntity(pEntity);
+			}
+			SerializationBackend.Persist(sPath, pDB);
+			Console.WriteLine("wrote " + sPath);
+		}
+
+		static void ClearBytes(string sFolder)
+		{
+			if (Directory.Exists(sFolder))
+			{
+				foreach (string sFile in Directory.GetFiles(sFolder, "*.bytes"))
+				{
+					File.Delete(sFile);
+				}
+			}
+		}
+
+		#endregion
+	}
+}

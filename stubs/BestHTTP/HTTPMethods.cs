@@ -1,0 +1,11 @@
+// BestHTTP replacement: the HTTP verbs a request can use.
+namespace BestHTTP
+{
+    public enum HTTPMethods
+    {
+        Get,
+        Post,
+        Put,
+        Delete
+    }
+}

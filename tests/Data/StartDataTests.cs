@@ -1,0 +1,47 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using Host;
+using MTGPQ.Data;
+using MTGPQ.Service;
+using UnityEngine;
+using Xunit;
+
+namespace Tests.Data
+{
+    public class StartDataTests : IDisposable
+    {
+        private readonly Boot _boot = Boot.Create(Path.Combine(AppContext.BaseDirectory, "states.json"));
+
+        public void Dispose()
+        {
+            UnityEngine.Object.Destroy(_boot.Root);
+            EngineLoop.RunFrame();
+        }
+
+        [Fact]
+        public void TheLocatorHandsOutACardWithItsAbilitiesAPlaneswalkerAndAnEncounterById()
+        {
+            ServiceRequest request = ApplicationContextProxy.ServiceLocator.Get<InitializeDBService>().InitializeDBFactory().GetServiceRequest();
+            while (request.MoveNext())
+            {
+                EngineLoop.RunFrame();
+            }
+            Assert.True(request.HasSucceeded);
+            StaticDatabaseLocator locator = ApplicationContextProxy.StaticDatabaseLocator;
+
+            Entity card = locator.Get<ICardDatabase>().GetCard("card_cinder_pup");
+            Assert.Equal("card_cinder_pup", card.Id);
+            Assert.NotNull(card.GetComponent<CardData>());
+            Assert.Contains(card.Components, id => ComponentManager.Instance.GetComponent(id) is AbilityData);
+
+            Entity planeswalker = locator.Get<IPlaneswalkerDatabase>().GetPlaneswalker("pw_varro");
+            Assert.NotNull(planeswalker.GetComponent<PlaneswalkerData>());
+
+            List<EncounterData> encounters = locator.Get<IEncounterDatabase>().GetEncounters(new List<string> { "enc_first_duel" });
+            Assert.Single(encounters);
+            Assert.False(ApplicationContextProxy.ServiceLocator.Get<InitializeDBService>().NeedsInitialization());
+        }
+    }
+}
