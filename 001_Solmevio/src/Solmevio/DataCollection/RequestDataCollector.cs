@@ -1,0 +1,119 @@
+using System;
+using System.Collections.Generic;
+using Newtonsoft.Json;
+using UnityEngine;
+
+namespace Solmevio.DataCollection {
+	// Collects how long each backend route takes (count, min, max, average), kept in PlayerPrefs until sent.
+	public class RequestDataCollector : IDataCollector {
+		public class RequestStat {
+			public string MethodType;
+			public string Route;
+			public int Count;
+			public double TotalSeconds;
+			public double MinSeconds;
+			public double MaxSeconds;
+
+			[JsonIgnore]
+			public double AverageSeconds {
+				get { return Count > 0 ? TotalSeconds / Count : 0; }
+			}
+		}
+
+		// Lets the stats go once a day.
+		public class DailySendRule : IDataCollectorSendRule {
+			private const string kLastSendKey = "DataCollection.Requests.LastSend";
+			private static readonly TimeSpan s_pInterval = TimeSpan.FromDays(1);
+
+			public bool CanSend {
+				get {
+					if (!PlayerPrefs.HasKey(kLastSendKey)) {
+						Reset();
+						return false;
+					}
+					long iLastSend = long.Parse(PlayerPrefs.GetString(kLastSendKey));
+					return DateTime.UtcNow - new DateTime(iLastSend, DateTimeKind.Utc) >= s_pInterval;
+				}
+			}
+
+			public void Reset () {
+				PlayerPrefs.SetString(kLastSendKey, DateTime.UtcNow.Ticks.ToString());
+			}
+		}
+
+		private Dictionary<string, RequestStat> m_dRequestStats = new Dictionary<string, RequestStat>();
+
+		public RequestDataCollector () {
+			Enabled = true;
+			SendRule = new DailySendRule();
+		}
+
+		public string Name {
+			get { return "Requests"; }
+		}
+
+		public string SaveName {
+			get { return "DataCollection.Requests"; }
+		}
+
+		public bool Enabled { get; set; }
+
+		public IDataCollectorSendRule SendRule { get; set; }
+
+		public Dictionary<string, RequestStat> RequestStatList {
+			get { return m_dRequestStats; }
+		}
+
+		public void Init () {
+			m_dRequestStats = new Dictionary<string, RequestStat>();
+		}
+
+		// A route is the request's address without its query.
+		public void TrackRequest (string sMethodType, string sRequest, double fSeconds) {
+			if (!Enabled) {
+				return;
+			}
+			int iQuery = sRequest.IndexOf('?');
+			string sRoute = iQuery >= 0 ? sRequest.Substring(0, iQuery) : sRequest;
+			string sKey = sMethodType + " " + sRoute;
+
+			RequestStat pStat;
+			if (!m_dRequestStats.TryGetValue(sKey, out pStat)) {
+				pStat = new RequestStat { MethodType = sMethodType, Route = sRoute, MinSeconds = fSeconds, MaxSeconds = fSeconds };
+				m_dRequestStats.Add(sKey, pStat);
+			}
+			pStat.Count++;
+			pStat.TotalSeconds += fSeconds;
+			pStat.MinSeconds = Math.Min(pStat.MinSeconds, fSeconds);
+			pStat.MaxSeconds = Math.Max(pStat.MaxSeconds, fSeconds);
+			Save();
+		}
+
+		public void Save () {
+			PlayerPrefs.SetString(SaveName, Serialize());
+		}
+
+		public void Load () {
+			string sSave = LoadSave();
+			if (string.IsNullOrEmpty(sSave)) {
+				Init();
+				return;
+			}
+			m_dRequestStats = JsonConvert.DeserializeObject<Dictionary<string, RequestStat>>(sSave) ?? new Dictionary<string, RequestStat>();
+		}
+
+		public string Serialize () {
+			return JsonConvert.SerializeObject(m_dRequestStats);
+		}
+
+		public string LoadSave () {
+			return PlayerPrefs.GetString(SaveName, string.Empty);
+		}
+
+		public void ClearSave () {
+			m_dRequestStats.Clear();
+			PlayerPrefs.DeleteKey(SaveName);
+			SendRule.Reset();
+		}
+	}
+}

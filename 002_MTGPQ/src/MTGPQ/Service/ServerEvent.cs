@@ -1,0 +1,184 @@
+using System;
+using System.Collections.Generic;
+using System.Text;
+using Thrift;
+using Thrift.Protocol;
+using Thrift.Transport;
+
+namespace MTGPQ.Service
+{
+  [Serializable]
+  public class ServerEvent : TBase
+  {
+    private int _id;
+    private string _staticId;
+    private List<string> _nodeList;
+
+    public int Id
+    {
+      get
+      {
+        return _id;
+      }
+      set
+      {
+        __isset.id = true;
+        this._id = value;
+      }
+    }
+
+    public string StaticId
+    {
+      get
+      {
+        return _staticId;
+      }
+      set
+      {
+        __isset.staticId = true;
+        this._staticId = value;
+      }
+    }
+
+    public List<string> NodeList
+    {
+      get
+      {
+        return _nodeList;
+      }
+      set
+      {
+        __isset.nodeList = true;
+        this._nodeList = value;
+      }
+    }
+
+
+    public Isset __isset;
+    [Serializable]
+    public struct Isset
+    {
+      public bool id;
+      public bool staticId;
+      public bool nodeList;
+    }
+
+    public void Read (TProtocol iprot)
+    {
+      TField field;
+      iprot.ReadStructBegin();
+      while (true)
+      {
+        field = iprot.ReadFieldBegin();
+        if (field.Type == TType.Stop) { 
+          break;
+        }
+        switch (field.ID)
+        {
+          case 1:
+            if (field.Type == TType.I32) {
+              Id = iprot.ReadI32();
+            } else { 
+              TProtocolUtil.Skip(iprot, field.Type);
+            }
+            break;
+          case 2:
+            if (field.Type == TType.String) {
+              StaticId = iprot.ReadString();
+            } else { 
+              TProtocolUtil.Skip(iprot, field.Type);
+            }
+            break;
+          case 3:
+            if (field.Type == TType.List) {
+              {
+                NodeList = new List<string>();
+                TList _list0 = iprot.ReadListBegin();
+                for( int _i1 = 0; _i1 < _list0.Count; ++_i1)
+                {
+                  string _elem2;
+                  _elem2 = iprot.ReadString();
+                  NodeList.Add(_elem2);
+                }
+                iprot.ReadListEnd();
+              }
+            } else { 
+              TProtocolUtil.Skip(iprot, field.Type);
+            }
+            break;
+          default: 
+            TProtocolUtil.Skip(iprot, field.Type);
+            break;
+        }
+        iprot.ReadFieldEnd();
+      }
+      iprot.ReadStructEnd();
+    }
+
+    public void Write(TProtocol oprot, bool forceIsSet = false)
+    {
+      TStruct struc = new TStruct("ServerEvent");
+      oprot.WriteStructBegin(struc);
+      TField field = new TField();
+      if (__isset.id || forceIsSet) {
+        field.Name = "id";
+        field.Type = TType.I32;
+        field.ID = 1;
+        oprot.WriteFieldBegin(field);
+        oprot.WriteI32(Id);
+        oprot.WriteFieldEnd();
+      }
+      if (StaticId != null && __isset.staticId || forceIsSet) {
+        field.Name = "staticId";
+        field.Type = TType.String;
+        field.ID = 2;
+        oprot.WriteFieldBegin(field);
+        oprot.WriteString(StaticId);
+        oprot.WriteFieldEnd();
+      }
+      if (NodeList != null && __isset.nodeList || forceIsSet) {
+        field.Name = "nodeList";
+        field.Type = TType.List;
+        field.ID = 3;
+        oprot.WriteFieldBegin(field);
+        {
+          oprot.WriteListBegin(new TList(TType.String, NodeList.Count));
+          foreach (string _iter3 in NodeList)
+          {
+            oprot.WriteString(_iter3);
+          }
+          oprot.WriteListEnd();
+        }
+        oprot.WriteFieldEnd();
+      }
+      oprot.WriteFieldStop();
+      oprot.WriteStructEnd();
+    }
+
+    public override string ToString() {
+      StringBuilder __sb = new StringBuilder("ServerEvent(");
+      bool __first = true;
+      if (__isset.id) {
+        if(!__first) { __sb.Append(", "); }
+        __first = false;
+        __sb.Append("Id: ");
+        __sb.Append(Id);
+      }
+      if (StaticId != null && __isset.staticId) {
+        if(!__first) { __sb.Append(", "); }
+        __first = false;
+        __sb.Append("StaticId: ");
+        __sb.Append(StaticId);
+      }
+      if (NodeList != null && __isset.nodeList) {
+        if(!__first) { __sb.Append(", "); }
+        __first = false;
+        __sb.Append("NodeList: ");
+        __sb.Append(NodeList);
+      }
+      __sb.Append(")");
+      return __sb.ToString();
+    }
+
+  }
+}
