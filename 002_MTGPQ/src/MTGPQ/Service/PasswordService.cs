@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using Magic;
 using Magic.Backend;
-using Mtgpq.Service.BackendStructure.ServerResponse;
 using UnityEngine;
 
 namespace MTGPQ.Service

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using Magic.Backend;
-using Mtgpq.Service.BackendStructure.ServerResponse;
 using MTGPQ.Data;
 using MTGPQ.Model;
 using UnityEngine;
