@@ -13,7 +13,7 @@ namespace Host
     /// trees of states (read from states.json), and fills their serialized fields as the scene held them:
     /// a presentation host field by the presentation that names it, a ScriptableObject field (event
     /// dispatchers, the context repo) by one shared instance of its type, a component field by the boot
-    /// object that carries that component.
+    /// object that carries that component; a field the file's "values" name ("Type.field": value) gets that value.
     /// </summary>
     public class Boot
     {
@@ -64,6 +64,16 @@ namespace Host
             foreach (Component component in _components)
             {
                 Wire(component);
+            }
+            if (tree["values"] != null)
+            {
+                foreach (JProperty value in ((JObject)tree["values"]).Properties())
+                {
+                    int dot = value.Name.LastIndexOf('.');
+                    Component component = _components.Find(c => c.GetType().FullName == value.Name.Substring(0, dot));
+                    FieldInfo field = component.GetType().GetField(value.Name.Substring(dot + 1), BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
+                    field.SetValue(component, field.FieldType.IsEnum ? Enum.Parse(field.FieldType, (string)value.Value) : value.Value.ToObject(field.FieldType));
+                }
             }
             Root.SetActive(true);
         }
