@@ -1,0 +1,11 @@
+using System.Collections.Generic;
+
+namespace MTGPQ.Service
+{
+  public interface IVersionService : IService
+  {
+    IEnumerator<IServiceRequestStatus> InitializeVersion();
+
+    IServiceRequestFactory InitializeVersionFactory();
+  }
+}

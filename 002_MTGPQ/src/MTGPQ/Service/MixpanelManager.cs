@@ -1,0 +1,26 @@
+using Lorrorio.Core;
+
+namespace MTGPQ.Service
+{
+    /// <summary>
+    /// The game's analytics front (Mixpanel). A plain stand-in: no analytics SDK here, the events are dropped
+    /// </summary>
+    public class MixpanelManager : SingletonBehaviour<MixpanelManager>
+    {
+        public void TrackRequest(string sMethodType, string sRoute, double fAverageSeconds, double fMinSeconds, double fMaxSeconds, int iCount)
+        {
+        }
+
+        public void TrackFirstLaunch()
+        {
+        }
+
+        public void TrackLaunch()
+        {
+        }
+
+        public void TrackLogin(string sMethod, bool bSuccess, bool bTester, string sAppsig)
+        {
+        }
+    }
+}
