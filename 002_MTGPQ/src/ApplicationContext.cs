@@ -1,6 +1,9 @@
 using Lorrorio.Unity.PresentationManager;
+using Magic.Backend;
+using Magic.Backend.Models;
 using MTGPQ.Data;
 using MTGPQ.Events;
+using MTGPQ.Model;
 using MTGPQ.Service;
 using UnityEngine;
 
@@ -24,6 +27,13 @@ public class ApplicationContext : MonoBehaviour
 	[SerializeField]
 	private StaticDatabaseLocator _staticDatabaseLocator;
 
+	[SerializeField]
+	private Backend _backend;
+
+	private UserProfile _userProfile = new UserProfile();
+
+	private VersionModel _versionModel = new VersionModel();
+
 	public static ApplicationContext Instance { get; private set; }
 
 	public PresentationHostComponent PresentationHostComponent { get { return _mainPresentation; } }
@@ -36,9 +46,24 @@ public class ApplicationContext : MonoBehaviour
 
 	public StaticDatabaseLocator StaticDatabaseLocator { get { return _staticDatabaseLocator; } }
 
+	public Backend Backend { get { return _backend; } }
+
+	public UserProfile UserProfile { get { return _userProfile; } }
+
+	public VersionModel VersionModel { get { return _versionModel; } }
+
+	/// <summary>
+	/// Starts over with a new player profile, read again from the device on the next login
+	/// </summary>
+	public void ResetPlayerProfile()
+	{
+		_userProfile = new UserProfile();
+	}
+
 	private void Awake()
 	{
 		Instance = this;
+		_backend.Initialize();
 	}
 
 	private void OnDestroy()

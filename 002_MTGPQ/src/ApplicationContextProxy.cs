@@ -1,6 +1,9 @@
 using Lorrorio.Unity.PresentationManager;
+using Magic.Backend;
+using Magic.Backend.Models;
 using MTGPQ.Data;
 using MTGPQ.Events;
+using MTGPQ.Model;
 using MTGPQ.Service;
 
 /// <summary>
@@ -21,4 +24,15 @@ public static class ApplicationContextProxy
 	public static MainMenuEventDispatcher MainMenuEventDispatcher { get { return ApplicationContext.MainMenuEventDispatcher; } }
 
 	public static StaticDatabaseLocator StaticDatabaseLocator { get { return ApplicationContext.StaticDatabaseLocator; } }
+
+	public static Backend Backend { get { return ApplicationContext.Backend; } }
+
+	public static UserProfile UserProfile { get { return ApplicationContext.UserProfile; } }
+
+	public static VersionModel VersionModel { get { return ApplicationContext.VersionModel; } }
+
+	public static void ResetPlayerProfile()
+	{
+		ApplicationContext.ResetPlayerProfile();
+	}
 }

@@ -1,3 +1,4 @@
+using System;
 using Lorrorio.Core;
 
 namespace MTGPQ.Service
@@ -7,6 +8,8 @@ namespace MTGPQ.Service
     /// </summary>
     public class MixpanelManager : SingletonBehaviour<MixpanelManager>
     {
+        public static readonly DateTime LAUNCH_DATE = new DateTime(2015, 12, 3, 0, 0, 0, DateTimeKind.Utc);
+
         public void TrackRequest(string sMethodType, string sRoute, double fAverageSeconds, double fMinSeconds, double fMaxSeconds, int iCount)
         {
         }

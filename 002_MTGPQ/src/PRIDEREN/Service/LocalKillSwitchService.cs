@@ -21,7 +21,7 @@ namespace MTGPQ.Service
         {
             SetLastCheckNow();
 
-            yield return ServiceRequestStatus<bool>.CreateSuccess(_kill);
+            yield return ServiceRequestStatus<KillSwitchStatus>.CreateSuccess(new KillSwitchStatus(_kill ? KillSwitchStatus.State.Down : KillSwitchStatus.State.Up, null));
         }
     }
 }

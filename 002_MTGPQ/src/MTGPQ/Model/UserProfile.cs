@@ -1,0 +1,192 @@
+using System.Collections.Generic;
+using MTGPQ.Service;
+using UnityEngine;
+
+namespace MTGPQ.Model
+{
+	/// <summary>
+	/// The player's profile: the login kept on the device (PlayerPrefs) and the profile the game server sends
+	/// </summary>
+	public class UserProfile
+	{
+		private const string kProfileIdKey = "UserProfile.ProfileId";
+		private const string kTokenKey = "UserProfile.Token";
+		private const string kIdentifierKey = "UserProfile.Identifier";
+		private const string kFbIdKey = "UserProfile.FbId";
+		private const string kFbTokenKey = "UserProfile.FbToken";
+		private const string kValidInfoKey = "UserProfile.ValidInfo";
+		private const string kGuestAutoLoginKey = "UserProfile.GuestAutoLogin";
+		private const string kFacebookAutoLoginKey = "UserProfile.FacebookAutoLogin";
+
+		private string _profileId = string.Empty;
+		private string _token = string.Empty;
+		private string _fbId = string.Empty;
+		private string _fbToken = string.Empty;
+		private UserProfileInfo _info;
+		private CollectionInfo _collectionInfo;
+		private TutorialInfo _tutorials;
+
+		public bool Initialized { get; private set; }
+
+		public bool IgnoreServer { get; set; }
+
+		public bool LogDebug { get; set; }
+
+		public bool ValidInfo { get; set; }
+
+		public bool GuestAutoLogin { get; set; }
+
+		public bool FacebookAutoLogin { get; set; }
+
+		public string Identifier { get; set; }
+
+		public string ProfileId
+		{
+			get
+			{
+				return _profileId;
+			}
+		}
+
+		public string Token
+		{
+			get
+			{
+				return _token;
+			}
+		}
+
+		public string FbId
+		{
+			get
+			{
+				return _fbId;
+			}
+		}
+
+		public string FbToken
+		{
+			get
+			{
+				return _fbToken;
+			}
+		}
+
+		public bool HasFacebook
+		{
+			get
+			{
+				return !string.IsNullOrEmpty(_fbId);
+			}
+		}
+
+		public bool Tester
+		{
+			get
+			{
+				return _info != null && _info.Tester;
+			}
+		}
+
+		public TutorialInfo Tutorials
+		{
+			get
+			{
+				return _tutorials;
+			}
+		}
+
+		/// <summary>
+		/// Reads the login kept on the device; a device that kept none logs in as a guest
+		/// </summary>
+		public void Initialize()
+		{
+			_profileId = PlayerPrefs.GetString(kProfileIdKey, string.Empty);
+			_token = PlayerPrefs.GetString(kTokenKey, string.Empty);
+			Identifier = PlayerPrefs.GetString(kIdentifierKey, string.Empty);
+			_fbId = PlayerPrefs.GetString(kFbIdKey, string.Empty);
+			_fbToken = PlayerPrefs.GetString(kFbTokenKey, string.Empty);
+			ValidInfo = PlayerPrefs.GetInt(kValidInfoKey, 0) == 1;
+			GuestAutoLogin = PlayerPrefs.GetInt(kGuestAutoLoginKey, 1) == 1;
+			FacebookAutoLogin = PlayerPrefs.GetInt(kFacebookAutoLoginKey, 0) == 1;
+			Initialized = true;
+		}
+
+		public void Save()
+		{
+			PlayerPrefs.SetString(kProfileIdKey, _profileId);
+			PlayerPrefs.SetString(kTokenKey, _token);
+			PlayerPrefs.SetString(kIdentifierKey, Identifier ?? string.Empty);
+			PlayerPrefs.SetString(kFbIdKey, _fbId);
+			PlayerPrefs.SetString(kFbTokenKey, _fbToken);
+			PlayerPrefs.SetInt(kValidInfoKey, ValidInfo ? 1 : 0);
+			PlayerPrefs.SetInt(kGuestAutoLoginKey, GuestAutoLogin ? 1 : 0);
+			PlayerPrefs.SetInt(kFacebookAutoLoginKey, FacebookAutoLogin ? 1 : 0);
+			PlayerPrefs.Save();
+		}
+
+		public bool IsLoggedIn()
+		{
+			return ValidInfo && !string.IsNullOrEmpty(_token);
+		}
+
+		public void InitAsGuestUser(string profileId, string token)
+		{
+			_profileId = profileId;
+			_token = token;
+		}
+
+		public void CompleteFacebookUserInformation(string profileId, string token)
+		{
+			_profileId = profileId;
+			_token = token;
+		}
+
+		public void ReInitToken(string token)
+		{
+			_token = token;
+		}
+
+		public void UpdateInfo(ServerProfile serverProfile)
+		{
+			UserProfileInfo info = new UserProfileInfo();
+			NetworkSerializationUtilities.DeserializeProperties(serverProfile.Properties, info);
+			_info = info;
+		}
+
+		public void UpdateInfoCollection(InfoItems infoItems)
+		{
+			_collectionInfo = NetworkSerializationUtilities.CreateCollection(infoItems);
+		}
+
+		public void UpdateInfoTutorial(TutorialInfo tutorial)
+		{
+			_tutorials = tutorial;
+		}
+
+		/// <summary>
+		/// Makes sure the tutorials' progress exists: a new account may come without any
+		/// </summary>
+		public void InitTutorials()
+		{
+			if (_tutorials == null)
+			{
+				_tutorials = new TutorialInfo();
+			}
+			if (_tutorials.CompletedContextualTutorials == null)
+			{
+				_tutorials.CompletedContextualTutorials = new List<string>();
+			}
+		}
+
+		public bool HasAcceptedAgreement()
+		{
+			return _info != null && _info.AcceptedAgreement;
+		}
+
+		public PlayerMetaData GetMetaData()
+		{
+			return _info != null ? _info.PlayerMetaData : null;
+		}
+	}
+}
