@@ -1,3 +1,4 @@
+using Lorrorio.Unity.AssetBundleManager;
 using Lorrorio.Unity.PresentationManager;
 using Magic.Backend;
 using Magic.Backend.Models;
@@ -30,9 +31,19 @@ public class ApplicationContext : MonoBehaviour
 	[SerializeField]
 	private Backend _backend;
 
+	[SerializeField]
+	private AssetBundleManager _assetBundleManager;
+
+	[SerializeField]
+	private PromotionsManager _promotionsManager;
+
 	private UserProfile _userProfile = new UserProfile();
 
+	private UserProfile _otherProfile = new UserProfile();
+
 	private VersionModel _versionModel = new VersionModel();
+
+	private BackendServiceRequestRepo _backendServiceRequestRepo = new BackendServiceRequestRepo();
 
 	public static ApplicationContext Instance { get; private set; }
 
@@ -48,9 +59,17 @@ public class ApplicationContext : MonoBehaviour
 
 	public Backend Backend { get { return _backend; } }
 
+	public AssetBundleManager AssetBundleManager { get { return _assetBundleManager; } }
+
+	public PromotionsManager PromotionsManager { get { return _promotionsManager; } }
+
 	public UserProfile UserProfile { get { return _userProfile; } }
 
+	public UserProfile OtherProfile { get { return _otherProfile; } }
+
 	public VersionModel VersionModel { get { return _versionModel; } }
+
+	public BackendServiceRequestRepo BackendServiceRequestRepo { get { return _backendServiceRequestRepo; } }
 
 	/// <summary>
 	/// Starts over with a new player profile, read again from the device on the next login
@@ -58,6 +77,14 @@ public class ApplicationContext : MonoBehaviour
 	public void ResetPlayerProfile()
 	{
 		_userProfile = new UserProfile();
+	}
+
+	/// <summary>
+	/// Empties the profile of the other player looked at, before another is read
+	/// </summary>
+	public void ResetOtherProfile()
+	{
+		_otherProfile = new UserProfile();
 	}
 
 	private void Awake()

@@ -1,3 +1,4 @@
+using Lorrorio.Unity.AssetBundleManager;
 using Lorrorio.Unity.PresentationManager;
 using Magic.Backend;
 using Magic.Backend.Models;
@@ -27,12 +28,25 @@ public static class ApplicationContextProxy
 
 	public static Backend Backend { get { return ApplicationContext.Backend; } }
 
+	public static AssetBundleManager AssetBundleManager { get { return ApplicationContext.AssetBundleManager; } }
+
+	public static PromotionsManager PromotionsManager { get { return ApplicationContext.PromotionsManager; } }
+
 	public static UserProfile UserProfile { get { return ApplicationContext.UserProfile; } }
 
+	public static UserProfile OtherProfile { get { return ApplicationContext.OtherProfile; } }
+
 	public static VersionModel VersionModel { get { return ApplicationContext.VersionModel; } }
+
+	public static BackendServiceRequestRepo BackendServiceRequestRepo { get { return ApplicationContext.BackendServiceRequestRepo; } }
 
 	public static void ResetPlayerProfile()
 	{
 		ApplicationContext.ResetPlayerProfile();
+	}
+
+	public static void ResetOtherProfile()
+	{
+		ApplicationContext.ResetOtherProfile();
 	}
 }

@@ -1,4 +1,6 @@
+using System;
 using System.Collections.Generic;
+using MTGPQ.Data;
 using MTGPQ.Service;
 using UnityEngine;
 
@@ -25,8 +27,15 @@ namespace MTGPQ.Model
 		private UserProfileInfo _info;
 		private CollectionInfo _collectionInfo;
 		private TutorialInfo _tutorials;
+		private readonly Collection _collection = new Collection();
+		private List<Message> _messages;
+		private List<SpecialOfferData> _specialOffers;
 
 		public bool Initialized { get; private set; }
+
+		public bool ModifiedTutorial { get; set; }
+
+		public int PotionsRemaining { get; private set; }
 
 		public bool IgnoreServer { get; set; }
 
@@ -93,6 +102,14 @@ namespace MTGPQ.Model
 			get
 			{
 				return _tutorials;
+			}
+		}
+
+		public Collection Collection
+		{
+			get
+			{
+				return _collection;
 			}
 		}
 
@@ -187,6 +204,66 @@ namespace MTGPQ.Model
 		public PlayerMetaData GetMetaData()
 		{
 			return _info != null ? _info.PlayerMetaData : null;
+		}
+	
+		/// <summary>
+		/// Rebuilds the models from what the server sent last: the collection, and the potions unless only the inventory changed
+		/// </summary>
+		public void RebuildModels(bool bLogin = false, bool bInventoryOnly = false, bool bGuest = false, bool bTester = false)
+		{
+			_collection.Rebuild(_collectionInfo);
+			if (!bInventoryOnly)
+			{
+				CalculatePotionsRegenerated();
+			}
+		}
+
+		/// <summary>
+		/// The potions used come back when the UTC day changes after the server last updated them
+		/// </summary>
+		public int CalculatePotionsRegenerated()
+		{
+			int regenerated = 0;
+			if (_info.UsedPotions > 0 && NetworkTime.UnixTimeStampToDateTimeMilliseconds(_info.UsedPotionsTimestamp).Date < NetworkTime.UtcTime().Date)
+			{
+				regenerated = _info.UsedPotions;
+			}
+			PotionsRemaining = _info.MaxPotions - _info.UsedPotions + regenerated;
+			return regenerated;
+		}
+
+		public TimeSpan CalculateTimeUntilNextPotionRegeneration()
+		{
+			if (PotionsRemaining >= _info.MaxPotions)
+			{
+				return TimeSpan.Zero;
+			}
+			DateTime now = NetworkTime.UtcTime();
+			return now.Date.AddDays(1) - now;
+		}
+
+		public void UpdateSetMessages(List<Message> messages)
+		{
+			_messages = messages;
+		}
+
+		public void UpdateSetSegmentTag(List<PlayerSegmentTagData> tags)
+		{
+			_info.PlayerSegmentTags = tags;
+		}
+
+		public void SetSpecialOffers(List<SpecialOfferData> offers)
+		{
+			_specialOffers = offers;
+		}
+
+		/// <summary>
+		/// Makes this profile another player's, read from the server and never sent back to it
+		/// </summary>
+		public void SetAsLocalData(string accountId)
+		{
+			_profileId = accountId;
+			IgnoreServer = true;
 		}
 	}
 }

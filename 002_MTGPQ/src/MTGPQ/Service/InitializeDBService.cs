@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using Magic.Backend;
 using MTGPQ.Data;
 using UnityEngine;
 
@@ -24,6 +25,32 @@ namespace MTGPQ.Service
 		public IServiceRequestFactory InitializeDBFactory()
 		{
 			return ServiceRequestFactory.CreateFactory(InitializeDatabases);
+		}
+
+		public IEnumerator<IServiceRequestStatus> GetSdChanges(int iVersion)
+		{
+			ServiceRequestStatus status = ServiceRequestStatus.Active;
+
+			Backend.ServerPromise<ServiceResponseGetSdChanges> changesPromise =
+				ApplicationContextProxy.Backend.GetSdChanges(iVersion);
+
+			changesPromise.AddFulfilled((payload) =>
+			{
+				status = ServiceRequestStatus.CreateSuccess(payload);
+			});
+
+			changesPromise.AddFailed((reason) =>
+			{
+				Debug.LogError(reason);
+				status = ServiceRequestStatus.CreateError(reason);
+			});
+
+			while (status.IsActive)
+			{
+				yield return status;
+			}
+
+			yield return status;
 		}
 
 		private IEnumerator<IServiceRequestStatus> InitializeDatabases()

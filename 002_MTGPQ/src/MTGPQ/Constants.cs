@@ -1,0 +1,10 @@
+namespace MTGPQ
+{
+	public static class Constants
+	{
+		/// <summary>
+		/// Key of a server message's localization map whose value is a localization key rather than a text
+		/// </summary>
+		public const string kServerMessageLocMarker = "locKey";
+	}
+}

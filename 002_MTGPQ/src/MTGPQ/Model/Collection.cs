@@ -1,0 +1,147 @@
+using System;
+using System.Collections.Generic;
+using MTGPQ.Data;
+using MTGPQ.Service;
+
+namespace MTGPQ.Model
+{
+	/// <summary>
+	/// The player's collection: every card of the static data (owned when the inventory holds it), the owned
+	/// planeswalkers with their decks; the inventory also keeps the favorite deck slots, claimable rewards and guild edit tokens.
+	/// The models are rebuilt from the inventory (CollectionInfo) each time it changes.
+	/// </summary>
+	public class Collection
+	{
+		private CollectionInfo _info;
+		private readonly Dictionary<string, CollectionCard> _cards = new Dictionary<string, CollectionCard>();
+		private readonly List<Planeswalker> _planeswalkers = new List<Planeswalker>();
+		private readonly List<Deck> _decks = new List<Deck>();
+		private readonly List<string> _editGuildTokenIds = new List<string>();
+
+		public void Rebuild(CollectionInfo info)
+		{
+			_info = info;
+			BuildModels();
+		}
+
+		public CollectionCard GetCardByStaticId(string staticId)
+		{
+			CollectionCard card;
+			_cards.TryGetValue(staticId, out card);
+			return card;
+		}
+
+		public Planeswalker GetPlaneswalker(string id)
+		{
+			return _planeswalkers.Find(p => p.Id == id);
+		}
+
+		public Deck GetDeckByInventoryId(string inventoryId)
+		{
+			return _decks.Find(d => d.Id == inventoryId);
+		}
+
+		public void AddOrUpdateCardInfo(CardInfo info)
+		{
+			AddOrUpdate(_info.Cards, info, i => i.Id);
+			BuildModels();
+		}
+
+		public void AddOrUpdateDeckInfo(DeckInfo info)
+		{
+			AddOrUpdate(_info.Decks, info, i => i.Id);
+			BuildModels();
+		}
+
+		public void AddOrUpdateFavoriteDeckInfo(FavoriteDeckInfo info)
+		{
+			AddOrUpdate(_info.FavoriteDecks, info, i => i.Id);
+		}
+
+		public void AddOrUpdatePlaneswalkerInfo(PlaneswalkerInfo info)
+		{
+			AddOrUpdate(_info.Planeswalkers, info, i => i.Id);
+			BuildModels();
+		}
+
+		public void AddOrUpdateClaimableRewardInfo(ClaimableRewardInfo info)
+		{
+			AddOrUpdate(_info.ClaimableRewards, info, i => i.Id);
+		}
+
+		public void AddOrUpdateEditGuildTokenInfo(string id)
+		{
+			if (!_editGuildTokenIds.Contains(id))
+			{
+				_editGuildTokenIds.Add(id);
+			}
+		}
+
+		private static void AddOrUpdate<T>(List<T> infos, T info, Func<T, string> getId)
+		{
+			int index = infos.FindIndex(i => getId(i) == getId(info));
+			if (index >= 0)
+			{
+				infos[index] = info;
+			}
+			else
+			{
+				infos.Add(info);
+			}
+		}
+
+		private void BuildModels()
+		{
+			StaticDatabaseLocator databases = ApplicationContextProxy.StaticDatabaseLocator;
+			ICardDatabase cardDatabase = databases.Get<ICardDatabase>();
+			IPlaneswalkerDatabase planeswalkerDatabase = databases.Get<IPlaneswalkerDatabase>();
+			IDeckDatabase deckDatabase = databases.Get<IDeckDatabase>();
+
+			_cards.Clear();
+			foreach (Entity entity in cardDatabase.GetCards())
+			{
+				_cards[entity.Id] = new CollectionCard(entity);
+			}
+			for (int i = 0; i < _info.Cards.Count; i++)
+			{
+				CardInfo cardInfo = _info.Cards[i];
+				_cards[cardInfo.StaticId] = new CollectionCard(cardDatabase.GetCard(cardInfo.StaticId), cardInfo);
+			}
+
+			// A theme deck is a deck of the static data; a deck the player built has no static entity
+			_decks.Clear();
+			for (int i = 0; i < _info.Decks.Count; i++)
+			{
+				DeckInfo deckInfo = _info.Decks[i];
+				Entity entity = deckInfo.IsThemeDeck ? deckDatabase.GetDeck(deckInfo.StaticId) : new Entity(Guid.NewGuid());
+				_decks.Add(new Deck(entity, deckInfo));
+			}
+
+			_planeswalkers.Clear();
+			for (int i = 0; i < _info.Planeswalkers.Count; i++)
+			{
+				PlaneswalkerInfo planeswalkerInfo = _info.Planeswalkers[i];
+				Planeswalker planeswalker = new Planeswalker(planeswalkerDatabase.GetPlaneswalker(planeswalkerInfo.StaticId), planeswalkerInfo, false);
+				AddDecks(planeswalkerInfo.ThemeDecks, planeswalker.ThemeDecks);
+				AddDecks(planeswalkerInfo.CustomDecks, planeswalker.CustomDecks);
+				_planeswalkers.Add(planeswalker);
+			}
+		}
+
+		private void AddDecks(List<string> deckIds, List<Deck> decks)
+		{
+			if (deckIds == null)
+			{
+				return;
+			}
+			for (int i = 0; i < deckIds.Count; i++)
+			{
+				Deck deck = GetDeckByInventoryId(deckIds[i]);
+				if (deck != null)
+				{
+					decks.Add(deck);
+				}
+			}
+		}
+	}
+}
