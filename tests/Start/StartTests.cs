@@ -18,7 +18,7 @@ namespace Tests.Start
         }
 
         [Fact]
-        public void BootEntersSplashWaitsItsTimeAndReturnsToItsParent()
+        public void BootEntersSplashWaitsItsTimeAndLeavesForItsParentsNextState()
         {
             var main = _boot.Presentations["Main"].Presentation;
             var entered = new List<string>();
@@ -35,7 +35,7 @@ namespace Tests.Start
                 }
             }
 
-            Assert.Equal(new[] { "RootState", "SplashState", "RootState" }, entered);
+            Assert.Equal(new[] { "RootState", "SplashState", "RootState", "KillSwitchState" }, entered.GetRange(0, 4));
             Assert.InRange(splashLeft - splashEntered, 7f, 7.5f);
         }
     }
