@@ -18,8 +18,15 @@ namespace Host
             int frames = args.Length > 0 ? int.Parse(args[0]) : 600;
             Boot boot = Boot.Create(Path.Combine(AppContext.BaseDirectory, "states.json"));
             Dictionary<string, string> current = new Dictionary<string, string>();
+            System.Diagnostics.Stopwatch clock = System.Diagnostics.Stopwatch.StartNew();
             for (int frame = 0; frame < frames; frame++)
             {
+                // A frame each FrameStep of real time, as a device would: answers from the network take real time.
+                int wait = (int)(frame * EngineLoop.FrameStep * 1000 - clock.ElapsedMilliseconds);
+                if (wait > 0)
+                {
+                    System.Threading.Thread.Sleep(wait);
+                }
                 EngineLoop.RunFrame();
                 foreach (KeyValuePair<string, Lorrorio.Unity.PresentationManager.PresentationHostComponent> presentation in boot.Presentations)
                 {

@@ -5,9 +5,8 @@ using System.Linq;
 using Lorrorio.Localization;
 using Magic.Backend;
 using MTGPQ.Data;
-using MTGPQ.Game.Community.UI;
+using MTGPQ.Model;
 using UnityEngine;
-using Assets.Scripts.MTGPQ.Model.AdTracking;
 
 namespace MTGPQ.Service
 {
@@ -614,7 +613,7 @@ namespace MTGPQ.Service
 				ApplicationContextProxy.UserProfile.ModifiedTutorial = false;
 				if (payload.Rewards.Count > 0)
 				{
-					IGameConfigurationDatabase pGameConfig = MTGPQ.Service.ApplicationContextProxy.StaticDatabaseLocator.Get<IGameConfigurationDatabase>();
+					IGameConfigurationDatabase pGameConfig = ApplicationContextProxy.StaticDatabaseLocator.Get<IGameConfigurationDatabase>();
 					Entity pRewardsConfigEntity = pGameConfig.GetConfiguration("TutorialRewards");
 					List<GiftRewardConfigurationItemData> rewardsConfig = pRewardsConfigEntity.GetComponent<GiftRewardConfigurationData>().Items;
 

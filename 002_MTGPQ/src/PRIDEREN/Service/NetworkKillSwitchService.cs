@@ -5,7 +5,6 @@ using UnityEngine;
 using BestHTTP;
 using Newtonsoft.Json;
 using Opencoding.Console;
-using Opencoding.CommandHandlerSystem;
 using Lorrorio.Localization;
 using Lorrorio.Unity.BuildTools;
 
