@@ -55,6 +55,24 @@ namespace Tests.Service
         }
 
         [Fact]
+        public void ARequestToAServerThatDoesNotAnswerEndsInTheErrorState()
+        {
+            const string Key = "service.LorrorioGameKillswitch.app.RootUrl";
+            string root = Lorrorio.Unity.BuildTools.BuildInfo.Datas[Key].ToString();
+            Lorrorio.Unity.BuildTools.BuildInfo.LoadCustomData("{\"" + Key + "\": \"http://127.0.0.1:9/killswitch\"}");
+            try
+            {
+                var request = _boot.Presentations["GenericServiceRequest"].Presentation;
+                Assert.True(RunUntil(() => request.GetCurrentStateName() == "GenericServiceRequestErrorState", 600));
+                Assert.Equal("KillSwitchState", _boot.Presentations["Main"].Presentation.GetCurrentStateName());
+            }
+            finally
+            {
+                Lorrorio.Unity.BuildTools.BuildInfo.LoadCustomData("{\"" + Key + "\": \"" + root + "\"}");
+            }
+        }
+
+        [Fact]
         public void TheKillSwitchStopsTheBootInKillSwitchState()
         {
             Control.PostAsync("killswitch?on=true", new StringContent("")).Wait();
