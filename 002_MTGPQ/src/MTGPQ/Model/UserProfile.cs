@@ -30,6 +30,9 @@ namespace MTGPQ.Model
 		private readonly Collection _collection = new Collection();
 		private List<Message> _messages;
 		private List<SpecialOfferData> _specialOffers;
+		private string _playerSegmentTagsString;
+
+		public event Action OnInfoUpdated;
 
 		public bool Initialized { get; private set; }
 
@@ -169,6 +172,11 @@ namespace MTGPQ.Model
 			UserProfileInfo info = new UserProfileInfo();
 			NetworkSerializationUtilities.DeserializeProperties(serverProfile.Properties, info);
 			_info = info;
+			ResetPlayerSegmentTagsStringCached();
+			if (OnInfoUpdated != null)
+			{
+				OnInfoUpdated();
+			}
 		}
 
 		public void UpdateInfoCollection(InfoItems infoItems)
@@ -250,6 +258,88 @@ namespace MTGPQ.Model
 		public void UpdateSetSegmentTag(List<PlayerSegmentTagData> tags)
 		{
 			_info.PlayerSegmentTags = tags;
+			ResetPlayerSegmentTagsStringCached();
+			if (OnInfoUpdated != null)
+			{
+				OnInfoUpdated();
+			}
+		}
+
+		/// <summary>
+		/// Forgets the player's segment tags kept as one string: it is built again on the next look-up
+		/// </summary>
+		public void ResetPlayerSegmentTagsStringCached()
+		{
+			_playerSegmentTagsString = null;
+		}
+
+		private string GetPlayerSegmentTagsString()
+		{
+			if (_playerSegmentTagsString == null)
+			{
+				string tags = ",";
+				if (_info != null && _info.PlayerSegmentTags != null)
+				{
+					foreach (PlayerSegmentTagData tag in _info.PlayerSegmentTags)
+					{
+						tags += tag.Segment + ",";
+					}
+				}
+				_playerSegmentTagsString = tags;
+			}
+			return _playerSegmentTagsString;
+		}
+
+		public bool HasTag(string tag)
+		{
+			return GetPlayerSegmentTagsString().Contains("," + tag + ",");
+		}
+
+		public bool HasTag(SegmentData segment)
+		{
+			return HasTag(segment.Name);
+		}
+
+		/// <summary>
+		/// Segments between separators form a group, each joined to the next by its operator; the separators' operators join the groups. No segment: everyone has it
+		/// </summary>
+		public bool HasTag(List<SegmentData> segments)
+		{
+			bool result = true;
+			bool group = true;
+			BooleanOperator groupOperator = BooleanOperator.And;
+			BooleanOperator segmentOperator = BooleanOperator.And;
+			bool first = true;
+			foreach (SegmentData segment in segments)
+			{
+				if (segment.IsSeparator)
+				{
+					result = Combine(result, group, groupOperator);
+					groupOperator = segment.Operator;
+					first = true;
+				}
+				else
+				{
+					bool has = HasTag(segment);
+					group = first ? has : Combine(group, has, segmentOperator);
+					segmentOperator = segment.Operator;
+					first = false;
+				}
+			}
+			return Combine(result, group, groupOperator);
+		}
+
+		private static bool Combine(bool left, bool right, BooleanOperator op)
+		{
+			switch (op)
+			{
+				case BooleanOperator.Or:
+					return left || right;
+				case BooleanOperator.Non:
+					return left && !right;
+				default:
+					return left && right;
+			}
 		}
 
 		public void SetSpecialOffers(List<SpecialOfferData> offers)
