@@ -2,20 +2,14 @@ using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
 using Lorrorio.Core;
-using Lorrorio.Flow;
 using Lorrorio.Localization;
 using Lorrorio.Unity.Flow;
-using Lorrorio.Unity.OperatorManager;
 using Lorrorio.Unity.PresentationManager;
-using Lorrorio.Unity.UI;
 using MTGPQ.Controller;
 using MTGPQ.Data;
 using MTGPQ.Events;
 using MTGPQ.Service;
 using Solmevio.Trigger;
-using Lorrorio.Debug.Unity.Implementation;
-using Lorrorio.Unity.Loading;
-using MTG;
 
 public class AcceptAgreementState: PresentationStateImplementation
 {

@@ -26,6 +26,9 @@ public class ApplicationContext : MonoBehaviour
 	private MainMenuEventDispatcher _mainMenuEventDispatcher;
 
 	[SerializeField]
+	private ApplicationEventDispatcher _applicationEventDispatcher;
+
+	[SerializeField]
 	private StaticDatabaseLocator _staticDatabaseLocator;
 
 	[SerializeField]
@@ -54,6 +57,8 @@ public class ApplicationContext : MonoBehaviour
 	public ServiceLocator ServiceLocator { get { return _serviceLocator; } }
 
 	public MainMenuEventDispatcher MainMenuEventDispatcher { get { return _mainMenuEventDispatcher; } }
+
+	public ApplicationEventDispatcher ApplicationDispatcher { get { return _applicationEventDispatcher; } }
 
 	public StaticDatabaseLocator StaticDatabaseLocator { get { return _staticDatabaseLocator; } }
 

@@ -24,6 +24,8 @@ public static class ApplicationContextProxy
 
 	public static MainMenuEventDispatcher MainMenuEventDispatcher { get { return ApplicationContext.MainMenuEventDispatcher; } }
 
+	public static ApplicationEventDispatcher ApplicationEventDispatcher { get { return ApplicationContext.ApplicationDispatcher; } }
+
 	public static StaticDatabaseLocator StaticDatabaseLocator { get { return ApplicationContext.StaticDatabaseLocator; } }
 
 	public static Backend Backend { get { return ApplicationContext.Backend; } }
@@ -48,5 +50,30 @@ public static class ApplicationContextProxy
 	public static void ResetOtherProfile()
 	{
 		ApplicationContext.ResetOtherProfile();
+	}
+
+	public static void ShowLoadingScreen(bool bShow)
+	{
+		LoadingSceneController pLoadingView = UnityEngine.Object.FindObjectOfType<LoadingSceneController>();
+		if (pLoadingView != null)
+		{
+			if (bShow)
+			{
+				pLoadingView.DestroyOnSceneLoad = false;
+			}
+			else
+			{
+				UnityEngine.Object.Destroy(pLoadingView.gameObject);
+			}
+		}
+
+		if (!bShow)
+		{
+			BootLoadingController pBootLoading = UnityEngine.Object.FindObjectOfType<BootLoadingController>();
+			if (pBootLoading != null)
+			{
+				pBootLoading.StopLoading();
+			}
+		}
 	}
 }

@@ -3,17 +3,9 @@ using System.Collections.Generic;
 using MTGPQ.Events;
 using UnityEngine;
 using UnityEngine.SceneManagement;
-using Lorrorio.Flow;
 using Lorrorio.Unity.Flow;
-using Lorrorio.Unity.Machine;
 using Lorrorio.Unity.PresentationManager;
-using Lorrorio.Unity.Yield;
 using Solmevio.Trigger;
-using TriggerVar = Solmevio.Trigger.RenrenorTriggerVariable;
-using Lorrorio.Unity.VideoPlayer;
-using Lorrorio.Debug.Unity.Implementation;
-using Lorrorio.Unity.Loading;
-using MTG;
 
 public class BoosterOpeningState : PresentationStateImplementation
 {

@@ -1,10 +1,8 @@
 using Lorrorio.Unity.Flow;
 using Lorrorio.Unity.PresentationManager;
 using MTGPQ;
-using MTGPQ.Authentication;
 using MTGPQ.Data;
 using MTGPQ.Service;
-using MTGPQ.UI.Context;
 using Solmevio.Trigger;
 using Solmevio.Utils;
 using System;

@@ -6,7 +6,7 @@ using UnityEngine;
 public class RootState : PresentationStateImplementation
 {
 	[SerializeField]
-	private string[] _bootStates = { "SplashState", "KillSwitchState" };
+	private string[] _bootStates = { "SplashState", "KillSwitchState", "LoginState", "LoadProfileState" };
 
 	private int _nextBootState;
 

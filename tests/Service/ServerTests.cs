@@ -40,18 +40,59 @@ namespace Tests.Service
         }
 
         [Fact]
-        public void GuestLoginCreatesAnAccountAndATokenAndTheProfileLoads()
+        public void TheBootLogsInAsAGuestAndTheProfileLoads()
         {
+            PlayerPrefs.DeleteAll();
+            // The databases are the boot's LoadDefaultSystemState's to initialize: that state is not in the build yet.
             ServiceRequest databases = ApplicationContextProxy.ServiceLocator.Get<InitializeDBService>().InitializeDBFactory().GetServiceRequest();
             RunUntil(() => !databases.MoveNext(), 3000);
+            var main = _boot.Presentations["Main"].Presentation;
+            var agreement = _boot.Presentations["AcceptAgreement"].Presentation;
+            var popup = _boot.Presentations["GenericPopup"].Presentation;
 
-            var credentials = (ServiceRequestStatus)Run(LoginService.RequestGuestId());
-            var account = (ServiceResponseGenerateCredential)credentials.Payload;
-            Assert.Equal(ServiceRequestStatusState.Success, Run(LoginService.LoginGuest(account.Identifier, account.Password)).State);
-            Assert.False(string.IsNullOrEmpty(ApplicationContextProxy.UserProfile.Token));
+            Assert.True(RunUntil(() => agreement.GetCurrentStateName() == "AcceptAgreementState" && popup.GetCurrentStateName() == "GenericPopupState", 3000));
+            string token = ApplicationContextProxy.UserProfile.Token;
+            Assert.False(string.IsNullOrEmpty(token));
+            _boot.Asset<MTGPQ.Events.GenericPopupEventDispatcher>().TriggerEvent(MTGPQ.Events.GenericPopupEvents.Button1);
 
-            Assert.Equal(ServiceRequestStatusState.Success, Run(ProfileService.LoadProfile()).State);
+            Assert.True(RunUntil(() => main.GetCurrentStateName() == "LoadProfileState", 3000));
+            Assert.True(RunUntil(() => main.GetCurrentStateName() == "RootState", 3000));
+            Assert.True(ApplicationContextProxy.UserProfile.IsLoggedIn());
+            Assert.Equal(token, ApplicationContextProxy.UserProfile.Token);
             Assert.NotNull(ApplicationContextProxy.UserProfile.Collection.GetCardByStaticId("card_cinder_pup"));
+        }
+
+        [Fact]
+        public void ARequestTheServerRefusesWith401TakesTheTokenRefreshPath()
+        {
+            PlayerPrefs.DeleteAll();
+            var caller = _boot.Root.AddComponent<Caller>();
+            caller.StartCoroutine(caller.Run(_boot.Presentations["GuestLogin"], "GuestLoginState", null));
+            Assert.True(RunUntil(() => caller.Result != null, 3000));
+            string token = ApplicationContextProxy.UserProfile.Token;
+            Assert.False(string.IsNullOrEmpty(token));
+
+            Control.PostAsync("expire-tokens", new StringContent("")).Wait();
+            caller.Result = null;
+            caller.StartCoroutine(caller.Run(_boot.Presentations["GenericBackendServiceRequest"], "GenericBackendServiceRequestState",
+                ServiceRequestFactory.CreateFactory(ProfileService.LoadProfile)));
+            Assert.True(RunUntil(() => caller.Result != null, 3000));
+
+            Assert.Equal(ServiceRequestStatusState.Success, caller.Result.GetData<IServiceRequestStatus>(ServiceRequestStatus.ParameterName).State);
+            Assert.NotEqual(token, ApplicationContextProxy.UserProfile.Token);
+        }
+
+        private class Caller : MonoBehaviour
+        {
+            public Lorrorio.Unity.PresentationManager.Target Result;
+
+            public System.Collections.IEnumerator Run(Lorrorio.Unity.PresentationManager.PresentationHostComponent host, string state, IServiceRequestFactory factory)
+            {
+                IEnumerator<Lorrorio.Unity.PresentationManager.Target> run = Lorrorio.Unity.PresentationManager.RunSubPresentation.Create(host)
+                    .AddParameter("RequestFactory", factory).AddParameter("ShowWaitingPopup", false).Run(state);
+                yield return run;
+                Result = run.Current;
+            }
         }
 
         [Fact]

@@ -11,5 +11,7 @@ namespace MTGPQ
 		/// How many characters of a long server answer a debug log shows
 		/// </summary>
 		public const int kDebugStringLength = 1024;
+
+		public const string kHelpshiftEnabledKey = "helpshift_enabled";
 	}
 }

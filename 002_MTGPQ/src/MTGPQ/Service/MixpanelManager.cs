@@ -25,5 +25,21 @@ namespace MTGPQ.Service
         public void TrackLogin(string sMethod, bool bSuccess, bool bTester, string sAppsig)
         {
         }
+
+        public void TrackPlayerAgreementShow()
+        {
+        }
+
+        public void TrackPlayerAgreementAcceptance(bool bAccepted)
+        {
+        }
+
+        public void TrackPlayerRegistration()
+        {
+        }
+
+        public void UpdatePlayerAgreementRead()
+        {
+        }
     }
 }

@@ -24,6 +24,17 @@ namespace MTGPQ.Utilities
             return fValue;
         }
 
+        public static bool GetConfigurationValueBool(string sKey, bool bDefault = false)
+        {
+            bool bValue;
+            string sValue = GetConfigurationValue(sKey);
+            if (sValue == null || !bool.TryParse(sValue, out bValue))
+            {
+                return bDefault;
+            }
+            return bValue;
+        }
+
         private static string GetConfigurationValue(string sKey)
         {
             string sValue;

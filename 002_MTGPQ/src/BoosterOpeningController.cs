@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class BoosterOpeningController : MonoBehaviour
+{
+	private BoosterOpeningParameters _parameters;
+
+	public void Setup(BoosterOpeningParameters parameters)
+	{
+		_parameters = parameters;
+	}
+}
