@@ -17,8 +17,7 @@ public class VersionCheckState : PresentationStateImplementation
 		{
 			yield return status.SetReady();
 
-			IVersionService service = ApplicationContextProxy.ServiceLocator.Get<IVersionService>();
-			IServiceRequestFactory requestFactory = service.InitializeVersionFactory();
+			IServiceRequestFactory requestFactory = ServiceRequestFactory.CreateFactory(VersionService.InitializeVersion);
 			yield return status.SetWait(RunSubPresentation.Create(_genericServiceRequestPresentation).AddParameter("RequestFactory", requestFactory).AddParameter("Text", Localization.GetString("Service_Version_Initialize")).Run("GenericServiceRequestState"));
 
 			yield return status.SetBreak();
