@@ -1780,7 +1780,7 @@ namespace MTGPQ.Model
                         {
                             description += "Spawns";
                         }
-                        string amount = GetCountDescription(action, abilitySubject);
+                        amount = GetCountDescription(action, abilitySubject);
                         if (amount == "0")
                         {
                             amount = "All";
