@@ -34,8 +34,6 @@ namespace Lorrorio.Unity.PresentationManager
 
 		public string ActiveTargetName { get { return ActiveTarget != null ? ActiveTarget.Name : null; } }
 
-		public bool IsRunning { get; private set; }
-
 		public string GetCurrentStateName()
 		{
 			return _active.Count > 0 ? _active[_active.Count - 1].name : null;
@@ -59,7 +57,6 @@ namespace Lorrorio.Unity.PresentationManager
 
 		private IEnumerator RunRoutine(string[] path, Dictionary<string, object> parameters)
 		{
-			IsRunning = true;
 			_parameters = parameters ?? new Dictionary<string, object>();
 			Target target = new RelativeTarget().SetPath(true, _statesGuid, path);
 			while (target != null)
@@ -78,7 +75,6 @@ namespace Lorrorio.Unity.PresentationManager
 				}
 				target = next;
 			}
-			IsRunning = false;
 		}
 
 		/// <summary>
