@@ -411,13 +411,16 @@ namespace GameDataGenerator
 		#region Abilities and actions
 
 		/// <summary>
-		/// An ability: its trigger, the trigger's filter (who it listens to; null for the card itself), no conditions, its actions in sequence
+		/// An ability: its trigger, fired after the event, the trigger's filter (who it listens to; null for the card itself,
+		/// its source then being the card), no conditions, its actions in sequence
 		/// </summary>
 		static AbilityData Ability(TriggerType eTrigger, FilterData pFilter, params ActionData[] vActions)
 		{
 			AbilityData pAbility = new AbilityData
 			{
 				TriggerType = eTrigger,
+				TriggerTiming = TriggerTiming.After,
+				SourceType = pFilter == null ? SourceType.This : SourceType.Any,
 				Conditions = new List<ConditionData>(),
 				Actions = new List<ActionData>(vActions),
 				ExecutionType = ActionExecutionType.Sequence,

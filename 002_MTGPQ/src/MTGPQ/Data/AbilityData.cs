@@ -15,6 +15,12 @@ namespace MTGPQ.Data
     private string _customAbilityName;
     private int _selectionStatusType;
     private System.Collections.Generic.List<LocalizationVarLinkData> _localizationVarLink;
+    private TriggerTiming _triggerTiming;
+    private SourceType _sourceType;
+    private LocationType _sourceLocation;
+    private bool _hasOptionalConditions;
+    private bool _optionalForCasting;
+    private bool _linkedToOtherAbilities;
 
     public Isset __isset;
 
@@ -178,6 +184,84 @@ namespace MTGPQ.Data
       }
     }
 
+    public TriggerTiming TriggerTiming
+    {
+      get
+      {
+        return _triggerTiming;
+      }
+      set
+      {
+        __isset.triggerTiming = true;
+        this._triggerTiming = value;
+      }
+    }
+
+    public SourceType SourceType
+    {
+      get
+      {
+        return _sourceType;
+      }
+      set
+      {
+        __isset.sourceType = true;
+        this._sourceType = value;
+      }
+    }
+
+    public LocationType SourceLocation
+    {
+      get
+      {
+        return _sourceLocation;
+      }
+      set
+      {
+        __isset.sourceLocation = true;
+        this._sourceLocation = value;
+      }
+    }
+
+    public bool HasOptionalConditions
+    {
+      get
+      {
+        return _hasOptionalConditions;
+      }
+      set
+      {
+        __isset.hasOptionalConditions = true;
+        this._hasOptionalConditions = value;
+      }
+    }
+
+    public bool OptionalForCasting
+    {
+      get
+      {
+        return _optionalForCasting;
+      }
+      set
+      {
+        __isset.optionalForCasting = true;
+        this._optionalForCasting = value;
+      }
+    }
+
+    public bool LinkedToOtherAbilities
+    {
+      get
+      {
+        return _linkedToOtherAbilities;
+      }
+      set
+      {
+        __isset.linkedToOtherAbilities = true;
+        this._linkedToOtherAbilities = value;
+      }
+    }
+
     [System.Serializable]
     public struct Isset
     {
@@ -193,6 +277,12 @@ namespace MTGPQ.Data
       public bool customAbilityName;
       public bool selectionStatusType;
       public bool localizationVarLink;
+      public bool triggerTiming;
+      public bool sourceType;
+      public bool sourceLocation;
+      public bool hasOptionalConditions;
+      public bool optionalForCasting;
+      public bool linkedToOtherAbilities;
     }
 
     public void Read (Thrift.Protocol.TProtocol iprot)
@@ -320,6 +410,48 @@ namespace MTGPQ.Data
                 }
                 iprot.ReadListEnd();
               }
+            } else { 
+              Thrift.Protocol.TProtocolUtil.Skip(iprot, field.Type);
+            }
+            break;
+          case 13:
+            if (field.Type == Thrift.Protocol.TType.I32) {
+              TriggerTiming = (TriggerTiming)iprot.ReadI32();
+            } else { 
+              Thrift.Protocol.TProtocolUtil.Skip(iprot, field.Type);
+            }
+            break;
+          case 14:
+            if (field.Type == Thrift.Protocol.TType.I32) {
+              SourceType = (SourceType)iprot.ReadI32();
+            } else { 
+              Thrift.Protocol.TProtocolUtil.Skip(iprot, field.Type);
+            }
+            break;
+          case 15:
+            if (field.Type == Thrift.Protocol.TType.I32) {
+              SourceLocation = (LocationType)iprot.ReadI32();
+            } else { 
+              Thrift.Protocol.TProtocolUtil.Skip(iprot, field.Type);
+            }
+            break;
+          case 16:
+            if (field.Type == Thrift.Protocol.TType.Bool) {
+              HasOptionalConditions = iprot.ReadBool();
+            } else { 
+              Thrift.Protocol.TProtocolUtil.Skip(iprot, field.Type);
+            }
+            break;
+          case 17:
+            if (field.Type == Thrift.Protocol.TType.Bool) {
+              OptionalForCasting = iprot.ReadBool();
+            } else { 
+              Thrift.Protocol.TProtocolUtil.Skip(iprot, field.Type);
+            }
+            break;
+          case 18:
+            if (field.Type == Thrift.Protocol.TType.Bool) {
+              LinkedToOtherAbilities = iprot.ReadBool();
             } else { 
               Thrift.Protocol.TProtocolUtil.Skip(iprot, field.Type);
             }
@@ -466,6 +598,60 @@ namespace MTGPQ.Data
         }
         oprot.WriteFieldEnd();
       }
+      if (__isset.triggerTiming || forceIsSet)
+      {
+        field.Name = "triggerTiming";
+        field.Type = Thrift.Protocol.TType.I32;
+        field.ID = 13;
+        oprot.WriteFieldBegin(field);
+        oprot.WriteI32((int)TriggerTiming);
+        oprot.WriteFieldEnd();
+      }
+      if (__isset.sourceType || forceIsSet)
+      {
+        field.Name = "sourceType";
+        field.Type = Thrift.Protocol.TType.I32;
+        field.ID = 14;
+        oprot.WriteFieldBegin(field);
+        oprot.WriteI32((int)SourceType);
+        oprot.WriteFieldEnd();
+      }
+      if (__isset.sourceLocation || forceIsSet)
+      {
+        field.Name = "sourceLocation";
+        field.Type = Thrift.Protocol.TType.I32;
+        field.ID = 15;
+        oprot.WriteFieldBegin(field);
+        oprot.WriteI32((int)SourceLocation);
+        oprot.WriteFieldEnd();
+      }
+      if (__isset.hasOptionalConditions || forceIsSet)
+      {
+        field.Name = "hasOptionalConditions";
+        field.Type = Thrift.Protocol.TType.Bool;
+        field.ID = 16;
+        oprot.WriteFieldBegin(field);
+        oprot.WriteBool(HasOptionalConditions);
+        oprot.WriteFieldEnd();
+      }
+      if (__isset.optionalForCasting || forceIsSet)
+      {
+        field.Name = "optionalForCasting";
+        field.Type = Thrift.Protocol.TType.Bool;
+        field.ID = 17;
+        oprot.WriteFieldBegin(field);
+        oprot.WriteBool(OptionalForCasting);
+        oprot.WriteFieldEnd();
+      }
+      if (__isset.linkedToOtherAbilities || forceIsSet)
+      {
+        field.Name = "linkedToOtherAbilities";
+        field.Type = Thrift.Protocol.TType.Bool;
+        field.ID = 18;
+        oprot.WriteFieldBegin(field);
+        oprot.WriteBool(LinkedToOtherAbilities);
+        oprot.WriteFieldEnd();
+      }
       oprot.WriteFieldStop();
       oprot.WriteStructEnd();
     }
@@ -544,6 +730,42 @@ namespace MTGPQ.Data
         __first = false;
         __sb.Append("LocalizationVarLink: ");
         __sb.Append(LocalizationVarLink);
+      }
+      if (__isset.triggerTiming) {
+        if(!__first) { __sb.Append(", "); }
+        __first = false;
+        __sb.Append("TriggerTiming: ");
+        __sb.Append(TriggerTiming);
+      }
+      if (__isset.sourceType) {
+        if(!__first) { __sb.Append(", "); }
+        __first = false;
+        __sb.Append("SourceType: ");
+        __sb.Append(SourceType);
+      }
+      if (__isset.sourceLocation) {
+        if(!__first) { __sb.Append(", "); }
+        __first = false;
+        __sb.Append("SourceLocation: ");
+        __sb.Append(SourceLocation);
+      }
+      if (__isset.hasOptionalConditions) {
+        if(!__first) { __sb.Append(", "); }
+        __first = false;
+        __sb.Append("HasOptionalConditions: ");
+        __sb.Append(HasOptionalConditions);
+      }
+      if (__isset.optionalForCasting) {
+        if(!__first) { __sb.Append(", "); }
+        __first = false;
+        __sb.Append("OptionalForCasting: ");
+        __sb.Append(OptionalForCasting);
+      }
+      if (__isset.linkedToOtherAbilities) {
+        if(!__first) { __sb.Append(", "); }
+        __first = false;
+        __sb.Append("LinkedToOtherAbilities: ");
+        __sb.Append(LinkedToOtherAbilities);
       }
       __sb.Append(")");
       return __sb.ToString();
