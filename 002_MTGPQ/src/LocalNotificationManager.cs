@@ -1,3 +1,4 @@
+// Plain stand-in of the device notification manager: there are no device notifications here, so a notification is only logged.
 using Lorrorio.Core;
 using Lorrorio.Localization;
 using UnityEngine;

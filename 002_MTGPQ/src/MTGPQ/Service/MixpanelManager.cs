@@ -1,3 +1,4 @@
+// Plain stand-in of the game's Mixpanel analytics manager: the Mixpanel SDK is not here, so its tracking calls do nothing.
 using System;
 using Lorrorio.Core;
 
