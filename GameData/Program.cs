@@ -440,6 +440,7 @@ namespace GameDataGenerator
 				TargetType = eTarget,
 				Count = iDamage,
 				Conditions = new List<ConditionData>(),
+				ActionFilter = new FilterData(),
 			};
 			if (pTargetFilter != null)
 			{
@@ -456,6 +457,7 @@ namespace GameDataGenerator
 				TargetType = TargetType.AbilityController,
 				Count = iLife,
 				Conditions = new List<ConditionData>(),
+				ActionFilter = new FilterData(),
 			};
 		}
 
@@ -467,6 +469,7 @@ namespace GameDataGenerator
 				TargetType = TargetType.AbilityController,
 				Count = iCards,
 				Conditions = new List<ConditionData>(),
+				ActionFilter = new FilterData(),
 			};
 		}
 
@@ -481,6 +484,7 @@ namespace GameDataGenerator
 				Toughness = iToughness,
 				DurationType = DurationType.Permanent,
 				Conditions = new List<ConditionData>(),
+				ActionFilter = new FilterData(),
 			};
 		}
 

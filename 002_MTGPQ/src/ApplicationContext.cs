@@ -40,6 +40,9 @@ public class ApplicationContext : MonoBehaviour
 	[SerializeField]
 	private PromotionsManager _promotionsManager;
 
+	[SerializeField]
+	private Nicol _nicol;
+
 	private UserProfile _userProfile = new UserProfile();
 
 	private UserProfile _otherProfile = new UserProfile();
@@ -67,6 +70,8 @@ public class ApplicationContext : MonoBehaviour
 	public AssetBundleManager AssetBundleManager { get { return _assetBundleManager; } }
 
 	public PromotionsManager PromotionsManager { get { return _promotionsManager; } }
+
+	public Nicol Nicol { get { return _nicol; } }
 
 	public UserProfile UserProfile { get { return _userProfile; } }
 

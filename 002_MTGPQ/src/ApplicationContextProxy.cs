@@ -34,6 +34,8 @@ public static class ApplicationContextProxy
 
 	public static PromotionsManager PromotionsManager { get { return ApplicationContext.PromotionsManager; } }
 
+	public static Nicol Nicol { get { return ApplicationContext.Nicol; } }
+
 	public static UserProfile UserProfile { get { return ApplicationContext.UserProfile; } }
 
 	public static UserProfile OtherProfile { get { return ApplicationContext.OtherProfile; } }
@@ -41,6 +43,20 @@ public static class ApplicationContextProxy
 	public static VersionModel VersionModel { get { return ApplicationContext.VersionModel; } }
 
 	public static BackendServiceRequestRepo BackendServiceRequestRepo { get { return ApplicationContext.BackendServiceRequestRepo; } }
+
+	public static ProductTransactionRepo ProductTransactionRepo { get; } = new ProductTransactionRepo();
+
+	public static ApplePurchases ApplePurchases { get; } = new ApplePurchases();
+
+	/// <summary>
+	/// The encounter the player is about to fight or fighting
+	/// </summary>
+	public static MTGPQ.Model.Encounter Encounter { get; set; }
+
+	/// <summary>
+	/// The objectives' progress of the fight being played
+	/// </summary>
+	public static MTGPQ.Mission.MissionRunner Missions { get; set; }
 
 	public static void ResetPlayerProfile()
 	{

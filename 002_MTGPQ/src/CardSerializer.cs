@@ -3,7 +3,9 @@ using System.IO;
 using Lorrorio.Serialization.Export;
 using MTGPQ;
 using MTGPQ.Data;
+using MTGPQ.Model;
 using MTGPQ.Service;
+using UnityEngine;
 
 public class CardSerializer
 {
@@ -39,6 +41,19 @@ public class CardSerializer
         AddComponents(entity, asset.Stats);
 
         yield return ServiceRequestStatus.CreateSuccess(entity);
+    }
+
+    // A battle card built from the card's data file; null (with an error in the log) when there is no such file
+    public static Card CreateCardFromFile(string cardId)
+    {
+        IEnumerator<ServiceRequestStatus> load = new CardSerializer().LoadEntityFromFileAsync(cardId);
+        load.MoveNext();
+        if (load.Current.State != ServiceRequestStatusState.Success)
+        {
+            Debug.LogError("[CardSerializer] " + load.Current.Error);
+            return null;
+        }
+        return CardFactory.CreateCard(load.Current.Payload as Entity, true);
     }
 
     private static void AddComponents<T>(Entity entity, List<T> components) where T : IComponent

@@ -8,24 +8,10 @@ using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Lorrorio.Core;
-using Lorrorio.Flow;
 using Lorrorio.Localization;
-using Lorrorio.Network;
-using Lorrorio.Network.Data;
 using Lorrorio.Unity.Flow;
-using Lorrorio.Unity.OperatorManager;
-using Lorrorio.Unity.Operator.Synchronization;
-using Lorrorio.Unity.UI;
-using Lorrorio.Unity.Yield;
-using Lorrorio.Unity.Machine;
 using Lorrorio.Unity.PresentationManager;
-using Lorrorio.Unity.Command;
 using MTGPQ.Events;
-using MTGPQ.Data.Battle.Hook;
-using Lorrorio.Unity.VideoPlayer;
-using Lorrorio.Debug.Unity.Implementation;
-using Lorrorio.Unity.Loading;
-using MTG;
 
 public class DeckEditStateParameters
 {

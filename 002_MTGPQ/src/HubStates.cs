@@ -1,10 +1,7 @@
 using System;
 using Lorrorio.Core;
-using Lorrorio.Flow;
 using Lorrorio.Unity.Flow;
-using Lorrorio.Unity.OperatorManager;
 using Lorrorio.Unity.PresentationManager;
-using Lorrorio.Unity.UI;
 using MTGPQ.Controller;
 using MTGPQ.Data;
 using MTGPQ.Events;
@@ -14,9 +11,6 @@ using Solmevio.Trigger;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
-using Lorrorio.Debug.Unity.Implementation;
-using Lorrorio.Unity.Loading;
-using MTG;
 
 public class EventRewardsParameters
 {

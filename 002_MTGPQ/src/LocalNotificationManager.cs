@@ -1,4 +1,5 @@
 // Plain stand-in of the device notification manager: there are no device notifications here, so a notification is only logged.
+using System.Collections;
 using Lorrorio.Core;
 using Lorrorio.Localization;
 using UnityEngine;
@@ -16,5 +17,11 @@ public class LocalNotificationManager : SingletonBehaviour<LocalNotificationMana
 			message = string.Format(message, messageParams);
 		}
 		Debug.Log(string.Format("[LocalNotificationManager] Notification {0} ({1}, type {2}) in {3}s: {4} {5}", id, tag, typeId, delaySeconds, title, message));
+	}
+
+	// The free booster pack's notification follows its timer: no device notification is scheduled here, so none moves
+	public IEnumerator RecalculateBoosterPackTimer()
+	{
+		yield break;
 	}
 }

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using Lorrorio.Unity.PresentationManager;
 using UnityEngine;
 
@@ -6,9 +7,24 @@ public class MainMenuContext : PresentationStateContext
 	[SerializeField]
 	private GameObject _topBar;
 
+	private readonly HashSet<string> _blockers = new HashSet<string>();
+
 	public bool TopBarVisible
 	{
 		get { return _topBar.activeSelf; }
+	}
+
+	// The main menu takes input while no one (named by its reason) blocks it
+	public void SetMainMenuInteractable(bool bInteractable, string sReason)
+	{
+		if (bInteractable)
+		{
+			_blockers.Remove(sReason ?? string.Empty);
+		}
+		else
+		{
+			_blockers.Add(sReason ?? string.Empty);
+		}
 	}
 
 	public void ShowTopBarWithTween()

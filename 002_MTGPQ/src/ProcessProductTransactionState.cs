@@ -1,6 +1,5 @@
 using Lorrorio.GST;
 using Lorrorio.IAP;
-using Lorrorio.JobSystem;
 using Lorrorio.Localization;
 using Lorrorio.Unity.Flow;
 using Lorrorio.Unity.PresentationManager;

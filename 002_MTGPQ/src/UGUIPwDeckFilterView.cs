@@ -4,7 +4,6 @@ using UnityEngine.UI;
 
 using Lorrorio.Tween;
 using UnityEngine.EventSystems;
-using PondSDK;
 using Lorrorio.Localization;
 
 public class UGUIPwDeckFilterView : MonoBehaviour

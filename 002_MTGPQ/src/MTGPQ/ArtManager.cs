@@ -1,4 +1,5 @@
 using UnityEngine;
+using UnityEngine.UI;
 
 namespace MTGPQ
 {
@@ -13,6 +14,24 @@ namespace MTGPQ
             {
                 s_pPlaceholder = new Texture2D(1, 1);
             }
+        }
+
+        // A request of a piece of art: done at once, with the placeholder
+        public class Texture2DRequest
+        {
+            public void Cancel()
+            {
+            }
+        }
+
+        public static Texture2DRequest RequestRawImageSprite(string sArtId, RawImage pImage, string sPath)
+        {
+            Initialize();
+            if (pImage != null)
+            {
+                pImage.texture = s_pPlaceholder;
+            }
+            return new Texture2DRequest();
         }
     }
 }

@@ -1,7 +1,41 @@
+using System.Collections.Generic;
+using MTGPQ.Data;
+using MTGPQ.Model;
+
 namespace MTGPQ
 {
 	public static class Constants
 	{
+		/// <summary>
+		/// The fight's board: its size, and the gem count of a line that grants a bonus swap
+		/// </summary>
+		public const int kGridWidth = 7;
+		public const int kGridHeight = 7;
+		public const int kBonusMatchCount = 4;
+
+		public const int kMaxHandSize = 5;
+
+		/// <summary>
+		/// The art folder of the backgrounds
+		/// </summary>
+		public const string kBackgroundSubPath = "Backgrounds/";
+
+		/// <summary>
+		/// Mana of matches goes to the cards in hand of its colour, not to a shared pool
+		/// </summary>
+		public const bool kUseManaPool = false;
+
+		/// <summary>
+		/// True in the bot-against-bot simulation, whose planeswalkers play kSimulationColors
+		/// </summary>
+		public const bool kSimulation = false;
+		public static readonly ManaData kSimulationColors = new ManaData();
+
+		public static readonly List<GemType> kGemTypes = new List<GemType> { GemType.White, GemType.Blue, GemType.Black, GemType.Red, GemType.Green, GemType.Planeswalker };
+		public static readonly List<ManaColor> kManaColors = new List<ManaColor> { ManaColor.White, ManaColor.Blue, ManaColor.Black, ManaColor.Red, ManaColor.Green };
+
+		public const string kIconsPoolName = "Icons";
+
 		/// <summary>
 		/// Key of a server message's localization map whose value is a localization key rather than a text
 		/// </summary>

@@ -24,7 +24,7 @@ namespace MTGPQ
             {
                 iCount = VariableCountUtilities.Count(pActionData.VariableCountData, pAbilityEventData);
             }
-            else if (pActionData.VariableCount != VariableCountType.None)
+            else if (pActionData.VariableCount != ActionVariableCount.None)
             {
                 iCount = VariableCountUtilities.Count(pActionData.VariableCount, pAbilityEventData.SourceController, pAbilityEventData.SourceCard, pActionData.VariableCountMultiplier, pActionData.MultiplierType, pActionData.ClampVariableData, pAbilityEventData.MatchResult, pAbilityEventData.ValidMatches);
             }

@@ -79,3 +79,19 @@ namespace Lorrorio.Core
 		}
 	}
 }
+
+namespace Lorrorio.Core
+{
+	public static class CoreTaskExtensions
+	{
+		/// <summary>
+		/// Wraps a routine in a CoreTask run up to its first real wait; yielding it lets the engine finish it
+		/// </summary>
+		public static CoreTask Prime(this IEnumerator pRoutine)
+		{
+			CoreTask task = CoreTask.Wrap(pRoutine);
+			task.Prime();
+			return task;
+		}
+	}
+}

@@ -12,7 +12,6 @@ using MTGPQ.Actions;
 using MTGPQ.Selectors;
 using MTGPQ.Conditions;
 using MTGPQ.Controller;
-using MTGPQ.FX;
 using MTGPQ.LoopPrevention;
 using Lorrorio.Core;
 

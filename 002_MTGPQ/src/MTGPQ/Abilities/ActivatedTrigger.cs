@@ -1,7 +1,6 @@
 using System.Text;
 using MTGPQ.Data;
 using MTGPQ.Model;
-using MTGPQ.Utils;
 using UnityEngine;
 
 namespace MTGPQ.Abilities

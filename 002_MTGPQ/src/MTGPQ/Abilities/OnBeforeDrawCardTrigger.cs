@@ -2,7 +2,6 @@ using System.Linq;
 using System.Text;
 using MTGPQ.Data;
 using MTGPQ.Model;
-using MTGPQ.Utils;
 using UnityEngine;
 
 namespace MTGPQ.Abilities

@@ -2,7 +2,6 @@ using System.Text;
 using MTGPQ.Data;
 using MTGPQ.Model;
 using MTGPQ.Selectors;
-using MTGPQ.Utils;
 using UnityEngine;
 
 namespace MTGPQ.Abilities

@@ -1,4 +1,3 @@
-using Firebase.Crashlytics;
 using MTGPQ.Controller;
 using MTGPQ.Data;
 using System.Linq;
@@ -61,15 +60,15 @@ namespace MTGPQ.Abilities
             {
                 return false;
             }
-            if(abilityData.Filter.ConvertedCostAccumulated.ComparisonType != NumberComparisonType.None && !abilityData.Filter.ConvertedCostAccumulated.Check(abilityEventData.TriggerCard.Mana.ConvertedCastingCostAccumulated, null))
+            if(abilityData.Filter.ConvertedCostAccumulated.ComparisonType != ComparisonType.None && !abilityData.Filter.ConvertedCostAccumulated.Check(abilityEventData.TriggerCard.Mana.ConvertedCastingCostAccumulated, null))
             {
                 return false;
             }
-            if (abilityData.Filter.ConvertedCostRemaining.ComparisonType != NumberComparisonType.None && !abilityData.Filter.ConvertedCostRemaining.Check(abilityEventData.TriggerCard.Mana.ConvertedCastingCostRemaining, null))
+            if (abilityData.Filter.ConvertedCostRemaining.ComparisonType != ComparisonType.None && !abilityData.Filter.ConvertedCostRemaining.Check(abilityEventData.TriggerCard.Mana.ConvertedCastingCostRemaining, null))
             {
                 return false;
             }
-            if (abilityData.Filter.ConvertedCost.ComparisonType != NumberComparisonType.None && !abilityData.Filter.ConvertedCost.Check(abilityEventData.TriggerCard.Mana.ConvertedCastingCost, null))
+            if (abilityData.Filter.ConvertedCost.ComparisonType != ComparisonType.None && !abilityData.Filter.ConvertedCost.Check(abilityEventData.TriggerCard.Mana.ConvertedCastingCost, null))
             {
                 return false;
             }

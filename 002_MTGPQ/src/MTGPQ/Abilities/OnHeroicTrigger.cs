@@ -6,7 +6,6 @@ using UnityEngine;
 using MTGPQ.Controller;
 using MTGPQ.Data;
 using MTGPQ.Model;
-using MTGPQ.UI.Widget;
 
 namespace MTGPQ.Abilities
 {

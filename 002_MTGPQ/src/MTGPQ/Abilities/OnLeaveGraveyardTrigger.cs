@@ -4,11 +4,6 @@ using MTGPQ.Model;
 using System.Linq;
 using UnityEngine;
 using Newtonsoft.Json;
-using P31RestKit.Persistence;
-using P31RestKit.Persistence.Concurrency;
-using MTGPQ.Persistence;
-using MTGPQ.Persistence.NativeAPI;
-using DynamicDescription;
 using MTGPQ;
 using MTGPQ.View;
 

@@ -7,7 +7,6 @@ using MTGPQ.Controller;
 using MTGPQ.Data;
 using MTGPQ.Model;
 using MTGPQ.Selectors;
-using MTGPQ.Statistics;
 using MTGPQ.UI;
 using MTGPQ.Utilities;
 using Lorrorio.Core;
@@ -511,7 +510,7 @@ namespace MTGPQ.Actions
 							nCount = VariableCountUtilities.Count(_actionData.TargetFilter.Count.VariableCountData,_abilityEventData);
 						}
 						// Just to ensure we have the correct values. Some cards are returning zero.
-						else if(_actionData.TargetFilter.VariableCount != VariableCount.None)
+						else if(_actionData.TargetFilter.VariableCount != ActionVariableCount.None)
 						{
 							nCount = VariableCountUtilities.Count(_actionData.TargetFilter.VariableCount, _abilityEventData.SourceController, _abilityEventData.SourceCard, _actionData.TargetFilter.VariableCountMultiplier, _actionData.TargetFilter.MultiplierType, _actionData.TargetFilter.ClampVariableData, null, 1, _abilityEventData.SourceCard);
 						}

@@ -21,7 +21,7 @@ namespace MTGPQ.Actions
 				if (actionData.Count == 0)
 				{
 					// add
-					CantAttack effect = effectController.GetOrAddEffect<CantAttack>(abilityEventData.SourceController, abilityEventData.SourceCard, actionData, actionData.DurationType, abilityEventData.StaticTriggger);
+					CantAttack effect = effectController.GetOrAddEffect<CantAttack>(abilityEventData.SourceController, abilityEventData.SourceCard, actionData, actionData.DurationType, actionData.NumTurnsDuration, abilityEventData.StaticTriggger);
 					if (effect.NewlyCreated)
 					{
 						if (null != abilityEventData.SourceCard)

@@ -21,7 +21,7 @@ namespace MTGPQ.Actions
 				if (actionData.Count == 0)
 				{
 					// add
-					CantBlock effect = effectController.GetOrAddEffect<CantBlock>(abilityEventData.SourceController, abilityEventData.SourceCard, actionData, actionData.DurationType, abilityEventData.StaticTriggger);
+					CantBlock effect = effectController.GetOrAddEffect<CantBlock>(abilityEventData.SourceController, abilityEventData.SourceCard, actionData, actionData.DurationType, actionData.NumTurnsDuration, abilityEventData.StaticTriggger);
 					effect.IsStaticPermanent = abilityEventData.StaticTriggger && actionData.DurationType == DurationType.Permanent;
 				}
 				else

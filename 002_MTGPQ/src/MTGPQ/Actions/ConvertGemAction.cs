@@ -10,7 +10,6 @@ using MTGPQ.Abilities;
 using MTGPQ.Controller;
 using MTGPQ.Model;
 using MTGPQ.Effects;
-using MTGPQ.Board;
 
 namespace MTGPQ.Actions
 {
@@ -72,7 +71,7 @@ namespace MTGPQ.Actions
 			{
 				iGemCount = VariableCountUtilities.Count(pActionData.VariableCountData, pAbilityEventData);
 			}
-			else if (pActionData.VariableCount != VariableCountType.None)
+			else if (pActionData.VariableCount != ActionVariableCount.None)
 			{
 				iGemCount = VariableCountUtilities.Count(pActionData.VariableCount, pAbilityEventData.SourceController, pAbilityEventData.SourceCard, pActionData.VariableCountMultiplier, pActionData.MultiplierType, pActionData.ClampVariableData, pAbilityEventData.MatchResult, pAbilityEventData.ValidMatches);
 			}

@@ -10,8 +10,6 @@ using MTGPQ.Abilities;
 using MTGPQ.Controller;
 using MTGPQ.Model;
 using MTGPQ.Effects;
-using MTGPQ.Board;
-using MTGPQ.Managers;
 
 namespace MTGPQ.Actions
 {
@@ -31,7 +29,7 @@ namespace MTGPQ.Actions
 			{
                 count = VariableCountUtilities.Count(actionData.VariableCountData, abilityEventData);
 			}
-			else if (actionData.VariableCount != VariableCountType.None)
+			else if (actionData.VariableCount != ActionVariableCount.None)
 			{
 				count = VariableCountUtilities.Count(actionData.VariableCount, abilityEventData.SourceController, abilityEventData.ContextCard, actionData.VariableCountMultiplier, actionData.MultiplierType, actionData.ClampVariableData, abilityEventData.MatchResult, abilityEventData.ValidMatches, abilityEventData.SourceCard);
             }

@@ -19,7 +19,7 @@ namespace MTGPQ.Actions
 			bool bSplitDamageBetweenTargets = actionData.EffectIsStackable;
 			int count = 0;
 			if (actionData.VariableCountData != null &&
-			    actionData.VariableCountData.VariableCountType != VariableCountEffectType.None)
+			    actionData.VariableCountData.VariableCountType != VariableCountType.None)
 				count = VariableCountUtilities.Count(actionData.VariableCountData, abilityEventData);
 			else if (actionData.VariableCount != ActionVariableCount.None)
 			{
@@ -58,7 +58,7 @@ namespace MTGPQ.Actions
 			{
 				for (int i = 0; i < targetGroup.Creatures.Count; i++)
 				{
-					if (actionData.VariableCountData != null && actionData.VariableCountData.VariableCountType != VariableCountEffectType.None)
+					if (actionData.VariableCountData != null && actionData.VariableCountData.VariableCountType != VariableCountType.None)
 						count = VariableCountUtilities.Count(actionData.VariableCountData, abilityEventData, targetGroup.Creatures[i].Card);
 					else if (abilityEventData.SourceCard != null && targetGroup.Creatures[i] != null && !abilityEventData.SourceCard.IsCreature && actionData.VariableCount != ActionVariableCount.None)
 					{

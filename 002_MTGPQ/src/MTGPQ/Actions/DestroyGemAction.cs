@@ -71,7 +71,7 @@ namespace MTGPQ.Actions
 				BooleanOperator gemAbilityOperator = actionData.ActionFilter.GemFilter.Operator;
 				GemDestroyPattern destroyPattern = actionData.ActionFilter.GemFilter.DestroyPattern;
 
-				if (actionData.VariableCountData != null && actionData.VariableCountData.VariableCountType != VariableCountEffectType.None)
+				if (actionData.VariableCountData != null && actionData.VariableCountData.VariableCountType != VariableCountType.None)
 				{
 					actionData.Count = VariableCountUtilities.Count(actionData.VariableCountData, abilityEventData, abilityEventData.SourceCard);
 				}

@@ -4,7 +4,6 @@ using MTGPQ.Abilities;
 using MTGPQ.Controller;
 using MTGPQ.Data;
 using MTGPQ.Effects;
-using MTGPQ.Library;
 using MTGPQ.Model;
 using Lorrorio.Core;
 

@@ -28,7 +28,7 @@ namespace MTGPQ.Actions
                 {
                     iExperienceQnty = VariableCountUtilities.Count(actionData.VariableCountData, abilityEventData);
                 }
-                else if (actionData.VariableCount != VariableCountType.None)
+                else if (actionData.VariableCount != ActionVariableCount.None)
                 {
                     iExperienceQnty = VariableCountUtilities.Count(actionData.VariableCount,
                                                                     abilityEventData.TriggerController,

@@ -8,7 +8,6 @@ using MTGPQ.Model;
 using MTGPQ.View;
 using System.Linq;
 using MTGPQ.Utilities;
-using MTGPQ.Networking;
 using Lorrorio.Core;
 
 namespace MTGPQ.Actions
@@ -22,7 +21,7 @@ namespace MTGPQ.Actions
             int iManaCount = 0;
             if (pActionData.VariableCountData != null && pActionData.VariableCountData.VariableCountType != VariableCountType.None)
                 iManaCount = VariableCountUtilities.Count(pActionData.VariableCountData, pAbilityEventData);
-            else if (pActionData.VariableCount != VariableCountType.None)
+            else if (pActionData.VariableCount != ActionVariableCount.None)
                 iManaCount = VariableCountUtilities.Count(pActionData.VariableCount,
                                                             pAbilityEventData.SourceController,
                                                             pAbilityEventData.SourceCard,

@@ -7,7 +7,6 @@ using MTGPQ.Data;
 using MTGPQ.UI;
 using MTGPQ.Model;
 using MTGPQ.Abilities;
-using MTGPQ.Audio;
 using MTGPQ.Controller;
 
 namespace MTGPQ.Actions
@@ -109,7 +108,7 @@ namespace MTGPQ.Actions
                     {
 						lMatchBonusAmount = VariableCountUtilities.Count(pActionData.VariableCountData, pAbilityEventData);
                     }
-					else if(pActionData.VariableCount != VariableCountType.None)
+					else if(pActionData.VariableCount != ActionVariableCount.None)
 					{
 						lMatchBonusAmount = VariableCountUtilities.Count(pActionData.VariableCount, pAbilityEventData.SourceController, pAbilityEventData.SourceCard, pActionData.VariableCountMultiplier, pActionData.MultiplierType, pActionData.ClampVariableData, pAbilityEventData.MatchResult, pAbilityEventData.ValidMatches);
 					}

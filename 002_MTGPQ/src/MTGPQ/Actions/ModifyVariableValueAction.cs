@@ -11,7 +11,6 @@ using MTGPQ.Controller;
 using MTGPQ.Data;
 using MTGPQ.Model;
 using MTGPQ.UI;
-using MTGPQ.Audio;
 
 namespace MTGPQ.Actions
 {
@@ -27,7 +26,7 @@ namespace MTGPQ.Actions
             {
 				lCount = VariableCountUtilities.Count(pActionData.VariableCountData, pAbilityEventData);
             }
-			else if(pActionData.VariableCount != VariableCountType.None)
+			else if(pActionData.VariableCount != ActionVariableCount.None)
 			{
 				lCount = VariableCountUtilities.Count(pActionData.VariableCount, pAbilityEventData.SourceController, pAbilityEventData.SourceCard, pActionData.VariableCountMultiplier, pActionData.MultiplierType, pActionData.ClampVariableData, pAbilityEventData.MatchResult, pAbilityEventData.ValidMatches);
 			}

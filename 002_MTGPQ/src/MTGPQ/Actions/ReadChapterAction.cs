@@ -19,11 +19,11 @@ namespace MTGPQ.Actions
         {
             CardVisualAidSettings pCardVisualAidSettings = ApplicationContextProxy.ServiceLocator.Get<CardVisualAidSettings>();
             int iCount = pActionData.Count;
-            if ((pActionData.VariableCountData != null) && (pActionData.VariableCountData.VariableCountType != VariableCount.None))
+            if ((pActionData.VariableCountData != null) && (pActionData.VariableCountData.VariableCountType != VariableCountType.None))
             {
                 iCount = VariableCountUtilities.Count(pActionData.VariableCountData, pAbilityEventData);
             }
-            else if (pActionData.VariableCount != VariableCount.None)
+            else if (pActionData.VariableCount != ActionVariableCount.None)
             {
                 iCount = VariableCountUtilities.Count(pActionData.VariableCount, pAbilityEventData.TriggerController, pAbilityEventData.SourceCard, pActionData.VariableCountMultiplier, pActionData.MultiplierType, pActionData.ClampVariableData, pAbilityEventData.MatchResult, pAbilityEventData.ValidMatches);
             }

@@ -2,7 +2,6 @@ using MTGPQ.Abilities;
 using MTGPQ.Controller;
 using MTGPQ.Data;
 using MTGPQ.Conditions;
-using MTGPQ.Loggers;
 using MTGPQ.Model;
 using System;
 using System.Collections;
@@ -11,7 +10,6 @@ using System.Linq;
 using UnityEngine;
 using Lorrorio.Core;
 using MTGPQ.LoopPrevention;
-using MTGPQ.Log;
 
 namespace MTGPQ.Actions
 {
@@ -47,11 +45,11 @@ namespace MTGPQ.Actions
             if (pTargetAbility.MaxRepeatedExecutions == null)
             {
                 int iDrawCount = 0;
-                if ((pActionData.VariableCountData != null) && (pActionData.VariableCountData.VariableCountType != VariableCount.None))
+                if ((pActionData.VariableCountData != null) && (pActionData.VariableCountData.VariableCountType != VariableCountType.None))
                 {
                     iDrawCount = VariableCountUtilities.Count(pActionData.VariableCountData, pAbilityEventData);
                 }
-                else if (pActionData.VariableCount != VariableCount.None)
+                else if (pActionData.VariableCount != ActionVariableCount.None)
                 {
                     iDrawCount = VariableCountUtilities.Count(pActionData.VariableCount, pAbilityEventData.SourceController, pAbilityEventData.SourceCard, pActionData.VariableCountMultiplier, pActionData.MultiplierType, pActionData.ClampVariableData, pAbilityEventData.MatchResult, pAbilityEventData.ValidMatches);
                 }

@@ -1,4 +1,3 @@
-using Solmevio.Debug;
 using System;
 using System.Collections;
 using System.Collections.Generic;

@@ -1,8 +1,6 @@
 using UnityEngine;
-using Opencoding.CommandHandlerSystem;
 using System.Collections;
 using System.Collections.Generic;
-using Lorrorio.Controller;
 using Lorrorio.Core;
 using Solmevio.Trigger;
 using System;
@@ -14,9 +12,6 @@ using MTGPQ.Utilities;
 using MTGPQ.Data;
 using MTGPQ.Effects;
 using MTGPQ.View;
-using Lorrorio.View;
-using Lorrorio.Utilities;
-using Lorrorio.Attributes;
 
 using Card = MTGPQ.Model.Card;
 
@@ -180,7 +175,7 @@ namespace MTGPQ.BattleTest
                     case InputType.SwapGem:
                     {
                         SwapGemInputData pSwapGemData = new SwapGemInputData(pInputData);
-                        BoardController.BoardView.BoardEventDispatcher.OnSwapGems(pSwapGemData.GetPointA(), pSwapGemData.GetPointB(), false);
+                        BoardController.BoardView.BoardEventDispatcher.OnSwapGems.Invoke(pSwapGemData.GetPointA(), pSwapGemData.GetPointB(), false);
                         break;
                     }
 

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using MTGPQ.Abilities;
 using MTGPQ.Actions;
-using MTGPQ.CardResolver;
 using MTGPQ.Controller;
 using MTGPQ.Data;
 using MTGPQ.Model;

@@ -1,7 +1,6 @@
 using System.Text;
 using MTGPQ.Abilities;
 using MTGPQ.Controller;
-using MTGPQ.CardResolver;
 using MTGPQ.Data;
 using UnityEngine;
 using MTGPQ.Model;

@@ -4,8 +4,6 @@ using System.Linq;
 using System.Text;
 using MTGPQ.Abilities;
 using MTGPQ.Actions;
-using MTGPQ.Cards;
-using MTGPQ.CardResolver;
 using MTGPQ.Controller;
 using MTGPQ.Data;
 using MTGPQ.Model;

@@ -1,8 +1,6 @@
 using System.Collections.Generic;
 using MTGPQ.Abilities;
 using MTGPQ.Actions;
-using MTGPQ.Cards;
-using MTGPQ.CardResolver;
 using MTGPQ.Controller;
 using MTGPQ.Data;
 using MTGPQ.Model;

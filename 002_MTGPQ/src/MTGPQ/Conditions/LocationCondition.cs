@@ -2,8 +2,6 @@ using MTGPQ.Data;
 using MTGPQ.Abilities;
 using System.Runtime.CompilerServices;
 using MTGPQ.Model;
-using MTGPQ.Model.Filter;
-using MTGPQ.Utils;
 using MTGPQ.Controller;
 
 namespace MTGPQ.Conditions

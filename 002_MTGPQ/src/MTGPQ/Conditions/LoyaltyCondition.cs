@@ -3,7 +3,6 @@ using System.Text;
 using MTGPQ.Abilities;
 using MTGPQ.Data;
 using MTGPQ.Model;
-using MTGPQ.Utils;
 
 namespace MTGPQ.Conditions
 {

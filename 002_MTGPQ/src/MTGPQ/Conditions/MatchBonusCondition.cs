@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using MTGPQ.Controller;
 using MTGPQ.Model;
 using MTGPQ.Data;
-using MTGPQ.Utils;
 using MTGPQ.Abilities;
 
 namespace MTGPQ.Conditions

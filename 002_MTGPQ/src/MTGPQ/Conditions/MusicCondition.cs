@@ -1,5 +1,4 @@
 using MTGPQ.Data;
-using MTGPQ.Utils;
 using MTGPQ.Model;
 using MTGPQ.Abilities;
 

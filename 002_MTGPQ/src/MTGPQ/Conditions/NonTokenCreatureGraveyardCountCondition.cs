@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using MTGPQ.Controller;
 using MTGPQ.Data;
-using MTGPQ.Utils;
 using MTGPQ.Model;
 using MTGPQ.Abilities;
 

@@ -2,7 +2,6 @@ using MTGPQ.Data;
 using MTGPQ.Model;
 using MTGPQ.Abilities;
 using System.Runtime.CompilerServices;
-using MTGPQ.Utils;
 using MTGPQ.Controller;
 using System.Collections.Generic;
 

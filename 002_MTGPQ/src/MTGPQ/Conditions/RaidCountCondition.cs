@@ -1,6 +1,5 @@
 using System.Text;
 using MTGPQ.Model;
-using MTGPQ.Utils;
 using MTGPQ.Data;
 using MTGPQ.Abilities;
 using UnityEngine;

@@ -6,12 +6,9 @@ using System.Linq;
 using MTGPQ;
 using MTGPQ.Content;
 using MTGPQ.Data;
-using MTGPQ.DLC;
 using MTGPQ.Model;
-using MTGPQ.Payload;
 using MTGPQ.Service;
 using MTGPQ.Controller;
-using MTGPQ.Loading;
 using MTGPQ.Analytics;
 using Newtonsoft.Json;
 

@@ -9,7 +9,6 @@ using MTGPQ.Events;
 using MTGPQ.Model;
 using MTGPQ.Service;
 using MTGPQ.Service.Generic;
-using MTGPQ.Service.VISAMonitoring;
 using MTGPQ.Utilities;
 using MTGPQ.View;
 using UnityEngine;

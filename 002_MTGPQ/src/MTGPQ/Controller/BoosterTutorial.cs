@@ -4,7 +4,6 @@ using MTGPQ.Events;
 using MTGPQ.Service;
 using MTGPQ.View;
 using UnityEngine;
-using Lorrorio.DebugTools;
 
 namespace MTGPQ.Controller
 {

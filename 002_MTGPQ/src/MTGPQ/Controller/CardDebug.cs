@@ -1,3 +1,4 @@
+using MTGPQ.Data;
 using MTGPQ.Model;
 using MTGPQ.Utilities;
 using TMPro;

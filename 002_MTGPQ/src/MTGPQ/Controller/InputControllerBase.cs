@@ -1,7 +1,6 @@
 using UnityEngine;
 using MTGPQ.Model;
 using Lorrorio.Core;
-using Lorrorio.Config;
 using MTGPQ.Context;
 using MTGPQ.Events;
 

@@ -4,13 +4,10 @@ using System.Linq;
 using UnityEngine;
 
 using TMPro;
-using MTGPQ.Delegate;
 using MTGPQ.Model;
 using MTGPQ.View;
-using MTGPQ.Util;
 using MTGPQ.Service;
 using MTGPQ.Service.Generic;
-using Lorrorio.DebugTools;
 using MTGPQ.Utilities;
 
 

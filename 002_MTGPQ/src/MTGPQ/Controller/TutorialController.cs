@@ -1,9 +1,7 @@
 using Lorrorio.Core;
-using MTGPQ.CardMatching;
 using MTGPQ.Data;
 using MTGPQ.Effects;
 using MTGPQ.Model;
-using MTGPQ.Progression;
 using MTGPQ.Service;
 using MTGPQ.Utilities;
 using MTGPQ.View;
@@ -1525,7 +1523,7 @@ namespace MTGPQ.Controller
 
             ApplicationContextProxy.UserProfile.Tutorials.CompletedContextualTutorials.Add("EncounterTutorialCompleted");
             IEnumerator<IServiceRequestStatus> tutorialRequest = ProfileService.SetTutorial();
-            while (tutorialRequest.MoveNext() && tutorialRequest.Current != null && tutorialRequest.Current.State == ServiceRequestState.Pending)
+            while (tutorialRequest.MoveNext() && tutorialRequest.Current != null && tutorialRequest.Current.State == ServiceRequestStatusState.Active)
             {
                 yield return null;
             }

@@ -199,5 +199,32 @@ namespace MTGPQ.Data
       return __sb.ToString();
     }
 
+    public int GetValue(MTGPQ.Abilities.AbilityEventData abilityEventData = null)
+    {
+      if (VariableCountData != null && VariableCountData.VariableCountType != VariableCountType.None && abilityEventData != null)
+      {
+        return MTGPQ.VariableCountUtilities.Count(VariableCountData, abilityEventData);
+      }
+      return Value;
+    }
+
+    public bool Check(int value, MTGPQ.Abilities.AbilityEventData abilityEventData = null)
+    {
+      int target = GetValue(abilityEventData);
+      switch (ComparisonType)
+      {
+        case ComparisonType.GreaterEqual: return value >= target;
+        case ComparisonType.LessEqual: return value <= target;
+        case ComparisonType.Greater: return value > target;
+        case ComparisonType.Less: return value < target;
+        case ComparisonType.Equal: return value == target;
+        case ComparisonType.DifferenceGreaterEqual: return System.Math.Abs(value) >= target;
+        case ComparisonType.Range: return value >= target && value <= Max;
+        case ComparisonType.Even: return value % 2 == 0;
+        case ComparisonType.Odd: return value % 2 != 0;
+      }
+      return true;
+    }
+
   }
 }

@@ -24,6 +24,7 @@ namespace MTGPQ.Data
     private System.Collections.Generic.List<EncounterTutorialBlockInputData> _blockInputs;
     private EncounterTutorialActionType _actionOnStart;
     private EncounterTutorialActionType _actionOnComplete;
+    private bool _graveyardGem;
 
     public Isset __isset;
 
@@ -304,6 +305,19 @@ namespace MTGPQ.Data
       }
     }
 
+    public bool GraveyardGem
+    {
+      get
+      {
+        return _graveyardGem;
+      }
+      set
+      {
+        __isset.graveyardGem = true;
+        this._graveyardGem = value;
+      }
+    }
+
     [System.Serializable]
     public struct Isset
     {
@@ -328,6 +342,7 @@ namespace MTGPQ.Data
       public bool blockInputs;
       public bool actionOnStart;
       public bool actionOnComplete;
+      public bool graveyardGem;
     }
 
     public void Read (Thrift.Protocol.TProtocol iprot)
@@ -505,6 +520,13 @@ namespace MTGPQ.Data
           case 21:
             if (field.Type == Thrift.Protocol.TType.I32) {
               ActionOnComplete = (EncounterTutorialActionType)iprot.ReadI32();
+            } else { 
+              Thrift.Protocol.TProtocolUtil.Skip(iprot, field.Type);
+            }
+            break;
+          case 22:
+            if (field.Type == Thrift.Protocol.TType.Bool) {
+              GraveyardGem = iprot.ReadBool();
             } else { 
               Thrift.Protocol.TProtocolUtil.Skip(iprot, field.Type);
             }
@@ -725,6 +747,15 @@ namespace MTGPQ.Data
         oprot.WriteI32((int)ActionOnComplete);
         oprot.WriteFieldEnd();
       }
+      if (__isset.graveyardGem || forceIsSet)
+      {
+        field.Name = "graveyardGem";
+        field.Type = Thrift.Protocol.TType.Bool;
+        field.ID = 22;
+        oprot.WriteFieldBegin(field);
+        oprot.WriteBool(GraveyardGem);
+        oprot.WriteFieldEnd();
+      }
       oprot.WriteFieldStop();
       oprot.WriteStructEnd();
     }
@@ -857,6 +888,12 @@ namespace MTGPQ.Data
         __first = false;
         __sb.Append("ActionOnComplete: ");
         __sb.Append(ActionOnComplete);
+      }
+      if (__isset.graveyardGem) {
+        if(!__first) { __sb.Append(", "); }
+        __first = false;
+        __sb.Append("GraveyardGem: ");
+        __sb.Append(GraveyardGem);
       }
       __sb.Append(")");
       return __sb.ToString();

@@ -5,6 +5,8 @@ namespace MTGPQ.Data
   {
     private string _id;
     private string _name;
+    private SeriesType _series;
+    private bool _hiddenInStoryMode;
 
     public Isset __isset;
 
@@ -38,11 +40,39 @@ namespace MTGPQ.Data
       }
     }
 
+    public SeriesType Series
+    {
+      get
+      {
+        return _series;
+      }
+      set
+      {
+        __isset.series = true;
+        this._series = value;
+      }
+    }
+
+    public bool HiddenInStoryMode
+    {
+      get
+      {
+        return _hiddenInStoryMode;
+      }
+      set
+      {
+        __isset.hiddenInStoryMode = true;
+        this._hiddenInStoryMode = value;
+      }
+    }
+
     [System.Serializable]
     public struct Isset
     {
       public bool id;
       public bool name;
+      public bool series;
+      public bool hiddenInStoryMode;
     }
 
     public void Read (Thrift.Protocol.TProtocol iprot)
@@ -66,6 +96,20 @@ namespace MTGPQ.Data
           case 2:
             if (field.Type == Thrift.Protocol.TType.String) {
               Name = iprot.ReadString();
+            } else { 
+              Thrift.Protocol.TProtocolUtil.Skip(iprot, field.Type);
+            }
+            break;
+          case 3:
+            if (field.Type == Thrift.Protocol.TType.I32) {
+              Series = (SeriesType)iprot.ReadI32();
+            } else { 
+              Thrift.Protocol.TProtocolUtil.Skip(iprot, field.Type);
+            }
+            break;
+          case 4:
+            if (field.Type == Thrift.Protocol.TType.Bool) {
+              HiddenInStoryMode = iprot.ReadBool();
             } else { 
               Thrift.Protocol.TProtocolUtil.Skip(iprot, field.Type);
             }
@@ -101,6 +145,24 @@ namespace MTGPQ.Data
         oprot.WriteString(Name);
         oprot.WriteFieldEnd();
       }
+      if (__isset.series || forceIsSet)
+      {
+        field.Name = "series";
+        field.Type = Thrift.Protocol.TType.I32;
+        field.ID = 3;
+        oprot.WriteFieldBegin(field);
+        oprot.WriteI32((int)Series);
+        oprot.WriteFieldEnd();
+      }
+      if (__isset.hiddenInStoryMode || forceIsSet)
+      {
+        field.Name = "hiddenInStoryMode";
+        field.Type = Thrift.Protocol.TType.Bool;
+        field.ID = 4;
+        oprot.WriteFieldBegin(field);
+        oprot.WriteBool(HiddenInStoryMode);
+        oprot.WriteFieldEnd();
+      }
       oprot.WriteFieldStop();
       oprot.WriteStructEnd();
     }
@@ -119,6 +181,18 @@ namespace MTGPQ.Data
         __first = false;
         __sb.Append("Name: ");
         __sb.Append(Name);
+      }
+      if (__isset.series) {
+        if(!__first) { __sb.Append(", "); }
+        __first = false;
+        __sb.Append("Series: ");
+        __sb.Append(Series);
+      }
+      if (__isset.hiddenInStoryMode) {
+        if(!__first) { __sb.Append(", "); }
+        __first = false;
+        __sb.Append("HiddenInStoryMode: ");
+        __sb.Append(HiddenInStoryMode);
       }
       __sb.Append(")");
       return __sb.ToString();

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 namespace MTGPQ.Data
 {
   [System.Serializable]
@@ -16,6 +17,35 @@ namespace MTGPQ.Data
     private WidgetPromotionLayout _promoLayout;
     private string _specialTitle;
     private string _specialRemainingTime;
+    private List<DateRange> _dates;
+    private List<SegmentData> _visibleSegments;
+
+
+    public List<DateRange> Dates
+    {
+      get
+      {
+        return _dates;
+      }
+      set
+      {
+        __isset.dates = true;
+        this._dates = value;
+      }
+    }
+
+    public List<SegmentData> VisibleSegments
+    {
+      get
+      {
+        return _visibleSegments;
+      }
+      set
+      {
+        __isset.visibleSegments = true;
+        this._visibleSegments = value;
+      }
+    }
 
     public Isset __isset;
 
@@ -208,6 +238,8 @@ namespace MTGPQ.Data
       public bool promoLayout;
       public bool specialTitle;
       public bool specialRemainingTime;
+      public bool dates;
+      public bool visibleSegments;
     }
 
     public void Read (Thrift.Protocol.TProtocol iprot)
@@ -308,6 +340,40 @@ namespace MTGPQ.Data
           case 13:
             if (field.Type == Thrift.Protocol.TType.String) {
               SpecialRemainingTime = iprot.ReadString();
+            } else { 
+              Thrift.Protocol.TProtocolUtil.Skip(iprot, field.Type);
+            }
+            break;
+          case 14:
+            if (field.Type == Thrift.Protocol.TType.List) {
+              {
+                Dates = new List<DateRange>();
+                Thrift.Protocol.TList _list = iprot.ReadListBegin();
+                for( int _i = 0; _i < _list.Count; ++_i)
+                {
+                  DateRange _elem = new DateRange();
+                  _elem.Read(iprot);
+                  Dates.Add(_elem);
+                }
+                iprot.ReadListEnd();
+              }
+            } else { 
+              Thrift.Protocol.TProtocolUtil.Skip(iprot, field.Type);
+            }
+            break;
+          case 15:
+            if (field.Type == Thrift.Protocol.TType.List) {
+              {
+                VisibleSegments = new List<SegmentData>();
+                Thrift.Protocol.TList _list = iprot.ReadListBegin();
+                for( int _i = 0; _i < _list.Count; ++_i)
+                {
+                  SegmentData _elem = new SegmentData();
+                  _elem.Read(iprot);
+                  VisibleSegments.Add(_elem);
+                }
+                iprot.ReadListEnd();
+              }
             } else { 
               Thrift.Protocol.TProtocolUtil.Skip(iprot, field.Type);
             }
@@ -442,6 +508,36 @@ namespace MTGPQ.Data
         oprot.WriteString(SpecialRemainingTime);
         oprot.WriteFieldEnd();
       }
+      if (Dates != null && __isset.dates || forceIsSet) {
+        field.Name = "dates";
+        field.Type = Thrift.Protocol.TType.List;
+        field.ID = 14;
+        oprot.WriteFieldBegin(field);
+        {
+          oprot.WriteListBegin(new Thrift.Protocol.TList(Thrift.Protocol.TType.Struct, Dates.Count));
+          foreach (DateRange _iter in Dates)
+          {
+            _iter.Write(oprot);
+          }
+          oprot.WriteListEnd();
+        }
+        oprot.WriteFieldEnd();
+      }
+      if (VisibleSegments != null && __isset.visibleSegments || forceIsSet) {
+        field.Name = "visibleSegments";
+        field.Type = Thrift.Protocol.TType.List;
+        field.ID = 15;
+        oprot.WriteFieldBegin(field);
+        {
+          oprot.WriteListBegin(new Thrift.Protocol.TList(Thrift.Protocol.TType.Struct, VisibleSegments.Count));
+          foreach (SegmentData _iter in VisibleSegments)
+          {
+            _iter.Write(oprot);
+          }
+          oprot.WriteListEnd();
+        }
+        oprot.WriteFieldEnd();
+      }
       oprot.WriteFieldStop();
       oprot.WriteStructEnd();
     }
@@ -526,6 +622,18 @@ namespace MTGPQ.Data
         __first = false;
         __sb.Append("SpecialRemainingTime: ");
         __sb.Append(SpecialRemainingTime);
+      }
+      if (Dates != null && __isset.dates) {
+        if(!__first) { __sb.Append(", "); }
+        __first = false;
+        __sb.Append("Dates: ");
+        __sb.Append(Dates);
+      }
+      if (VisibleSegments != null && __isset.visibleSegments) {
+        if(!__first) { __sb.Append(", "); }
+        __first = false;
+        __sb.Append("VisibleSegments: ");
+        __sb.Append(VisibleSegments);
       }
       __sb.Append(")");
       return __sb.ToString();

@@ -80,6 +80,19 @@ namespace MTGPQ.Data
       }
     }
 
+    // What a duplicate card salvages into: the base value of its set's format times its rarity's, rounded
+    public int GetValueForCard(MTGPQ.Model.CollectionCard card)
+    {
+      double format;
+      double rarity;
+      if (card.CardSet == null || Format == null || Rarity == null
+        || !Format.TryGetValue(card.CardSet.Format, out format) || !Rarity.TryGetValue(card.Data.Rarity, out rarity))
+      {
+        return 0;
+      }
+      return (int)System.Math.Round(format * rarity);
+    }
+
     [System.Serializable]
     public struct Isset
     {

@@ -7,7 +7,6 @@ using MTGPQ.Controller;
 using MTGPQ.Data;
 using MTGPQ.Model;
 using MTGPQ.View;
-using PathfindingPersistent;
 using PathologicalGames;
 using System;
 using System.Collections;
@@ -15,7 +14,6 @@ using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
-using Lorrorio.Core.Trackers;
 
 namespace MTGPQ.Effects
 {
@@ -239,7 +237,7 @@ namespace MTGPQ.Effects
             return pEffect;
         }
 
-        public T GetOrAddEffect<T>(PlayerController sourceController, Card sourceCard, object sourceAction, DurationType duration, int iNumTurnsDuration, bool staticTrigger) where T : Component, IEffect
+        public T GetOrAddEffect<T>(PlayerController sourceController, Card sourceCard, object sourceAction, DurationType duration, int iNumTurnsDuration = 0, bool staticTrigger = false) where T : Component, IEffect
         {
             return GetOrAddEffect(typeof(T), sourceController, sourceCard, sourceAction, duration, iNumTurnsDuration, staticTrigger) as T;
         }

@@ -4,13 +4,8 @@ using UnityEngine.Events;
 using Lorrorio.Core;
 using MTGPQ;
 using MTGPQ.Controller;
-using MTGPQ.Cost;
-using MTGPQ.Cost.SelectionStrategy; 
 using MTGPQ.Data;
-using MTGPQ.Data.Prompt;
 using MTGPQ.Effects;
-using MTGPQ.Interaction;
-using MTGPQ.Messaging;
 using MTGPQ.Model;
 using MTGPQ.Service;
 

@@ -2,12 +2,8 @@ using UnityEngine;
 using Lorrorio.Core;
 using MTGPQ;
 using MTGPQ.Controller;
-using MTGPQ.Cost;
 using MTGPQ.Data;
-using MTGPQ.Data.Prompt;
 using MTGPQ.Effects;
-using MTGPQ.Interaction;
-using MTGPQ.Messaging;
 using MTGPQ.Model;
 using MTGPQ.Service;
 

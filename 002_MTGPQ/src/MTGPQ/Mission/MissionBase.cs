@@ -121,7 +121,7 @@ namespace MTGPQ.Mission
 				}
 			}
 
-			if(pObjectiveCondition.BasePower != null && pObjectiveCondition.BasePower.ComparisonType != BooleanComparisonOperator.None)
+			if(pObjectiveCondition.BasePower != null && pObjectiveCondition.BasePower.ComparisonType != ComparisonType.None)
 			{
 				if(pCard == null || !pCard.IsCreature)
 				{
@@ -134,7 +134,7 @@ namespace MTGPQ.Mission
 				}
 			}
 
-			if(pObjectiveCondition.BaseToughness != null && pObjectiveCondition.BaseToughness.ComparisonType != BooleanComparisonOperator.None)
+			if(pObjectiveCondition.BaseToughness != null && pObjectiveCondition.BaseToughness.ComparisonType != ComparisonType.None)
 			{
 				if(pCard == null || !pCard.IsCreature)
 				{
@@ -147,7 +147,7 @@ namespace MTGPQ.Mission
 				}
 			}
 
-			if(pObjectiveCondition.BaseShield != null && pObjectiveCondition.BaseShield.ComparisonType != BooleanComparisonOperator.None)
+			if(pObjectiveCondition.BaseShield != null && pObjectiveCondition.BaseShield.ComparisonType != ComparisonType.None)
 			{
 				if(pCard == null || !pCard.IsSupport)
 				{
@@ -160,7 +160,7 @@ namespace MTGPQ.Mission
 				}
 			}
 
-			if(pObjectiveCondition.ConvertedCost != null && pObjectiveCondition.ConvertedCost.ComparisonType != BooleanComparisonOperator.None)
+			if(pObjectiveCondition.ConvertedCost != null && pObjectiveCondition.ConvertedCost.ComparisonType != ComparisonType.None)
 			{
 				if(pCard == null || pCard.IsToken)
 				{

@@ -4,7 +4,6 @@ using System.Reflection;
 using MTGPQ.Controller;
 using MTGPQ.Data;
 using MTGPQ.Effects;
-using MTGPQ.Effects.ProcedureStates;
 using MTGPQ.Model;
 using UnityEngine;
 using Type = System.Type;

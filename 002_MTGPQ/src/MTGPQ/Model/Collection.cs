@@ -17,6 +17,7 @@ namespace MTGPQ.Model
 		private readonly List<Planeswalker> _planeswalkers = new List<Planeswalker>();
 		private readonly List<Deck> _decks = new List<Deck>();
 		private readonly List<string> _editGuildTokenIds = new List<string>();
+		private readonly List<CardSet> _cardSets = new List<CardSet>();
 
 		public void Rebuild(CollectionInfo info)
 		{
@@ -29,6 +30,57 @@ namespace MTGPQ.Model
 			CollectionCard card;
 			_cards.TryGetValue(staticId, out card);
 			return card;
+		}
+
+		public List<CollectionCard> AllCards
+		{
+			get
+			{
+				return new List<CollectionCard>(_cards.Values);
+			}
+		}
+
+		// The player's planeswalkers; with bIncludeLocked also those of the static data the player doesn't own, locked.
+		// The collection holds no hidden nor event planeswalker: those two flags add none. bOwnedOnly keeps the owned ones
+		public List<Planeswalker> GetPlaneswalkers(bool bIncludeLocked, bool bIncludeHidden, bool bIncludeEvent, bool bOwnedOnly)
+		{
+			List<Planeswalker> planeswalkers = new List<Planeswalker>(_planeswalkers);
+			if (bIncludeLocked && !bOwnedOnly)
+			{
+				foreach (Entity entity in ApplicationContextProxy.StaticDatabaseLocator.Get<IPlaneswalkerDatabase>().GetPlayablePlaneswalkers())
+				{
+					if (!_planeswalkers.Exists(p => p.StaticId == entity.Id))
+					{
+						planeswalkers.Add(new Planeswalker(entity, null, true));
+					}
+				}
+			}
+			return planeswalkers;
+		}
+
+		// Groups the cards into the card sets of the static data: each card learns its set
+		public void UpdateCardsCardSet()
+		{
+			_cardSets.Clear();
+			foreach (CardSetData data in ApplicationContextProxy.StaticDatabaseLocator.Get<ICardSetDatabase>().GetAllCardSets())
+			{
+				_cardSets.Add(new CardSet(data, this));
+			}
+		}
+
+		public List<ClaimableRewardInfo> GetClaimableRewards()
+		{
+			return _info.ClaimableRewards;
+		}
+
+		public ClaimableRewardInfo GetClaimableRewardByProductId(string productId)
+		{
+			return _info.ClaimableRewards.Find(r => r.StaticId == productId);
+		}
+
+		public void RemoveClaimableReward(ClaimableRewardInfo info)
+		{
+			_info.ClaimableRewards.Remove(info);
 		}
 
 		public Planeswalker GetPlaneswalker(string id)

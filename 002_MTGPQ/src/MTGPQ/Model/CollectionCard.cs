@@ -9,6 +9,7 @@ namespace MTGPQ.Model
 	{
 		private Entity _entity;
 		private CardInfo _info;
+		private CardSet _cardSet;
 
 		public CollectionCard(Entity entity)
 		{
@@ -35,6 +36,43 @@ namespace MTGPQ.Model
 			{
 				return _info != null;
 			}
+		}
+
+		public Entity Entity
+		{
+			get
+			{
+				return _entity;
+			}
+		}
+
+		public CardData Data
+		{
+			get
+			{
+				return _entity.GetComponent<CardData>();
+			}
+		}
+
+		public int Quantity
+		{
+			get
+			{
+				return _info != null ? _info.Quantity : 0;
+			}
+		}
+
+		public CardSet CardSet
+		{
+			get
+			{
+				return _cardSet;
+			}
+		}
+
+		public void SetCardSet(CardSet cardSet)
+		{
+			_cardSet = cardSet;
 		}
 	}
 }

@@ -30,6 +30,42 @@ namespace MTGPQ.Model
 			}
 		}
 
+		public bool IsThemeDeck
+		{
+			get
+			{
+				return _info.IsThemeDeck;
+			}
+		}
+
+		// An item of the player's inventory: it has its inventory id
+		public bool Owned
+		{
+			get
+			{
+				return !string.IsNullOrEmpty(_info.Id);
+			}
+		}
+
+		// A copy of the deck's inventory item, its card lists copied: a snapshot the deck's changes don't touch
+		public DeckInfo GetInfoClone()
+		{
+			return new DeckInfo
+			{
+				Id = _info.Id,
+				StaticId = _info.StaticId,
+				Name = _info.Name,
+				PlaneswalkerId = _info.PlaneswalkerId,
+				Cards = _info.Cards != null ? new List<string>(_info.Cards) : null,
+				Wishlist = _info.Wishlist != null ? new List<string>(_info.Wishlist) : null,
+				IsThemeDeck = _info.IsThemeDeck,
+				IsEventDeck = _info.IsEventDeck,
+				Completed = _info.Completed,
+				RewardClaimed = _info.RewardClaimed,
+				SourceDeckId = _info.SourceDeckId,
+			};
+		}
+
 		public void Clear()
 		{
 			if (_info.Cards != null)

@@ -1,7 +1,6 @@
 using MTGPQ.Abilities;
 using MTGPQ.Actions;
 using MTGPQ.Conditions;
-using MTGPQ.Controllers;
 using MTGPQ.Data;
 using MTGPQ.Effects;
 using MTGPQ.Service;

@@ -1,4 +1,3 @@
-using P31.Localization;
 using MTGPQ.Data;
 
 namespace MTGPQ.Model

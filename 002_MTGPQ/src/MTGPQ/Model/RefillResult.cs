@@ -1,4 +1,3 @@
-using MTGPQ.Server.Data;
 using System.Collections.Generic;
 
 namespace MTGPQ.Model

@@ -1,19 +1,12 @@
 using Lorrorio.Core;
-using Lorrorio.Events;
 
-using MTGPQ.Animations;
-using MTGPQ.Command;
-using MTGPQ.Core;
-using MTGPQ.CoreModel;
 using MTGPQ.Data;
 using MTGPQ.Effects;
 using MTGPQ.Events;
 using MTGPQ.Selectors;
-using MTGPQ.Shared;
 
 using System;
 using System.Linq;
-using MTGPQ.Server.Data;
 using UnityEngine;
   
 

@@ -19,6 +19,7 @@ namespace MTGPQ.Model
 		private const string kValidInfoKey = "UserProfile.ValidInfo";
 		private const string kGuestAutoLoginKey = "UserProfile.GuestAutoLogin";
 		private const string kFacebookAutoLoginKey = "UserProfile.FacebookAutoLogin";
+		private const string kRatedVersionKey = "UserProfile.RatedVersion";
 
 		private string _profileId = string.Empty;
 		private string _token = string.Empty;
@@ -31,6 +32,9 @@ namespace MTGPQ.Model
 		private List<Message> _messages;
 		private List<SpecialOfferData> _specialOffers;
 		private string _playerSegmentTagsString;
+		private PlayerVipInfo _vipInfo;
+		private Vip _vip;
+		private Progression _progression;
 
 		public event Action OnInfoUpdated;
 
@@ -116,6 +120,51 @@ namespace MTGPQ.Model
 			}
 		}
 
+		public CurrencyInfo Currency
+		{
+			get
+			{
+				return _info.Currency;
+			}
+		}
+
+		// The player's VIP plans, built on the first look from what the server sent last
+		public Vip Vip
+		{
+			get
+			{
+				if (_vip == null)
+				{
+					_vip = new Vip(_vipInfo);
+				}
+				return _vip;
+			}
+		}
+
+		// The player's story mode progression, built on the first look from what the server sent last
+		public Progression Progression
+		{
+			get
+			{
+				if (_progression == null)
+				{
+					_progression = new Progression(_info.Progression ?? new ProgressionInfo());
+				}
+				return _progression;
+			}
+		}
+
+		public PlayerRestrictionData GetRestrictionData()
+		{
+			return _info != null ? _info.Restrictions : null;
+		}
+
+		// The rate-me prompt follows a good moment of the game, unless the player rated this version already
+		public bool ShouldShowRateMe(bool bGoodMoment)
+		{
+			return bGoodMoment && PlayerPrefs.GetString(kRatedVersionKey, string.Empty) != Lorrorio.Unity.BuildTools.BuildInfo.AppVersionId;
+		}
+
 		/// <summary>
 		/// Reads the login kept on the device; a device that kept none logs in as a guest
 		/// </summary>
@@ -172,6 +221,8 @@ namespace MTGPQ.Model
 			UserProfileInfo info = new UserProfileInfo();
 			NetworkSerializationUtilities.DeserializeProperties(serverProfile.Properties, info);
 			_info = info;
+			_vipInfo = serverProfile.Vip;
+			_vip = null;
 			ResetPlayerSegmentTagsStringCached();
 			if (OnInfoUpdated != null)
 			{
@@ -222,6 +273,7 @@ namespace MTGPQ.Model
 			_collection.Rebuild(_collectionInfo);
 			if (!bInventoryOnly)
 			{
+				_progression = null;
 				CalculatePotionsRegenerated();
 			}
 		}

@@ -1,6 +1,9 @@
 // Plain stand-in of the game's Mixpanel analytics manager: the Mixpanel SDK is not here, so its tracking calls do nothing.
 using System;
+using System.Collections.Generic;
 using Lorrorio.Core;
+using MTGPQ.Data;
+using MTGPQ.Model;
 
 namespace MTGPQ.Service
 {
@@ -10,6 +13,57 @@ namespace MTGPQ.Service
     public class MixpanelManager : SingletonBehaviour<MixpanelManager>
     {
         public static readonly DateTime LAUNCH_DATE = new DateTime(2015, 12, 3, 0, 0, 0, DateTimeKind.Utc);
+
+        public enum StoreMethod
+        {
+            OutOfCoins,
+        }
+
+        public StoreMethod OpenStoreMethod { get; set; }
+
+        public void TrackOpenBooster(Product product, List<Card> cards, List<BoosterCard> boosterCards)
+        {
+        }
+
+        public void TrackTutorialSubStep(string sTutorial, string sStep)
+        {
+        }
+
+        public void TrackPurchaseState(string sTransactionId, string sReceipt1, string sReceipt2, Product product, string sState, string sError = null)
+        {
+        }
+
+        public void TrackPrePurchase(string sTransactionId, Product product)
+        {
+        }
+
+        public void TrackPurchaseIAPAppleTransaction(Product product, string sSku, string sReceipt, string sTransactionId)
+        {
+        }
+
+        public void TrackPurchaseIAPGoogleTransaction(Product product, string sSku, string sOriginalJson, string sSignature)
+        {
+        }
+
+        public void TrackPurchaseIAPEditorTransaction(Product product, string sSku, string sReceipt, string sTransactionId)
+        {
+        }
+
+        public void TrackPurchaseIAP(string sSku, int iHardReward, bool bSuccess, double fRevenue)
+        {
+        }
+
+        public void TrackPurchaseCustomPack(string sSku, bool bSuccess, int iSoftReward, int iHardReward, int iEliteReward, double fRevenue)
+        {
+        }
+
+        public void TrackPurchaseCurrencyTransaction(Product product, CurrencyType eCurrency, int iAmount)
+        {
+        }
+
+        public void TrackPurchaseProduct(string sTracker, int iSoft, int iHard, int iElite, int iBasic, string sType, bool bSale)
+        {
+        }
 
         public void TrackRequest(string sMethodType, string sRoute, double fAverageSeconds, double fMinSeconds, double fMaxSeconds, int iCount)
         {

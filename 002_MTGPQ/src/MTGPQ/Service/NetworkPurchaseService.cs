@@ -15,7 +15,6 @@ using MTGPQ.Model;
 using MTGPQ.Data;
 using MTGPQ.Utilities;
 using MTGPQ.Service.Generic;
-using MTGPQ.Service.ServiceGetData;
 
 namespace MTGPQ.Service
 {

@@ -1,6 +1,14 @@
+using System.Collections;
 using System.Collections.Generic;
 using System.Globalization;
+using UnityEngine;
+using Lorrorio.IAP;
+using Lorrorio.Core;
 using MTGPQ.Data;
+using MTGPQ.Service;
+using MTGPQ.Controller;
+using MTGPQ.Effects;
+using MTGPQ.Model;
 
 namespace MTGPQ.Utilities
 {
@@ -22,6 +30,17 @@ namespace MTGPQ.Utilities
                 return fDefault;
             }
             return fValue;
+        }
+
+        public static int GetConfigurationValueInt(string sKey, int iDefault = 0)
+        {
+            int iValue;
+            string sValue = GetConfigurationValue(sKey);
+            if (sValue == null || !int.TryParse(sValue, NumberStyles.Integer, CultureInfo.InvariantCulture, out iValue))
+            {
+                return iDefault;
+            }
+            return iValue;
         }
 
         public static bool GetConfigurationValueBool(string sKey, bool bDefault = false)
@@ -52,6 +71,304 @@ namespace MTGPQ.Utilities
             sValue = pDatabase.GetConfigurationValue(sKey);
             m_dConfigurationValues.Add(sKey, sValue);
             return sValue;
+        }
+
+        /// <summary>
+        /// The effect controllers of the players, creatures, supports and cards of the collections, in their order, each once
+        /// </summary>
+        public static List<EffectController> GetEffectControllers(params IEnumerable[] lList)
+        {
+            List<EffectController> lEffectControllers = new List<EffectController>();
+            foreach (IEnumerable pCollection in lList)
+            {
+                foreach (object pItem in pCollection)
+                {
+                    Component pComponent = pItem as Component;
+                    EffectController pEffectController = pComponent != null ? pComponent.GetComponent<EffectController>() : null;
+                    if (pEffectController != null && !lEffectControllers.Contains(pEffectController))
+                    {
+                        lEffectControllers.Add(pEffectController);
+                    }
+                }
+            }
+            return lEffectControllers;
+        }
+
+        /// <summary>
+        /// Adds the effect controllers of the cards a split card's side comes from
+        /// </summary>
+        public static void AddSplitCardEffectControllers(List<Card> lCards, List<EffectController> lEffectControllers)
+        {
+            foreach (Card pCard in lCards)
+            {
+                SplitCard pSplitCard = pCard.GetSplitCard();
+                if (pSplitCard != null && pSplitCard.SourceCard != null && pSplitCard.SourceCard != pCard)
+                {
+                    EffectController pEffectController = pSplitCard.SourceCard.GetEffectController();
+                    if (pEffectController != null && !lEffectControllers.Contains(pEffectController))
+                    {
+                        lEffectControllers.Add(pEffectController);
+                    }
+                }
+            }
+        }
+
+        /// <summary>
+        /// The line indexes a description pattern names, e.g. "0,2" or "1-3"
+        /// </summary>
+        public static List<int> DescriptionIndexPatternToIntList(string sPattern)
+        {
+            List<int> lIndexes = new List<int>();
+            foreach (string sPart in sPattern.Split(','))
+            {
+                string[] vRange = sPart.Split('-');
+                int iFrom, iTo;
+                if (int.TryParse(vRange[0].Trim(), out iFrom))
+                {
+                    iTo = vRange.Length > 1 && int.TryParse(vRange[1].Trim(), out iTo) ? iTo : iFrom;
+                    for (int i = iFrom; i <= iTo; i++)
+                    {
+                        lIndexes.Add(i);
+                    }
+                }
+            }
+            return lIndexes;
+        }
+
+        public static bool IsEvenFilterMatch(int iValue, EvenFilterType eEvenFilterType)
+        {
+            switch (eEvenFilterType)
+            {
+                case EvenFilterType.Even: return iValue % 2 == 0;
+                case EvenFilterType.Odd: return iValue % 2 != 0;
+            }
+            return true;
+        }
+
+        /// <summary>
+        /// The evergreens an objective's list stands for: Protection stands for each protection from a colour
+        /// </summary>
+        public static List<EvergreenType> GetTargetEvergreen(List<EvergreenType> lEvergreenTypes)
+        {
+            List<EvergreenType> lTargets = new List<EvergreenType>(lEvergreenTypes);
+            if (lTargets.Contains(EvergreenType.Protection))
+            {
+                lTargets.AddRange(new[] { EvergreenType.ProtectionFromWhite, EvergreenType.ProtectionFromBlue, EvergreenType.ProtectionFromBlack,
+                    EvergreenType.ProtectionFromRed, EvergreenType.ProtectionFromGreen, EvergreenType.ProtectionFromColorless });
+            }
+            return lTargets;
+        }
+
+        /// <summary>
+        /// The player preference that marks an encounter's tutorial as done, when the encounter doesn't repeat it
+        /// </summary>
+        public static string GetEncounterTutorialRepeatKey(Encounter pEncounter)
+        {
+            return "EncounterTutorialCleared_" + pEncounter.Id;
+        }
+
+        // A new card of the player built from the card's data file (debug casts and draws, replays of them)
+        public static Card CreateCardFromFile(string sCardId, PlayerController pPlayerController)
+        {
+            Card pCard = CardSerializer.CreateCardFromFile(sCardId);
+            if (pCard != null)
+            {
+                pCard.Controller = pPlayerController;
+                pCard.Owner = pPlayerController;
+                pCard.OriginalOwner = pPlayerController;
+            }
+            return pCard;
+        }
+
+        // A new card of the player with the same static data, a copy or a token when asked
+        public static Card CloneCard(string sStaticId, PlayerController pPlayerController, bool bIsCopy, bool bIsToken)
+        {
+            Card pCard = CardFactory.CreateCard(sStaticId, pPlayerController);
+            if (pCard != null)
+            {
+                pCard.IsCopy = bIsCopy;
+                if (bIsToken)
+                {
+                    pCard.GetEffectController().GetOrAddEffect<Token>(pPlayerController, pCard, pCard, DurationType.Permanent, 0, false);
+                }
+            }
+            return pCard;
+        }
+
+        // Mana of a colour for a card's cost; colorless mana pays the coloured parts of the cost first, then the generic part
+        public static void AddManaToCard(Card pCard, ManaColor eColor, int iAmount)
+        {
+            Mana pMana = pCard.Mana;
+            if (eColor != ManaColor.Colorless)
+            {
+                pMana.AddMana(eColor, iAmount);
+                return;
+            }
+            foreach (ManaColor eCostColor in Mana.BasicColors)
+            {
+                int iMissing = Mana.GetManaAmount(pMana.Cost, eCostColor) - Mana.GetManaAmount(pMana.Accumulated, eCostColor);
+                if (iMissing > 0)
+                {
+                    iAmount -= pMana.AddMana(eCostColor, Mathf.Min(iMissing, iAmount));
+                }
+            }
+            pMana.AddMana(ManaColor.Colorless, iAmount);
+        }
+
+        // The reinforcements a card holds, over all its Reinforced effects
+        public static int GetNumberOfReinforcements(Card pCard)
+        {
+            int iCount = 0;
+            Reinforced[] vReinforced = pCard.GetComponents<Reinforced>();
+            for (int i = 0; i < vReinforced.Length; i++)
+            {
+                iCount += vReinforced[i].ReinforceCount;
+            }
+            return iCount;
+        }
+
+        // The player owns every card the product's no-duplicate boosters can give
+        public static bool ContainsAllCards(Product pProduct)
+        {
+            Collection pCollection = ApplicationContextProxy.UserProfile.Collection;
+            foreach (BoosterProduct pBooster in pProduct.GetBoosterProducts())
+            {
+                if (!pBooster.HasNoDuplicatedCard())
+                {
+                    continue;
+                }
+                foreach (string sCardId in pBooster.GetProbableCards())
+                {
+                    CollectionCard pCard = pCollection.GetCardByStaticId(sCardId);
+                    if (pCard == null || !pCard.Owned)
+                    {
+                        return false;
+                    }
+                }
+            }
+            return true;
+        }
+
+        // The vault (booster store) loads its products again
+        public static void RefreshVaultItems()
+        {
+            BoosterController pBoosterController = Object.FindObjectOfType<BoosterController>();
+            if (pBoosterController != null)
+            {
+                pBoosterController.OnBoosterRefreshEvent();
+            }
+        }
+
+        // A booster is being bought or opened in the vault
+        public static bool IsBoosterOpening()
+        {
+            BoosterController pBoosterController = Object.FindObjectOfType<BoosterController>();
+            return pBoosterController != null && (pBoosterController.IsOpeningBox || pBoosterController.IsPurchasingProduct);
+        }
+
+        // Asks the app store for the purchases the player made, and has the server validate each again
+        public static void ManualRestorePurchases()
+        {
+            IPurchaseService pService = PurchaseService.Instance;
+            if (pService == null)
+            {
+                Debug.Log("[GameUtility] No app store on this platform: no purchase to restore");
+                return;
+            }
+            pService.RestorePurchases(
+                eStatus => Debug.Log("[GameUtility] Restore purchases: " + eStatus),
+                lPurchases =>
+                {
+                    foreach (PurchaseInfo pInfo in lPurchases)
+                    {
+                        CoroutineHelper.Instance.StartCoroutine(RestorePurchase(pInfo));
+                    }
+                });
+        }
+
+        private static IEnumerator RestorePurchase(PurchaseInfo pInfo)
+        {
+            IEnumerator<MTGPQ.Service.Generic.ServiceRequestStatus<Product>> pGetProduct = NetworkPurchaseService.GetProductBySku(pInfo.Sku);
+            while (pGetProduct.MoveNext())
+            {
+                yield return null;
+            }
+            IEnumerator<IServiceRequestStatus> pValidate = NetworkPurchaseService.ValidatePurchase(pGetProduct.Current.Payload, pInfo, true);
+            while (pValidate.MoveNext())
+            {
+                yield return null;
+            }
+        }
+
+        public static bool IsCurrencyReward(RewardType eType)
+        {
+            return eType == RewardType.CurrencySoft || eType == RewardType.CurrencyHard || eType == RewardType.CurrencyElite
+                || eType == RewardType.CurrencyBasic || eType == RewardType.CurrencyPremium;
+        }
+
+        // The rewards of a rewards entity of the static data
+        public static RewardsData GetEntityRewardsData(string sRewardId)
+        {
+            Entity pEntity = ApplicationContextProxy.StaticDatabaseLocator.Get<IRewardsDatabase>().GetReward(sRewardId);
+            return pEntity != null ? pEntity.GetComponent<RewardsData>() : null;
+        }
+        // Opens the subscription plans' landing page
+        public static void DisplaySubscriptionPlan()
+        {
+            ApplicationContextProxy.MainMenuEventDispatcher.TriggerEvent(MTGPQ.Events.MainMenuEvents.DisplaySubscriptionPlanInfo);
+        }
+
+        // Buys the product through the product transactions; once bought, the subscription plans and the vault load again
+        public static IEnumerator RefreshAfterTransaction(Product pProduct)
+        {
+            ProductTransactionRepo pRepo = ApplicationContextProxy.ProductTransactionRepo;
+            string sTransactionId = pRepo.CreateProductTransaction(pProduct, 1, string.Empty);
+            while (!pRepo.IsProductTransactionCompleted(sTransactionId))
+            {
+                yield return null;
+            }
+            if (pRepo.IsProductTransactionSuccessful(sTransactionId))
+            {
+                SubscriptionPlansController pPlans = Object.FindObjectOfType<SubscriptionPlansController>();
+                if (pPlans != null)
+                {
+                    pPlans.OnFinishedPromotionPurchaseFlow();
+                }
+                RefreshVaultItems();
+            }
+        }
+
+        // The time left, its two largest units: days and hours, hours and minutes, or minutes and seconds (minutes only when short)
+        public static string GetTimeLeftString(System.TimeSpan pTimeLeft, bool bShort = true)
+        {
+            if (pTimeLeft < System.TimeSpan.Zero)
+            {
+                pTimeLeft = System.TimeSpan.Zero;
+            }
+            if (pTimeLeft.Days > 0)
+            {
+                return string.Format("{0}d {1}h", pTimeLeft.Days, pTimeLeft.Hours);
+            }
+            if (pTimeLeft.Hours > 0)
+            {
+                return string.Format("{0}h {1}m", pTimeLeft.Hours, pTimeLeft.Minutes);
+            }
+            return bShort ? string.Format("{0}m", pTimeLeft.Minutes) : string.Format("{0}m {1}s", pTimeLeft.Minutes, pTimeLeft.Seconds);
+        }
+
+        // The name a reward shows: the product it grants, or its type's localized name
+        public static string GetRewardTypeName(RewardType eType, string sProductId)
+        {
+            if (!string.IsNullOrEmpty(sProductId))
+            {
+                Entity pProduct = ApplicationContextProxy.StaticDatabaseLocator.Get<IProductDatabase>().GetProduct(sProductId);
+                if (pProduct != null)
+                {
+                    ProductStoreData pStore = pProduct.GetComponent<ProductStoreData>();
+                    return pStore != null ? Lorrorio.Localization.Localization.GetString(pStore.NameLocKey) : pProduct.Name;
+                }
+            }
+            return Lorrorio.Localization.Localization.GetString("RewardType_" + eType);
         }
     }
 }

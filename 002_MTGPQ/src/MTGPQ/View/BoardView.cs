@@ -2,7 +2,6 @@ using Lorrorio.Tween;
 using MTGPQ.Controller;
 using MTGPQ.Data;
 using MTGPQ.Events;
-using MTGPQ.Extensions;
 using MTGPQ.Model;
 using MTGPQ.Utilities;
 using Torvavo.Drawing;
@@ -10,7 +9,6 @@ using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 using Lorrorio.Core;
-using ModestTree;
 
 namespace MTGPQ.View
 {

@@ -1,7 +1,6 @@
 using MTGPQ.Data;
 using MTGPQ.Model;
 using MTGPQ.Utilities;
-using Solmevio.UGUI.Animators;
 using UnityEngine;
 using UnityEngine.UI;
 using Lorrorio.Tween;

@@ -3,7 +3,6 @@ using Solmevio.Trigger;
 using UnityEngine.UI;
 using MTGPQ.Utilities;
 using MTGPQ.Context;
-using MTGPQ.Services;
 using MTGPQ.Model;
 
 namespace MTGPQ.View

@@ -8,6 +8,7 @@ using Lorrorio.Tween;
 using Solmevio.Utils;
 using TMPro;
 using UnityEngine;
+using MTGPQ.Events;
 using UnityEngine.UI;
 
 using MTGPQ.Data;

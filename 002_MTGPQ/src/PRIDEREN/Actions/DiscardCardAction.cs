@@ -24,7 +24,7 @@ namespace MTGPQ.Actions
 
             if (actionData.VariableCountData != null && actionData.VariableCountData.VariableCountType != VariableCountType.None)
                 count = VariableCountUtilities.Count(actionData.VariableCountData, abilityEventData);
-            else if (actionData.VariableCount != VariableCountType.None)
+            else if (actionData.VariableCount != ActionVariableCount.None)
                 count = VariableCountUtilities.Count(actionData.VariableCount, abilityEventData.SourceController, abilityEventData.SourceCard, actionData.VariableCountMultiplier, actionData.MultiplierType, actionData.ClampVariableData, abilityEventData.MatchResult, abilityEventData.ValidMatches);
             else
                 count = Mathf.Max(1, actionData.Count);

@@ -26,7 +26,7 @@ namespace MTGPQ.Actions
                 pActionData.VariableCountData.VariableCountType != VariableCountType.None)
             {
                 iCount = VariableCountUtilities.Count(pActionData.VariableCountData, pAbilityEventData);
-            } else if (pActionData.VariableCount != VariableCountType.None)
+            } else if (pActionData.VariableCount != ActionVariableCount.None)
             {
                 iCount = VariableCountUtilities.Count(pActionData.VariableCount,
                         pAbilityEventData.SourceController,

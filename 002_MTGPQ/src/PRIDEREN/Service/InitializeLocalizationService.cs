@@ -10,9 +10,7 @@ using Lorrorio.Unity.AssetBundleManager.Promises;
 using Lorrorio.Localization;
 using UnityEngine;
 using TMPro;
-using Solmevio.Localization;
 using Solmevio.Utils;
-using Opencoding.CommandHandlerSystem;
 using Opencoding.Console;
 
 namespace MTGPQ.Service

@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using MTGPQ.Service;
 using UnityEngine;
+using Lorrorio.Unity.AssetBundleManager.Promises;
 
 namespace Lorrorio.Unity.AssetBundleManager
 {
@@ -13,6 +14,16 @@ namespace Lorrorio.Unity.AssetBundleManager
         {
             IsInitialized = true;
             yield return ServiceRequestStatus.Success;
+        }
+
+        /// <summary>
+        /// No bundle holds the asset: the promise fails at once and the caller falls back to its local copy
+        /// </summary>
+        public GenericPromise<T> LoadAsset<T>(string sBundleName, string sAssetName) where T : Object
+        {
+            GenericPromise<T> promise = new GenericPromise<T>();
+            promise.FailPromise("No asset bundle " + sBundleName);
+            return promise;
         }
 
         public void Reset()

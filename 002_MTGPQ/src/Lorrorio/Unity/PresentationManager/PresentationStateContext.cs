@@ -21,6 +21,10 @@ namespace Lorrorio.Unity.PresentationManager
 			Field = field;
 		}
 
+		public PresentationStateContextFieldAttribute(int field) : this((ContextFields)field)
+		{
+		}
+
 		public ContextFields Field { get; private set; }
 	}
 
@@ -38,7 +42,12 @@ namespace Lorrorio.Unity.PresentationManager
 					PresentationStateContextFieldAttribute attribute = field.GetCustomAttribute<PresentationStateContextFieldAttribute>();
 					if (attribute != null)
 					{
-						field.SetValue(this, attribute.Field == ContextFields.Game ? (object)transform.root.gameObject : this);
+						// The ids other versions give as numbers don't tell the two apart: the field's type does
+						object value = field.FieldType == typeof(GameObject) ? transform.root.gameObject : field.FieldType.IsInstanceOfType(this) ? this : null;
+						if (value != null)
+						{
+							field.SetValue(this, value);
+						}
 					}
 				}
 			}

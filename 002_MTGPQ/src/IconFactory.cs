@@ -1,0 +1,12 @@
+// Plain stand-in of the game's icon factory: its icons and colors were assets of the scenes, not written here.
+using Lorrorio.Core;
+using MTGPQ.Data;
+using UnityEngine;
+
+public class IconFactory : SingletonBehaviour<IconFactory>
+{
+	public Color GetBoosterColor(ProductVaultType vaultType)
+	{
+		return Color.white;
+	}
+}

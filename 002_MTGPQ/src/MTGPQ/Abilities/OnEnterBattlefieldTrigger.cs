@@ -1,0 +1,48 @@
+using System.Text;
+using MTGPQ.Data;
+using MTGPQ.Model;
+
+namespace MTGPQ.Abilities
+{
+	[TriggerResolver(TriggerType.OnEnterBattlefield)]
+	public class OnEnterBattlefieldTrigger : TriggerBase
+	{
+		protected override bool CheckThis(AbilityEventData abilityEventData, AbilityData abilityData)
+		{
+			return true;
+		}
+
+		protected override bool CheckAny(AbilityEventData abilityEventData, AbilityData abilityData)
+		{
+			if (abilityData.Filter == null)
+				return true;
+			if (!ControllerMatchesFilter(abilityEventData.TriggerController, abilityEventData.SourceController, abilityData.Filter))
+				return false;
+			if (abilityData.Filter.ExcludeSelf && abilityEventData.TriggerCard == abilityEventData.SourceCard)
+				return false;
+			return CardMatchesFilter(abilityEventData.TriggerCard, abilityData.Filter, abilityEventData);
+		}
+
+		protected override string GetDescriptionThis(CardData card, AbilityData abilityData)
+		{
+			StringBuilder builder = new StringBuilder();
+			builder.AppendFormat("When {0} enters the battlefield,", card.Title);
+			AppendConditions(builder, card, abilityData);
+			return builder.ToString();
+		}
+
+		protected override string GetDescriptionAny(CardData card, AbilityData abilityData)
+		{
+			StringBuilder builder = new StringBuilder();
+			builder.AppendFormat("Whenever {0} enters the battlefield,", DescriptionGenerator.GetSubject(abilityData.Filter, "card", false));
+			AppendConditions(builder, card, abilityData);
+			return builder.ToString();
+		}
+
+		private static void AppendConditions(StringBuilder builder, CardData card, AbilityData abilityData)
+		{
+			if (abilityData.Conditions != null && abilityData.Conditions.Count > 0)
+				builder.AppendFormat(" {0},", DescriptionGenerator.GetConditions(card, abilityData.Conditions));
+		}
+	}
+}

@@ -1,0 +1,6 @@
+namespace MTGPQ.Abilities
+{
+	public class WouldDealAbilityDamageReplacementTrigger : ReplacementTriggerBase
+	{
+	}
+}

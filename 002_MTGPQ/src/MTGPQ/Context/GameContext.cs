@@ -1,0 +1,63 @@
+using System.Collections;
+using UnityEngine;
+using Lorrorio.Unity.PresentationManager;
+using MTGPQ.Controller;
+using MTGPQ.Model;
+
+namespace MTGPQ.Context
+{
+	/// <summary>
+	/// The fight scene's context: sets the fight up from the encounter the player chose and starts it
+	/// </summary>
+	public class GameContext : PresentationStateContext
+	{
+		[SerializeField]
+		private RectTransform _animationParent;
+
+		[SerializeField]
+		private GameObject _backdropPrefab;
+
+		public static GameContext Instance { get; private set; }
+
+		/// <summary>
+		/// The seed of the fight's random scope; a recorded fight is played again from its seed
+		/// </summary>
+		public int Seed { get; set; } = Random.Range(0, int.MaxValue);
+
+		public RectTransform AnimationParent
+		{
+			get { return _animationParent; }
+		}
+
+		public GameObject BackdropPrefab
+		{
+			get { return _backdropPrefab; }
+		}
+
+		public GameController GameController { get; private set; }
+
+		public override void Awake()
+		{
+			Instance = this;
+			base.Awake();
+		}
+
+		public override void OnDestroy()
+		{
+			if (Instance == this)
+			{
+				Instance = null;
+			}
+			base.OnDestroy();
+		}
+
+		public IEnumerator SetupScene()
+		{
+			Encounter encounter = ApplicationContextProxy.Encounter;
+			GameController = new GameObject("GameController").AddComponent<GameController>();
+			GameController.transform.SetParent(transform);
+			GameController.Setup(encounter, Seed);
+			yield return StartCoroutine(GameController.Initialize());
+		}
+	}
+}

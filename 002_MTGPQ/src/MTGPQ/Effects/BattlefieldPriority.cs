@@ -1,0 +1,20 @@
+using UnityEngine;
+using MTGPQ;
+using MTGPQ.Controller;
+using MTGPQ.Data;
+using MTGPQ.Effects;
+using MTGPQ.Model;
+
+namespace MTGPQ.Effects
+{
+	public class BattlefieldPriority : EvergreenBase
+	{
+		#region Methods: protected
+		protected override void Awake()
+		{
+			base.Awake ();
+			SetEvergreenType (EvergreenType.BattlefieldPriority);
+		}
+		#endregion
+	}
+}

@@ -1,0 +1,30 @@
+using UnityEngine;
+using MTGPQ;
+using MTGPQ.Controller;
+using MTGPQ.Data;
+using MTGPQ.Effects;
+using MTGPQ.Model;
+
+namespace MTGPQ.Effects
+{
+	public class ProtectionFromColorless : ProtectionFromBase
+	{
+		#region Properties: public
+		public override ManaColor Color
+		{
+			get
+			{
+				return ManaColor.Colorless;
+			}
+		}
+		#endregion
+
+		#region Methods: protected
+		protected override void Awake()
+		{
+			base.Awake ();
+			SetEvergreenType (EvergreenType.ProtectionFromColorless);
+		}
+		#endregion
+	}
+}

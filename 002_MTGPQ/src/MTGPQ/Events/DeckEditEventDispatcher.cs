@@ -1,0 +1,8 @@
+using Lorrorio.Unity.PresentationManager;
+
+namespace MTGPQ.Events
+{
+    public class DeckEditEventDispatcher : EventDispatcher<DeckEvents>
+    {
+    }
+}

@@ -1,0 +1,7 @@
+namespace MTGPQ.Events
+{
+    public enum UpgradeVaultEvents
+    {
+        OnStarterPackBought,
+    }
+}

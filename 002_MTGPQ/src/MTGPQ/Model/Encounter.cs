@@ -1,0 +1,140 @@
+using System.Collections.Generic;
+using MTGPQ.Data;
+using MTGPQ.Service;
+
+namespace MTGPQ.Model
+{
+	/// <summary>
+	/// A fight to play: its static entity and the player's progress on it, the opponent's planeswalker and deck, and the player's choice of planeswalker and deck
+	/// </summary>
+	public class Encounter
+	{
+		private Entity _entity;
+		private EncounterInfo _info;
+		private Planeswalker _opponentPlaneswalker;
+		private Deck _opponentDeck;
+		private List<EncounterTutorialEvent> _tutorialEvents;
+
+		public static Encounter Create(Entity entity, EncounterInfo info, Planeswalker assignedPlaneswalker, Deck assignedDeck, GameEvent gameEvent, ServiceResponseEventMatch match)
+		{
+			Encounter encounter = new Encounter();
+			encounter._entity = entity;
+			encounter._info = info;
+			encounter.SelectedPlaneswalker = assignedPlaneswalker;
+			encounter.SelectedDeck = assignedDeck;
+			encounter.GameEvent = gameEvent;
+			encounter.Match = match;
+			return encounter;
+		}
+
+		public string Id
+		{
+			get { return _entity.Id; }
+		}
+
+		public Entity Entity
+		{
+			get { return _entity; }
+		}
+
+		public EncounterInfo Info
+		{
+			get { return _info; }
+		}
+
+		public EncounterData Data
+		{
+			get { return _entity.GetComponent<EncounterData>(); }
+		}
+
+		public string PlaneswalkerColors
+		{
+			get { return _info.PlaneswalkerColors; }
+		}
+
+		public int CompletedCount
+		{
+			get { return _info.Completed; }
+		}
+
+		public Planeswalker SelectedPlaneswalker { get; set; }
+		public Deck SelectedDeck { get; set; }
+		public GameEvent GameEvent { get; private set; }
+		public ServiceResponseEventMatch Match { get; private set; }
+
+		public bool IsPartOfAnEvent
+		{
+			get { return GameEvent != null; }
+		}
+
+		public bool IsTutorial
+		{
+			get { return Data.IsTutorial; }
+		}
+
+		/// <summary>
+		/// The steps of the encounter's tutorial, from its data, in order
+		/// </summary>
+		public List<EncounterTutorialEvent> GetTutorialEvents()
+		{
+			if (_tutorialEvents == null)
+			{
+				_tutorialEvents = new List<EncounterTutorialEvent>();
+				IEncounterDatabase database = ApplicationContextProxy.StaticDatabaseLocator.Get<IEncounterDatabase>();
+				foreach (string sRef in Data.TutorialEventsRef)
+				{
+					EncounterTutorialEvent tutorialEvent = EncounterTutorialEvent.Create(database.GetEncounterTutorialEvent(sRef));
+					tutorialEvent.Encounter = this;
+					_tutorialEvents.Add(tutorialEvent);
+				}
+			}
+			return _tutorialEvents;
+		}
+
+		public int TutorialIndex { get; set; }
+
+		public EncounterTutorialEvent CurrentTutorial
+		{
+			get
+			{
+				List<EncounterTutorialEvent> events = GetTutorialEvents();
+				return TutorialIndex < events.Count ? events[TutorialIndex] : null;
+			}
+		}
+
+		public bool DoNotConsiderPlaneswalker
+		{
+			get { return Data.DoNotConsiderPlaneswalker; }
+		}
+
+		/// <summary>
+		/// The opponent's planeswalker, from the encounter's data
+		/// </summary>
+		public Planeswalker OpponentPlaneswalker
+		{
+			get
+			{
+				if (_opponentPlaneswalker == null)
+				{
+					PlaneswalkerInfo info = Data.Planeswalker;
+					Entity pwEntity = ApplicationContextProxy.StaticDatabaseLocator.Get<IPlaneswalkerDatabase>().GetPlaneswalker(info.StaticId);
+					_opponentPlaneswalker = new Planeswalker(pwEntity, info, false);
+				}
+				return _opponentPlaneswalker;
+			}
+		}
+
+		public Deck OpponentDeck
+		{
+			get
+			{
+				if (_opponentDeck == null)
+				{
+					DeckInfo info = Data.Deck;
+					_opponentDeck = new Deck(ApplicationContextProxy.StaticDatabaseLocator.Get<IDeckDatabase>().GetDeck(info.StaticId), info);
+				}
+				return _opponentDeck;
+			}
+		}
+	}
+}

@@ -1,0 +1,36 @@
+using System.Collections.Generic;
+using UnityEngine;
+using MTGPQ.Abilities;
+using MTGPQ.Data;
+
+namespace MTGPQ.Model
+{
+	public class Library : CardStack
+	{
+		public static Library Create()
+		{
+			GameObject go = new("Library");
+			return go.AddComponent<Library>();
+		}
+
+		public override bool AddCard(Card card, StackPosition position = StackPosition.Last)
+		{
+			card.Location = LocationType.Library;
+			return base.AddCard(card, position);
+		}
+
+		/// <summary>
+		/// True when the library holds fewer cards (matching the filter, if any) than asked for
+		/// </summary>
+		public bool ShouldReplenishLibrary(FilterData pFilter, int iCount, List<Card> lExcluded, AbilityEventData pAbilityEventData)
+		{
+			int iMatching = pFilter == null ? Count : FindCards(c => c.SatisfiesFilter(pFilter, pAbilityEventData)).Count;
+			return iMatching < Mathf.Max(1, iCount);
+		}
+
+		public int CountCardCopies(Card card)
+		{
+			return FindCards(c => c.StaticID == card.StaticID).Count;
+		}
+	}
+}

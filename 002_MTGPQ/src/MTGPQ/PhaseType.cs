@@ -1,0 +1,12 @@
+namespace MTGPQ
+{
+	public enum PhaseType
+	{
+		Untap,
+		Beginning,
+		Main,
+		Match,
+		Combat,
+		Ending,
+	}
+}

@@ -1,0 +1,19 @@
+using UnityEngine;
+
+public static class RectTransformExtensions
+{
+	public static RectTransform AsRectTransform(this Transform pTransform)
+	{
+		return pTransform as RectTransform;
+	}
+
+	public static float GetHeight(this RectTransform pTransform)
+	{
+		return pTransform.rect.height;
+	}
+
+	public static void SetHeight(this RectTransform pTransform, float fHeight)
+	{
+		pTransform.SetSizeWithCurrentAnchors(RectTransform.Axis.Vertical, fHeight);
+	}
+}
