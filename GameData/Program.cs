@@ -67,6 +67,7 @@ namespace GameDataGenerator
 			WritePlaneswalkers();
 			WriteDecks();
 			WriteEnvironments();
+			WriteEmptyDatabases();
 			WriteEncounters();
 			WriteBoosters();
 			WriteBoxes();
@@ -248,6 +249,16 @@ namespace GameDataGenerator
 		static void WriteEnvironments()
 		{
 			WriteDB(Path.Combine(s_sStaticData, "Environments.bytes"), NewEntity(DefaultEnvironment, "Default Environment"));
+		}
+
+		#endregion
+
+		#region Promotions and game configurations (StaticData/Promotions.bytes, GameConfigurations.bytes): none yet, the code's defaults apply
+
+		static void WriteEmptyDatabases()
+		{
+			WriteDB(Path.Combine(s_sStaticData, "Promotions.bytes"));
+			WriteDB(Path.Combine(s_sStaticData, "GameConfigurations.bytes"));
 		}
 
 		#endregion
