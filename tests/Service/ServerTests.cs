@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Net.Http;
 using Host;
+using MTGPQ.Data;
 using MTGPQ.Service;
 using UnityEngine;
 using Xunit;
@@ -43,14 +44,12 @@ namespace Tests.Service
         public void TheBootLogsInAsAGuestAndTheProfileLoads()
         {
             PlayerPrefs.DeleteAll();
-            // The databases are the boot's LoadDefaultSystemState's to initialize: that state is not in the build yet.
-            ServiceRequest databases = ApplicationContextProxy.ServiceLocator.Get<InitializeDBService>().InitializeDBFactory().GetServiceRequest();
-            RunUntil(() => !databases.MoveNext(), 3000);
             var main = _boot.Presentations["Main"].Presentation;
             var agreement = _boot.Presentations["AcceptAgreement"].Presentation;
             var popup = _boot.Presentations["GenericPopup"].Presentation;
 
             Assert.True(RunUntil(() => agreement.GetCurrentStateName() == "AcceptAgreementState" && popup.GetCurrentStateName() == "GenericPopupState", 3000));
+            Assert.True(ApplicationContextProxy.StaticDatabaseLocator.Get<ICardDatabase>().Initialized);
             string token = ApplicationContextProxy.UserProfile.Token;
             Assert.False(string.IsNullOrEmpty(token));
             _boot.Asset<MTGPQ.Events.GenericPopupEventDispatcher>().TriggerEvent(MTGPQ.Events.GenericPopupEvents.Button1);
