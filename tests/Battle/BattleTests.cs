@@ -176,6 +176,20 @@ namespace Tests.Battle
         }
 
         [Fact]
+        public void AnUpkeepAbilityTriggersOnItsControllersUpkeepOnly()
+        {
+            Card totem = GiveFullMana(_human, "card_wildgrowth_totem");
+            _game.Dispatcher.OnCastCard.Invoke(_human.Player.Id, totem.Id);
+            Settle();
+            int iHealth = _human.Player.Health;
+
+            EndTurn();
+            Assert.Equal(iHealth, _human.Player.Health);
+            EndTurn();
+            Assert.Equal(iHealth + 2, _human.Player.Health);
+        }
+
+        [Fact]
         public void AnUnblockedCreatureHitsTheDefenderAndAPlayerAtZeroLoses()
         {
             Card boar = GiveFullMana(_human, "card_mossback_boar");

@@ -316,10 +316,7 @@ namespace MTGPQ.Controller
 				yield break;
 			}
 			playerController.Player.Phase = Phase.Ending;
-			AbilityEventData endData = new AbilityEventData();
-			endData.SourceController = playerController;
-			endData.TriggerController = playerController;
-			yield return Run(DoTriggeredAbilities(endData, TriggerType.OnBeginEndStep));
+			yield return Run(DoTurnStepAbilities(playerController, TriggerType.OnBeginEndStep));
 			foreach (EffectController effectController in EffectController.GetAllEffectControllers())
 			{
 				yield return Run(effectController.DoDestroyUntilEndOfTurnEffects(playerController, false));
@@ -431,6 +428,31 @@ namespace MTGPQ.Controller
 				}
 			}
 			yield return Run(DoDiscardDestoyedCreatures());
+		}
+
+		/// <summary>
+		/// Runs the abilities of a step of a player's turn (upkeep, end step): those of its cards in play, and of its cards in hand that act from there
+		/// </summary>
+		public IEnumerator DoTurnStepAbilities(PlayerController playerController, TriggerType eTriggerType)
+		{
+			foreach (Card card in playerController.Player.Battlefield.GetCards())
+			{
+				yield return Run(new AbilityRunner(CreateStepEventData(playerController, card), eTriggerType, TriggerTiming.After, SourceType.Any).DoExecute(LoopPreventionSystem, playerController.Selector));
+			}
+			foreach (Card card in playerController.Player.Hand.GetCards())
+			{
+				yield return Run(new AbilityRunner(CreateStepEventData(playerController, card), eTriggerType, TriggerTiming.After, SourceType.Any).DoExecute(LoopPreventionSystem, playerController.Selector, null, LocationType.Hand));
+			}
+			yield return Run(DoDiscardDestoyedCreatures());
+		}
+
+		private static AbilityEventData CreateStepEventData(PlayerController playerController, Card card)
+		{
+			AbilityEventData data = new AbilityEventData();
+			data.SourceCard = card;
+			data.SourceController = playerController;
+			data.TriggerController = playerController;
+			return data;
 		}
 
 		/// <summary>

@@ -101,7 +101,7 @@ namespace MTGPQ.Controller
 		}
 
 		/// <summary>
-		/// Upkeep: the turn's swap and land, then the abilities that trigger at the beginning of its upkeep
+		/// Upkeep: the turn's swap and land, then the abilities of its cards that trigger at the beginning of its upkeep
 		/// </summary>
 		public IEnumerator DoBeginTurn()
 		{
@@ -110,10 +110,7 @@ namespace MTGPQ.Controller
 			Player.SwapsRemaining = kSwapsPerTurn;
 			Player.LandsRemaining = 1;
 
-			AbilityEventData pEventData = new AbilityEventData();
-			pEventData.SourceController = this;
-			pEventData.TriggerController = this;
-			CoreTask task = CoreTask.Wrap(GameController.DoTriggeredAbilities(pEventData, TriggerType.OnBeginUpkeep));
+			CoreTask task = CoreTask.Wrap(GameController.DoTurnStepAbilities(this, TriggerType.OnBeginUpkeep));
 			if (task.Prime())
 			{
 				yield return StartCoroutine(task);
