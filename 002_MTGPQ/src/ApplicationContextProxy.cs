@@ -58,6 +58,9 @@ public static class ApplicationContextProxy
 	/// </summary>
 	public static MTGPQ.Mission.MissionRunner Missions { get; set; }
 
+	// True once the player abandoned the fight being played
+	public static bool AbandonedGame { get; set; }
+
 	public static void ResetPlayerProfile()
 	{
 		ApplicationContext.ResetPlayerProfile();

@@ -128,6 +128,12 @@ namespace GameServer
                 return 200;
             }
 
+            if (verb == "POST" && (IsRoute(route, "encounters/", "/start") || IsRoute(route, "events/", "/encounter/start")))
+            {
+                body = StartEncounter(caller, request);
+                return 200;
+            }
+
             // Plain stand-in: every other route of the game API answers an empty struct.
             body = "{}";
             return 200;
@@ -175,6 +181,22 @@ namespace GameServer
             bool isNew = !account.Initialized;
             account.Initialized = true;
             return Json(new { account = AccountJson(account, isNew), profile = ProfileJson(account), inventory = new object[0] });
+        }
+
+        private static bool IsRoute(string route, string prefix, string suffix)
+        {
+            return route.Length > prefix.Length + suffix.Length && route.StartsWith(prefix) && route.EndsWith(suffix)
+                && route.IndexOf('/', prefix.Length) == route.Length - suffix.Length;
+        }
+
+        // The start of a story or event fight: the profile and the fighting planeswalker's item. The stand-in keeps no
+        // inventory, so the item carries the planeswalker id the client sent and no static data.
+        private string StartEncounter(Account account, HttpListenerRequest request)
+        {
+            int planeswalkerId;
+            int.TryParse(request.QueryString["planeswalkerId"], out planeswalkerId);
+            object planeswalker = new { id = planeswalkerId, static_id = string.Empty, type = "planeswalker", properties = "{}" };
+            return Json(new { profile = ProfileJson(account), planeswalker = planeswalker });
         }
 
         private void NewToken(Account account)

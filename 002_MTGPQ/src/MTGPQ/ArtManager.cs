@@ -16,6 +16,12 @@ namespace MTGPQ
             }
         }
 
+        // Drops the art loaded so far: here only the placeholder, made again by Initialize
+        public static void ClearCache()
+        {
+            s_pPlaceholder = null;
+        }
+
         // A request of a piece of art: done at once, with the placeholder
         public class Texture2DRequest
         {

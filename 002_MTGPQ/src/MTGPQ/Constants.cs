@@ -47,5 +47,13 @@ namespace MTGPQ
 		public const int kDebugStringLength = 1024;
 
 		public const string kHelpshiftEnabledKey = "helpshift_enabled";
+
+		// The evergreens a creature can be given as a basic evergreen (EvergreenType.BasicEvergreen)
+		public static readonly List<EvergreenType> kBasicEvergreen = new List<EvergreenType> { EvergreenType.Deathtouch, EvergreenType.DoubleStrike, EvergreenType.FirstStrike,
+			EvergreenType.Flying, EvergreenType.Haste, EvergreenType.Hexproof, EvergreenType.Indestructible, EvergreenType.Lifelink, EvergreenType.Menace, EvergreenType.Reach,
+			EvergreenType.Trample, EvergreenType.Vigilance };
+
+		// The audio playlist of the fight
+		public const string kMusicGame = "Game";
 	}
 }

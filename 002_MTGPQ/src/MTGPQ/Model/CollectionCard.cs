@@ -62,6 +62,15 @@ namespace MTGPQ.Model
 			}
 		}
 
+		// The experience the player's card earned in fights (it is mastered once it reaches its rarity's requirement)
+		public int Xp
+		{
+			get
+			{
+				return _info != null ? _info.Xp : 0;
+			}
+		}
+
 		public CardSet CardSet
 		{
 			get

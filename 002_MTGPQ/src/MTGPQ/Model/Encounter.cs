@@ -67,6 +67,26 @@ namespace MTGPQ.Model
 			get { return GameEvent != null; }
 		}
 
+		/// <summary>
+		/// The next encounter on the same plane; null after the last
+		/// </summary>
+		public Encounter Next
+		{
+			get
+			{
+				foreach (Plane plane in ApplicationContextProxy.UserProfile.Progression.GetPlanes())
+				{
+					List<Encounter> encounters = plane.GetEncounters();
+					int index = encounters.FindIndex(e => e.Id == Id);
+					if (index >= 0)
+					{
+						return index + 1 < encounters.Count ? encounters[index + 1] : null;
+					}
+				}
+				return null;
+			}
+		}
+
 		public bool IsTutorial
 		{
 			get { return Data.IsTutorial; }

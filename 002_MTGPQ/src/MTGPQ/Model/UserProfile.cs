@@ -399,6 +399,21 @@ namespace MTGPQ.Model
 			_specialOffers = offers;
 		}
 
+		// Offers the server grants on the way (e.g. on joining an event), added to those it sent before
+		public void AddSpecialOffers(List<SpecialOfferData> offers)
+		{
+			if (_specialOffers == null)
+			{
+				_specialOffers = new List<SpecialOfferData>();
+			}
+			_specialOffers.AddRange(offers);
+		}
+
+		// The events the server runs now, and those of them the player joined
+		public List<GameEvent> AllEvents { get; } = new List<GameEvent>();
+
+		public List<GameEvent> JoinedEvents { get; } = new List<GameEvent>();
+
 		/// <summary>
 		/// Makes this profile another player's, read from the server and never sent back to it
 		/// </summary>

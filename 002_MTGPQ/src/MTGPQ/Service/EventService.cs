@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using MTGPQ.Data;
 using MTGPQ.Model;
 using MTGPQ.Utilities;
-using Lorrorio.All.Consolidated;
 
 namespace MTGPQ.Service
 {

@@ -12,6 +12,7 @@ namespace MTGPQ.Service
     private ServerProfile _profile;
     private List<ServerItem> _inventory;
     private List<ObjectiveRewardLog> _objectiveRewardLogList;
+    private ServerExtendedUserEvent _extendedUserEvent;
 
     public Isset __isset;
     [Serializable]
@@ -19,6 +20,7 @@ namespace MTGPQ.Service
       public bool profile;
       public bool inventory;
       public bool objectiveRewardLogList;
+      public bool extendedUserEvent;
     }
 
     public MagicContext() {
@@ -51,6 +53,17 @@ namespace MTGPQ.Service
       set {
         __isset.objectiveRewardLogList = true;
         this._objectiveRewardLogList = value;
+      }
+    }
+
+    // The player's event after a fight of the event
+    public ServerExtendedUserEvent ExtendedUserEvent {
+      get {
+        return _extendedUserEvent;
+      }
+      set {
+        __isset.extendedUserEvent = true;
+        this._extendedUserEvent = value;
       }
     }
 
@@ -103,6 +116,14 @@ namespace MTGPQ.Service
               TProtocolUtil.Skip(iprot, field.Type);
             }
             break;
+          case 4:
+            if (field.Type == TType.Struct) {
+              ExtendedUserEvent = new ServerExtendedUserEvent();
+              ExtendedUserEvent.Read(iprot);
+            } else {
+              TProtocolUtil.Skip(iprot, field.Type);
+            }
+            break;
           default:
             TProtocolUtil.Skip(iprot, field.Type);
             break;
@@ -150,6 +171,14 @@ namespace MTGPQ.Service
         oprot.WriteListEnd();
         oprot.WriteFieldEnd();
       }
+      if (ExtendedUserEvent != null && __isset.extendedUserEvent || forceIsSet) {
+        field.Name = "extendedUserEvent";
+        field.Type = TType.Struct;
+        field.ID = 4;
+        oprot.WriteFieldBegin(field);
+        ExtendedUserEvent.Write(oprot);
+        oprot.WriteFieldEnd();
+      }
       oprot.WriteFieldStop();
       oprot.WriteStructEnd();
     }
@@ -174,6 +203,12 @@ namespace MTGPQ.Service
         __first = false;
         __sb.Append("ObjectiveRewardLogList: ");
         __sb.Append(string.Join(", ", ObjectiveRewardLogList));
+      }
+      if (ExtendedUserEvent != null && __isset.extendedUserEvent) {
+        if (!__first) { __sb.Append(", "); }
+        __first = false;
+        __sb.Append("ExtendedUserEvent: ");
+        __sb.Append(ExtendedUserEvent);
       }
       __sb.Append(")");
       return __sb.ToString();

@@ -19,6 +19,11 @@ namespace MTGPQ.Service
             OutOfCoins,
         }
 
+        public enum NavigationMethod
+        {
+            QuickLink,
+        }
+
         public StoreMethod OpenStoreMethod { get; set; }
 
         public void TrackOpenBooster(Product product, List<Card> cards, List<BoosterCard> boosterCards)
@@ -94,6 +99,18 @@ namespace MTGPQ.Service
         }
 
         public void UpdatePlayerAgreementRead()
+        {
+        }
+
+        public void TrackOpenStoreIAP()
+        {
+        }
+
+        public void TrackRegeneratePlaneswalker(string sPlaneswalkerName)
+        {
+        }
+
+        public void TrackNavigateMenu(string sDestination, string sOrigin, NavigationMethod eMethod)
         {
         }
     }

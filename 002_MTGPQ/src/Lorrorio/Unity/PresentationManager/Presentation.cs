@@ -9,7 +9,7 @@ namespace Lorrorio.Unity.PresentationManager
 	/// A tree of states (the host's child objects, by name) and the path of those active in it.
 	/// A target's path is read from the active leaf: ".." goes to the parent, "Name" to a child,
 	/// "~Name" to a child entered again even when it is active. States left run Exit, states entered
-	/// run Cache (once), Preload and Resolve; the leaf gains or loses focus; then the leaf's CheckTransition
+	/// run Cache (once), then Preload and Resolve side by side; the leaf gains or loses focus; then the leaf's CheckTransition
 	/// runs each frame until it returns a target. The run ends when a target leads above the top states.
 	/// Each step runs as a coroutine of the host: a step that throws ends there, and the presentation goes on.
 	/// </summary>
@@ -180,8 +180,11 @@ namespace Lorrorio.Unity.PresentationManager
 				{
 					yield return StartStep(state.GetStep(PresentationStep.Cache), onReturn);
 				}
-				yield return StartStep(state.GetStep(PresentationStep.Preload), onReturn);
-				yield return StartStep(state.GetStep(PresentationStep.Resolve), onReturn);
+				// Preload and Resolve run side by side: a state's Preload may wait for what its Resolve sets up
+				object preload = StartStep(state.GetStep(PresentationStep.Preload), onReturn);
+				object resolve = StartStep(state.GetStep(PresentationStep.Resolve), onReturn);
+				yield return preload;
+				yield return resolve;
 				parent = child;
 			}
 			yield return RunTransitionStep(transition, PresentationTransitionStep.StateResolved);
