@@ -62,7 +62,17 @@ namespace MTGPQ.Controller
 			pController.ManaController = go.AddComponent<ManaController>();
 			pController.BattlefieldController = go.AddComponent<BattlefieldController>();
 			pController.PlaneswalkerAbilityController = go.AddComponent<PlaneswalkerAbilityController>();
-			pController.Selector = go.AddComponent<UserInputSelector>();
+			if (bHuman)
+			{
+				pController.Selector = go.AddComponent<UserInputSelector>();
+			}
+			else
+			{
+				AIInputSelector pSelector = go.AddComponent<AIInputSelector>();
+				pSelector.PlayerController = pController;
+				pController.Selector = pSelector;
+				go.AddComponent<AIInputController>();
+			}
 			return pController;
 		}
 

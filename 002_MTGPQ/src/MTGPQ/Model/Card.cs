@@ -134,6 +134,13 @@ namespace MTGPQ.Model
 
 		public bool HasMadness { get { return HasEffect<Madness>(); } }
 
+		// A vanguard's ability charges (Stats): while it has some, its abilities can be used
+		public bool HasAbilityCharges()
+		{
+			Stats pStats = GetComponent<Stats>();
+			return pStats != null && pStats.GetAbilityCharges() > 0;
+		}
+
 		public bool HasCantBeDestroyed { get { return HasEvergreen(EvergreenType.CantBeDestroyed); } }
 
 		public bool HasCantBeExiled { get { return HasEvergreen(EvergreenType.CantBeExiled); } }
@@ -345,6 +352,11 @@ namespace MTGPQ.Model
 		public bool HasEffect<T>() where T : Component
 		{
 			return GetComponent<T>() != null;
+		}
+
+		public bool HasEffect(Type pType)
+		{
+			return pType != null && GetComponent(pType) != null;
 		}
 
 		public EffectBase GetEffect(Type pType)

@@ -13,6 +13,12 @@ namespace MTGPQ.Selectors
 		protected SelectionRequest _selectionRequest;
 		protected AbilityEventData m_pAbilityEventData;
 
+		// The selection this selector answers now (the AI's target choice adds its targets to it)
+		public SelectionRequest CurrentRequest
+		{
+			get { return _selectionRequest; }
+		}
+
 		protected virtual void Start()
 		{
 		}
