@@ -12,80 +12,32 @@ using MTGPQ.Model;
 using MTGPQ.Selectors;
 using MTGPQ.Service;
 using UnityEngine;
+using Tests.Battle;
 using Xunit;
 
 namespace Tests.AI
 {
     /// <summary>
-    /// The opponent played by the AI (set up as PlayerController.Create would for the non-human player) in the fight of BattleTests
+    /// The opponent played by the AI, as PlayerController.Create gives it to the non-human player
     /// </summary>
-    public class AITests : IDisposable
+    public class AITests : FightFixture
     {
-        private readonly Boot _boot = Boot.Create(Path.Combine(AppContext.BaseDirectory, "states.json"));
-        private readonly GameContext _context;
-        private readonly GameController _game;
-        private readonly PlayerController _human;
-        private readonly PlayerController _opponent;
         private readonly AIInputController _ai;
 
         public AITests()
         {
-            ServiceRequest request = ApplicationContextProxy.ServiceLocator.Get<InitializeDBService>().InitializeDBFactory().GetServiceRequest();
-            while (request.MoveNext())
-            {
-                EngineLoop.RunFrame();
-            }
-            StaticDatabaseLocator locator = ApplicationContextProxy.StaticDatabaseLocator;
-            Entity encounter = locator.Get<IEncounterDatabase>().GetEncounterEntities(new List<string> { "enc_first_duel" })[0];
-            Planeswalker varro = new Planeswalker(locator.Get<IPlaneswalkerDatabase>().GetPlaneswalker("pw_varro"),
-                new PlaneswalkerInfo { Id = "7", StaticId = "pw_varro", CustomDecks = new List<string>(), ThemeDecks = new List<string>() }, false);
-            Deck deck = new Deck(locator.Get<IDeckDatabase>().GetDeck("deck_varro_starter"), new DeckInfo
-            {
-                Id = "deck_1", StaticId = "deck_varro_starter", PlaneswalkerId = "pw_varro",
-                Cards = new List<string> { "card_cinder_pup", "card_mossback_boar", "card_ember_volley", "card_wildgrowth_totem" },
-            });
-            ApplicationContextProxy.Encounter = Encounter.Create(encounter, new EncounterInfo { Id = "enc_first_duel" }, varro, deck, null, null);
-
-            _context = new GameObject("GameContext").AddComponent<GameContext>();
-            _context.Seed = 1234;
-            Run(_context.SetupScene());
-            _game = _context.GameController;
-            _human = _game.GetHumanPlayer();
-            _opponent = _game.GetAIPlayer();
-
-            _ai = _opponent.GetComponent<AIInputController>() ?? AddAI(_opponent);
+            _ai = _opponent.GetComponent<AIInputController>();
             _ai.Disable();
             EndHumanTurn();
         }
 
-        // The non-human player's input, as PlayerController.Create gives it
+        // The AI of the non-human player, as PlayerController.Create gives it, for another player
         private static AIInputController AddAI(PlayerController player)
         {
             AIInputSelector selector = player.gameObject.AddComponent<AIInputSelector>();
             selector.PlayerController = player;
             player.Selector = selector;
             return player.gameObject.AddComponent<AIInputController>();
-        }
-
-        public void Dispose()
-        {
-            UnityEngine.Object.Destroy(_context.gameObject);
-            UnityEngine.Object.Destroy(_boot.Root);
-            EngineLoop.RunFrame();
-            ApplicationContextProxy.Encounter = null;
-        }
-
-        private static void Run(IEnumerator routine)
-        {
-            bool bDone = false;
-            CoroutineHelper.Instance.StartCoroutine(Then(routine, () => bDone = true));
-            Assert.True(EngineLoop.RunUntil(() => bDone, 3000), "the routine did not end");
-        }
-
-        private static IEnumerator Then(IEnumerator routine, Action done)
-        {
-            yield return routine;
-            done();
         }
 
         /// <summary>

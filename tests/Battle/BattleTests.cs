@@ -17,62 +17,12 @@ using Xunit;
 
 namespace Tests.Battle
 {
-    /// <summary>
-    /// A fight set up as the fight scene's context does it: the player's Varro deck against the first encounter's Ilse deck
-    /// </summary>
-    public class BattleTests : IDisposable
+    public class BattleTests : FightFixture
     {
-        private readonly Boot _boot = Boot.Create(Path.Combine(AppContext.BaseDirectory, "states.json"));
-        private readonly GameContext _context;
-        private readonly GameController _game;
-        private readonly PlayerController _human;
-        private readonly PlayerController _opponent;
-
         public BattleTests()
         {
-            ServiceRequest request = ApplicationContextProxy.ServiceLocator.Get<InitializeDBService>().InitializeDBFactory().GetServiceRequest();
-            while (request.MoveNext())
-            {
-                EngineLoop.RunFrame();
-            }
-            StaticDatabaseLocator locator = ApplicationContextProxy.StaticDatabaseLocator;
-            Entity encounter = locator.Get<IEncounterDatabase>().GetEncounterEntities(new List<string> { "enc_first_duel" })[0];
-            Planeswalker varro = new Planeswalker(locator.Get<IPlaneswalkerDatabase>().GetPlaneswalker("pw_varro"),
-                new PlaneswalkerInfo { Id = "7", StaticId = "pw_varro", CustomDecks = new List<string>(), ThemeDecks = new List<string>() }, false);
-            Deck deck = new Deck(locator.Get<IDeckDatabase>().GetDeck("deck_varro_starter"), new DeckInfo
-            {
-                Id = "deck_1", StaticId = "deck_varro_starter", PlaneswalkerId = "pw_varro",
-                Cards = new List<string> { "card_cinder_pup", "card_mossback_boar", "card_ember_volley", "card_wildgrowth_totem" },
-            });
-            ApplicationContextProxy.Encounter = Encounter.Create(encounter, new EncounterInfo { Id = "enc_first_duel" }, varro, deck, null, null);
-
-            _context = new GameObject("GameContext").AddComponent<GameContext>();
-            _context.Seed = 1234;
-            Run(_context.SetupScene());
-            _game = _context.GameController;
-            _human = _game.GetHumanPlayer();
-            _opponent = _game.GetAIPlayer();
-        }
-
-        public void Dispose()
-        {
-            UnityEngine.Object.Destroy(_context.gameObject);
-            UnityEngine.Object.Destroy(_boot.Root);
-            EngineLoop.RunFrame();
-            ApplicationContextProxy.Encounter = null;
-        }
-
-        private static void Run(IEnumerator routine)
-        {
-            bool bDone = false;
-            CoroutineHelper.Instance.StartCoroutine(Then(routine, () => bDone = true));
-            Assert.True(EngineLoop.RunUntil(() => bDone, 3000), "the routine did not end");
-        }
-
-        private static IEnumerator Then(IEnumerator routine, Action done)
-        {
-            yield return routine;
-            done();
+            // The test plays the opponent's turns itself
+            _opponent.GetComponent<AIInputController>().Disable();
         }
 
         private void Settle()
