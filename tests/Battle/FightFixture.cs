@@ -15,17 +15,13 @@ using Xunit;
 namespace Tests.Battle
 {
     /// <summary>
-    /// A fight set up as the fight scene's context does it: the player's Varro deck against the first encounter's Ilse deck
+    /// The start's objects with the game data loaded, and the encounter the player chose: its Varro deck against the first encounter's Ilse deck
     /// </summary>
-    public abstract class FightFixture : IDisposable
+    public abstract class GameDataFixture : IDisposable
     {
         protected readonly Boot _boot = Boot.Create(Path.Combine(AppContext.BaseDirectory, "states.json"));
-        protected readonly GameContext _context;
-        protected readonly GameController _game;
-        protected readonly PlayerController _human;
-        protected readonly PlayerController _opponent;
 
-        protected FightFixture(int iSeed = 1234)
+        protected GameDataFixture()
         {
             ServiceRequest request = ApplicationContextProxy.ServiceLocator.Get<InitializeDBService>().InitializeDBFactory().GetServiceRequest();
             while (request.MoveNext())
@@ -42,18 +38,10 @@ namespace Tests.Battle
                 Cards = new List<string> { "card_cinder_pup", "card_mossback_boar", "card_ember_volley", "card_wildgrowth_totem" },
             });
             ApplicationContextProxy.Encounter = Encounter.Create(encounter, new EncounterInfo { Id = "enc_first_duel" }, varro, deck, null, null);
-
-            _context = new GameObject("GameContext").AddComponent<GameContext>();
-            _context.Seed = iSeed;
-            Run(_context.SetupScene());
-            _game = _context.GameController;
-            _human = _game.GetHumanPlayer();
-            _opponent = _game.GetAIPlayer();
         }
 
         public virtual void Dispose()
         {
-            UnityEngine.Object.Destroy(_context.gameObject);
             UnityEngine.Object.Destroy(_boot.Root);
             EngineLoop.RunFrame();
             ApplicationContextProxy.Encounter = null;
@@ -70,6 +58,33 @@ namespace Tests.Battle
         {
             yield return routine;
             done();
+        }
+    }
+
+    /// <summary>
+    /// The encounter's fight, set up as the fight scene's context does it
+    /// </summary>
+    public abstract class FightFixture : GameDataFixture
+    {
+        protected readonly GameContext _context;
+        protected readonly GameController _game;
+        protected readonly PlayerController _human;
+        protected readonly PlayerController _opponent;
+
+        protected FightFixture()
+        {
+            _context = new GameObject("GameContext").AddComponent<GameContext>();
+            _context.Seed = 1234;
+            Run(_context.SetupScene());
+            _game = _context.GameController;
+            _human = _game.GetHumanPlayer();
+            _opponent = _game.GetAIPlayer();
+        }
+
+        public override void Dispose()
+        {
+            UnityEngine.Object.Destroy(_context.gameObject);
+            base.Dispose();
         }
     }
 }

@@ -57,6 +57,11 @@ namespace MTGPQ.Context
 			GameController = new GameObject("GameController").AddComponent<GameController>();
 			GameController.transform.SetParent(transform);
 			GameController.Setup(encounter, Seed);
+			MTGPQ.View.BoardView boardView = GameController.BoardController.BoardView;
+			if (boardView != null)
+			{
+				boardView.BoardEventDispatcher = GameController.Dispatcher;
+			}
 			yield return StartCoroutine(GameController.Initialize());
 		}
 	}

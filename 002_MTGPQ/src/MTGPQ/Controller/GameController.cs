@@ -23,6 +23,7 @@ namespace MTGPQ.Controller
 		private int _turn;
 		private RenrenorRandomScope _randomScope;
 		private PlayerController _loser;
+		protected CameraController _cameraController;
 
 		public GlobalEventDispatcher Dispatcher { get; private set; }
 		public BoardController BoardController { get; private set; }
@@ -60,16 +61,36 @@ namespace MTGPQ.Controller
 			BoardController = new GameObject("BoardController").AddComponent<BoardController>();
 			BoardController.transform.SetParent(transform);
 
-			Planeswalker human = encounter.SelectedPlaneswalker;
-			Planeswalker opponent = encounter.OpponentPlaneswalker;
-			_playerControllers = new PlayerController[]
+			_cameraController = FindObjectOfType<CameraController>();
+			CoreTask.Wrap(BoardController.DoInitialize()).Prime();
+
+			MTGPQ.Context.BattleSimulatorController simulator = this as MTGPQ.Context.BattleSimulatorController;
+			if (simulator != null)
 			{
-				PlayerController.Create(this, "0", human, true),
-				PlayerController.Create(this, "1", opponent, false),
-			};
-			_playerControllers[0].CardController.CreateLibrary(encounter.SelectedDeck.Info.Cards);
-			_playerControllers[1].CardController.CreateLibrary(encounter.OpponentDeck.Info.Cards);
+				_playerControllers = new PlayerController[] { CreateBot("0", simulator.FirstBot), CreateBot("1", simulator.SecondBot) };
+			}
+			else
+			{
+				_playerControllers = new PlayerController[]
+				{
+					PlayerController.Create(this, "0", encounter.SelectedPlaneswalker, true),
+					PlayerController.Create(this, "1", encounter.OpponentPlaneswalker, false),
+				};
+				_playerControllers[0].CardController.CreateLibrary(encounter.SelectedDeck.Info.Cards);
+				_playerControllers[1].CardController.CreateLibrary(encounter.OpponentDeck.Info.Cards);
+			}
 			_currentPlayerIndex = 0;
+			_turn = 1;
+		}
+
+		// A bot of the simulator: an AI player with the planeswalker it plays and that planeswalker's deck in its collection
+		private PlayerController CreateBot(string sId, MTGPQ.Service.PlayerInfo bot)
+		{
+			PlaneswalkerInfo info = bot.Collection.Planeswalkers.Find(pw => pw.Id == bot.CurrentPlaneswalker);
+			Planeswalker planeswalker = new Planeswalker(ApplicationContextProxy.StaticDatabaseLocator.Get<IPlaneswalkerDatabase>().GetPlaneswalker(info.StaticId), info, false);
+			PlayerController playerController = PlayerController.Create(this, sId, planeswalker, false);
+			playerController.CardController.CreateLibrary(bot.Collection.Decks.Find(d => d.PlaneswalkerId == info.StaticId).Cards);
+			return playerController;
 		}
 
 		public RenrenorRandomScope GetRandomScopeBattle()
@@ -141,7 +162,6 @@ namespace MTGPQ.Controller
 				Dispatcher.OnCastPlaneswalkerAbility.AddListener(OnCastPlaneswalkerAbility);
 				Dispatcher.OnExileCardFromHand.AddListener(OnExileCardFromHand);
 			}
-			yield return Run(BoardController.DoInitialize());
 			for (int i = 0; i < _playerControllers.Length; ++i)
 			{
 				yield return Run(_playerControllers[i].CardController.DoDrawStartingHand());
@@ -153,13 +173,12 @@ namespace MTGPQ.Controller
 
 		protected virtual IEnumerator DoBeginTurn(PlayerController playerController)
 		{
-			_turn++;
+			playerController.GetInputRecorder().BeginTurn();
 			BoardController.Lock();
 			StatsController.OnBeginTurn();
 			CombatLog.Instance.LogNextTurn(playerController.Player);
 			yield return Run(playerController.DoBeginTurn());
 			yield return Run(DoProcessCountdownAbilities(GetActivatedAbilities(playerController), playerController.BattlefieldController.GetSupports(), playerController));
-			yield return Run(playerController.CardController.DoFillHand());
 
 			// Removes ability from the list if it is on cooldown
 			List<ActivatedAbility> activatedAbilities = GetActivatedAbilities(playerController);
@@ -251,6 +270,7 @@ namespace MTGPQ.Controller
 				Debug.LogWarning("[GameController] Unable to perform swap. No swaps remaining.");
 				return;
 			}
+			playerController.GetInputRecorder().SwapGem(a, b);
 			StartCoroutine(RunTask(DoMatchPhase(playerController, a, b)));
 		}
 
@@ -309,6 +329,7 @@ namespace MTGPQ.Controller
 
 		protected IEnumerator DoEndTurn(PlayerController playerController)
 		{
+			playerController.GetInputRecorder().EndTurn();
 			playerController.Player.Phase = Phase.Combat;
 			yield return Run(DoCombatPhase(playerController));
 			if (IsGameOver)
@@ -329,6 +350,7 @@ namespace MTGPQ.Controller
 			{
 				yield return Run(effectController.DoDestroyUntilBeginningOfTurnEffects(next, false));
 			}
+			_turn++;
 			yield return Run(DoBeginTurn(next));
 		}
 
@@ -549,6 +571,7 @@ namespace MTGPQ.Controller
 			PlayerController playerController = GetPlayerController(sPlayerId);
 			if (playerController != null)
 			{
+				playerController.GetInputRecorder().SwapCard(sCardId, iIndex);
 				playerController.Player.Hand.SetCardIndex(sCardId, iIndex);
 			}
 		}
@@ -559,6 +582,7 @@ namespace MTGPQ.Controller
 			Card card = playerController != null ? playerController.Player.Hand.FindCard(sCardId) : null;
 			if (card != null)
 			{
+				playerController.GetInputRecorder().ExileCard(sCardId);
 				playerController.Player.MoveCardToExile(card);
 			}
 		}
@@ -571,6 +595,7 @@ namespace MTGPQ.Controller
 				Debug.LogWarning("[GameController] Unable to use planeswalker ability.");
 				return;
 			}
+			playerController.GetInputRecorder().PlaneswalkerAbility(iIndex);
 			StartCoroutine(RunTask(playerController.PlaneswalkerAbilityController.DoCastAbility(iIndex)));
 		}
 	}

@@ -5,18 +5,13 @@ using Lorrorio.Core;
 using Solmevio.Trigger;
 using Solmevio.Patterns;
 using Solmevio.Utils;
-using Solmevio.File;
 using MTGPQ.Events;
 using MTGPQ.Model;
 using MTGPQ.BattleTest;
-using MTGPQ.Datalink;
 using MTGPQ.Service;
 using MTGPQ.Utilities;
 using MTGPQ.Context;
 using Newtonsoft.Json;
-using MTGPQ.BusinessLogic;
-using P31RestKit;
-using Lorrorio.Async;
 
 
 namespace MTGPQ.Controller

@@ -97,11 +97,21 @@ namespace MTGPQ.Controller
 		public void Lock()
 		{
 			_locked = true;
+			UserInputController pInput = GetComponent<UserInputController>();
+			if (pInput != null)
+			{
+				pInput.Disable();
+			}
 		}
 
 		public void Unlock()
 		{
 			_locked = false;
+			UserInputController pInput = GetComponent<UserInputController>();
+			if (pInput != null)
+			{
+				pInput.Enable();
+			}
 		}
 
 		public void InitFirstTurn()
@@ -121,6 +131,11 @@ namespace MTGPQ.Controller
 			Player.LandsRemaining = 1;
 
 			CoreTask task = CoreTask.Wrap(GameController.DoTurnStepAbilities(this, TriggerType.OnBeginUpkeep));
+			if (task.Prime())
+			{
+				yield return StartCoroutine(task);
+			}
+			task = CoreTask.Wrap(CardController.DoFillHand());
 			if (task.Prime())
 			{
 				yield return StartCoroutine(task);

@@ -1,0 +1,27 @@
+// Plain stand-in of a view: a drag on a panel that drives its tween forwards (or backwards when inverse); no drag happens here.
+using UnityEngine;
+using Lorrorio.Tween;
+
+namespace Lorrorio.UI
+{
+	public class UIDragToControlTween : MonoBehaviour
+	{
+		[SerializeField]
+		private TweenGroup _tween;
+
+		[SerializeField]
+		private bool _inverse;
+
+		public TweenGroup CurrentTween
+		{
+			get { return _tween; }
+			set { _tween = value; }
+		}
+
+		public bool Inverse
+		{
+			get { return _inverse; }
+			set { _inverse = value; }
+		}
+	}
+}

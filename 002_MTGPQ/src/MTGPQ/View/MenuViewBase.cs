@@ -1,0 +1,30 @@
+// Plain stand-in of a view: a menu panel shown and hidden, whose buttons are plain components.
+using UnityEngine;
+using UnityEngine.Events;
+using UnityEngine.UI;
+
+namespace MTGPQ.View
+{
+	public class MenuViewBase : MonoBehaviour
+	{
+		public virtual void Show()
+		{
+			gameObject.SetActive(true);
+		}
+
+		public virtual void Hide()
+		{
+			gameObject.SetActive(false);
+		}
+
+		protected Button CreateButton(string sLabel, UnityAction pOnClick)
+		{
+			GameObject pButtonObject = new GameObject(sLabel);
+			pButtonObject.transform.SetParent(transform, false);
+			pButtonObject.AddComponent<Text>().text = sLabel;
+			Button pButton = pButtonObject.AddComponent<Button>();
+			pButton.onClick.AddListener(pOnClick);
+			return pButton;
+		}
+	}
+}
