@@ -82,6 +82,12 @@ namespace Host
         {
             foreach (JProperty state in states.Properties())
             {
+                if (state.Name.StartsWith("+"))
+                {
+                    // "+Name": a component on the state's object, such as the transition taken into it
+                    _components.Add(parent.gameObject.AddComponent(GameType(state.Name.Substring(1))));
+                    continue;
+                }
                 GameObject gameObject = new GameObject(state.Name);
                 gameObject.transform.SetParent(parent);
                 _components.Add(gameObject.AddComponent(GameType(state.Name)));

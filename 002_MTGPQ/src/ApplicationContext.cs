@@ -43,6 +43,9 @@ public class ApplicationContext : MonoBehaviour
 	[SerializeField]
 	private Nicol _nicol;
 
+	[SerializeField]
+	private MTGPQ.UI.TierColor _tierColor = new MTGPQ.UI.TierColor();
+
 	private UserProfile _userProfile = new UserProfile();
 
 	private UserProfile _otherProfile = new UserProfile();
@@ -72,6 +75,8 @@ public class ApplicationContext : MonoBehaviour
 	public PromotionsManager PromotionsManager { get { return _promotionsManager; } }
 
 	public Nicol Nicol { get { return _nicol; } }
+
+	public MTGPQ.UI.TierColor TierColor { get { return _tierColor; } }
 
 	public UserProfile UserProfile { get { return _userProfile; } }
 

@@ -26,4 +26,16 @@ public class GameSFXFactory : SingletonBehaviour<GameSFXFactory>
 	public void PlayCascade()
 	{
 	}
+
+	public void PlayZoomOut()
+	{
+	}
+
+	public void PlayPlayerLevelUp()
+	{
+	}
+
+	public void SetLevelUpScoreLoopPlaying(bool bPlaying)
+	{
+	}
 }

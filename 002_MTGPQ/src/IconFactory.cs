@@ -9,4 +9,15 @@ public class IconFactory : SingletonBehaviour<IconFactory>
 	{
 		return Color.white;
 	}
+
+	public Sprite GetCurrencyIcon(CurrencyType currencyType)
+	{
+		return null;
+	}
+
+	public Texture GetRawRewardIcon(RewardType rewardType, out Rect uvRect)
+	{
+		uvRect = new Rect(0.0f, 0.0f, 1.0f, 1.0f);
+		return null;
+	}
 }

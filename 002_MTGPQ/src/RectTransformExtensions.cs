@@ -7,6 +7,11 @@ public static class RectTransformExtensions
 		return pTransform as RectTransform;
 	}
 
+	public static Vector2 GetSize(this RectTransform pTransform)
+	{
+		return pTransform.rect.size;
+	}
+
 	public static float GetHeight(this RectTransform pTransform)
 	{
 		return pTransform.rect.height;

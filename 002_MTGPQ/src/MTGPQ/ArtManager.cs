@@ -1,3 +1,4 @@
+using MTGPQ.Data;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -6,6 +7,8 @@ namespace MTGPQ
     // No art ships here: every piece of art shows the blank placeholder.
     public static class ArtManager
     {
+        private const string kCardArtSubPath = "CardArt/";
+
         private static Texture2D s_pPlaceholder;
 
         public static void Initialize()
@@ -30,6 +33,12 @@ namespace MTGPQ
             }
         }
 
+        // A card's art lies in the folder of its card set (its series)
+        public static string GetCardArtPath(CardData cardData, CardArtData artData)
+        {
+            return kCardArtSubPath + cardData.Series + "/" + artData.ArtId;
+        }
+
         public static Texture2DRequest RequestRawImageSprite(string sArtId, RawImage pImage, string sPath)
         {
             Initialize();
@@ -38,6 +47,15 @@ namespace MTGPQ
                 pImage.texture = s_pPlaceholder;
             }
             return new Texture2DRequest();
+        }
+
+        public static Texture2DRequest RequestRawImageSprite(string sArtId, RawImage pImage, string sPath, Color tint)
+        {
+            if (pImage != null)
+            {
+                pImage.color = tint;
+            }
+            return RequestRawImageSprite(sArtId, pImage, sPath);
         }
     }
 }

@@ -19,6 +19,14 @@ namespace MTGPQ
 		/// The art folder of the backgrounds
 		/// </summary>
 		public const string kBackgroundSubPath = "Backgrounds/";
+		public const string kBoosterIngredientsSubPath = "BoosterIngredients/";
+		public const string kIconsSubPath = "Icons/";
+
+		/// <summary>
+		/// Rewards that only change the player's state on the server (unlocks, segments): no reward list shows them
+		/// </summary>
+		public static readonly List<RewardType> InvisibleRewards = new List<RewardType> { RewardType.UnlockEncounter, RewardType.UnlockPlane, RewardType.UnlockObjective,
+			RewardType.JoinSegment, RewardType.LeaveSegment, RewardType.RemovePlaneswalker };
 
 		/// <summary>
 		/// Mana of matches goes to the cards in hand of its colour, not to a shared pool

@@ -16,6 +16,11 @@ namespace MTGPQ
             text.text = Format(timeToStart);
         }
 
+        public static void SetTimer(Model.GameEvent gameEvent, TMP_Text text, bool bShowSeconds = true)
+        {
+            text.text = string.Empty;
+        }
+
         private static string Format(TimeSpan time)
         {
             if (time < TimeSpan.Zero)

@@ -1,5 +1,12 @@
 namespace Solmevio.Utils {
 	public static class RenrenorGeneralUtility {
+		static readonly System.Random s_pRandom = new System.Random();
+
+		// One of the values, each as likely.
+		public static T GetRandomValue<T> (System.Collections.Generic.List<T> lValues) {
+			return lValues[s_pRandom.Next(lValues.Count)];
+		}
+
 		// The iIndex-th part of sText cut at each cSeparator; the whole text when there is no such part.
 		public static string GetStringMatch (string sText, char cSeparator, int iIndex) {
 			if (string.IsNullOrEmpty(sText)) {

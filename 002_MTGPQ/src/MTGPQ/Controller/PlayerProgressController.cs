@@ -1,14 +1,13 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using Lorrorio.Analytics;
 using Lorrorio.Core;
 using Lorrorio.Localization;
 using Lorrorio.Tween;
 using Lorrorio.UI;
-using Lorrorio.VFX;
 using MTGPQ.Data;
 using MTGPQ.Events;
+using MTGPQ.Model;
 using MTGPQ.Service;
 using MTGPQ.Utilities;
 using MTGPQ.View;

@@ -118,6 +118,8 @@ namespace MTGPQ.Data
       }
     }
 
+    public string IconTop { get; set; }
+
     public string IconMiddle
     {
       get

@@ -14,6 +14,7 @@ namespace MTGPQ.Model
 		private Planeswalker _opponentPlaneswalker;
 		private Deck _opponentDeck;
 		private List<EncounterTutorialEvent> _tutorialEvents;
+		private List<EncounterObjective> _objectives;
 
 		public static Encounter Create(Entity entity, EncounterInfo info, Planeswalker assignedPlaneswalker, Deck assignedDeck, GameEvent gameEvent, ServiceResponseEventMatch match)
 		{
@@ -55,6 +56,38 @@ namespace MTGPQ.Model
 		public int CompletedCount
 		{
 			get { return _info.Completed; }
+		}
+
+		public OpponentData OpponentData
+		{
+			get { return _entity.GetComponent<OpponentData>() ?? new OpponentData(); }
+		}
+
+		public bool IsMatchmakingOpponent()
+		{
+			return OpponentData.Type == OpponentType.Matchmaking;
+		}
+
+		// The objectives the encounter's data names (components of its entity), with the player's progress on each
+		public List<EncounterObjective> GetObjectives()
+		{
+			if (_objectives == null)
+			{
+				_objectives = new List<EncounterObjective>();
+				List<string> refs = Data.ObjectivesRef != null ? Data.ObjectivesRef : new List<string>();
+				foreach (string objectiveRef in refs)
+				{
+					ObjectiveData data = ComponentManager.Instance.GetComponent(objectiveRef) as ObjectiveData;
+					ObjectiveInfo info = _info != null && _info.Objectives != null ? _info.Objectives.Find(o => o.Id == objectiveRef) : null;
+					if (data != null && ((data.Conditions != null && data.Conditions.Count > 0) || info != null))
+					{
+						EncounterObjective objective = EncounterObjective.Create(data, info);
+						objective.Encounter = this;
+						_objectives.Add(objective);
+					}
+				}
+			}
+			return _objectives;
 		}
 
 		public Planeswalker SelectedPlaneswalker { get; set; }

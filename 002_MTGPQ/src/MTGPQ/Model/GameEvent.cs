@@ -18,6 +18,8 @@ namespace MTGPQ.Model
 		private UserGameEventInfo _progression;
 		private List<LeaderboardTeamItem> _teamScores = new List<LeaderboardTeamItem>();
 		private bool _alreadyShownBracketUp;
+		private List<EncounterObjective> _objectives;
+		private List<Encounter> _encounters;
 
 		public GameEvent(Entity staticData, ServerEvent serverEvent)
 		{
@@ -34,6 +36,140 @@ namespace MTGPQ.Model
 		public ServerEvent ServerEvent
 		{
 			get { return _serverEvent; }
+		}
+
+		public string Name
+		{
+			get { return _entity.Name; }
+		}
+
+		public GameEventData Data
+		{
+			get { return _entity.GetComponent<GameEventData>() ?? new GameEventData(); }
+		}
+
+		public GameEventType EventType
+		{
+			get { return Data.Type; }
+		}
+
+		// The player's and the guild's standing in the event, as the server last sent it
+		public int Rank { get; set; }
+		public int Score { get; set; }
+		public int GuildRank { get; set; }
+		public int GuildScore { get; set; }
+
+		// The event is listed by the server; it goes on until the player's room of it expires
+		public bool IsStarted()
+		{
+			return _serverEvent != null;
+		}
+
+		public bool IsOnGoing()
+		{
+			return IsStarted() && (_progression == null || !_progression.IsRoomExpired);
+		}
+
+		public int GetTierIndex()
+		{
+			return _progression != null ? _progression.Tier : 0;
+		}
+
+		public TierData GetTier()
+		{
+			List<TierData> tiers = ApplicationContextProxy.StaticDatabaseLocator.Get<ITiersDatabase>().GetCurrentTiers().GetComponent<TiersData>().Tiers;
+			return tiers[System.Math.Min(GetTierIndex(), tiers.Count - 1)];
+		}
+
+		// The event's objectives: the objective components of its static entity, with the player's progress the server sent on each
+		public List<EncounterObjective> Objectives
+		{
+			get
+			{
+				if (_objectives == null)
+				{
+					_objectives = new List<EncounterObjective>();
+					List<string> componentIds = _entity.Components != null ? _entity.Components : new List<string>();
+					foreach (string componentId in componentIds)
+					{
+						ObjectiveData data = ComponentManager.Instance.GetComponent(componentId) as ObjectiveData;
+						ObjectiveInfo info = data != null && _progression != null && _progression.Objectives != null ? _progression.Objectives.Find(o => o.Id == data.Id) : null;
+						if (data != null && ((data.Conditions != null && data.Conditions.Count > 0) || info != null))
+						{
+							_objectives.Add(EncounterObjective.Create(data, info));
+						}
+					}
+				}
+				return _objectives;
+			}
+		}
+
+		public List<EncounterObjective> GetProgressionObjectives(bool bCurrentTierOnly = true)
+		{
+			return GetObjectives(o => o.IsProgression(), bCurrentTierOnly);
+		}
+
+		public List<EncounterObjective> GetCompetitionObjectives(bool bCurrentTierOnly = true)
+		{
+			return GetObjectives(o => o.IsCompetition(), bCurrentTierOnly);
+		}
+
+		public List<EncounterObjective> GetGuildProgressionObjectives(bool bCurrentTierOnly = true)
+		{
+			return GetObjectives(o => o.IsGuildProgression(), bCurrentTierOnly);
+		}
+
+		public List<EncounterObjective> GetGuildCompetitionObjectives(bool bCurrentTierOnly = true)
+		{
+			return GetObjectives(o => o.IsGuildCompetition(), bCurrentTierOnly);
+		}
+
+		private List<EncounterObjective> GetObjectives(System.Predicate<EncounterObjective> kind, bool bCurrentTierOnly)
+		{
+			TierData tier = bCurrentTierOnly ? GetTier() : null;
+			return Objectives.FindAll(o => kind(o) && (tier == null || o.IsInTier(tier)));
+		}
+
+		// The duel decks objectives rewarding a team for the event's result: its victory or its defeat
+		public List<EncounterObjective> GetDuelDecksWinObjectives(int team)
+		{
+			return GetTeamResultObjectives(team, EventResultType.Victory);
+		}
+
+		public List<EncounterObjective> GetDuelDecksLoseObjectives(int team)
+		{
+			return GetTeamResultObjectives(team, EventResultType.Defeat);
+		}
+
+		private List<EncounterObjective> GetTeamResultObjectives(int team, EventResultType result)
+		{
+			return Objectives.FindAll(o => o.Conditions != null && o.Conditions.Exists(c => c.ObjectiveType == ObjectiveType.EventResult && c.EventTeamResult != null
+				&& c.EventTeamResult.Team == team && c.EventTeamResult.EventResultType == result));
+		}
+
+		// The event's encounters: those the server lists in the player's progress on the event
+		public List<Encounter> Encounters
+		{
+			get
+			{
+				if (_encounters == null)
+				{
+					_encounters = new List<Encounter>();
+					if (_progression != null && _progression.Encounters != null)
+					{
+						IEncounterDatabase database = ApplicationContextProxy.StaticDatabaseLocator.Get<IEncounterDatabase>();
+						foreach (EncounterInfo info in _progression.Encounters)
+						{
+							List<Entity> entities = database.GetEncounterEntities(new List<string> { info.Id });
+							if (entities.Count > 0)
+							{
+								_encounters.Add(Encounter.Create(entities[0], info, null, null, this, null));
+							}
+						}
+					}
+				}
+				return _encounters;
+			}
 		}
 
 		// The score the last fight of the event earned, and the player's rank before it
@@ -76,6 +212,15 @@ namespace MTGPQ.Model
 		public void SetProgression(UserGameEventInfo progression)
 		{
 			_progression = progression;
+			_objectives = null;
+			_encounters = null;
+			if (progression != null)
+			{
+				Rank = progression.Rank;
+				Score = progression.Score;
+				GuildRank = progression.GuildRank;
+				GuildScore = progression.GuildScore;
+			}
 			if (_chapters != null)
 			{
 				ApplyChaptersProgression();

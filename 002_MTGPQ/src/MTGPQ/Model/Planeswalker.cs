@@ -105,6 +105,14 @@ namespace MTGPQ.Model
 			}
 		}
 
+		public int DamageTaken
+		{
+			get
+			{
+				return _info.DamageTaken;
+			}
+		}
+
 		public int CurrentHp
 		{
 			get

@@ -1,7 +1,6 @@
 namespace MTGPQ.Model
 {
 	using MTGPQ.Data;
-	using MTGPQ.Server.Data;
 
 	public class  Reward
 	{

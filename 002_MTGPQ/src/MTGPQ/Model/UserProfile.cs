@@ -264,6 +264,47 @@ namespace MTGPQ.Model
 		{
 			return _info != null ? _info.PlayerMetaData : null;
 		}
+
+		public PlayerCustomData GetCustomData()
+		{
+			return _info != null ? _info.PlayerCustomData : null;
+		}
+
+		// Reaching the level of the rate-me prompt makes the player a veteran
+		public bool HasAchievedVeteranLevel { get; set; }
+
+		public int GetLevel()
+		{
+			int iExp;
+			return CalculateLevel(out iExp);
+		}
+
+		// The experience earned within the current level
+		public int GetExpPoints()
+		{
+			int iExp;
+			CalculateLevel(out iExp);
+			return iExp;
+		}
+
+		/// <summary>
+		/// The player's experience is what the cards of the collection earned in fights: from level 1, each level passed takes its required experience
+		/// </summary>
+		private int CalculateLevel(out int iExp)
+		{
+			iExp = 0;
+			foreach (CollectionCard pCard in _collection.AllCards)
+			{
+				iExp += pCard.Xp;
+			}
+			int iLevel = 1;
+			while (iExp >= Utilities.GameUtility.GetPlayerRequiredExp(iLevel))
+			{
+				iExp -= Utilities.GameUtility.GetPlayerRequiredExp(iLevel);
+				iLevel++;
+			}
+			return iLevel;
+		}
 	
 		/// <summary>
 		/// Rebuilds the models from what the server sent last: the collection, and the potions unless only the inventory changed
@@ -413,6 +454,9 @@ namespace MTGPQ.Model
 		public List<GameEvent> AllEvents { get; } = new List<GameEvent>();
 
 		public List<GameEvent> JoinedEvents { get; } = new List<GameEvent>();
+
+		// The guild the player is a member of: the guild server's answer, none while it has not answered
+		public MTGPQ.Guilds.Guild PlayerGuild { get; set; }
 
 		/// <summary>
 		/// Makes this profile another player's, read from the server and never sent back to it

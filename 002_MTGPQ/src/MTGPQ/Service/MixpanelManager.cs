@@ -106,6 +106,10 @@ namespace MTGPQ.Service
         {
         }
 
+        public void TrackPlayerLevelUp(UserProfile pUserProfile)
+        {
+        }
+
         public void TrackRegeneratePlaneswalker(string sPlaneswalkerName)
         {
         }

@@ -54,6 +54,19 @@ namespace MTGPQ.Utilities
             return bValue;
         }
 
+        // The experience a card earns in fights until it is mastered, by rarity (configuration "card_mastery_xp_<rarity>")
+        public static int GetCardRequiredExp(Rarity eRarity)
+        {
+            int iDefault = eRarity == Rarity.Common ? 100 : eRarity == Rarity.Uncommon ? 200 : eRarity == Rarity.Rare ? 400 : 800;
+            return GetConfigurationValueInt("card_mastery_xp_" + eRarity.ToString().ToLowerInvariant(), iDefault);
+        }
+
+        // The experience the player earns from iLevel to the next level: a base that grows by a step each level
+        public static int GetPlayerRequiredExp(int iLevel)
+        {
+            return GetConfigurationValueInt("player_level_xp_base", 100) + GetConfigurationValueInt("player_level_xp_step", 50) * (iLevel - 1);
+        }
+
         private static string GetConfigurationValue(string sKey)
         {
             string sValue;

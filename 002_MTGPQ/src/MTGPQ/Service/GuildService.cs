@@ -1,0 +1,31 @@
+using System.Collections.Generic;
+
+namespace MTGPQ.Service
+{
+	public static class GuildService
+	{
+		public static IEnumerator<IServiceRequestStatus>	GetGuildEventLeaderboard(int eventId)
+		{
+			ServiceRequestStatus	status	= ServiceRequestStatus.Active;
+			Magic.Backend.Backend.ServerPromise<ServerUserLeaderboard>	promise	= ApplicationContextProxy.Backend.GetGuildEventLeaderboard(eventId);
+
+			promise.AddFulfilled((ServerUserLeaderboard payload) =>
+			{
+				status = ServiceRequestStatus.CreateSuccess(payload);
+			});
+
+			promise.AddFailed((ServiceRequestError reason) =>
+			{
+				UnityEngine.Debug.LogError(reason);
+				status = ServiceRequestStatus.CreateError(reason);
+			});
+
+			while (status.IsActive)
+			{
+				yield return status;
+			}
+
+			yield return status;
+		}
+	}
+}
