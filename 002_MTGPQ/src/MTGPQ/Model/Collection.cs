@@ -32,6 +32,19 @@ namespace MTGPQ.Model
 			return card;
 		}
 
+		/// <summary>
+		/// The player owns an item of that static id: a card or a planeswalker
+		/// </summary>
+		public bool HasInventoryItemId(string staticId)
+		{
+			CollectionCard card = GetCardByStaticId(staticId);
+			if (card != null && card.Owned)
+			{
+				return true;
+			}
+			return GetPlaneswalkers(true, true, true, true).Exists(p => p.StaticId == staticId);
+		}
+
 		public List<CollectionCard> AllCards
 		{
 			get

@@ -1,5 +1,8 @@
 // Plain stand-in of a view: only the called members.
+using System.Collections;
+using System.Collections.Generic;
 using UnityEngine;
+using MTGPQ.Model;
 
 namespace MTGPQ.View
 {
@@ -7,6 +10,11 @@ namespace MTGPQ.View
 	{
 		public void UpdateGlobalStats()
 		{
+		}
+
+		public IEnumerator AnimateMatchBonusGain(List<GemType> lGemTypes, int iAmount)
+		{
+			yield break;
 		}
 	}
 }
