@@ -54,6 +54,11 @@ public static class ApplicationContextProxy
 	public static MTGPQ.Model.Encounter Encounter { get; set; }
 
 	/// <summary>
+	/// The players' settings of the fight an automated battle test set up
+	/// </summary>
+	public static MTGPQ.BattleTest.BattleParams BattlePlayerParams { get; set; }
+
+	/// <summary>
 	/// The objectives' progress of the fight being played
 	/// </summary>
 	public static MTGPQ.Mission.MissionRunner Missions { get; set; }

@@ -158,6 +158,22 @@ namespace Tests.Battle
         }
 
         [Fact]
+        public void ACreatureThatAssignsDamageFromToughnessHitsForItsToughness()
+        {
+            Card boar = GiveFullMana(_human, "card_mossback_boar");
+            _game.Dispatcher.OnCastCard.Invoke(_human.Player.Id, boar.Id);
+            Settle();
+            EndTurn();
+            EndTurn();
+
+            boar.GetComponent<EffectController>().GetOrAddEffect<AssignDamageFromToughness>(_human, boar, this, DurationType.UntilEndOfTurn);
+            int iHealth = _opponent.Player.Health;
+            EndTurn();
+
+            Assert.Equal(iHealth - 5, _opponent.Player.Health);
+        }
+
+        [Fact]
         public void FlyingLetsAnAttackerPassABlockerAndAnEffectUntilEndOfTurnIsGoneNextTurn()
         {
             Card boar = GiveFullMana(_human, "card_mossback_boar");

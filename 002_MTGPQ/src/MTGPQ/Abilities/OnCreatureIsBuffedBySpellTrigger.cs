@@ -40,7 +40,7 @@ namespace MTGPQ.Abilities
 					return false;
 			}
 			
-			if (abilityData.Filter.LocationType != SearchLocationType.Any)
+			if (abilityData.Filter.LocationType != LocationType.Any)
 			{
 				if (abilityData.Filter.LocationType != abilityEventData.TriggerCard.Location)
 				{

@@ -49,7 +49,7 @@ namespace MTGPQ.Conditions
         }
         public override string GetDescription(CardData pCard, ConditionData pConditionData)
         {
-            if (pConditionData != null && pConditionData.Filter != null && pConditionData.Filter.LocationType != DestinationType.Any)
+            if (pConditionData != null && pConditionData.Filter != null && pConditionData.Filter.LocationType != LocationType.Any)
             {
                 string desc = string.Format(" from the {0}, ",pConditionData.Filter.LocationType.ToString());
                 return desc;

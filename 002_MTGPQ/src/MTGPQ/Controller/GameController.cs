@@ -371,15 +371,15 @@ namespace MTGPQ.Controller
 				if (blocker != null)
 				{
 					blockers.Remove(blocker);
-					int iAttackerPower = creature.CurrentPower;
-					int iBlockerPower = blocker.CurrentPower;
+					int iAttackerPower = GetCombatDamage(creature);
+					int iBlockerPower = GetCombatDamage(blocker);
 					yield return Run(DoCombatDamage(creature, blocker, iAttackerPower));
 					yield return Run(DoCombatDamage(blocker, creature, iBlockerPower));
 					CombatLog.Instance.LogCombat(creature, blocker, defender.Player);
 				}
 				else
 				{
-					DamageInstance damage = DamageInstance.CreateFromPool(creature.CurrentPower);
+					DamageInstance damage = DamageInstance.CreateFromPool(GetCombatDamage(creature));
 					yield return Run(defender.DoTakeDamage(damage, true, true));
 					if (damage.DidTakeDamage && creature.Card.HasEffect<MTGPQ.Effects.Lifelink>())
 					{
@@ -394,6 +394,11 @@ namespace MTGPQ.Controller
 				}
 			}
 			yield return Run(DoDiscardDestoyedCreatures());
+		}
+
+		private static int GetCombatDamage(Creature creature)
+		{
+			return creature.Card.HasEffect<AssignDamageFromToughness>() ? creature.CurrentToughness : creature.CurrentPower;
 		}
 
 		private IEnumerator DoCombatDamage(Creature source, Creature target, int iAmount)

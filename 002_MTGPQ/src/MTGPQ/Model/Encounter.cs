@@ -14,6 +14,7 @@ namespace MTGPQ.Model
 		private Planeswalker _opponentPlaneswalker;
 		private Deck _opponentDeck;
 		private List<EncounterTutorialEvent> _tutorialEvents;
+		private List<EncounterSpecialRule> _specialRules;
 		private List<EncounterObjective> _objectives;
 
 		public static Encounter Create(Entity entity, EncounterInfo info, Planeswalker assignedPlaneswalker, Deck assignedDeck, GameEvent gameEvent, ServiceResponseEventMatch match)
@@ -142,6 +143,25 @@ namespace MTGPQ.Model
 				}
 			}
 			return _tutorialEvents;
+		}
+
+		/// <summary>
+		/// The special rules of the fight, from the encounter's data
+		/// </summary>
+		public List<EncounterSpecialRule> GetSpecialRules()
+		{
+			if (_specialRules == null)
+			{
+				_specialRules = new List<EncounterSpecialRule>();
+				IEncounterDatabase database = ApplicationContextProxy.StaticDatabaseLocator.Get<IEncounterDatabase>();
+				foreach (string sRef in Data.SpecialRulesRef)
+				{
+					EncounterSpecialRule rule = new EncounterSpecialRule(database.GetEncounterSpecialRule(sRef));
+					rule.Encounter = this;
+					_specialRules.Add(rule);
+				}
+			}
+			return _specialRules;
 		}
 
 		public int TutorialIndex { get; set; }

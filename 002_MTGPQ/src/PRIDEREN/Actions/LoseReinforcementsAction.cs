@@ -77,7 +77,7 @@ namespace MTGPQ.Actions
                             else
                             {
                                 yield return CoroutineHelper.Instance.StartCoroutine(pReinforced.OnRemove());
-                                Destroy(pReinforced);
+                                UnityEngine.Object.Destroy(pReinforced);
                             }
                         }
                     }

@@ -1,0 +1,33 @@
+using UnityEngine;
+
+/// <summary>
+/// The game's audio settings, kept in the player's preferences under each audio type's name: music (MX) and sound effects (SFX) on or off
+/// </summary>
+public class AudioController : MonoBehaviour
+{
+	public enum AudioTypes
+	{
+		MX,
+		SFX,
+	}
+
+	public static AudioController Instance { get; private set; }
+
+	private void Awake()
+	{
+		Instance = this;
+	}
+
+	private void OnDestroy()
+	{
+		if (Instance == this)
+		{
+			Instance = null;
+		}
+	}
+
+	public bool IsMXOn()
+	{
+		return PlayerPrefs.GetString(AudioTypes.MX.ToString(), true.ToString()) == true.ToString();
+	}
+}
