@@ -38,4 +38,8 @@ public class GameSFXFactory : SingletonBehaviour<GameSFXFactory>
 	public void SetLevelUpScoreLoopPlaying(bool bPlaying)
 	{
 	}
+
+	public void PlayPlaneswalkerAbilityReady(int iIndex)
+	{
+	}
 }

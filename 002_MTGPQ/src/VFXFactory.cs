@@ -80,4 +80,14 @@ public class VFXFactory : SingletonBehaviour<VFXFactory>
 	public void CreateOnCastHiddenTrapGemEffect()
 	{
 	}
+
+	public Transform CreatePlaneswalkerAbilityFill()
+	{
+		return null;
+	}
+
+	public Transform CreatePlaneswalkerAbilityActivation()
+	{
+		return null;
+	}
 }

@@ -42,6 +42,7 @@ namespace MTGPQ
 		public static readonly List<GemType> kGemTypes = new List<GemType> { GemType.White, GemType.Blue, GemType.Black, GemType.Red, GemType.Green, GemType.Planeswalker };
 		public static readonly List<ManaColor> kManaColors = new List<ManaColor> { ManaColor.White, ManaColor.Blue, ManaColor.Black, ManaColor.Red, ManaColor.Green };
 
+		public const string kVFXPoolName = "VFX";
 		public const string kIconsPoolName = "Icons";
 
 		/// <summary>

@@ -5,6 +5,7 @@ using Lorrorio.Core;
 using MTGPQ.Abilities;
 using MTGPQ.Data;
 using MTGPQ.Model;
+using MTGPQ.View;
 
 namespace MTGPQ.Controller
 {
@@ -26,6 +27,9 @@ namespace MTGPQ.Controller
 				return _playerController;
 			}
 		}
+
+		// The view of the player's planeswalker abilities, when the fight's scene shows one
+		public PlaneswalkerAbilityView PlaneswalkerAbilityView { get; set; }
 
 		public bool Animated { get; set; }
 

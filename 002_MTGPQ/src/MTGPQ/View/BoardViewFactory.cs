@@ -21,6 +21,13 @@ namespace MTGPQ.View
 			return gemViews;
 		}
 
+		public Transform CreateManaTrail(GemType type, Vector3 position)
+		{
+			GameObject trail = new GameObject("ManaTrail", typeof(MoveWithRandomBezierCurve));
+			trail.transform.position = position;
+			return trail.transform;
+		}
+
 		public void CreateMatchParticleAtPosition(Vector3 position, GemType type)
 		{
 		}
