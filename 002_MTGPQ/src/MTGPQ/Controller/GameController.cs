@@ -126,7 +126,7 @@ namespace MTGPQ.Controller
 
 		public PlayerController GetNextPlayerController(string sPlayerId)
 		{
-			return GetNextPlayerController(System.Array.Find(_playerControllers, p => p.Player.Id == sPlayerId));
+			return GetNextPlayerController(GetPlayerController(sPlayerId));
 		}
 
 		public PlayerController GetPlayerController(string sPlayerId)
@@ -141,11 +141,6 @@ namespace MTGPQ.Controller
 			{
 				yield return StartCoroutine(task);
 			}
-		}
-
-		private IEnumerator Run(IEnumerator routine)
-		{
-			return RunTask(routine);
 		}
 
 		/// <summary>
@@ -164,11 +159,11 @@ namespace MTGPQ.Controller
 			}
 			for (int i = 0; i < _playerControllers.Length; ++i)
 			{
-				yield return Run(_playerControllers[i].CardController.DoDrawStartingHand());
+				yield return RunTask(_playerControllers[i].CardController.DoDrawStartingHand());
 				_playerControllers[i].InitFirstTurn();
 			}
 			CombatLog.Instance.LogStartGame(_playerControllers[0].Player, _playerControllers[1].Player);
-			yield return Run(DoBeginTurn(GetCurrentPlayerController()));
+			yield return RunTask(DoBeginTurn(GetCurrentPlayerController()));
 		}
 
 		protected virtual IEnumerator DoBeginTurn(PlayerController playerController)
@@ -177,15 +172,15 @@ namespace MTGPQ.Controller
 			BoardController.Lock();
 			StatsController.OnBeginTurn();
 			CombatLog.Instance.LogNextTurn(playerController.Player);
-			yield return Run(playerController.DoBeginTurn());
-			yield return Run(DoProcessCountdownAbilities(GetActivatedAbilities(playerController), playerController.BattlefieldController.GetSupports(), playerController));
+			yield return RunTask(playerController.DoBeginTurn());
+			yield return RunTask(DoProcessCountdownAbilities(GetActivatedAbilities(playerController), playerController.BattlefieldController.GetSupports(), playerController));
 
 			// Removes ability from the list if it is on cooldown
 			List<ActivatedAbility> activatedAbilities = GetActivatedAbilities(playerController);
 			activatedAbilities.RemoveAll(a => a.IsOnCooldown);
-			yield return Run(BoardController.DoSpawnActivatedAbilities(activatedAbilities, null));
-			yield return Run(BoardController.DoBeginTurn(playerController.ShouldHighlightBoardDuringTurn));
-			yield return Run(playerController.DoEnterMainPhase(false));
+			yield return RunTask(BoardController.DoSpawnActivatedAbilities(activatedAbilities, null));
+			yield return RunTask(BoardController.DoBeginTurn(playerController.ShouldHighlightBoardDuringTurn));
+			yield return RunTask(playerController.DoEnterMainPhase(false));
 			playerController.Unlock();
 			BoardController.Unlock();
 		}
@@ -217,7 +212,7 @@ namespace MTGPQ.Controller
 				data.SourceController = card.Controller;
 				data.TriggerCard = card;
 				data.TriggerController = card.Controller;
-				yield return Run(new AbilityRunner(data, TriggerType.Activated).DoExecute(LoopPreventionSystem, card.Controller.Selector, new List<Ability> { activatedAbility.Ability }));
+				yield return RunTask(new AbilityRunner(data, TriggerType.Activated).DoExecute(LoopPreventionSystem, card.Controller.Selector, new List<Ability> { activatedAbility.Ability }));
 				activatedAbility.ResetCountdown();
 			}
 		}
@@ -292,7 +287,7 @@ namespace MTGPQ.Controller
 				yield break;
 			}
 			playerController.Player.SwapsRemaining--;
-			yield return Run(DoProcessBoardImmediate(playerController, true, matchResult));
+			yield return RunTask(DoProcessBoardImmediate(playerController, true, matchResult));
 			if (IsGameOver)
 			{
 				yield break;
@@ -304,7 +299,7 @@ namespace MTGPQ.Controller
 				BoardController.Unlock();
 				yield break;
 			}
-			yield return Run(DoEndTurn(playerController));
+			yield return RunTask(DoEndTurn(playerController));
 		}
 
 		/// <summary>
@@ -316,13 +311,13 @@ namespace MTGPQ.Controller
 			while (matchResult != null && matchResult.Matches.Count > 0)
 			{
 				StatsController.OnMatchResult(matchResult);
-				yield return Run(playerController.ManaController.DoGainMana(matchResult));
-				yield return Run(DoExecuteActivatedAbilities(matchResult.ActivatedAbilityResults.ConvertAll(r => r.ActivatedAbility)));
+				yield return RunTask(playerController.ManaController.DoGainMana(matchResult));
+				yield return RunTask(DoExecuteActivatedAbilities(matchResult.ActivatedAbilityResults.ConvertAll(r => r.ActivatedAbility)));
 				if (bCanGainExtraSwap && matchResult.HasExtraSwap)
 				{
 					playerController.Player.SwapsRemaining++;
 				}
-				yield return Run(BoardController.DoCollapseAndRefill(matchResult));
+				yield return RunTask(BoardController.DoCollapseAndRefill(matchResult));
 				matchResult = BoardController.FindMatches();
 			}
 		}
@@ -331,27 +326,27 @@ namespace MTGPQ.Controller
 		{
 			playerController.GetInputRecorder().EndTurn();
 			playerController.Player.Phase = Phase.Combat;
-			yield return Run(DoCombatPhase(playerController));
+			yield return RunTask(DoCombatPhase(playerController));
 			if (IsGameOver)
 			{
 				yield break;
 			}
 			playerController.Player.Phase = Phase.Ending;
-			yield return Run(DoTurnStepAbilities(playerController, TriggerType.OnBeginEndStep));
+			yield return RunTask(DoTurnStepAbilities(playerController, TriggerType.OnBeginEndStep));
 			foreach (EffectController effectController in EffectController.GetAllEffectControllers())
 			{
-				yield return Run(effectController.DoDestroyUntilEndOfTurnEffects(playerController, false));
+				yield return RunTask(effectController.DoDestroyUntilEndOfTurnEffects(playerController, false));
 			}
-			yield return Run(DoStaticAbilities());
+			yield return RunTask(DoStaticAbilities());
 			playerController.Player.Phase = Phase.Idle;
 			_currentPlayerIndex = (_currentPlayerIndex + 1) % _playerControllers.Length;
 			PlayerController next = GetCurrentPlayerController();
 			foreach (EffectController effectController in EffectController.GetAllEffectControllers())
 			{
-				yield return Run(effectController.DoDestroyUntilBeginningOfTurnEffects(next, false));
+				yield return RunTask(effectController.DoDestroyUntilBeginningOfTurnEffects(next, false));
 			}
 			_turn++;
-			yield return Run(DoBeginTurn(next));
+			yield return RunTask(DoBeginTurn(next));
 		}
 
 		/// <summary>
@@ -373,15 +368,15 @@ namespace MTGPQ.Controller
 					blockers.Remove(blocker);
 					int iAttackerPower = GetCombatDamage(creature);
 					int iBlockerPower = GetCombatDamage(blocker);
-					yield return Run(DoCombatDamage(creature, blocker, iAttackerPower));
-					yield return Run(DoCombatDamage(blocker, creature, iBlockerPower));
+					yield return RunTask(DoCombatDamage(creature, blocker, iAttackerPower));
+					yield return RunTask(DoCombatDamage(blocker, creature, iBlockerPower));
 					CombatLog.Instance.LogCombat(creature, blocker, defender.Player);
 				}
 				else
 				{
 					DamageInstance damage = DamageInstance.CreateFromPool(GetCombatDamage(creature));
-					yield return Run(defender.DoTakeDamage(damage, true, true));
-					if (damage.DidTakeDamage && creature.Card.HasEffect<MTGPQ.Effects.Lifelink>())
+					yield return RunTask(defender.DoTakeDamage(damage, true, true));
+					if (damage.DidTakeDamage && creature.Card.HasEvergreen(EvergreenType.Lifelink))
 					{
 						attacker.Heal(damage.FinalAmount);
 					}
@@ -393,7 +388,7 @@ namespace MTGPQ.Controller
 					yield break;
 				}
 			}
-			yield return Run(DoDiscardDestoyedCreatures());
+			yield return RunTask(DoDiscardDestoyedCreatures());
 		}
 
 		private static int GetCombatDamage(Creature creature)
@@ -404,7 +399,7 @@ namespace MTGPQ.Controller
 		private IEnumerator DoCombatDamage(Creature source, Creature target, int iAmount)
 		{
 			DamageInstance damage = DamageInstance.CreateFromPool(iAmount);
-			yield return Run(target.DoTakeDamage(damage, source.Card.Controller, source.Card, false, false, false, true));
+			yield return RunTask(target.DoTakeDamage(damage, source.Card.Controller, source.Card, false, false, false, true));
 			damage.Release();
 		}
 
@@ -419,7 +414,7 @@ namespace MTGPQ.Controller
 				{
 					if (creature.IsDestroyed)
 					{
-						yield return Run(playerController.CardController.DoDiscardCreature(creature));
+						yield return RunTask(playerController.CardController.DoDiscardCreature(creature));
 					}
 				}
 			}
@@ -441,7 +436,7 @@ namespace MTGPQ.Controller
 				AbilityEventData thisData = abilityEventData.Clone();
 				thisData.SourceCard = triggerCard;
 				thisData.SourceController = triggerCard.Controller;
-				yield return Run(new AbilityRunner(thisData, eTriggerType, TriggerTiming.After, SourceType.This).DoExecute(LoopPreventionSystem, triggerCard.Controller.Selector));
+				yield return RunTask(new AbilityRunner(thisData, eTriggerType, TriggerTiming.After, SourceType.This).DoExecute(LoopPreventionSystem, triggerCard.Controller.Selector));
 			}
 			PlayerController current = GetCurrentPlayerController();
 			foreach (PlayerController playerController in new[] { current, GetNextPlayerController(current) })
@@ -451,10 +446,10 @@ namespace MTGPQ.Controller
 					AbilityEventData anyData = abilityEventData.Clone();
 					anyData.SourceCard = card;
 					anyData.SourceController = playerController;
-					yield return Run(new AbilityRunner(anyData, eTriggerType, TriggerTiming.After, SourceType.Any).DoExecute(LoopPreventionSystem, playerController.Selector));
+					yield return RunTask(new AbilityRunner(anyData, eTriggerType, TriggerTiming.After, SourceType.Any).DoExecute(LoopPreventionSystem, playerController.Selector));
 				}
 			}
-			yield return Run(DoDiscardDestoyedCreatures());
+			yield return RunTask(DoDiscardDestoyedCreatures());
 		}
 
 		/// <summary>
@@ -464,13 +459,13 @@ namespace MTGPQ.Controller
 		{
 			foreach (Card card in playerController.Player.Battlefield.GetCards())
 			{
-				yield return Run(new AbilityRunner(CreateStepEventData(playerController, card), eTriggerType, TriggerTiming.After, SourceType.Any).DoExecute(LoopPreventionSystem, playerController.Selector));
+				yield return RunTask(new AbilityRunner(CreateStepEventData(playerController, card), eTriggerType, TriggerTiming.After, SourceType.Any).DoExecute(LoopPreventionSystem, playerController.Selector));
 			}
 			foreach (Card card in playerController.Player.Hand.GetCards())
 			{
-				yield return Run(new AbilityRunner(CreateStepEventData(playerController, card), eTriggerType, TriggerTiming.After, SourceType.Any).DoExecute(LoopPreventionSystem, playerController.Selector, null, LocationType.Hand));
+				yield return RunTask(new AbilityRunner(CreateStepEventData(playerController, card), eTriggerType, TriggerTiming.After, SourceType.Any).DoExecute(LoopPreventionSystem, playerController.Selector, null, LocationType.Hand));
 			}
-			yield return Run(DoDiscardDestoyedCreatures());
+			yield return RunTask(DoDiscardDestoyedCreatures());
 		}
 
 		private static AbilityEventData CreateStepEventData(PlayerController playerController, Card card)
@@ -495,7 +490,7 @@ namespace MTGPQ.Controller
 					data.SourceCard = card;
 					data.SourceController = playerController;
 					data.StaticTriggger = true;
-					yield return Run(new AbilityRunner(data, TriggerType.Static, TriggerTiming.After, SourceType.This).DoExecute(LoopPreventionSystem, playerController.Selector));
+					yield return RunTask(new AbilityRunner(data, TriggerType.Static, TriggerTiming.After, SourceType.This).DoExecute(LoopPreventionSystem, playerController.Selector));
 				}
 			}
 		}
@@ -563,7 +558,7 @@ namespace MTGPQ.Controller
 		private IEnumerator DoCastCard(PlayerController playerController, Card card)
 		{
 			playerController.Lock();
-			yield return Run(playerController.CardController.DoCastCard(card));
+			yield return RunTask(playerController.CardController.DoCastCard(card));
 			CheckGameOver();
 			if (!IsGameOver)
 			{
