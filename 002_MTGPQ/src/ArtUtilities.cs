@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Collections;
-using Lorrorio.Configuration;
 using Lorrorio.Core.Generic;
 using UnityEngine;
 using System.IO;

@@ -7,7 +7,6 @@ using MTGPQ.Service;
 using Lorrorio.Unity.PresentationManager;
 using Lorrorio.Unity.Flow;
 using MTGPQ;
-using MTGPQ.Items.View;
 using MTGPQ.Controller;
 using UnityEngine.SceneManagement;
 using MTGPQ.Events;

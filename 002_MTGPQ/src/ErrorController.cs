@@ -5,17 +5,11 @@ using UnityEngine;
 
 using Lorrorio.Core;
 
-using Solmevio.IO;
-using Solmevio.Json;
 using Solmevio.Utils;
-using Solmevio.Social;
-using Solmevio.Utils.Serialize;
 using Solmevio.DataCollection;
 
-using MTGPQ.Models;
 using MTGPQ.Service;
 using MTGPQ.Utilities;
-using MTGPQ.Data.Store;
 
 public class ErrorController : MonoBehaviour
 {

@@ -6,8 +6,6 @@ using System.Collections.Generic;
 using MTGPQ.Data;
 using MTGPQ.Model;
 using Lorrorio.Localization;
-using MTGPQ.Facebook;
-using MTGPQ.Share;
 using MTGPQ.Service;
 
 public class EventDuelDecksResultPopup : MonoBehaviour

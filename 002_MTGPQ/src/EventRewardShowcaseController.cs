@@ -3,7 +3,6 @@ using Lorrorio.Localization;
 using MTGPQ;
 using MTGPQ.Data;
 using MTGPQ.Model;
-using MTGPQ.Utils;
 using MTGPQ.View;
 using UnityEngine;
 

@@ -3,7 +3,6 @@ using Lorrorio.Core;
 using Lorrorio.Localization;
 using MTGPQ.Data;
 using MTGPQ.Model;
-using MTGPQ.Utils;
 using UnityEngine;
 
 [System.Serializable]

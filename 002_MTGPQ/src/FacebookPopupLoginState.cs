@@ -4,7 +4,6 @@ using MTGPQ.Events;
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.SceneManagement;
-using Lorrorio.Kameia.PresentationManager.Context;
 
 public class FacebookPopupLoginState : PresentationStateImplementation
 {

@@ -3,7 +3,6 @@ using Lorrorio.Unity.PresentationManager;
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.SceneManagement;
-using Lorrorio.Kameia.PresentationManager.Context;
 
 public class GalleryExportState : PresentationStateImplementation
 {

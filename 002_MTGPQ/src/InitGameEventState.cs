@@ -1,21 +1,13 @@
 using Lorrorio.Unity.Flow;
 using Lorrorio.Unity.PresentationManager;
-using Lorrorio.Unity.Script;
-using Lorrorio.Unity.Tools;
 using System.Collections;
 using System.Collections.Generic;
 using MTGPQ.Data;
 using Lorrorio.Localization;
 using MTGPQ.Model;
-using MTGPQ.Rules;
-using MTGPQ.Runtime.Manager;
 using MTGPQ.Service;
 using MTGPQ.Service.Generic;
-using MTGPQ.Service.Status;
-using MTGPQ.UI.Components;
-using MTGPQ.UI.Layout;
 using Lorrorio.Unity.BuildTools;
-using MTGPQ.Data.Bundle;
 using System.Linq;
 using UnityEngine;
 

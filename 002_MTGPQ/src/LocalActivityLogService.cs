@@ -6,9 +6,7 @@ using MTGPQ.Data;
 using MTGPQ.Model;
 using MTGPQ.Service;
 
-using P31RestKit;
 
-using SimpleJson;
 
 using UnityEngine;
 

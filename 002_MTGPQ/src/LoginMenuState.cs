@@ -2,7 +2,6 @@ using Lorrorio.Localization;
 using Lorrorio.Unity.Flow;
 using Lorrorio.Unity.PresentationManager;
 using MTGPQ.Events;
-using MTGPQ.UI.Context;
 using MTGPQ.Utilities;
 using System;
 using System.Collections;

@@ -4,15 +4,9 @@ using DarkTonic.MasterAudio;
 using Lorrorio.Core;
 using Lorrorio.Unity.Flow;
 using Lorrorio.Unity.PresentationManager;
-using Lorrorio.Unity.ApplicationLogic;
-using Lorrorio.Unity.NotificationSystem;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using MTGPQ;
-using MTGPQ.Common;
-using MTGPQ.Configuration;
-using MTGPQ.Crafting;
-using MTGPQ.Delegates;
 using MTGPQ.Events;
 using MTGPQ.Service;
 

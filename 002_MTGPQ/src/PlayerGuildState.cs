@@ -1,9 +1,7 @@
 using System.Collections.Generic;
-using Lorrorio.Unity.ApplicationLogic;
 using Lorrorio.Unity.Flow;
 using Lorrorio.Unity.PresentationManager;
 using MTGPQ;
-using MTGPQ.Common;
 using MTGPQ.Guilds;
 using MTGPQ.Service;
 using UnityEngine;

@@ -1,15 +1,11 @@
 using Lorrorio.Unity.Flow;
 using Lorrorio.Unity.PresentationManager;
 using MTGPQ.Events;
-using MTGPQ.Localization;
 using MTGPQ.UI;
 using MTGPQ.Service;
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.SceneManagement;
-using Lorrorio.Blur;
-using MTGPQ.Service.Fault;
-using MTGPQ.Tracker.Game;
 using Lorrorio;
 using System.IO;
 

@@ -1,6 +1,5 @@
 using MTGPQ.Controller;
 using Lorrorio.Unity.PresentationManager;
-using MTGPQ.Tutorial1.GameSequence;
 using UnityEngine;
 
 public class PreFightContext : PresentationStateContext

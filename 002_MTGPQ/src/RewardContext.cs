@@ -5,9 +5,7 @@ using UnityEngine;
 using MTGPQ;
 using System.Collections.Generic;
 using MTGPQ.Events;
-using MTGPQ.Utils;
 using MTGPQ.View;
-using MTGPQ.View.Reward;
 
 public class RewardContext : PresentationStateContext
 {

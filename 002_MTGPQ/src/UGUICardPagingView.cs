@@ -2,7 +2,6 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using Lorrorio;
-using Lorrorio.Audio;
 using Lorrorio.Core;
 using Lorrorio.Localization;
 using Lorrorio.UI;

@@ -1,7 +1,6 @@
 using Lorrorio.UI;
 using Lorrorio.Tween;
 using MTGPQ;
-using MTGPQ.Ads;
 using MTGPQ.Analytics;
 using MTGPQ.Effects;
 using MTGPQ.Events;

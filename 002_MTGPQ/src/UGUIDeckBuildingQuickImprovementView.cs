@@ -5,7 +5,6 @@ using Lorrorio.UI;
 using MTGPQ.Controller;
 using MTGPQ.Data;
 using MTGPQ.Events;
-using MTGPQ.Localization;
 using MTGPQ.Model;
 using System.Collections;
 using System.Collections.Generic;

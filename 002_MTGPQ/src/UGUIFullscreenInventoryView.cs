@@ -1,8 +1,6 @@
 using System.Collections;
 using System.Collections.Generic;
 using Lorrorio.Core;
-using Lorrorio.Data;
-using Lorrorio.Debug;
 using Lorrorio.Localization;
 using Lorrorio.Tween;
 using Lorrorio.UI;

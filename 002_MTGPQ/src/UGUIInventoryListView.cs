@@ -1,4 +1,3 @@
-using Lorrorio.Debug;
 using Lorrorio.Tween;
 using Lorrorio.UI;
 using MTGPQ.Events;

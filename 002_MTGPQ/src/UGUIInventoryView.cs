@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using Lorrorio.Debug;
 using Lorrorio.UI;
 using MTGPQ.Events;
 using MTGPQ.Model;

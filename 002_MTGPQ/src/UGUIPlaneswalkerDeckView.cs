@@ -10,7 +10,6 @@ using Lorrorio.UI;
 using UnityEngine;
 using UnityEngine.UI;
 using Lorrorio.Localization;
-using Lorrorio.Sound;
 
 public class UGUIPlaneswalkerDeckView : UGUIBaseDeckListView
 {

@@ -1,6 +1,5 @@
 using UnityEngine;
 using UnityEngine.UI;
-using ThreeLetterCodes;
 using MTGPQ.Model;
 using MTGPQ.Data;
 

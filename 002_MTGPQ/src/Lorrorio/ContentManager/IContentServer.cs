@@ -1,6 +1,5 @@
 namespace Lorrorio.ContentManager
 {
-	using Backend;
 
 	public interface IContentServer
 	{

@@ -1,4 +1,3 @@
-using Facebook.Unity;
 using Lorrorio.Localization;
 using Lorrorio.UI;
 using MTGPQ.Controller;

@@ -12,7 +12,6 @@ using MTGPQ.Data;
 using MTGPQ.View;
 using MTGPQ.Events;
 using MTGPQ.Context;
-using Solmevio.Localization;
 using Solmevio.Utils;
 using MTGPQ.Utilities;
 using Lorrorio.Localization;

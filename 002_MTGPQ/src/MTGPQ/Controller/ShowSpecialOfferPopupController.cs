@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using Lorrorio.Notification;
 using UnityEngine;
 using MTGPQ.Data;
 using MTGPQ.Events;
@@ -10,7 +9,6 @@ using MTGPQ.View;
 using UnityEngine.UI;
 using System.Linq;
 using System.Collections;
-using Lorrorio.Analytics;
 
 namespace MTGPQ.Controller
 {

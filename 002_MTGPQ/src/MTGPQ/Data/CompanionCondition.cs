@@ -6,7 +6,6 @@ using MTGPQ.Conditions;
 using System.Text;
 using MTGPQ.Controller;
 using MTGPQ.Model;
-using Solmevio.Extensions;
 using MTGPQ.Actions;
 using MTGPQ.Selectors;
 

@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using MTGPQ.Conditions;
 using MTGPQ.Controller;
 using MTGPQ.Data;
-using MTGPQ.Utils;
 using MTGPQ.Abilities;
 using MTGPQ.Model;
 using MTGPQ.Effects;

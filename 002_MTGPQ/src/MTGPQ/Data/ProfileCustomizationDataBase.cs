@@ -1,6 +1,5 @@
 using Lorrorio.Serialization.Export;
 using MTGPQ.Service;
-using P31RestKit.Logging;
 using System.Collections.Generic;
 using UnityEngine;
 namespace MTGPQ.Data

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using Lorrorio.Serialization.Export;
-using P31RestKit.Logging;
 using UnityEngine;
 using MTGPQ.Service;
 

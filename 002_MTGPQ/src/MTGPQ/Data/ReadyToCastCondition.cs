@@ -5,7 +5,6 @@ using MTGPQ.Controller;
 using MTGPQ.Data;
 using MTGPQ.Effects;
 using MTGPQ.Model;
-using MTGPQ.Utils;
 using UnityEngine;
 
 

@@ -4,7 +4,6 @@ using MTGPQ.Conditions;
 using MTGPQ.Controller;
 using MTGPQ.Data;
 using MTGPQ.Model;
-using MTGPQ.Utils;
 using UnityEngine;
 
 

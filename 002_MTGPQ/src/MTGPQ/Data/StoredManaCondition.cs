@@ -1,10 +1,8 @@
 using System.Collections.Generic;
 using MTGPQ.Conditions;
 using MTGPQ.Controller;
-using MTGPQ.Models;
 using MTGPQ.Data;
 using MTGPQ.Abilities;
-using MTGPQ.Utils;
 using MTGPQ.Model;
 
 namespace MTGPQ.Data

@@ -1,4 +1,3 @@
-using MTGPQ.View.UI;
 using MTGPQ.Model;
 using UnityEngine.Events;
 

@@ -2,7 +2,6 @@ using UnityEngine;
 using UnityEngine.UI;
 using MTGPQ.View;
 using MTGPQ.Service;
-using Lorrorio.Helpshift;
 using Lorrorio.Unity.BuildTools;
 
 namespace MTGPQ.RateMe

@@ -1,5 +1,4 @@
 using UnityEngine;
-using Facebook.Unity;
 using System.Collections.Generic;
 using MTGPQ.Data;
 using MTGPQ.Utilities;

@@ -1,7 +1,6 @@
 using System.Collections;
 using System.Collections.Generic;
 using Facebook.Unity;
-using Lorrorio.All.Consolidated;
 using Lorrorio.FabricCrashlytics;
 
 namespace MTGPQ.Service

@@ -1,4 +1,3 @@
-using MTGPQ.Animation;
 using Solmevio.Trigger;
 using Solmevio.Utils;
 using System.Collections;

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using Lorrorio.RandomNumberGenerators;
 using MTGPQ.Data;
 using MTGPQ.Model;
 using UnityEngine;

@@ -3,7 +3,6 @@ using TMPro;
 using Lorrorio.Tween;
 using UnityEngine.UI;
 using MTGPQ.Model;
-using SocialPoint.Localization;
 using UnityEngine.Events;
 using MTGPQ.Utilities;
 

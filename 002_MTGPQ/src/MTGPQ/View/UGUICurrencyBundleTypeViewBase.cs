@@ -1,5 +1,4 @@
 using Lorrorio.Core;
-using MTGPQ.Game;
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;

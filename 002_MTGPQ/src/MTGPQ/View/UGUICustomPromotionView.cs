@@ -1,6 +1,5 @@
 using UnityEngine;
 using MTGPQ.Model;
-using MTGPQ.Game;
 using Solmevio.Utils;
 using MTGPQ.Data;
 using MTGPQ.Utilities;

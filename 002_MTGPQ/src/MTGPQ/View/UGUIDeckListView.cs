@@ -8,8 +8,6 @@ using MTGPQ.Model;
 using UnityEngine;
 using UnityEngine.Events;
 using UnityEngine.UI;
-using MTGPQ.Services;
-using MTGPQ.Managers;
 using MTGPQ.Utilities;
 using Solmevio.UGUI;
 

@@ -4,7 +4,6 @@ using MTGPQ.Model;
 using MTGPQ.Service;
 using MTGPQ.Utilities;
 using Solmevio.UGUI;
-using Solmevio.UGUI.Animators;
 using System;
 using System.Collections.Generic;
 using Lorrorio.Localization;

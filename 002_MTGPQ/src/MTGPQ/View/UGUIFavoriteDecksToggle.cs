@@ -1,7 +1,6 @@
 using Lorrorio.Core;
 using Lorrorio.Tween;
 using MTGPQ.Events;
-using MTGPQ.UserRequests;
 using Solmevio.UGUI;
 using System.Collections;
 using UnityEngine;

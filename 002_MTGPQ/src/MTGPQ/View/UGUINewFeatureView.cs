@@ -1,6 +1,4 @@
-using MTGPQ.Models;
 using MTGPQ.Events;
-using Lorrorio.Unity.Utilities;
 
 
 using UnityEngine;

@@ -5,7 +5,6 @@ using Solmevio.Utils;
 using TMPro;
 using UnityEngine;
 using UnityEngine.UI;
-using Lorrorio.Inventory;
 
 
 using Lorrorio.Localization;

@@ -1,4 +1,3 @@
-using Lorrorio.Core.Data;
 using Lorrorio.UI;
 using System.Collections;
 using System.Collections.Generic;

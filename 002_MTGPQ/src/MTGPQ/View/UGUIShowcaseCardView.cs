@@ -1,6 +1,5 @@
 using Lorrorio.Core.Extensions;
 using MTGPQ.Data;
-using MTGPQ.Core;
 using TMPro;
 using UnityEngine;
 using UnityEngine.UI;

@@ -2,7 +2,6 @@ using UnityEngine;
 using UnityEngine.UI;
 using Lorrorio.Localization;
 using MTGPQ.Model;
-using MTGPQ.Game;
 namespace MTGPQ.View
 {
     public class UGUIStarterPackCurrencyView : MonoBehaviour

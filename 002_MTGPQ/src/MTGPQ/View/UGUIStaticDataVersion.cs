@@ -1,7 +1,5 @@
 using System;
-using Lorrorio.Crypto;
 using MTGPQ.Data;
-using MTGPQ.Game;
 using MTGPQ.Utilities;
 using UnityEngine;
 using UnityEngine.UI;

@@ -1,13 +1,10 @@
 using Lorrorio.Core;
 using MTGPQ.Events;
 using MTGPQ.Model;
-using MTGPQ.Services;
 using MTGPQ.Utilities;
-using Opencoding.CommandHandlers;
 using UnityEngine;
 using UnityEngine.UI;
 using Solmevio.Trigger;
-using Facebook.Unity;
 using MTGPQ.Context;
 
 namespace MTGPQ.View

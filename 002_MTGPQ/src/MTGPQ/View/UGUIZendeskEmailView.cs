@@ -3,7 +3,6 @@ using System.Text;
 using Lorrorio.Core;
 using Lorrorio.Localization;
 using MTGPQ.Events;
-using MTGPQ.Game;
 using MTGPQ.Model;
 using MTGPQ.Service;
 using UnityEngine;

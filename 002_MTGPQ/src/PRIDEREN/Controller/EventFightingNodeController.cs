@@ -7,7 +7,6 @@ using Lorrorio.Localization;
 using UnityEngine.UI;
 using Solmevio.Utils;
 using Lorrorio.Core;
-using Lorrorio.Events;
 using MTGPQ.Model;
 using MTGPQ.Service;
 using MTGPQ.View;

@@ -1,8 +1,6 @@
 using System.Collections;
 using Lorrorio.Localization;
 using Lorrorio.Unity.BuildTools;
-using Lorrorio.Zendesk;
-using Pathfinding.JsonFx;
 using ZendeskSDK;
 
 namespace MTGPQ.Service

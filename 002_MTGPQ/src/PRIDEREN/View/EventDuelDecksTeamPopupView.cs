@@ -5,7 +5,6 @@ using Lorrorio.Localization;
 using MTGPQ.Controller;
 using MTGPQ.Data;
 using MTGPQ.Model;
-using Solmevio.Texturing;
 using Solmevio.Utils;
 using TMPro;
 using UnityEngine;

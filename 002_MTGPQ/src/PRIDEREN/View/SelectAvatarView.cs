@@ -2,7 +2,6 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using Lorrorio.Core;
-using Lorrorio.Services;
 using MTGPQ.Data;
 using MTGPQ.Events;
 using MTGPQ.Model;

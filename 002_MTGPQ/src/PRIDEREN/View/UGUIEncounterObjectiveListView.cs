@@ -10,7 +10,6 @@ namespace MTGPQ.View
     using System.Collections;
     using System.Collections.Generic;
     using Lorrorio.Localization;
-    using Lorrorio.Accessibility;
     using TMPro;
     using Service;
 

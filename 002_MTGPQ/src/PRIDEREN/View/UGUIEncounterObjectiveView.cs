@@ -10,7 +10,6 @@ namespace MTGPQ.View
     using Model;
     using Mission;
     using Service;
-    using Lorrorio.Accessibility;
     using Lorrorio.Localization;
 
     public class UGUIEncounterObjectiveView : MonoBehaviour
