@@ -114,6 +114,22 @@ namespace Tests.Battle
         }
 
         [Fact]
+        public void AReadyCardCastsItselfInItsControllersMainPhaseUnlessThePlayerTurnedItOff()
+        {
+            Card pup = GiveFullMana(_human, "card_cinder_pup");
+            Card boar = GiveFullMana(_human, "card_mossback_boar");
+            _human.CardController.CardHandView.GetCardView(boar).OnAutoCastToggle();
+            SetBoard(GemType.Black);
+            _human.Player.SwapsRemaining = 2;
+
+            _game.Dispatcher.OnSwapGems.Invoke(new Vector2(2, 0), new Vector2(2, 1), false);
+            Settle();
+
+            Assert.Equal(LocationType.Battlefield, pup.Location);
+            Assert.Equal(LocationType.Hand, boar.Location);
+        }
+
+        [Fact]
         public void ACardWithoutItsPriceIsNotCast()
         {
             Card pup = GiveFullMana(_human, "card_cinder_pup");

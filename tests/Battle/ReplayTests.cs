@@ -75,17 +75,24 @@ namespace Tests.Battle
         }
 
         [Fact]
-        public void AFightPlayedAgainFromItsRecordedInputsAndSeedEndsWithTheSameLifeTotals()
+        public void AFightWithCastsPlayedAgainFromItsRecordedInputsAndSeedEndsWithTheSameLifeTotalsAndBoard()
         {
             GameController game = StartFight();
+            // The player keeps its first card from casting itself: its cards view records the toggle
+            Card held = game.GetHumanPlayer().Player.Hand.GetCards()[0];
+            game.GetHumanPlayer().CardController.CardHandView.GetCardView(held).OnAutoCastToggle();
             Play(game, true);
             EncounterInputData recorded = game.GetHumanPlayer().GetInputRecorder().GetRecordedData();
+            string sBoard = Board(game);
             int iTurns = game.Turn;
             int iHumanHealth = game.GetHumanPlayer().Player.Health;
             int iOpponentHealth = game.GetAIPlayer().Player.Health;
             Assert.NotNull(recorded);
             Assert.True(iTurns > 4);
             Assert.Contains(recorded.m_lAllTurnInputs, input => input.InputType == InputType.SwapGem);
+            Assert.Contains(recorded.m_lAllTurnInputs, input => input.InputType == InputType.ToggleDisableCard);
+            Assert.Equal(LocationType.Hand, held.Location);
+            Assert.True(CombatLog.Instance.CurrentGameStatByPlayer[game.GetHumanPlayer().Player].XCreatureCast > 0, "no card cast itself");
             Assert.True(iHumanHealth != game.GetHumanPlayer().Player.Planeswalker.MaxHp || iOpponentHealth != game.GetAIPlayer().Player.Planeswalker.MaxHp, "no life was lost nor gained");
             EndFight();
 
@@ -96,6 +103,16 @@ namespace Tests.Battle
             Assert.Equal(iTurns, game.Turn);
             Assert.Equal(iHumanHealth, game.GetHumanPlayer().Player.Health);
             Assert.Equal(iOpponentHealth, game.GetAIPlayer().Player.Health);
+            Assert.Equal(sBoard, Board(game));
+        }
+
+        // The cards on both battlefields and in the human player's hand
+        private static string Board(GameController game)
+        {
+            List<Card> cards = new List<Card>(game.GetHumanPlayer().Player.Battlefield.GetCards());
+            cards.AddRange(game.GetAIPlayer().Player.Battlefield.GetCards());
+            cards.AddRange(game.GetHumanPlayer().Player.Hand.GetCards());
+            return string.Join(" ", cards.ConvertAll(c => c.Id + "@" + c.Location));
         }
     }
 }

@@ -4,6 +4,7 @@ using UnityEngine;
 using Lorrorio.Core;
 using MTGPQ.Data;
 using MTGPQ.Model;
+using MTGPQ.View;
 namespace MTGPQ.Controller
 {
 	public class BattlefieldController : CoreMonoBehaviour
@@ -25,6 +26,8 @@ namespace MTGPQ.Controller
 		}
 
 		public Battlefield Battlefield { get { return Player.Battlefield; } }
+
+		public BattlefieldView BattlefieldView { get; set; }
 
 		public List<Creature> GetCreatures()
 		{

@@ -36,6 +36,34 @@ namespace MTGPQ.Controller
 			get { return _turn; }
 		}
 
+		// Each player's companion conditions, checked once over its deck for the fight
+		private readonly Dictionary<PlayerController, Dictionary<ConditionData, bool>> _companionCache = new Dictionary<PlayerController, Dictionary<ConditionData, bool>>();
+
+		public bool PlayerContainsCompanionCache(PlayerController playerController, ConditionData conditionData)
+		{
+			return _companionCache.ContainsKey(playerController) && _companionCache[playerController].ContainsKey(conditionData);
+		}
+
+		public bool GetPlayerCompanionCacheValue(PlayerController playerController, ConditionData conditionData)
+		{
+			return _companionCache[playerController][conditionData];
+		}
+
+		public void AddPlayerCompanionCache(PlayerController playerController, ConditionData conditionData, bool bValue)
+		{
+			if (!_companionCache.ContainsKey(playerController))
+			{
+				_companionCache[playerController] = new Dictionary<ConditionData, bool>();
+			}
+			_companionCache[playerController][conditionData] = bValue;
+		}
+
+		// The planeswalker of the card's controller shows its devotion
+		public void UpdateDevotionState(Card card)
+		{
+			StartCoroutine(card.Controller.CardController.AnimatePlaneswalkerState(PlaneswalkerState.Devotion, false));
+		}
+
 		public bool IsGameOver
 		{
 			get { return _loser != null; }
@@ -52,6 +80,7 @@ namespace MTGPQ.Controller
 		public void Setup(Encounter encounter, int iSeed)
 		{
 			_randomScope = new RenrenorRandomScope(iSeed);
+			Card.ResetIds();
 			CombatLog.Create();
 			ApplicationContextProxy.Missions = new MissionRunner();
 			Dispatcher = new GlobalEventDispatcher();
@@ -292,7 +321,11 @@ namespace MTGPQ.Controller
 			{
 				yield break;
 			}
-			playerController.Player.Phase = Phase.Main;
+			yield return RunTask(playerController.DoEnterMainPhase(false));
+			if (IsGameOver)
+			{
+				yield break;
+			}
 			if (playerController.Player.SwapsRemaining > 0)
 			{
 				playerController.Unlock();

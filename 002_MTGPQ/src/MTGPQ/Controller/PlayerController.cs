@@ -61,6 +61,7 @@ namespace MTGPQ.Controller
 			pController.CardController = go.AddComponent<CardController>();
 			pController.ManaController = go.AddComponent<ManaController>();
 			pController.BattlefieldController = go.AddComponent<BattlefieldController>();
+			pController.BattlefieldController.BattlefieldView = go.AddComponent<BattlefieldView>();
 			pController.PlaneswalkerAbilityController = go.AddComponent<PlaneswalkerAbilityController>();
 			if (bHuman)
 			{
@@ -149,7 +150,23 @@ namespace MTGPQ.Controller
 			{
 				Player.SwapsRemaining++;
 			}
-			yield break;
+			// The cards of the hand that cast themselves, once ready
+			foreach (Card pCard in Player.Hand.FindCards(c => c.Castable.IsAutoCastable))
+			{
+				if (GameController.IsGameOver)
+				{
+					yield break;
+				}
+				if (pCard.Location == LocationType.Hand && pCard.Castable.IsAutoCastable)
+				{
+					CoreTask task = CoreTask.Wrap(CardController.DoCastCard(pCard));
+					if (task.Prime())
+					{
+						yield return StartCoroutine(task);
+					}
+					GameController.CheckGameOver();
+				}
+			}
 		}
 
 		public IEnumerator DoTakeDamage(DamageInstance pDamage, bool bExecuteOnTakeDamage, bool bCombatDamage = false, Action onExecutFinished = null)

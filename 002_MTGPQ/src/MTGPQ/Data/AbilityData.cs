@@ -776,6 +776,33 @@ namespace MTGPQ.Data
       return (MTGPQ.Selectors.SelectionStatus)SelectionStatusType;
     }
 
+    // This turn's activations of this ability by each card instance that triggered it
+    [System.NonSerialized]
+    private System.Collections.Generic.Dictionary<int, int> _cardActivations;
+    [System.NonSerialized]
+    private int _cardActivationsTurn;
+
+    /// <summary>
+    /// False once the card has triggered this ability PerTurnActivateLimit times this turn; else counts this activation
+    /// </summary>
+    public bool CanCardTriggerMaxPerTurnPerCardActivationLimit(int iCardInstanceId)
+    {
+      if (PerTurnActivateLimit <= 0)
+        return true;
+      int iTurn = MTGPQ.Controller.GameController.Instance.Turn;
+      if (_cardActivations == null || _cardActivationsTurn != iTurn)
+      {
+        _cardActivations = new System.Collections.Generic.Dictionary<int, int>();
+        _cardActivationsTurn = iTurn;
+      }
+      int iCount;
+      _cardActivations.TryGetValue(iCardInstanceId, out iCount);
+      if (iCount >= PerTurnActivateLimit)
+        return false;
+      _cardActivations[iCardInstanceId] = iCount + 1;
+      return true;
+    }
+
   }
 
 }

@@ -2259,5 +2259,12 @@ namespace MTGPQ.Data
       return __sb.ToString();
     }
 
+
+    // The reinforcements a card moved onto the battlefield comes with: its kept reinforcements, up to the count asked
+    public int GetReinforcementCountParameter()
+    {
+      return KeepReinforcements ? MaxKeepReinforcementsCount : 0;
+    }
+
   }
 }

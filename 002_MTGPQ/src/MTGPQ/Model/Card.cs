@@ -44,6 +44,12 @@ namespace MTGPQ.Model
 
 		public string Id { get { return m_sId; } }
 
+		// Each fight numbers its cards from the start, so that a replay names the same cards
+		public static void ResetIds()
+		{
+			s_iNextId = 0;
+		}
+
 		// The card of the fight with that instance id (recorded inputs name cards by it)
 		public static Card GetCardById(string sId)
 		{

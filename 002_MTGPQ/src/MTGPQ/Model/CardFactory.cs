@@ -21,6 +21,12 @@ namespace MTGPQ.Model
 			pCard.Controller = pController;
 			pCard.Owner = pController;
 			pCard.OriginalOwner = pController;
+			UserProfile pProfile = ApplicationContextProxy.UserProfile;
+			if (pProfile != null && pController.IsHumanPlayer())
+			{
+				// The player's settings say which kinds of its cards cast themselves
+				pCard.Castable.AutoCastEnabled = pCard.IsCreature ? pProfile.AutoCastCreature : pCard.IsSupport ? pProfile.AutoCastSupports : pProfile.AutoCastSpells;
+			}
 			return pCard;
 		}
 

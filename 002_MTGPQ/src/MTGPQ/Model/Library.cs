@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using UnityEngine;
 using MTGPQ.Abilities;
+using MTGPQ.Controller;
 using MTGPQ.Data;
 
 namespace MTGPQ.Model
@@ -26,6 +27,15 @@ namespace MTGPQ.Model
 		{
 			int iMatching = pFilter == null ? Count : FindCards(c => c.SatisfiesFilter(pFilter, pAbilityEventData)).Count;
 			return iMatching < Mathf.Max(1, iCount);
+		}
+
+		/// <summary>
+		/// True when at least iCount of the cards match the filter, seen from the source card's controller
+		/// </summary>
+		public static bool CardsMatchesFilter(List<Card> lCards, FilterData pFilter, Card pSourceCard, int iCount, AbilityEventData pAbilityEventData)
+		{
+			PlayerController pSourceController = pSourceCard != null ? pSourceCard.Controller : null;
+			return lCards.FindAll(c => AbilityUtils.CheckCard(c, pFilter, pSourceController, pAbilityEventData)).Count >= iCount;
 		}
 
 		public int CountCardCopies(Card card)

@@ -20,6 +20,9 @@ namespace MTGPQ.Model
 		private const string kGuestAutoLoginKey = "UserProfile.GuestAutoLogin";
 		private const string kFacebookAutoLoginKey = "UserProfile.FacebookAutoLogin";
 		private const string kRatedVersionKey = "UserProfile.RatedVersion";
+		private const string kAutoCastCreatureKey = "UserProfile.AutoCastCreature";
+		private const string kAutoCastSpellsKey = "UserProfile.AutoCastSpells";
+		private const string kAutoCastSupportsKey = "UserProfile.AutoCastSupports";
 
 		private string _profileId = string.Empty;
 		private string _token = string.Empty;
@@ -163,6 +166,31 @@ namespace MTGPQ.Model
 		public bool ShouldShowRateMe(bool bGoodMoment)
 		{
 			return bGoodMoment && PlayerPrefs.GetString(kRatedVersionKey, string.Empty) != Lorrorio.Unity.BuildTools.BuildInfo.AppVersionId;
+		}
+
+		// The settings of the device: which kinds of the player's cards cast themselves once ready (all, unless turned off)
+		public bool AutoCastCreature
+		{
+			get { return PlayerPrefs.GetInt(kAutoCastCreatureKey, 1) == 1; }
+			set { SetSetting(kAutoCastCreatureKey, value); }
+		}
+
+		public bool AutoCastSpells
+		{
+			get { return PlayerPrefs.GetInt(kAutoCastSpellsKey, 1) == 1; }
+			set { SetSetting(kAutoCastSpellsKey, value); }
+		}
+
+		public bool AutoCastSupports
+		{
+			get { return PlayerPrefs.GetInt(kAutoCastSupportsKey, 1) == 1; }
+			set { SetSetting(kAutoCastSupportsKey, value); }
+		}
+
+		private static void SetSetting(string sKey, bool bValue)
+		{
+			PlayerPrefs.SetInt(sKey, bValue ? 1 : 0);
+			PlayerPrefs.Save();
 		}
 
 		/// <summary>

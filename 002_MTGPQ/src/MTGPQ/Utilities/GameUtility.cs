@@ -240,6 +240,16 @@ namespace MTGPQ.Utilities
             return iCount;
         }
 
+        // The protection colours the creatures of these players show, after protections were gained or lost
+        public static IEnumerator UpdateProtectionColor(HashSet<PlayerController> lPlayerControllers, bool bAnimate = true)
+        {
+            foreach (PlayerController pPlayerController in lPlayerControllers)
+            {
+                pPlayerController.CardController.UpdateView(bAnimate);
+            }
+            yield break;
+        }
+
         // The player owns every card the product's no-duplicate boosters can give
         public static bool ContainsAllCards(Product pProduct)
         {

@@ -13,6 +13,7 @@ namespace MTGPQ.View
 		{
 			if (Card != null)
 			{
+				Card.Controller.GetInputRecorder().ToggleDisableCard(Card.Id);
 				Card.Castable.AutoCastEnabled = !Card.Castable.AutoCastEnabled;
 			}
 		}
