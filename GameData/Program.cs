@@ -27,6 +27,11 @@ namespace GameDataGenerator
 		const string TidalInsight = "card_tidal_insight";
 		const string BeaconOfDawn = "card_beacon_of_dawn";
 
+		// Cards that no deck holds yet: one per rule family of the battle (a trigger, an action, a condition)
+		const string AshenMourner = "card_ashen_mourner";
+		const string WardingLight = "card_warding_light";
+		const string PackCall = "card_pack_call";
+
 		const string Varro = "pw_varro";
 		const string Ilse = "pw_ilse";
 
@@ -110,6 +115,42 @@ namespace GameDataGenerator
 				new ManaData { White = 7 }, new StatsData { Shield = 3 }, new[] { "1", "1" },
 				Ability(TriggerType.OnBeginUpkeep, new FilterData { ControlType = ControlType.Control },
 					ModifyStats(1, 1, TargetType.Each, Creatures(ControlType.Control))));
+
+			// When it is put into a graveyard from anywhere, its controller gains 2 life
+			AbilityData pMourning = Ability(TriggerType.OnEnterGraveyardFromAnywhere, null, GainLife(2));
+			pMourning.Filter = new FilterData { LocationType = LocationType.Any };
+			WriteCard(AshenMourner, "Ashen Mourner", CardType.Creature, CardSubType.Spirit, Rarity.Common,
+				new ManaData { Black = 5 }, new StatsData { Power = 1, Toughness = 1 }, new[] { "2" }, pMourning);
+
+			// The creatures of its caster gain protection from red
+			ActionData pWarding = new ActionData
+			{
+				ActionType = ActionType.GainProtection,
+				TargetType = TargetType.Each,
+				TargetFilter = Creatures(ControlType.Control),
+				DurationType = DurationType.Permanent,
+				Conditions = new List<ConditionData>(),
+				ActionFilter = new FilterData { ManaColorFilter = new ManaColorFilterData { ManaColors = new List<ManaColor> { ManaColor.Red }, ManaColorFilterType = ManaColorFilterType.ColorOnly } },
+			};
+			WriteCard(WardingLight, "Warding Light", CardType.Spell, null, Rarity.Uncommon,
+				new ManaData { White = 4 }, null, new string[0], Ability(TriggerType.OnCastCard, null, pWarding));
+
+			// Its caster gains 3 life when its deck holds a beast (the companion condition, kept for the fight)
+			AbilityData pPackCall = Ability(TriggerType.OnCastCard, null, GainLife(3));
+			pPackCall.Conditions.Add(new ConditionData
+			{
+				ConditionType = ConditionType.Companion,
+				SourceType = SourceType.Any,
+				ExtraBoolValue = true,
+				Filter = new FilterData
+				{
+					ControlType = ControlType.Control,
+					Count = new ComparisonValue { ComparisonType = ComparisonType.GreaterEqual, Value = 1 },
+					CardSubTypeFilter = new CardSubTypeFilterData { CardSubTypes = new List<CardSubType> { CardSubType.Beast }, Operator = BooleanOperator.Or },
+				},
+			});
+			WriteCard(PackCall, "Pack Call", CardType.Spell, null, Rarity.Uncommon,
+				new ManaData { Green = 4 }, null, new[] { "3" }, pPackCall);
 		}
 
 		/// <summary>

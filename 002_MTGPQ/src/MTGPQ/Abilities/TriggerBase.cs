@@ -4,6 +4,7 @@ using UnityEngine;
 using Lorrorio.Core;
 using MTGPQ.Data;
 using MTGPQ.Model;
+using MTGPQ.Conditions;
 using MTGPQ.Controller;
 namespace MTGPQ.Abilities
 {
@@ -13,11 +14,11 @@ namespace MTGPQ.Abilities
 
 		protected GameController gameController { get { return GameController.Instance; } }
 
+		// The trigger fires when its event matches and the ability's conditions hold
 		public bool Check(AbilityEventData abilityEventData, AbilityData abilityData)
 		{
-			if (abilityData.SourceType == SourceType.This)
-				return CheckThis(abilityEventData, abilityData);
-			return CheckAny(abilityEventData, abilityData);
+			bool bTriggered = abilityData.SourceType == SourceType.This ? CheckThis(abilityEventData, abilityData) : CheckAny(abilityEventData, abilityData);
+			return bTriggered && ConditionRunner.Check(abilityEventData, abilityData.Conditions, abilityData.HasOptionalConditions);
 		}
 
 		public string GetDescription(CardData card, AbilityData abilityData)

@@ -272,6 +272,14 @@ namespace MTGPQ.Controller
 				{
 					yield return StartCoroutine(pTask);
 				}
+				if (pCard.HasType(CardType.Enchantment))
+				{
+					pTask = CoreTask.Wrap(GameController.Instance.DoTriggeredAbilities(pEventData, TriggerType.OnConstellation, true));
+					if (pTask.Prime())
+					{
+						yield return StartCoroutine(pTask);
+					}
+				}
 			}
 			if (pCard.Location == LocationType.Staging)
 			{
@@ -527,10 +535,13 @@ namespace MTGPQ.Controller
 					yield return StartCoroutine(pTask);
 				}
 			}
-			pTask = CoreTask.Wrap(GameController.Instance.DoTriggeredAbilities(pEventData, TriggerType.OnEnterGraveyard, true));
-			if (pTask.Prime())
+			foreach (TriggerType eTrigger in new[] { TriggerType.OnEnterGraveyard, TriggerType.OnEnterGraveyardFromAnywhere, TriggerType.OnPostEnterGraveyardFromAnywhere })
 			{
-				yield return StartCoroutine(pTask);
+				pTask = CoreTask.Wrap(GameController.Instance.DoTriggeredAbilities(pEventData, eTrigger, true));
+				if (pTask.Prime())
+				{
+					yield return StartCoroutine(pTask);
+				}
 			}
 		}
 

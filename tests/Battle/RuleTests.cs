@@ -1,0 +1,66 @@
+using Lorrorio.Core;
+using MTGPQ.Controller;
+using MTGPQ.Data;
+using MTGPQ.Effects;
+using MTGPQ.Model;
+using Xunit;
+
+namespace Tests.Battle
+{
+    /// <summary>
+    /// A card of the game data for each rule family that came in last: a trigger, an action, a condition
+    /// </summary>
+    public class RuleTests : FightFixture
+    {
+        public RuleTests()
+        {
+            _opponent.GetComponent<AIInputController>().Disable();
+        }
+
+        private Card Cast(PlayerController player, string sCardId)
+        {
+            Card card = CardFactory.CreateCard(sCardId, player);
+            player.Player.MoveCardToHand(card);
+            Run(player.CardController.DoCastCard(card));
+            return card;
+        }
+
+        [Fact]
+        public void ACardPutIntoAGraveyardTriggersItsAbility()
+        {
+            Card mourner = Cast(_human, "card_ashen_mourner");
+            int iHealth = _human.Player.Health;
+
+            Run(_human.CardController.DoMoveCardToGraveyard(mourner, StackPosition.Last));
+
+            Assert.Equal(LocationType.Graveyard, mourner.Location);
+            Assert.Equal(iHealth + 2, _human.Player.Health);
+        }
+
+        [Fact]
+        public void ASpellGivesItsCastersCreaturesProtectionFromItsColour()
+        {
+            Card mourner = Cast(_human, "card_ashen_mourner");
+            Card enemy = Cast(_opponent, "card_ashen_mourner");
+
+            Cast(_human, "card_warding_light");
+
+            Assert.True(mourner.HasEffect<ProtectionFromRed>());
+            Assert.False(enemy.HasEffect<ProtectionFromRed>());
+        }
+
+        [Fact]
+        public void TheCompanionConditionHoldsForTheDeckWithABeastOnly()
+        {
+            int iHumanHealth = _human.Player.Health;
+            int iOpponentHealth = _opponent.Player.Health;
+
+            Cast(_human, "card_pack_call");
+            Cast(_opponent, "card_pack_call");
+            Cast(_human, "card_pack_call");
+
+            Assert.Equal(iHumanHealth + 6, _human.Player.Health);
+            Assert.Equal(iOpponentHealth, _opponent.Player.Health);
+        }
+    }
+}
