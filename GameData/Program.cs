@@ -73,6 +73,8 @@ namespace GameDataGenerator
 			WriteDecks();
 			WriteEnvironments();
 			WriteEmptyDatabases();
+			WriteGameConfigurations();
+			WriteCardSets();
 			WriteEncounters();
 			WriteBoosters();
 			WriteBoxes();
@@ -294,12 +296,57 @@ namespace GameDataGenerator
 
 		#endregion
 
-		#region Promotions and game configurations (StaticData/Promotions.bytes, GameConfigurations.bytes): none yet, the code's defaults apply
+		#region Promotions (none yet) and game configurations (StaticData/Promotions.bytes, GameConfigurations.bytes)
 
 		static void WriteEmptyDatabases()
 		{
 			WriteDB(Path.Combine(s_sStaticData, "Promotions.bytes"));
-			WriteDB(Path.Combine(s_sStaticData, "GameConfigurations.bytes"));
+		}
+
+		/// <summary>
+		/// The configuration keys the boot and a fight read, with the values the code's defaults give;
+		/// the salvage schedule has no entry, so its first group of card sets is in force
+		/// </summary>
+		static void WriteGameConfigurations()
+		{
+			Entity pSalvageSchedule = Configuration("salvage_schedule_indices", string.Empty);
+			AddComponent(pSalvageSchedule, new SalvageScheduleData { Id = "salvage_schedule_indices.schedule", Items = new List<SalvageScheduleItemData>() });
+			WriteDB(Path.Combine(s_sStaticData, "GameConfigurations.bytes"),
+				Configuration("planeswalker_base_hp", "40"),
+				Configuration("helpshift_enabled", "false"),
+				pSalvageSchedule);
+		}
+
+		static Entity Configuration(string sName, string sValue)
+		{
+			Entity pEntity = NewEntity("config_" + sName, sName);
+			AddComponent(pEntity, new GameConfigurationData { Id = "config_" + sName + ".data", Name = sName, Value = sValue });
+			return pEntity;
+		}
+
+		#endregion
+
+		#region Card sets (StaticData/CardSets.bytes, CardSetGroups.bytes): the one set of the cards, in the one group
+
+		static void WriteCardSets()
+		{
+			Entity pOrigins = NewEntity("set_origins", "Origins");
+			AddComponent(pOrigins, new CardSetData
+			{
+				Id = "set_origins.data",
+				InternalName = "Origins",
+				NameLocalizationKey = "set_origins_name",
+				Acronym = "ORI",
+				Series = SeriesType.Origins,
+				Format = FormatType.Standard,
+				CraftingCurrency = CurrencyType.Basic,
+				SalvagingCurrency = CurrencyType.Basic,
+			});
+			WriteDB(Path.Combine(s_sStaticData, "CardSets.bytes"), pOrigins);
+
+			Entity pGroup = NewEntity("set_group_1", "Card sets in force");
+			AddComponent(pGroup, new CardSetGroupData { Id = "set_group_1.data", CardSetsRefs = new List<string> { pOrigins.Id } });
+			WriteDB(Path.Combine(s_sStaticData, "CardSetGroups.bytes"), pGroup);
 		}
 
 		#endregion

@@ -21,7 +21,7 @@ namespace Tests.Data
         }
 
         [Fact]
-        public void TheLocatorHandsOutACardWithItsAbilitiesAPlaneswalkerAndAnEncounterById()
+        public void TheLocatorHandsOutACardWithItsAbilitiesAPlaneswalkerAnEncounterAndACardSet()
         {
             ServiceRequest request = ApplicationContextProxy.ServiceLocator.Get<InitializeDBService>().InitializeDBFactory().GetServiceRequest();
             while (request.MoveNext())
@@ -41,6 +41,9 @@ namespace Tests.Data
 
             List<EncounterData> encounters = locator.Get<IEncounterDatabase>().GetEncounters(new List<string> { "enc_first_duel" });
             Assert.Single(encounters);
+
+            // The card sets of the group the salvage schedule puts in force
+            Assert.Equal("Origins", locator.Get<ICardSetDatabase>().GetCardSetBySeries(SeriesType.Origins).InternalName);
             Assert.False(ApplicationContextProxy.ServiceLocator.Get<InitializeDBService>().NeedsInitialization());
         }
     }

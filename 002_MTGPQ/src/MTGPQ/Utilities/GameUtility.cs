@@ -240,6 +240,18 @@ namespace MTGPQ.Utilities
             return iCount;
         }
 
+        // The group of card sets whose salvage schedule is in force now: the first, when no entry of the schedule covers now
+        public static int GetSalvageScheduleIndex()
+        {
+            Entity pConfiguration = ApplicationContextProxy.StaticDatabaseLocator.Get<IGameConfigurationDatabase>().GetConfiguration("salvage_schedule_indices");
+            SalvageScheduleData pSchedule = pConfiguration != null ? pConfiguration.GetComponent<SalvageScheduleData>() : null;
+            if (pSchedule == null || pSchedule.Items == null)
+            {
+                return 0;
+            }
+            return Mathf.Max(0, pSchedule.Items.FindIndex(item => NetworkTime.IsInDateRangeList(new List<DateRange> { item.Date })));
+        }
+
         // The protection colours the creatures of these players show, after protections were gained or lost
         public static IEnumerator UpdateProtectionColor(HashSet<PlayerController> lPlayerControllers, bool bAnimate = true)
         {
