@@ -12,6 +12,11 @@ public static class RectTransformExtensions
 		return pTransform.rect.size;
 	}
 
+	public static float GetWidth(this RectTransform pTransform)
+	{
+		return pTransform.rect.width;
+	}
+
 	public static float GetHeight(this RectTransform pTransform)
 	{
 		return pTransform.rect.height;

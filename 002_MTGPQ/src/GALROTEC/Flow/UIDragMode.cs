@@ -1,0 +1,7 @@
+namespace GALROTEC.Flow
+{
+    public enum UIDragMode
+    {
+        Velocity
+    }
+}

@@ -1,0 +1,6 @@
+namespace GALROTEC.Flow
+{
+    public enum UISelectionMode
+    {
+    }
+}

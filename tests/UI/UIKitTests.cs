@@ -1,0 +1,77 @@
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using GALROTEC.Flow;
+using UnityEngine;
+using Xunit;
+
+namespace Tests.UI
+{
+    public class UIKitTests
+    {
+        private class NumberItem : ItemBase
+        {
+            public readonly List<int> Assigned = new List<int>();
+        }
+
+        private class NumberContainer : UIContainer<int, NumberItem>
+        {
+            protected override void Assign(NumberItem item, int index)
+            {
+                item.Assigned.Add(Data[index]);
+            }
+        }
+
+        private static void SetField(object target, string name, object value)
+        {
+            for (System.Type type = target.GetType(); type != null; type = type.BaseType)
+            {
+                FieldInfo field = type.GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.DeclaredOnly);
+                if (field != null)
+                {
+                    field.SetValue(target, value);
+                    return;
+                }
+            }
+        }
+
+        [Fact]
+        public void ListContainerShowsTenItemsWithThreeInstancesAndAssignsOnlyTheOneThatCameIntoView()
+        {
+            var prefab = new GameObject("Item").AddComponent<NumberItem>();
+            var root = new GameObject("List");
+            var container = root.AddComponent<NumberContainer>();
+            container.ContentRoot = container.RTransform;
+            container.Positioning = root.AddComponent<HorizontalListPolicy>();
+            container.MaxVisibleCount = 3;
+            SetField(container, "_itemPrefab", prefab);
+            container.Add(Enumerable.Range(100, 10));
+            EngineLoop.RunFrame();
+
+            List<NumberItem> items = root.GetComponentsInChildren<NumberItem>().ToList();
+            Assert.Equal(3, items.Count);
+            Assert.Equal(new[] { 0, 1, 2 }, items.Select(i => i.Index).OrderBy(i => i));
+            // the policy lays the items out from the first, one item's width apart along the container's direction
+            Assert.Equal(new[] { 0f, -100f, -200f }, items.OrderBy(i => i.Index).Select(i => i.RTransform.localPosition.x));
+
+            container.NextImmediate();
+            EngineLoop.RunFrame();
+            Assert.Equal(1, container.GetCurrentIndex());
+            Assert.Equal(3, root.GetComponentsInChildren<NumberItem>().Length);
+            NumberItem recycled = items.Single(i => i.Index == 3);
+            Assert.Equal(new[] { 100, 103 }, recycled.Assigned);
+            Assert.All(items.Where(i => i != recycled), i => Assert.Single(i.Assigned));
+            Assert.Equal(new[] { 0f, -100f, -200f }, items.OrderBy(i => i.Index).Select(i => i.RTransform.localPosition.x));
+
+            container.GoToElement(9);
+            Assert.True(EngineLoop.RunUntil(() => container.GetCurrentIndex() == 9, 100));
+            EngineLoop.RunFrames(30);
+            Assert.Equal(new[] { 9 }, items.Where(i => i.gameObject.activeSelf).Select(i => i.Index));
+            Assert.Equal(109, items.Single(i => i.Index == 9).Assigned.Last());
+
+            Object.Destroy(root);
+            Object.Destroy(prefab.gameObject);
+            EngineLoop.RunFrame();
+        }
+    }
+}
