@@ -3,12 +3,16 @@ using System.Collections.Generic;
 using Lorrorio.Unity.Flow;
 using Lorrorio.Unity.PresentationManager;
 using MTGPQ.Events;
+using MTGPQ.View;
 using UnityEngine;
 
 public class GenericPopupState : PresentationStateImplementation
 {
 	[SerializeField]
 	private GenericPopupEventDispatcher _eventDispatcher;
+
+	[SerializeField]
+	private UGUIGenericPopupView _view;
 
 	private EventGates _eventGates;
 
@@ -32,6 +36,7 @@ public class GenericPopupState : PresentationStateImplementation
 
 			_eventGates.ResetGates();
 			_closeTime = Presentation.HasParameter("Timeout") ? Time.time + Convert.ToSingle(Presentation.GetParameter<object>("Timeout")) : float.MaxValue;
+			_view.ShowPopup(Presentation);
 
 			yield return status.SetBreak();
 		}

@@ -1,7 +1,11 @@
+using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
 using GALROTEC.Flow;
+using Lorrorio.Unity.PresentationManager;
+using MTGPQ.Events;
+using MTGPQ.View;
 using UnityEngine;
 using Xunit;
 
@@ -33,6 +37,52 @@ namespace Tests.UI
                     return;
                 }
             }
+        }
+
+        private class Caller : MonoBehaviour
+        {
+            public Target Result;
+
+            public IEnumerator Run(PresentationHostComponent host)
+            {
+                IEnumerator<Target> run = RunSubPresentation.Create(host).AddParameter("Layout", "ErrorRetryCancel").AddParameter("Title", "Error")
+                    .AddParameter("Desc", "The server did not answer").Run("GenericPopupState");
+                yield return run;
+                Result = run.Current;
+            }
+        }
+
+        [Fact]
+        public void GenericPopupViewShowsThePopupAndItsButtonAnswersTheStateWithTheButtonsName()
+        {
+            var dispatcher = ScriptableObject.CreateInstance<GenericPopupEventDispatcher>();
+            var root = new GameObject("GenericPopup");
+            root.SetActive(false);
+            var host = root.AddComponent<PresentationHostComponent>();
+            var stateObject = new GameObject("GenericPopupState");
+            stateObject.transform.SetParent(root.transform);
+            var state = stateObject.AddComponent<GenericPopupState>();
+            var view = root.AddComponent<UGUIGenericPopupView>();
+            SetField(state, "_eventDispatcher", dispatcher);
+            SetField(state, "_view", view);
+            SetField(view, "_eventDispatcher", dispatcher);
+            var caller = root.AddComponent<Caller>();
+            root.SetActive(true);
+
+            caller.StartCoroutine(caller.Run(host));
+            Assert.True(EngineLoop.RunUntil(() => view.Title != null, 100));
+            Assert.Equal("ErrorRetryCancel", view.Layout);
+            Assert.Equal("The server did not answer", view.Description);
+            EngineLoop.RunFrames(10);
+            Assert.Null(caller.Result);
+
+            view.OnButtonClicked(1);
+            Assert.True(EngineLoop.RunUntil(() => caller.Result != null, 100));
+            Assert.Equal(GenericPopupEvents.Button1.ToString(), caller.Result.Name);
+            Assert.Null(host.Presentation.GetCurrentStateName());
+
+            Object.Destroy(root);
+            EngineLoop.RunFrame();
         }
 
         [Fact]
