@@ -1,4 +1,5 @@
 using System.Collections;
+using Lorrorio.Core;
 using MTGPQ.Controller;
 using Lorrorio.UI;
 using UnityEngine;

@@ -15,5 +15,12 @@ namespace Solmevio.Utils {
 			string[] aParts = sText.Split(cSeparator);
 			return iIndex >= 0 && iIndex < aParts.Length ? aParts[iIndex] : sText;
 		}
+
+		// Exchanges the two values.
+		public static void Swap<T> (ref T pFirst, ref T pSecond) {
+			T pTemp = pFirst;
+			pFirst = pSecond;
+			pSecond = pTemp;
+		}
 	}
 }

@@ -1,4 +1,5 @@
 // Plain stand-in of a view: only the called members.
+using MTGPQ.Model;
 using UnityEngine;
 
 namespace MTGPQ.View
@@ -7,10 +8,21 @@ namespace MTGPQ.View
 	{
 		public bool isLeftSide = true;
 
+		protected Card m_pCard;
+
 		public string LocalizationPrefix { get; set; }
 
 		public string LocalizationAlternateKeyPrefix { get; set; }
 
 		public bool IsUsingVariant { get; set; }
+
+		public virtual void ShowDescription(bool show)
+		{
+		}
+
+		// The keyword's hint popup: not drawn here
+		protected void ShowHintPopup(string sTitle, string sText)
+		{
+		}
 	}
 }

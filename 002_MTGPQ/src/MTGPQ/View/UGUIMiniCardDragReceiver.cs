@@ -1,4 +1,3 @@
-using MTGPQ.Logic;
 using UnityEngine;
 using UnityEngine.EventSystems;
 
