@@ -11,5 +11,13 @@ namespace Lorrorio.Core.Extensions
 				Object.Destroy(pChild.gameObject);
 			}
 		}
+
+		public static void DestroyAllChildrenImmediate(this Transform pTransform)
+		{
+			for (int i = pTransform.childCount - 1; i >= 0; i--)
+			{
+				Object.DestroyImmediate(pTransform.GetChild(i).gameObject);
+			}
+		}
 	}
 }
