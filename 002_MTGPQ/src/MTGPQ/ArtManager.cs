@@ -1,3 +1,4 @@
+using System;
 using MTGPQ.Data;
 using UnityEngine;
 using UnityEngine.UI;
@@ -8,6 +9,7 @@ namespace MTGPQ
     public static class ArtManager
     {
         private const string kCardArtSubPath = "CardArt/";
+        private const string kPlaneswalkerArtSubPath = "PlaneswalkerArt/";
 
         private static Texture2D s_pPlaceholder;
 
@@ -28,6 +30,30 @@ namespace MTGPQ
         // A request of a piece of art: done at once, with the placeholder
         public class Texture2DRequest
         {
+            public Texture2DRequest(string sArtId, string sPath, bool bPersist, Action<Texture2D> pOnDone = null)
+            {
+                Initialize();
+                if (pOnDone != null)
+                {
+                    pOnDone(s_pPlaceholder);
+                }
+            }
+
+            public bool IsDone
+            {
+                get { return true; }
+            }
+
+            public void AddOnDone(Action<Texture2D> pOnDone)
+            {
+                pOnDone(s_pPlaceholder);
+            }
+
+            // Nothing loaded is dropped here
+            public void MakePersist()
+            {
+            }
+
             public void Cancel()
             {
             }
@@ -36,7 +62,18 @@ namespace MTGPQ
         // A card's art lies in the folder of its card set (its series)
         public static string GetCardArtPath(CardData cardData, CardArtData artData)
         {
-            return kCardArtSubPath + cardData.Series + "/" + artData.ArtId;
+            return GetCardArtPath(cardData.Series.ToString(), artData.ArtId);
+        }
+
+        public static string GetCardArtPath(string sSetCode, string sArtId)
+        {
+            return kCardArtSubPath + sSetCode + "/" + sArtId;
+        }
+
+        // A planeswalker's art lies in the folder of its series
+        public static string GetPlaneswalkerArtPath(SeriesType eSeries, string sArtId)
+        {
+            return kPlaneswalkerArtSubPath + eSeries + "/" + sArtId;
         }
 
         public static Texture2DRequest RequestRawImageSprite(string sArtId, RawImage pImage, string sPath)
@@ -46,7 +83,7 @@ namespace MTGPQ
             {
                 pImage.texture = s_pPlaceholder;
             }
-            return new Texture2DRequest();
+            return new Texture2DRequest(sArtId, sPath, false);
         }
 
         public static Texture2DRequest RequestRawImageSprite(string sArtId, RawImage pImage, string sPath, Color tint)
@@ -56,6 +93,33 @@ namespace MTGPQ
                 pImage.color = tint;
             }
             return RequestRawImageSprite(sArtId, pImage, sPath);
+        }
+
+        // The art framed by the rect: here the placeholder, whole
+        public static Texture2DRequest RequestFramedRawImage(CardArtData pArtData, string sPath, RawImage pImage, RectData pRect)
+        {
+            return RequestRawImageSprite(pArtData.ArtId, pImage, sPath);
+        }
+
+        public static Texture2DRequest RequestFramedRawImage(string sArtId, string sPath, RawImage pImage, RectData pRect, TextureSizeType eSizeType, bool bPersist, Action pOnDone)
+        {
+            Texture2DRequest pRequest = RequestRawImageSprite(sArtId, pImage, sPath);
+            if (pOnDone != null)
+            {
+                pOnDone();
+            }
+            return pRequest;
+        }
+
+        // The art framed by the rect inside the mask of that size: here the placeholder, whole
+        public static Texture2DRequest RequestRawImageTextureWithMask(CardArtData pArtData, RawImage pImage, RectTransform tMask, Vector2 vSize, RectData pRect, string sPath, Action pOnDone = null)
+        {
+            return RequestFramedRawImage(pArtData.ArtId, sPath, pImage, pRect, pArtData.TextureSizeRefType, false, pOnDone);
+        }
+
+        // Frames the art shown by the image to the rect: the placeholder has no size to frame
+        public static void SetMaskingSize(Rect rect, RawImage pImage, TextureSizeType eSizeType)
+        {
         }
     }
 }

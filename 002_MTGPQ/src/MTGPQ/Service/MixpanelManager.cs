@@ -2,6 +2,7 @@
 using System;
 using System.Collections.Generic;
 using Lorrorio.Core;
+using MTGPQ.Analytics;
 using MTGPQ.Data;
 using MTGPQ.Model;
 
@@ -24,7 +25,32 @@ namespace MTGPQ.Service
             QuickLink,
         }
 
+        public enum GameMode
+        {
+            Story,
+            PVP,
+        }
+
+        public enum DeckEditAction
+        {
+            Canceled,
+        }
+
+        public enum RateMeType
+        {
+            Rate_me,
+            Contact_us,
+        }
+
+        public static bool Initialized { get; private set; }
+
         public StoreMethod OpenStoreMethod { get; set; }
+
+        public string RewardSource { get; set; }
+
+        public string RewardSourceEvent { get; set; }
+
+        public GameMode LastGameMode { get; set; }
 
         public void TrackOpenBooster(Product product, List<Card> cards, List<BoosterCard> boosterCards)
         {
@@ -115,6 +141,46 @@ namespace MTGPQ.Service
         }
 
         public void TrackNavigateMenu(string sDestination, string sOrigin, NavigationMethod eMethod)
+        {
+        }
+
+        public void TrackError(string sType, string sTitle, string sMessage, string sCode, string sAction)
+        {
+        }
+
+        public void TrackStateDuration(List<StateTrackData> lTrackedData)
+        {
+        }
+
+        public void TrackRateMe(RateMeType eType, int iStars)
+        {
+        }
+
+        public void TrackVisualCardAidMode(string sMode)
+        {
+        }
+
+        public void TrackGuildStatus(string sGuildId, bool bJoined)
+        {
+        }
+
+        public void TrackDeckEdit(DeckEditAction eAction, string sPlaneswalkerName, int iPlaneswalkerLevel)
+        {
+        }
+
+        public void TrackTitleSelected(string sTitleType, string sTitle, string sAvatarId)
+        {
+        }
+
+        public void TrackAvatarSelected(string sAvatarType, string sAvatarKey, string sAvatarId)
+        {
+        }
+
+        public void TrackPlayerProfileVisited()
+        {
+        }
+
+        public void TrackPurchaseCraftedBooster(PurchaseResult result, List<DeckInfo> lDeckSnapshots, Dictionary<string, object> pExtraData)
         {
         }
     }
