@@ -46,6 +46,9 @@ public class ApplicationContext : MonoBehaviour
 	[SerializeField]
 	private MTGPQ.UI.TierColor _tierColor = new MTGPQ.UI.TierColor();
 
+	[SerializeField]
+	private MTGPQ.UI.CanvasCullerSystem _canvasCullerSystem;
+
 	private UserProfile _userProfile = new UserProfile();
 
 	private UserProfile _otherProfile = new UserProfile();
@@ -77,6 +80,8 @@ public class ApplicationContext : MonoBehaviour
 	public Nicol Nicol { get { return _nicol; } }
 
 	public MTGPQ.UI.TierColor TierColor { get { return _tierColor; } }
+
+	public MTGPQ.UI.CanvasCullerSystem CanvasCullerSystem { get { return _canvasCullerSystem; } }
 
 	public UserProfile UserProfile { get { return _userProfile; } }
 

@@ -30,4 +30,9 @@ public class AudioController : MonoBehaviour
 	{
 		return PlayerPrefs.GetString(AudioTypes.MX.ToString(), true.ToString()) == true.ToString();
 	}
+
+	public bool IsSFXOn()
+	{
+		return PlayerPrefs.GetString(AudioTypes.SFX.ToString(), true.ToString()) == true.ToString();
+	}
 }
