@@ -49,6 +49,9 @@ public class ApplicationContext : MonoBehaviour
 	[SerializeField]
 	private MTGPQ.UI.CanvasCullerSystem _canvasCullerSystem;
 
+	[SerializeField]
+	private UIToast _toast;
+
 	private UserProfile _userProfile = new UserProfile();
 
 	private UserProfile _otherProfile = new UserProfile();
@@ -82,6 +85,8 @@ public class ApplicationContext : MonoBehaviour
 	public MTGPQ.UI.TierColor TierColor { get { return _tierColor; } }
 
 	public MTGPQ.UI.CanvasCullerSystem CanvasCullerSystem { get { return _canvasCullerSystem; } }
+
+	public UIToast Toast { get { return _toast; } }
 
 	public UserProfile UserProfile { get { return _userProfile; } }
 

@@ -36,6 +36,8 @@ public static class ApplicationContextProxy
 
 	public static Nicol Nicol { get { return ApplicationContext.Nicol; } }
 
+	public static UIToast Toast { get { return ApplicationContext.Toast; } }
+
 	public static UserProfile UserProfile { get { return ApplicationContext.UserProfile; } }
 
 	public static UserProfile OtherProfile { get { return ApplicationContext.OtherProfile; } }

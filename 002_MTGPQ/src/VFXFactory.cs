@@ -90,4 +90,9 @@ public class VFXFactory : SingletonBehaviour<VFXFactory>
 	{
 		return null;
 	}
+
+	public Transform CreateCreatureSelection()
+	{
+		return new GameObject("CreatureSelection").transform;
+	}
 }

@@ -95,6 +95,12 @@ namespace MTGPQ
             return RequestRawImageSprite(sArtId, pImage, sPath);
         }
 
+        // The image takes the first color while the art loads and the second once it is there: here at once
+        public static Texture2DRequest RequestRawImageSprite(string sArtId, RawImage pImage, string sPath, Color loadingTint, Color loadedTint)
+        {
+            return RequestRawImageSprite(sArtId, pImage, sPath, loadedTint);
+        }
+
         // The art framed by the rect: here the placeholder, whole
         public static Texture2DRequest RequestFramedRawImage(CardArtData pArtData, string sPath, RawImage pImage, RectData pRect)
         {

@@ -16,6 +16,18 @@ namespace MTGPQ.View
 
 		public bool IsUsingVariant { get; set; }
 
+		public int IconNumber { get; private set; }
+
+		public void SetIconNumber(int iNumber)
+		{
+			IconNumber = iNumber;
+		}
+
+		public void ActivateIconVariant(bool bActive)
+		{
+			IsUsingVariant = bActive;
+		}
+
 		public virtual void ShowDescription(bool show)
 		{
 		}

@@ -11,5 +11,14 @@ namespace Lorrorio.Core.Extensions
 		{
 			return Enum.TryParse(sValue, out eValue) && Enum.IsDefined(typeof(T), eValue);
 		}
+
+		/// <summary>
+		/// The enum value the text names, or the default given when it names none
+		/// </summary>
+		public static T ConvertEnum<T>(this string sValue, T eDefault) where T : struct, Enum
+		{
+			T eValue;
+			return sValue.TryParse(out eValue) ? eValue : eDefault;
+		}
 	}
 }
