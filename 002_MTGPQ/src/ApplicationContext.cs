@@ -47,6 +47,9 @@ public class ApplicationContext : MonoBehaviour
 	private MTGPQ.UI.TierColor _tierColor = new MTGPQ.UI.TierColor();
 
 	[SerializeField]
+	private MTGPQ.UI.HealthColor _healthColor = new MTGPQ.UI.HealthColor();
+
+	[SerializeField]
 	private MTGPQ.UI.CanvasCullerSystem _canvasCullerSystem;
 
 	[SerializeField]
@@ -83,6 +86,8 @@ public class ApplicationContext : MonoBehaviour
 	public Nicol Nicol { get { return _nicol; } }
 
 	public MTGPQ.UI.TierColor TierColor { get { return _tierColor; } }
+
+	public MTGPQ.UI.HealthColor HealthColor { get { return _healthColor; } }
 
 	public MTGPQ.UI.CanvasCullerSystem CanvasCullerSystem { get { return _canvasCullerSystem; } }
 

@@ -42,4 +42,12 @@ public class GameSFXFactory : SingletonBehaviour<GameSFXFactory>
 	public void PlayPlaneswalkerAbilityReady(int iIndex)
 	{
 	}
+
+	public void PlayTurn()
+	{
+	}
+
+	public void PlayEndCountdown()
+	{
+	}
 }
