@@ -8,6 +8,8 @@ namespace MTGPQ.View
 {
 	public class UGUIPlaneswalkerView : MonoBehaviour
 	{
+		private bool m_bDetailsVisible;
+
 		public void UpdateGlobalStats()
 		{
 		}
@@ -15,6 +17,17 @@ namespace MTGPQ.View
 		public IEnumerator AnimateMatchBonusGain(List<GemType> lGemTypes, int iAmount)
 		{
 			yield break;
+		}
+
+		public bool IsDetailsVisible()
+		{
+			return m_bDetailsVisible;
+		}
+
+		// The button that shows the planeswalker's details
+		public void OnClickSeeMore()
+		{
+			m_bDetailsVisible = true;
 		}
 	}
 }
