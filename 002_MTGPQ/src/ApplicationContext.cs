@@ -46,6 +46,15 @@ public class ApplicationContext : MonoBehaviour
 	[SerializeField]
 	private MTGPQ.UI.TierColor _tierColor = new MTGPQ.UI.TierColor();
 
+	[SerializeField]
+	private MTGPQ.UI.HealthColor _healthColor = new MTGPQ.UI.HealthColor();
+
+	[SerializeField]
+	private MTGPQ.UI.CanvasCullerSystem _canvasCullerSystem;
+
+	[SerializeField]
+	private UIToast _toast;
+
 	private UserProfile _userProfile = new UserProfile();
 
 	private UserProfile _otherProfile = new UserProfile();
@@ -77,6 +86,12 @@ public class ApplicationContext : MonoBehaviour
 	public Nicol Nicol { get { return _nicol; } }
 
 	public MTGPQ.UI.TierColor TierColor { get { return _tierColor; } }
+
+	public MTGPQ.UI.HealthColor HealthColor { get { return _healthColor; } }
+
+	public MTGPQ.UI.CanvasCullerSystem CanvasCullerSystem { get { return _canvasCullerSystem; } }
+
+	public UIToast Toast { get { return _toast; } }
 
 	public UserProfile UserProfile { get { return _userProfile; } }
 
