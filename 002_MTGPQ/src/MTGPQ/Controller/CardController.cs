@@ -708,6 +708,17 @@ namespace MTGPQ.Controller
 
 		#endregion
 
+		// Whether the card's cast abilities find their targets now, kept on its Castable for its view and the conditions that read it
+		public void CheckValidTarget(Card pCard)
+		{
+			pCard.Castable.HasValidTarget = HasValidTarget(pCard, TriggerType.OnCastCard, 0);
+		}
+
+		public bool HasValidTarget(Card pCard, TriggerType eTriggerType, int iAbilityIndex)
+		{
+			return new AbilityRunner(CreateEventData(pCard, null), eTriggerType).HasValidTarget(PlayerController.Selector, eTriggerType, iAbilityIndex);
+		}
+
 		public void UpdateView(bool bAnimate = false)
 		{
 		}

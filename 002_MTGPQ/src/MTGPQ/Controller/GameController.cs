@@ -58,6 +58,11 @@ namespace MTGPQ.Controller
 			_companionCache[playerController][conditionData] = bValue;
 		}
 
+		// The fight's particle effects shown or hidden (while the loop-prevention panel is up); no particles are drawn here
+		public void SetParticleVisibility(bool bVisible)
+		{
+		}
+
 		// The planeswalker of the card's controller shows its devotion
 		public void UpdateDevotionState(Card card)
 		{

@@ -16,6 +16,8 @@ namespace MTGPQ.Model
 
 		public string Id { get; private set; }
 		public string Name { get; private set; }
+		// The name the player chose, for the human player; the battle log falls back on Name
+		public string Username { get; set; }
 		public Planeswalker Planeswalker { get; private set; }
 		public Mana Mana { get; private set; }
 		public int Health { get; set; }
