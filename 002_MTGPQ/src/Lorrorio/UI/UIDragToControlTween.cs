@@ -23,5 +23,10 @@ namespace Lorrorio.UI
 			get { return _inverse; }
 			set { _inverse = value; }
 		}
+
+		// Ends the tween at once, after the delay given: nothing is tweened here
+		public void CompleteTween(float fDelay)
+		{
+		}
 	}
 }

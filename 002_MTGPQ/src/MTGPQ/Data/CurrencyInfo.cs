@@ -15,6 +15,9 @@ namespace MTGPQ.Data
     private int _basic;
     private int _premium;
 
+    // The currency views listen to it; the profile brings a new CurrencyInfo on each update, so nothing raises it on this one
+    public event Action OnInfoUpdated;
+
     public int Soft
     {
       get
@@ -80,6 +83,24 @@ namespace MTGPQ.Data
       }
     }
 
+
+    public int GetCurrency(CurrencyType currencyType)
+    {
+      switch (currencyType)
+      {
+        case CurrencyType.Soft:
+          return Soft;
+        case CurrencyType.Hard:
+          return Hard;
+        case CurrencyType.Elite:
+          return Elite;
+        case CurrencyType.Basic:
+          return Basic;
+        case CurrencyType.Premium:
+          return Premium;
+      }
+      return 0;
+    }
 
     public Isset __isset;
     [Serializable]
