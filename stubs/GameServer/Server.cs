@@ -1,4 +1,4 @@
-// Game server stand-in: the routes (game API under /game/, kill switch, test controls) and the in-memory accounts, tokens and profiles.
+// Game server stand-in: the routes (game API under /game/, kill switch, test controls) and the in-memory accounts, tokens and profiles (with the acceptance of the terms).
 using System;
 using System.Collections.Generic;
 using System.Net;
@@ -19,6 +19,7 @@ namespace GameServer
             public string Password;
             public string Token;
             public bool Initialized;
+            public bool AcceptedAgreement;
         }
 
         // Routes of the game API answered without a token; every other /game/ route needs "Authorization: Bearer <token>".
@@ -124,6 +125,13 @@ namespace GameServer
             }
             if (verb == "GET" && route == "profile")
             {
+                body = Json(new { profile = ProfileJson(caller), inventory = new object[0] });
+                return 200;
+            }
+
+            if (verb == "PUT" && route == "profile/terms")
+            {
+                caller.AcceptedAgreement = request.QueryString["accept"] == "true";
                 body = Json(new { profile = ProfileJson(caller), inventory = new object[0] });
                 return 200;
             }
@@ -235,13 +243,13 @@ namespace GameServer
             return new { account_id = account.Id, token = account.Token, identifier = account.Identifier, is_new = isNew };
         }
 
-        // The default profile: empty properties, tutorial and VIP info.
+        // The default profile: properties holding only whether the terms are accepted, empty tutorial and VIP info.
         private static object ProfileJson(Account account)
         {
             return new
             {
                 account_id = account.Id,
-                properties = "{}",
+                properties = Json(new { acceptedAgreement = account.AcceptedAgreement }),
                 tutorial = new { completedContextualTutorials = new string[0] },
                 vip = new { vipPlans = new object[0] }
             };
