@@ -26,6 +26,11 @@ public class ProductTransactionRepo
 		return true;
 	}
 
+	public bool HasPendingProductTransaction()
+	{
+		return _transactions.Values.Any(t => t.IsPending());
+	}
+
 	public bool IsProductTransactionCompleted(string id)
 	{
 		return _transactions[id].IsCompleted();
