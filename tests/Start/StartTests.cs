@@ -27,7 +27,7 @@ namespace Tests.Start
             {
                 EngineLoop.RunFrame();
                 string state = main.GetCurrentStateName();
-                if (entered.Count == 0 || entered[entered.Count - 1] != state)
+                if (state != null && (entered.Count == 0 || entered[entered.Count - 1] != state))
                 {
                     entered.Add(state);
                     if (state == "SplashState") splashEntered = Time.time;
