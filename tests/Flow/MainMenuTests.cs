@@ -1,0 +1,127 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Reflection;
+using Host;
+using MTGPQ.Events;
+using MTGPQ.View;
+using UnityEngine;
+using Xunit;
+
+namespace Tests.Flow
+{
+    // The boot against the game server's stand-in (.ci/run starts it), then the main menu with its context
+    // registered as its scene would.
+    public class MainMenuTests : IDisposable
+    {
+        private readonly Boot _boot = Boot.Create(Path.Combine(AppContext.BaseDirectory, "states.json"));
+        private GameObject _menuScene;
+
+        public void Dispose()
+        {
+            UnityEngine.Object.Destroy(_boot.Root);
+            if (_menuScene != null)
+            {
+                UnityEngine.Object.Destroy(_menuScene);
+            }
+            EngineLoop.RunFrame();
+        }
+
+        // Frames with a little real time between them: the server's answers take real time.
+        private static bool RunUntil(Func<bool> condition, int frames)
+        {
+            for (int i = 0; i < frames && !condition(); i++)
+            {
+                System.Threading.Thread.Sleep(1);
+                EngineLoop.RunFrame();
+            }
+            return condition();
+        }
+
+        // Runs the boot until the main menu, answering the agreement through the generic popup's view; returns the states the main presentation entered
+        private List<string> BootToTheMainMenu()
+        {
+            var main = _boot.Presentations["Main"].Presentation;
+            var popup = _boot.Presentations["GenericPopup"].Presentation;
+            var view = _boot.Root.GetComponentInChildren<UGUIGenericPopupView>();
+            var entered = new List<string>();
+            Assert.True(RunUntil(() =>
+            {
+                string state = main.GetCurrentStateName();
+                if (entered.Count == 0 || entered[entered.Count - 1] != state)
+                {
+                    entered.Add(state);
+                }
+                if (popup.GetCurrentStateName() == "GenericPopupState" && view.Layout == "AcceptAgreement")
+                {
+                    view.OnButtonClicked(1);
+                }
+                return state == "MainMenuState";
+            }, 6000));
+            return entered;
+        }
+
+        // What the menu's scene would hold: its context, with a top bar
+        private MainMenuContext LoadMenuScene()
+        {
+            _menuScene = new GameObject("MainMenu");
+            _menuScene.SetActive(false);
+            var context = _menuScene.AddComponent<MainMenuContext>();
+            var topBar = new GameObject("TopBar");
+            topBar.transform.SetParent(_menuScene.transform);
+            typeof(MainMenuContext).GetField("_topBar", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(context, topBar);
+            _menuScene.SetActive(true);
+            // The menu's Resolve takes its context, then the menu listens to the events
+            EngineLoop.RunFrames(10);
+            return context;
+        }
+
+        [Fact]
+        public void AfterTheAgreementTheBootLoadsTheProfileWithTheAcceptanceAndEntersTheMainMenu()
+        {
+            PlayerPrefs.DeleteAll();
+            List<string> entered = BootToTheMainMenu();
+
+            // InitGameEventState, InitCustomEventState and PlayerGuildState come in with the meta-game model (issue 14): RootState goes past them
+            Assert.Equal(new[] { "LoginState", "RootState", "LoadProfileState", "RootState", "MainMenuState" }, entered.GetRange(entered.Count - 5, 5));
+            // The profile loaded after the agreement: the server kept the acceptance
+            Assert.True(ApplicationContextProxy.UserProfile.HasAcceptedAgreement());
+        }
+
+        [Fact]
+        public void AMenuEventTakesTheMenuToItsStateAndBack()
+        {
+            PlayerPrefs.DeleteAll();
+            BootToTheMainMenu();
+            MainMenuContext context = LoadMenuScene();
+            var main = _boot.Presentations["Main"].Presentation;
+
+            ApplicationContextProxy.MainMenuEventDispatcher.TriggerEvent(MainMenuEvents.RateMePrompt);
+            Assert.True(RunUntil(() => main.GetCurrentStateName() == "RateMeState", 100));
+            Assert.True(RunUntil(() => !context.TopBarVisible, 100));
+            // The screen takes its events once entered
+            EngineLoop.RunFrames(10);
+
+            _boot.Asset<GenericStateEventDispatcher>().TriggerEvent(GenericStateEvents.Back);
+            Assert.True(RunUntil(() => main.GetCurrentStateName() == "MainMenuState", 100));
+            Assert.True(RunUntil(() => context.TopBarVisible, 100));
+        }
+
+        [Fact]
+        public void AnApplicationEventOpensItsPopupStateOverTheMenu()
+        {
+            PlayerPrefs.DeleteAll();
+            BootToTheMainMenu();
+            LoadMenuScene();
+            var main = _boot.Presentations["Main"].Presentation;
+
+            ApplicationContextProxy.ApplicationEventDispatcher.TriggerEvent(ApplicationEvents.OnShowTierUp);
+            Assert.True(RunUntil(() => main.GetCurrentStateName() == "TierUpState", 100));
+            // The popup takes its events once entered
+            EngineLoop.RunFrames(10);
+
+            _boot.Asset<TierUpEventDispatcher>().TriggerEvent(TierUpEvent.Exit);
+            Assert.True(RunUntil(() => main.GetCurrentStateName() == "MainMenuState", 100));
+        }
+    }
+}
