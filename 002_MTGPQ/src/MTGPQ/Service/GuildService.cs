@@ -27,5 +27,29 @@ namespace MTGPQ.Service
 
 			yield return status;
 		}
+
+		public static IEnumerator<IServiceRequestStatus>	GetPlayerGuildData()
+		{
+			ServiceRequestStatus	status	= ServiceRequestStatus.Active;
+			Magic.Backend.Backend.ServerPromise<Guilds.GetPlayerGuildResponse>	promise	= ApplicationContextProxy.Backend.GetPlayerGuildData();
+
+			promise.AddFulfilled((Guilds.GetPlayerGuildResponse payload) =>
+			{
+				status = ServiceRequestStatus.CreateSuccess(payload);
+			});
+
+			promise.AddFailed((ServiceRequestError reason) =>
+			{
+				UnityEngine.Debug.LogError(reason);
+				status = ServiceRequestStatus.CreateError(reason);
+			});
+
+			while (status.IsActive)
+			{
+				yield return status;
+			}
+
+			yield return status;
+		}
 	}
 }
