@@ -40,6 +40,9 @@ namespace GameDataGenerator
 		const string BasicBox = "box_basic";
 		const string BasicBoosterProduct = "product_basic_booster";
 
+		const string PlaneswalkerLevels = "levels_planeswalker";
+		const int MaxPlaneswalkerLevel = 60;
+
 		static readonly List<string> VarroCards = new List<string> { CinderPup, MossbackBoar, EmberVolley, WildgrowthTotem };
 		static readonly List<string> IlseCards = new List<string> { LanternAcolyte, ReefScout, TidalInsight, BeaconOfDawn };
 
@@ -68,6 +71,7 @@ namespace GameDataGenerator
 			WriteDecks();
 			WriteEnvironments();
 			WriteEmptyDatabases();
+			WriteLevelProgression();
 			WriteEncounters();
 			WriteBoosters();
 			WriteBoxes();
@@ -259,6 +263,27 @@ namespace GameDataGenerator
 		{
 			WriteDB(Path.Combine(s_sStaticData, "Promotions.bytes"));
 			WriteDB(Path.Combine(s_sStaticData, "GameConfigurations.bytes"));
+		}
+
+		#endregion
+
+		#region Level progression (StaticData/LevelProgression.bytes): the experience a planeswalker has at each level
+
+		/// <summary>
+		/// Level 1 starts at 0; each next level takes 100 experience more than the one before
+		/// </summary>
+		static void WriteLevelProgression()
+		{
+			List<LevelData> lLevels = new List<LevelData> { new LevelData { TotalExp = 0, AdditionalExp = 0 } };
+			for (int iLevel = 2; iLevel <= MaxPlaneswalkerLevel; iLevel++)
+			{
+				int iAdditional = 100 * (iLevel - 1);
+				lLevels.Add(new LevelData { TotalExp = lLevels[lLevels.Count - 1].TotalExp + iAdditional, AdditionalExp = iAdditional });
+			}
+
+			Entity pEntity = NewEntity(PlaneswalkerLevels, "Planeswalker Levels");
+			AddComponent(pEntity, new LevelProgressionData { Id = PlaneswalkerLevels + ".data", MaxLevel = MaxPlaneswalkerLevel, Levels = lLevels });
+			WriteDB(Path.Combine(s_sStaticData, "LevelProgression.bytes"), pEntity);
 		}
 
 		#endregion

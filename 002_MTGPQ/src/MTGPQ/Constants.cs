@@ -16,6 +16,11 @@ namespace MTGPQ
 		public const int kMaxHandSize = 5;
 
 		/// <summary>
+		/// The cards a deck holds at most
+		/// </summary>
+		public const int kMaxCardsInDeck = 10;
+
+		/// <summary>
 		/// The art folder of the backgrounds
 		/// </summary>
 		public const string kBackgroundSubPath = "Backgrounds/";

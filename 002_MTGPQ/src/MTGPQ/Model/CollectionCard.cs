@@ -54,6 +54,32 @@ namespace MTGPQ.Model
 			}
 		}
 
+		// The player's inventory item of the card; none while the player doesn't own it
+		public CardInfo Info
+		{
+			get
+			{
+				return _info;
+			}
+		}
+
+		// The card's cost, whose colours are the card's
+		public ManaData ManaData
+		{
+			get
+			{
+				return _entity.GetComponent<ManaData>();
+			}
+		}
+
+		public CardArtData CardArtData
+		{
+			get
+			{
+				return _entity.GetComponent<CardArtData>();
+			}
+		}
+
 		public int Quantity
 		{
 			get

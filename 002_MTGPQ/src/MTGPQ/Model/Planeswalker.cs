@@ -9,12 +9,17 @@ namespace MTGPQ.Model
 	public class Planeswalker
 	{
 		private const int kBaseHp = 40;
+		private const int kHpRegenerationMinutes = 5;
+		private const int kMaxCreatures = 7;
+		private const int kMaxSpells = 5;
+		private const int kMaxSupports = 4;
 
 		private Entity _entity;
 		private MatchBonusPool _matchBonusPool;
 		private PlaneswalkerInfo _info;
 		private readonly List<Deck> _themeDecks = new List<Deck>();
 		private readonly List<Deck> _customDecks = new List<Deck>();
+		private int _hpRegenerated;
 
 		public Planeswalker(Entity entity, PlaneswalkerInfo info, bool bLocked)
 		{
@@ -32,6 +37,103 @@ namespace MTGPQ.Model
 		}
 
 		public bool Locked { get; set; }
+
+		// The player's inventory item of the planeswalker
+		public PlaneswalkerInfo Info
+		{
+			get
+			{
+				return _info;
+			}
+		}
+
+		// An item of the player's inventory: it has its inventory id
+		public bool Owned
+		{
+			get
+			{
+				return _info != null && !string.IsNullOrEmpty(_info.Id);
+			}
+		}
+
+		public string ArtMenu
+		{
+			get
+			{
+				return Data.ArtMenu;
+			}
+		}
+
+		public string ArtGameScene
+		{
+			get
+			{
+				return Data.ArtGameScene;
+			}
+		}
+
+		public CardArtData Art
+		{
+			get
+			{
+				return Data.Art;
+			}
+		}
+
+		public int CurrentExperience
+		{
+			get
+			{
+				return _info != null ? _info.Xp : 0;
+			}
+		}
+
+		/// <summary>
+		/// The level its experience reaches in the game's level progression
+		/// </summary>
+		public int Level
+		{
+			get
+			{
+				return ApplicationContextProxy.StaticDatabaseLocator.Get<ILevelProgressionDatabase>().GetLevelByTotalExperience(string.Empty, CurrentExperience);
+			}
+		}
+
+		// The total experience a planeswalker has at the start of the level
+		public int CalculateExperienceRequiredToLevel(int level)
+		{
+			return ApplicationContextProxy.StaticDatabaseLocator.Get<ILevelProgressionDatabase>().GetTotalExperienceForLevel(string.Empty, level);
+		}
+
+		public void GainExperience(int experience)
+		{
+			_info.Xp += experience;
+		}
+
+		// The cards of each kind its decks can hold (game configuration "planeswalker_max_creatures", "_spells", "_supports")
+		public int CreaturesMax
+		{
+			get
+			{
+				return Utilities.GameUtility.GetConfigurationValueInt("planeswalker_max_creatures", kMaxCreatures);
+			}
+		}
+
+		public int SpellsMax
+		{
+			get
+			{
+				return Utilities.GameUtility.GetConfigurationValueInt("planeswalker_max_spells", kMaxSpells);
+			}
+		}
+
+		public int SupportsMax
+		{
+			get
+			{
+				return Utilities.GameUtility.GetConfigurationValueInt("planeswalker_max_supports", kMaxSupports);
+			}
+		}
 
 		public PlaneswalkerData Data
 		{
@@ -119,6 +221,30 @@ namespace MTGPQ.Model
 			{
 				return System.Math.Max(0, MaxHp - _info.DamageTaken);
 			}
+		}
+
+		// Its health once the time since it last took damage has healed it (see CalculateHpRegenerated)
+		public int PredictedCurrentHp
+		{
+			get
+			{
+				return System.Math.Min(MaxHp, CurrentHp + _hpRegenerated);
+			}
+		}
+
+		/// <summary>
+		/// The health it regained since it last took damage: one point per "planeswalker_hp_regen_minutes" of the game configuration, up to the damage taken
+		/// </summary>
+		public int CalculateHpRegenerated()
+		{
+			_hpRegenerated = 0;
+			if (_info != null && _info.DamageTaken > 0)
+			{
+				System.TimeSpan elapsed = NetworkTime.UtcTime() - NetworkTime.UnixTimeStampToDateTimeMilliseconds(_info.DamageTakenTimestamp);
+				int minutes = Utilities.GameUtility.GetConfigurationValueInt("planeswalker_hp_regen_minutes", kHpRegenerationMinutes);
+				_hpRegenerated = System.Math.Min(_info.DamageTaken, System.Math.Max(0, (int)(elapsed.TotalMinutes / minutes)));
+			}
+			return _hpRegenerated;
 		}
 
 		public List<Deck> ThemeDecks
