@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using MTGPQ.Data;
 using MTGPQ.Model;
+using MTGPQ.Service;
 using Tests.Battle;
 using Xunit;
 
@@ -70,6 +71,36 @@ namespace Tests.Model
             info.DamageTakenTimestamp = NetworkTime.DateTimeToTimeStampMilliseconds(NetworkTime.UtcTime().AddDays(-1));
             Assert.Equal(info.DamageTaken, varro.CalculateHpRegenerated());
             Assert.Equal(varro.MaxHp, varro.PredictedCurrentHp);
+        }
+
+        [Fact]
+        public void AnEventIsJoinableBeforeItsEndExpiredAfterItAndRewardsARankAsItsLeaderboardSays()
+        {
+            Entity staticEvent = new Entity(Guid.NewGuid()) { Id = "event_weekly", Name = "Weekly Event" };
+            staticEvent.AddComponent(new GameEventData { Id = Guid.NewGuid().ToString() });
+            LeaderboardReward first = new LeaderboardReward { Rank = 1, Rewards = { new RewardData { RewardType = RewardType.CurrencyHard, Amount = 50 } } };
+            LeaderboardReward top10 = new LeaderboardReward { Rank = 10, Rewards = { new RewardData { RewardType = RewardType.CurrencySoft, Amount = 500 } } };
+            staticEvent.AddComponent(new LeaderboardData { Id = Guid.NewGuid().ToString(), LeaderboardRewards = { first, top10 } });
+            DateTime now = NetworkTime.UtcTime();
+            ServerEvent serverEvent = new ServerEvent
+            {
+                Id = 12, StaticId = "event_weekly",
+                StartDate = NetworkTime.DateTimeToTimeStampMilliseconds(now.AddDays(-1)),
+                EndDate = NetworkTime.DateTimeToTimeStampMilliseconds(now.AddHours(1)),
+            };
+            GameEvent gameEvent = new GameEvent(staticEvent, serverEvent);
+
+            Assert.True(gameEvent.IsJoinable());
+            Assert.False(gameEvent.IsRoomExpired);
+            Assert.Same(first, gameEvent.GetRewardAtRank(1));
+            Assert.Same(top10, gameEvent.GetRewardAtRank(2));
+            Assert.Same(top10, gameEvent.GetRewardAtRank(10));
+            Assert.Null(gameEvent.GetRewardAtRank(11));
+
+            serverEvent.EndDate = NetworkTime.DateTimeToTimeStampMilliseconds(now.AddMinutes(-1));
+            Assert.False(gameEvent.IsJoinable());
+            Assert.True(gameEvent.IsRoomExpired);
+            Assert.True(gameEvent.IsFinished());
         }
     }
 }

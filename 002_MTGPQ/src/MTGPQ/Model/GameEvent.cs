@@ -70,6 +70,59 @@ namespace MTGPQ.Model
 			return IsStarted() && (_progression == null || !_progression.IsRoomExpired);
 		}
 
+		// The event's dates as the server lists them, Unix timestamps in milliseconds
+		public long StartDate
+		{
+			get { return _serverEvent.StartDate; }
+		}
+
+		public long EndDate
+		{
+			get { return _serverEvent.EndDate; }
+		}
+
+		public bool IsFinished()
+		{
+			return NetworkTime.UtcTime() >= GetDateTimeToNextExpiration();
+		}
+
+		// A player can join it until its end
+		public bool IsJoinable()
+		{
+			return !IsFinished();
+		}
+
+		// The player's room of the event is over: the event ended, or the server closed the room
+		public bool IsRoomExpired
+		{
+			get { return IsFinished() || (_progression != null && _progression.IsRoomExpired); }
+		}
+
+		public System.DateTime GetDateTimeToNextExpiration()
+		{
+			return NetworkTime.UnixTimeStampToDateTimeMilliseconds(EndDate);
+		}
+
+		public System.TimeSpan GetTimeToNextExpiration()
+		{
+			return GetDateTimeToNextExpiration() - NetworkTime.UtcTime();
+		}
+
+		// The event's leaderboard, from its static data; none for an event without one
+		public LeaderboardData LeaderboardData
+		{
+			get { return _entity.GetComponent<LeaderboardData>(); }
+		}
+
+		/// <summary>
+		/// The leaderboard's reward of the rank: the first whose last rank is the rank or below it; none past the last reward's ranks
+		/// </summary>
+		public LeaderboardReward GetRewardAtRank(int rank)
+		{
+			LeaderboardData data = LeaderboardData;
+			return data != null ? data.LeaderboardRewards.Find(r => r.Rank >= rank) : null;
+		}
+
 		public int GetTierIndex()
 		{
 			return _progression != null ? _progression.Tier : 0;

@@ -13,6 +13,8 @@ namespace MTGPQ.Service
     private int _id;
     private string _staticId;
     private List<string> _nodeList;
+    private long _startDate;
+    private long _endDate;
 
     public int Id
     {
@@ -53,6 +55,33 @@ namespace MTGPQ.Service
       }
     }
 
+    // The event's dates, Unix timestamps in milliseconds
+    public long StartDate
+    {
+      get
+      {
+        return _startDate;
+      }
+      set
+      {
+        __isset.startDate = true;
+        this._startDate = value;
+      }
+    }
+
+    public long EndDate
+    {
+      get
+      {
+        return _endDate;
+      }
+      set
+      {
+        __isset.endDate = true;
+        this._endDate = value;
+      }
+    }
+
 
     public Isset __isset;
     [Serializable]
@@ -61,6 +90,8 @@ namespace MTGPQ.Service
       public bool id;
       public bool staticId;
       public bool nodeList;
+      public bool startDate;
+      public bool endDate;
     }
 
     public void Read (TProtocol iprot)
@@ -102,6 +133,20 @@ namespace MTGPQ.Service
                 }
                 iprot.ReadListEnd();
               }
+            } else { 
+              TProtocolUtil.Skip(iprot, field.Type);
+            }
+            break;
+          case 4:
+            if (field.Type == TType.I64) {
+              StartDate = iprot.ReadI64();
+            } else { 
+              TProtocolUtil.Skip(iprot, field.Type);
+            }
+            break;
+          case 5:
+            if (field.Type == TType.I64) {
+              EndDate = iprot.ReadI64();
             } else { 
               TProtocolUtil.Skip(iprot, field.Type);
             }
@@ -151,6 +196,22 @@ namespace MTGPQ.Service
         }
         oprot.WriteFieldEnd();
       }
+      if (__isset.startDate || forceIsSet) {
+        field.Name = "startDate";
+        field.Type = TType.I64;
+        field.ID = 4;
+        oprot.WriteFieldBegin(field);
+        oprot.WriteI64(StartDate);
+        oprot.WriteFieldEnd();
+      }
+      if (__isset.endDate || forceIsSet) {
+        field.Name = "endDate";
+        field.Type = TType.I64;
+        field.ID = 5;
+        oprot.WriteFieldBegin(field);
+        oprot.WriteI64(EndDate);
+        oprot.WriteFieldEnd();
+      }
       oprot.WriteFieldStop();
       oprot.WriteStructEnd();
     }
@@ -175,6 +236,18 @@ namespace MTGPQ.Service
         __first = false;
         __sb.Append("NodeList: ");
         __sb.Append(NodeList);
+      }
+      if (__isset.startDate) {
+        if(!__first) { __sb.Append(", "); }
+        __first = false;
+        __sb.Append("StartDate: ");
+        __sb.Append(StartDate);
+      }
+      if (__isset.endDate) {
+        if(!__first) { __sb.Append(", "); }
+        __first = false;
+        __sb.Append("EndDate: ");
+        __sb.Append(EndDate);
       }
       __sb.Append(")");
       return __sb.ToString();
