@@ -2,11 +2,13 @@ using System.Collections.Generic;
 
 namespace MTGPQ.Data
 {
-	// The static data of an event: its kind, and the team entities of its duel decks
+	// The static data of an event: its kind, the team entities of its duel decks, and how its decks are assigned
 	public class GameEventData : IComponent
 	{
 		public string Id { get; set; }
 		public GameEventType Type { get; set; }
 		public List<string> Teams { get; set; } = new List<string>();
+		// Whether the player's event decks are one per node or one for the whole event
+		public EventDeckAssignType DeckAssignType { get; set; }
 	}
 }
