@@ -62,6 +62,12 @@ namespace MTGPQ
 
 		public const string kHelpshiftEnabledKey = "helpshift_enabled";
 
+		/// <summary>
+		/// The art cache: the textures it holds at most, and how many it frees when full (0: no limit, the devices with little memory set one)
+		/// </summary>
+		public static int kArtItemMax = 0;
+		public static int kArtItemReap = 0;
+
 		// The evergreens a creature can be given as a basic evergreen (EvergreenType.BasicEvergreen)
 		public static readonly List<EvergreenType> kBasicEvergreen = new List<EvergreenType> { EvergreenType.Deathtouch, EvergreenType.DoubleStrike, EvergreenType.FirstStrike,
 			EvergreenType.Flying, EvergreenType.Haste, EvergreenType.Hexproof, EvergreenType.Indestructible, EvergreenType.Lifelink, EvergreenType.Menace, EvergreenType.Reach,
