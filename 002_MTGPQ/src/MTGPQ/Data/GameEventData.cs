@@ -10,5 +10,9 @@ namespace MTGPQ.Data
 		public List<string> Teams { get; set; } = new List<string>();
 		// Whether the player's event decks are one per node or one for the whole event
 		public EventDeckAssignType DeckAssignType { get; set; }
+		// The player joins it once it is on, without asking
+		public bool AutoJoin { get; set; }
+		// The art name of its small background (in Constants.kBackgroundSubPath)
+		public string BackgroundSmall { get; set; }
 	}
 }

@@ -30,6 +30,27 @@ namespace MTGPQ.Model
 			}
 		}
 
+		// The static ids of its cards
+		public List<string> Cards
+		{
+			get
+			{
+				if (_info.Cards == null)
+				{
+					_info.Cards = new List<string>();
+				}
+				return _info.Cards;
+			}
+		}
+
+		public bool IsEventDeck
+		{
+			get
+			{
+				return _info.IsEventDeck;
+			}
+		}
+
 		public bool IsThemeDeck
 		{
 			get

@@ -53,6 +53,22 @@ namespace MTGPQ.Model
 			get { return Data.Type; }
 		}
 
+		public bool AutoJoin
+		{
+			get { return Data.AutoJoin; }
+		}
+
+		public string BackgroundSmall
+		{
+			get { return Data.BackgroundSmall; }
+		}
+
+		// The player's team in the event (0: none chosen yet)
+		public int GetTeam()
+		{
+			return _progression != null ? _progression.Team : 0;
+		}
+
 		// The player's and the guild's standing in the event, as the server last sent it
 		public int Rank { get; set; }
 		public int Score { get; set; }

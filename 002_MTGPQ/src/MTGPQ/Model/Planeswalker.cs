@@ -80,6 +80,12 @@ namespace MTGPQ.Model
 			}
 		}
 
+		// The assets its fight needs besides its cards'
+		public List<string> GetDependencyAssets()
+		{
+			return Data.DependencyAssets ?? new List<string>();
+		}
+
 		public int CurrentExperience
 		{
 			get

@@ -67,6 +67,23 @@ namespace MTGPQ.Utilities
             return GetConfigurationValueInt("player_level_xp_base", 100) + GetConfigurationValueInt("player_level_xp_step", 50) * (iLevel - 1);
         }
 
+        // A text without its rich text tags (<b>, <color=...>...)
+        public static string RemoveTextTags(string sText)
+        {
+            return System.Text.RegularExpressions.Regex.Replace(sText, "<[^>]*>", string.Empty);
+        }
+
+        // The player meets each of the conditions, as the profile's missions judge them (no condition: met)
+        public static bool IsPlayerObjectiveUnlocked(UserProfile pUserProfile, List<ObjectiveCondition> lConditions)
+        {
+            if (lConditions == null)
+            {
+                return true;
+            }
+            MTGPQ.Mission.MissionRunner pMissions = new MTGPQ.Mission.MissionRunner();
+            return lConditions.TrueForAll(c => pMissions.IsCompleteByProfile(pUserProfile, c));
+        }
+
         private static string GetConfigurationValue(string sKey)
         {
             string sValue;
