@@ -348,6 +348,42 @@ namespace MTGPQ.Utilities
             ApplicationContextProxy.MainMenuEventDispatcher.TriggerEvent(MTGPQ.Events.MainMenuEvents.DisplaySubscriptionPlanInfo);
         }
 
+        // Opens the vault on its VIP membership
+        public static void DisplayUpgradeVaultVIP()
+        {
+            ApplicationContextProxy.MainMenuEventDispatcher.TriggerEvent(MTGPQ.Events.MainMenuEvents.UpgradeVaultMember);
+        }
+
+        /// <summary>
+        /// Per rarity the booster's weights can give, the chance that iCardCount cards drawn by those weights hold at least one card of it
+        /// </summary>
+        public static Dictionary<Rarity, float> CalculateDropChance(BoosterProductData pData, int iCardCount)
+        {
+            ICardDatabase pCardDatabase = ApplicationContextProxy.StaticDatabaseLocator.Get<ICardDatabase>();
+            Dictionary<Rarity, double> dWeights = new Dictionary<Rarity, double>();
+            double fTotal = 0;
+            foreach (CardWeightData pWeight in pData.Weights)
+            {
+                Entity pCard = pWeight.Weight > 0 ? pCardDatabase.GetCard(pWeight.CardId) : null;
+                if (pCard == null)
+                {
+                    continue;
+                }
+                Rarity eRarity = pCard.GetComponent<CardData>().Rarity;
+                double fWeight;
+                dWeights.TryGetValue(eRarity, out fWeight);
+                dWeights[eRarity] = fWeight + pWeight.Weight;
+                fTotal += pWeight.Weight;
+            }
+
+            Dictionary<Rarity, float> dChances = new Dictionary<Rarity, float>();
+            foreach (KeyValuePair<Rarity, double> pWeight in dWeights)
+            {
+                dChances[pWeight.Key] = (float)(1.0 - System.Math.Pow(1.0 - pWeight.Value / fTotal, iCardCount));
+            }
+            return dChances;
+        }
+
         // Buys the product through the product transactions; once bought, the subscription plans and the vault load again
         public static IEnumerator RefreshAfterTransaction(Product pProduct)
         {
