@@ -96,6 +96,12 @@ namespace MTGPQ.Model
 			_info.ClaimableRewards.Remove(info);
 		}
 
+		// The planeswalker of that static id, among those GetPlaneswalkers gives with the flags
+		public Planeswalker GetPlaneswalkerByStaticId(string staticId, bool bIncludeLocked, bool bIncludeHidden)
+		{
+			return GetPlaneswalkers(bIncludeLocked, bIncludeHidden, false, false).Find(p => p.StaticId == staticId);
+		}
+
 		public Planeswalker GetPlaneswalker(string id)
 		{
 			return _planeswalkers.Find(p => p.Id == id);

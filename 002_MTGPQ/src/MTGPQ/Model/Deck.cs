@@ -7,6 +7,7 @@ namespace MTGPQ.Model
 	{
 		private Entity _entity;
 		private DeckInfo _info;
+		private Planeswalker _planeswalker;
 
 		public Deck ( Entity entity, DeckInfo info)
 		{
@@ -41,6 +42,21 @@ namespace MTGPQ.Model
 				}
 				return _info.Cards;
 			}
+		}
+
+		// The deck's planeswalker: the one it was given, else the player's planeswalker of the deck's planeswalker id
+		public Planeswalker GetPlaneswalker()
+		{
+			if (_planeswalker == null)
+			{
+				_planeswalker = ApplicationContextProxy.UserProfile.Collection.GetPlaneswalkerByStaticId(_info.PlaneswalkerId, true, true);
+			}
+			return _planeswalker;
+		}
+
+		public void SetPlaneswalker(Planeswalker planeswalker)
+		{
+			_planeswalker = planeswalker;
 		}
 
 		public bool IsEventDeck

@@ -20,6 +20,7 @@ namespace MTGPQ.Model
 		private const string kGuestAutoLoginKey = "UserProfile.GuestAutoLogin";
 		private const string kFacebookAutoLoginKey = "UserProfile.FacebookAutoLogin";
 		private const string kRatedVersionKey = "UserProfile.RatedVersion";
+		private const string kCurrentPlaneswalkerIdKey = "UserProfile.CurrentPlaneswalkerId";
 
 		private string _profileId = string.Empty;
 		private string _token = string.Empty;
@@ -151,6 +152,46 @@ namespace MTGPQ.Model
 					_progression = new Progression(_info.Progression ?? new ProgressionInfo());
 				}
 				return _progression;
+			}
+		}
+
+		// The inventory id of the planeswalker the player plays with, kept on the device
+		public string CurrentPlaneswalkerId
+		{
+			get
+			{
+				return PlayerPrefs.GetString(kCurrentPlaneswalkerIdKey, string.Empty);
+			}
+			set
+			{
+				PlayerPrefs.SetString(kCurrentPlaneswalkerIdKey, value);
+				PlayerPrefs.Save();
+			}
+		}
+
+		// The planeswalker the player plays with: the one chosen last, else the first the player owns
+		public Planeswalker CurrentPlaneswalker
+		{
+			get
+			{
+				Planeswalker planeswalker = _collection.GetPlaneswalker(CurrentPlaneswalkerId);
+				if (planeswalker == null)
+				{
+					List<Planeswalker> owned = _collection.GetPlaneswalkers(false, false, false, true);
+					planeswalker = owned.Count > 0 ? owned[0] : null;
+				}
+				return planeswalker;
+			}
+		}
+
+		// The current planeswalker's first deck the player owns
+		public Deck CurrentDeck
+		{
+			get
+			{
+				Planeswalker planeswalker = CurrentPlaneswalker;
+				List<Deck> decks = planeswalker != null ? planeswalker.GetAllDecks(true) : new List<Deck>();
+				return decks.Count > 0 ? decks[0] : null;
 			}
 		}
 
