@@ -14,5 +14,7 @@ namespace MTGPQ.Data
 		public bool AutoJoin { get; set; }
 		// The art name of its small background (in Constants.kBackgroundSubPath)
 		public string BackgroundSmall { get; set; }
+		// The activity log invites the player to join it
+		public bool ShowInActivityLog { get; set; }
 	}
 }

@@ -63,6 +63,17 @@ namespace MTGPQ.Model
 			get { return Data.BackgroundSmall; }
 		}
 
+		public bool ShowInActivityLog
+		{
+			get { return Data.ShowInActivityLog; }
+		}
+
+		// The player claimed the event's reward, as the server last sent
+		public bool IsRewardClaimed
+		{
+			get { return _progression != null && _progression.IsRewardClaimed; }
+		}
+
 		// The player's team in the event (0: none chosen yet)
 		public int GetTeam()
 		{

@@ -140,6 +140,11 @@ namespace MTGPQ.Model
             get { return _storeData != null ? _storeData.Description : string.Empty; }
         }
 
+        public string Caption
+        {
+            get { return _storeData != null ? _storeData.Caption : string.Empty; }
+        }
+
         public string ProductBanner
         {
             get { return _storeData != null ? _storeData.ProductBanner : string.Empty; }

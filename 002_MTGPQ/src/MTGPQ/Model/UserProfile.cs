@@ -200,6 +200,25 @@ namespace MTGPQ.Model
 			return _info != null ? _info.Restrictions : null;
 		}
 
+		// The player may buy the product: the player's restrictions don't list its SKU
+		public bool IsAuthorizedToPurchase(string productId)
+		{
+			PlayerRestrictionData restrictions = GetRestrictionData();
+			Entity product = ApplicationContextProxy.StaticDatabaseLocator.Get<IProductDatabase>().GetProduct(productId);
+			ProductIAPCostData cost = product != null ? product.GetComponent<ProductIAPCostData>() : null;
+			return restrictions == null || restrictions.Iap == null || cost == null || !restrictions.Iap.Contains(cost.Sku);
+		}
+
+		public bool PurchasedStarterPack()
+		{
+			return _info != null && _info.PurchasedStarterPack;
+		}
+
+		public void SetPurchasedStarterPack(bool bPurchased)
+		{
+			_info.PurchasedStarterPack = bPurchased;
+		}
+
 		// The rate-me prompt follows a good moment of the game, unless the player rated this version already
 		public bool ShouldShowRateMe(bool bGoodMoment)
 		{
