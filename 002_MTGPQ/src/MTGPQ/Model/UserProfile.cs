@@ -89,6 +89,31 @@ namespace MTGPQ.Model
 			}
 		}
 
+		public string FBId
+		{
+			get
+			{
+				return _fbId;
+			}
+		}
+
+		public string FBToken
+		{
+			get
+			{
+				return _fbToken;
+			}
+		}
+
+		// The code other players enter to name the player as their referrer
+		public string ReferralCode
+		{
+			get
+			{
+				return _info != null ? _info.ReferralCode : string.Empty;
+			}
+		}
+
 		public bool HasFacebook
 		{
 			get
@@ -252,6 +277,37 @@ namespace MTGPQ.Model
 			PlayerPrefs.SetInt(kGuestAutoLoginKey, GuestAutoLogin ? 1 : 0);
 			PlayerPrefs.SetInt(kFacebookAutoLoginKey, FacebookAutoLogin ? 1 : 0);
 			PlayerPrefs.Save();
+		}
+
+		// The player rated this version: the rate-me prompt no longer shows for it
+		public void HasRatedThisVersion()
+		{
+			PlayerPrefs.SetString(kRatedVersionKey, Lorrorio.Unity.BuildTools.BuildInfo.AppVersionId);
+			PlayerPrefs.Save();
+		}
+
+		// The login kept is no longer valid: the next start logs in again
+		public void InvalidateLoginInfo()
+		{
+			ValidInfo = false;
+		}
+
+		public void InitAsFacebookUser(string token, DateTime expiration, string userId)
+		{
+			_fbToken = token;
+			_fbId = userId;
+		}
+
+		public void ResetFbInfo()
+		{
+			_fbId = string.Empty;
+			_fbToken = string.Empty;
+		}
+
+		// Keeps the login as it is after a reset (the Facebook login forgotten)
+		public void PersistReset()
+		{
+			Save();
 		}
 
 		public bool IsLoggedIn()
@@ -495,6 +551,25 @@ namespace MTGPQ.Model
 			}
 		}
 
+		public List<PlayerSegmentTag> GetPlayerSegmentTags()
+		{
+			List<PlayerSegmentTag> tags = new List<PlayerSegmentTag>();
+			if (_info != null && _info.PlayerSegmentTags != null)
+			{
+				foreach (PlayerSegmentTagData tag in _info.PlayerSegmentTags)
+				{
+					tags.Add(new PlayerSegmentTag(tag));
+				}
+			}
+			return tags;
+		}
+
+		// The offer the server granted on the product of that static id; none if it granted none
+		public SpecialOfferData GetSpecialOffer(string staticId)
+		{
+			return _specialOffers != null ? _specialOffers.Find(o => o.Static_id == staticId) : null;
+		}
+
 		public void SetSpecialOffers(List<SpecialOfferData> offers)
 		{
 			_specialOffers = offers;
@@ -517,6 +592,11 @@ namespace MTGPQ.Model
 
 		// The guild the player is a member of: the guild server's answer, none while it has not answered
 		public MTGPQ.Guilds.Guild PlayerGuild { get; set; }
+
+		public void SetPlayerGuild(MTGPQ.Guilds.Guild guild)
+		{
+			PlayerGuild = guild;
+		}
 
 		/// <summary>
 		/// Makes this profile another player's, read from the server and never sent back to it
