@@ -59,6 +59,51 @@ namespace MTGPQ.Model
 			get { return _info.Completed; }
 		}
 
+		// The player can fight it: the server unlocked it, or its data has it unlocked from the start
+		public bool Unlocked
+		{
+			get { return (_info != null && _info.Unlocked) || Data.DefaultUnlocked; }
+		}
+
+		// The player won it at least once
+		public bool Completed
+		{
+			get { return _info != null && _info.Completed > 0; }
+		}
+
+		public int ObjectiveCount
+		{
+			get { return GetObjectives().Count; }
+		}
+
+		public int CompletedObjectiveCount
+		{
+			get { return GetObjectives().FindAll(o => o.Completed).Count; }
+		}
+
+		// The objective of winning the fight
+		public EncounterObjective GetWinObjective()
+		{
+			return GetObjectives().Find(o => o.Conditions != null && o.Conditions.Exists(c => c.ObjectiveType == ObjectiveType.Win));
+		}
+
+		// The opponent is another player, found by matchmaking
+		public bool IsPvP
+		{
+			get { return IsMatchmakingOpponent(); }
+		}
+
+		/// <summary>
+		/// The plane of the story mode holding the encounter; none outside the story mode
+		/// </summary>
+		public Plane Plane
+		{
+			get
+			{
+				return ApplicationContextProxy.UserProfile.Progression.GetPlanes().Find(p => p.GetEncounters().Exists(e => e.Id == Id));
+			}
+		}
+
 		public OpponentData OpponentData
 		{
 			get { return _entity.GetComponent<OpponentData>() ?? new OpponentData(); }
@@ -162,6 +207,12 @@ namespace MTGPQ.Model
 				}
 			}
 			return _specialRules;
+		}
+
+		// The encounter's special rule of that type; none if it has none
+		public EncounterSpecialRule GetSpecialRuleByType(EncounterSpecialRulesType type)
+		{
+			return GetSpecialRules().Find(r => r.Data.SpecialRuleType == type);
 		}
 
 		public int TutorialIndex { get; set; }
