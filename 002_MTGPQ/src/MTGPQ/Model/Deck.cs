@@ -59,6 +59,32 @@ namespace MTGPQ.Model
 			_planeswalker = planeswalker;
 		}
 
+		// The cards the player wants in the deck and doesn't own yet
+		public List<string> Wishlist
+		{
+			get
+			{
+				return _info.Wishlist;
+			}
+		}
+
+		public bool IsCompleted
+		{
+			get
+			{
+				return _info.Completed;
+			}
+		}
+
+		// Its name, a localization key for the game's decks
+		public string LocalizedName
+		{
+			get
+			{
+				return Lorrorio.Localization.Localization.GetString(_info.Name);
+			}
+		}
+
 		public bool IsEventDeck
 		{
 			get

@@ -205,6 +205,14 @@ namespace MTGPQ.Model
 			}
 		}
 
+		public string LocalizedName
+		{
+			get
+			{
+				return Lorrorio.Localization.Localization.GetString(Name);
+			}
+		}
+
 		public int MaxHp
 		{
 			get
