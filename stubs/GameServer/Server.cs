@@ -19,6 +19,7 @@ namespace GameServer
             public string Password;
             public string Token;
             public bool Initialized;
+            public string Name;
         }
 
         // Routes of the game API answered without a token; every other /game/ route needs "Authorization: Bearer <token>".
@@ -125,6 +126,13 @@ namespace GameServer
             if (verb == "GET" && route == "profile")
             {
                 body = Json(new { profile = ProfileJson(caller), inventory = new object[0] });
+                return 200;
+            }
+
+            if (verb == "PUT" && route == "profile/name")
+            {
+                caller.Name = request.QueryString["name"];
+                body = "{}";
                 return 200;
             }
 
@@ -235,12 +243,13 @@ namespace GameServer
             return new { account_id = account.Id, token = account.Token, identifier = account.Identifier, is_new = isNew };
         }
 
-        // The default profile: empty properties, tutorial and VIP info.
+        // The default profile: the name the player set (PUT profile/name), empty properties, tutorial and VIP info.
         private static object ProfileJson(Account account)
         {
             return new
             {
                 account_id = account.Id,
+                username = account.Name,
                 properties = "{}",
                 tutorial = new { completedContextualTutorials = new string[0] },
                 vip = new { vipPlans = new object[0] }

@@ -27,6 +27,7 @@ namespace MTGPQ.Model
 		private string _fbId = string.Empty;
 		private string _fbToken = string.Empty;
 		private UserProfileInfo _info;
+		private string _username;
 		private CollectionInfo _collectionInfo;
 		private TutorialInfo _tutorials;
 		private readonly Collection _collection = new Collection();
@@ -111,6 +112,15 @@ namespace MTGPQ.Model
 			get
 			{
 				return _info != null ? _info.ReferralCode : string.Empty;
+			}
+		}
+
+		// The name the player chose, as the server last sent it (empty until the player chose one)
+		public string Username
+		{
+			get
+			{
+				return _username;
 			}
 		}
 
@@ -337,6 +347,7 @@ namespace MTGPQ.Model
 			UserProfileInfo info = new UserProfileInfo();
 			NetworkSerializationUtilities.DeserializeProperties(serverProfile.Properties, info);
 			_info = info;
+			_username = serverProfile.Username;
 			_vipInfo = serverProfile.Vip;
 			_vip = null;
 			ResetPlayerSegmentTagsStringCached();

@@ -13,6 +13,7 @@ namespace MTGPQ.Service
     private string _properties;
     private TutorialInfo _tutorial;
     private PlayerVipInfo _vip;
+    private string _username;
 
     public int Account_id
     {
@@ -66,6 +67,20 @@ namespace MTGPQ.Service
       }
     }
 
+    // The name the player chose (none until then)
+    public string Username
+    {
+      get
+      {
+        return _username;
+      }
+      set
+      {
+        __isset.username = true;
+        this._username = value;
+      }
+    }
+
 
     public Isset __isset;
     [Serializable]
@@ -75,6 +90,7 @@ namespace MTGPQ.Service
       public bool properties;
       public bool tutorial;
       public bool vip;
+      public bool username;
     }
 
     public void Read (TProtocol iprot)
@@ -115,6 +131,13 @@ namespace MTGPQ.Service
             if (field.Type == TType.Struct) {
               Vip = new PlayerVipInfo();
               Vip.Read(iprot);
+            } else { 
+              TProtocolUtil.Skip(iprot, field.Type);
+            }
+            break;
+          case 5:
+            if (field.Type == TType.String) {
+              Username = iprot.ReadString();
             } else { 
               TProtocolUtil.Skip(iprot, field.Type);
             }
@@ -165,6 +188,14 @@ namespace MTGPQ.Service
         Vip.Write(oprot);
         oprot.WriteFieldEnd();
       }
+      if (Username != null && __isset.username || forceIsSet) {
+        field.Name = "username";
+        field.Type = TType.String;
+        field.ID = 5;
+        oprot.WriteFieldBegin(field);
+        oprot.WriteString(Username);
+        oprot.WriteFieldEnd();
+      }
       oprot.WriteFieldStop();
       oprot.WriteStructEnd();
     }
@@ -195,6 +226,12 @@ namespace MTGPQ.Service
         __first = false;
         __sb.Append("Vip: ");
         __sb.Append(Vip== null ? "<null>" : Vip.ToString());
+      }
+      if (Username != null && __isset.username) {
+        if(!__first) { __sb.Append(", "); }
+        __first = false;
+        __sb.Append("Username: ");
+        __sb.Append(Username);
       }
       __sb.Append(")");
       return __sb.ToString();
