@@ -20,6 +20,7 @@ namespace GameServer
             public string Token;
             public bool Initialized;
             public bool AcceptedAgreement;
+            public string Name;
         }
 
         // Routes of the game API answered without a token; every other /game/ route needs "Authorization: Bearer <token>".
@@ -136,6 +137,13 @@ namespace GameServer
                 return 200;
             }
 
+            if (verb == "PUT" && route == "profile/name")
+            {
+                caller.Name = request.QueryString["name"];
+                body = "{}";
+                return 200;
+            }
+
             if (verb == "POST" && (IsRoute(route, "encounters/", "/start") || IsRoute(route, "events/", "/encounter/start")))
             {
                 body = StartEncounter(caller, request);
@@ -243,12 +251,13 @@ namespace GameServer
             return new { account_id = account.Id, token = account.Token, identifier = account.Identifier, is_new = isNew };
         }
 
-        // The default profile: properties holding only whether the terms are accepted, empty tutorial and VIP info.
+        // The default profile: the name the player set (PUT profile/name), properties holding only whether the terms are accepted, empty tutorial and VIP info.
         private static object ProfileJson(Account account)
         {
             return new
             {
                 account_id = account.Id,
+                username = account.Name,
                 properties = Json(new { acceptedAgreement = account.AcceptedAgreement }),
                 tutorial = new { completedContextualTutorials = new string[0] },
                 vip = new { vipPlans = new object[0] }

@@ -16,6 +16,11 @@ namespace MTGPQ
 		public const int kMaxHandSize = 5;
 
 		/// <summary>
+		/// The cards a deck holds at most
+		/// </summary>
+		public const int kMaxCardsInDeck = 10;
+
+		/// <summary>
 		/// The art folder of the backgrounds
 		/// </summary>
 		public const string kBackgroundSubPath = "Backgrounds/";
@@ -56,6 +61,12 @@ namespace MTGPQ
 		public const int kDebugStringLength = 1024;
 
 		public const string kHelpshiftEnabledKey = "helpshift_enabled";
+
+		/// <summary>
+		/// The art cache: the textures it holds at most, and how many it frees when full (0: no limit, the devices with little memory set one)
+		/// </summary>
+		public static int kArtItemMax = 0;
+		public static int kArtItemReap = 0;
 
 		// The evergreens a creature can be given as a basic evergreen (EvergreenType.BasicEvergreen)
 		public static readonly List<EvergreenType> kBasicEvergreen = new List<EvergreenType> { EvergreenType.Deathtouch, EvergreenType.DoubleStrike, EvergreenType.FirstStrike,

@@ -7,6 +7,7 @@ namespace MTGPQ.Model
 	{
 		private Entity _entity;
 		private DeckInfo _info;
+		private Planeswalker _planeswalker;
 
 		public Deck ( Entity entity, DeckInfo info)
 		{
@@ -27,6 +28,68 @@ namespace MTGPQ.Model
 			get
 			{
 				return _info.Id;
+			}
+		}
+
+		// The static ids of its cards
+		public List<string> Cards
+		{
+			get
+			{
+				if (_info.Cards == null)
+				{
+					_info.Cards = new List<string>();
+				}
+				return _info.Cards;
+			}
+		}
+
+		// The deck's planeswalker: the one it was given, else the player's planeswalker of the deck's planeswalker id
+		public Planeswalker GetPlaneswalker()
+		{
+			if (_planeswalker == null)
+			{
+				_planeswalker = ApplicationContextProxy.UserProfile.Collection.GetPlaneswalkerByStaticId(_info.PlaneswalkerId, true, true);
+			}
+			return _planeswalker;
+		}
+
+		public void SetPlaneswalker(Planeswalker planeswalker)
+		{
+			_planeswalker = planeswalker;
+		}
+
+		// The cards the player wants in the deck and doesn't own yet
+		public List<string> Wishlist
+		{
+			get
+			{
+				return _info.Wishlist;
+			}
+		}
+
+		public bool IsCompleted
+		{
+			get
+			{
+				return _info.Completed;
+			}
+		}
+
+		// Its name, a localization key for the game's decks
+		public string LocalizedName
+		{
+			get
+			{
+				return Lorrorio.Localization.Localization.GetString(_info.Name);
+			}
+		}
+
+		public bool IsEventDeck
+		{
+			get
+			{
+				return _info.IsEventDeck;
 			}
 		}
 

@@ -53,6 +53,33 @@ namespace MTGPQ.Model
 			get { return Data.Type; }
 		}
 
+		public bool AutoJoin
+		{
+			get { return Data.AutoJoin; }
+		}
+
+		public string BackgroundSmall
+		{
+			get { return Data.BackgroundSmall; }
+		}
+
+		public bool ShowInActivityLog
+		{
+			get { return Data.ShowInActivityLog; }
+		}
+
+		// The player claimed the event's reward, as the server last sent
+		public bool IsRewardClaimed
+		{
+			get { return _progression != null && _progression.IsRewardClaimed; }
+		}
+
+		// The player's team in the event (0: none chosen yet)
+		public int GetTeam()
+		{
+			return _progression != null ? _progression.Team : 0;
+		}
+
 		// The player's and the guild's standing in the event, as the server last sent it
 		public int Rank { get; set; }
 		public int Score { get; set; }
@@ -68,6 +95,59 @@ namespace MTGPQ.Model
 		public bool IsOnGoing()
 		{
 			return IsStarted() && (_progression == null || !_progression.IsRoomExpired);
+		}
+
+		// The event's dates as the server lists them, Unix timestamps in milliseconds
+		public long StartDate
+		{
+			get { return _serverEvent.StartDate; }
+		}
+
+		public long EndDate
+		{
+			get { return _serverEvent.EndDate; }
+		}
+
+		public bool IsFinished()
+		{
+			return NetworkTime.UtcTime() >= GetDateTimeToNextExpiration();
+		}
+
+		// A player can join it until its end
+		public bool IsJoinable()
+		{
+			return !IsFinished();
+		}
+
+		// The player's room of the event is over: the event ended, or the server closed the room
+		public bool IsRoomExpired
+		{
+			get { return IsFinished() || (_progression != null && _progression.IsRoomExpired); }
+		}
+
+		public System.DateTime GetDateTimeToNextExpiration()
+		{
+			return NetworkTime.UnixTimeStampToDateTimeMilliseconds(EndDate);
+		}
+
+		public System.TimeSpan GetTimeToNextExpiration()
+		{
+			return GetDateTimeToNextExpiration() - NetworkTime.UtcTime();
+		}
+
+		// The event's leaderboard, from its static data; none for an event without one
+		public LeaderboardData LeaderboardData
+		{
+			get { return _entity.GetComponent<LeaderboardData>(); }
+		}
+
+		/// <summary>
+		/// The leaderboard's reward of the rank: the first whose last rank is the rank or below it; none past the last reward's ranks
+		/// </summary>
+		public LeaderboardReward GetRewardAtRank(int rank)
+		{
+			LeaderboardData data = LeaderboardData;
+			return data != null ? data.LeaderboardRewards.Find(r => r.Rank >= rank) : null;
 		}
 
 		public int GetTierIndex()

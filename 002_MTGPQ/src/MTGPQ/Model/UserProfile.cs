@@ -23,12 +23,14 @@ namespace MTGPQ.Model
 		private const string kAutoCastCreatureKey = "UserProfile.AutoCastCreature";
 		private const string kAutoCastSpellsKey = "UserProfile.AutoCastSpells";
 		private const string kAutoCastSupportsKey = "UserProfile.AutoCastSupports";
+		private const string kCurrentPlaneswalkerIdKey = "UserProfile.CurrentPlaneswalkerId";
 
 		private string _profileId = string.Empty;
 		private string _token = string.Empty;
 		private string _fbId = string.Empty;
 		private string _fbToken = string.Empty;
 		private UserProfileInfo _info;
+		private string _username;
 		private CollectionInfo _collectionInfo;
 		private TutorialInfo _tutorials;
 		private readonly Collection _collection = new Collection();
@@ -88,6 +90,40 @@ namespace MTGPQ.Model
 			get
 			{
 				return _fbToken;
+			}
+		}
+
+		public string FBId
+		{
+			get
+			{
+				return _fbId;
+			}
+		}
+
+		public string FBToken
+		{
+			get
+			{
+				return _fbToken;
+			}
+		}
+
+		// The code other players enter to name the player as their referrer
+		public string ReferralCode
+		{
+			get
+			{
+				return _info != null ? _info.ReferralCode : string.Empty;
+			}
+		}
+
+		// The name the player chose, as the server last sent it (empty until the player chose one)
+		public string Username
+		{
+			get
+			{
+				return _username;
 			}
 		}
 
@@ -157,9 +193,68 @@ namespace MTGPQ.Model
 			}
 		}
 
+		// The inventory id of the planeswalker the player plays with, kept on the device
+		public string CurrentPlaneswalkerId
+		{
+			get
+			{
+				return PlayerPrefs.GetString(kCurrentPlaneswalkerIdKey, string.Empty);
+			}
+			set
+			{
+				PlayerPrefs.SetString(kCurrentPlaneswalkerIdKey, value);
+				PlayerPrefs.Save();
+			}
+		}
+
+		// The planeswalker the player plays with: the one chosen last, else the first the player owns
+		public Planeswalker CurrentPlaneswalker
+		{
+			get
+			{
+				Planeswalker planeswalker = _collection.GetPlaneswalker(CurrentPlaneswalkerId);
+				if (planeswalker == null)
+				{
+					List<Planeswalker> owned = _collection.GetPlaneswalkers(false, false, false, true);
+					planeswalker = owned.Count > 0 ? owned[0] : null;
+				}
+				return planeswalker;
+			}
+		}
+
+		// The current planeswalker's first deck the player owns
+		public Deck CurrentDeck
+		{
+			get
+			{
+				Planeswalker planeswalker = CurrentPlaneswalker;
+				List<Deck> decks = planeswalker != null ? planeswalker.GetAllDecks(true) : new List<Deck>();
+				return decks.Count > 0 ? decks[0] : null;
+			}
+		}
+
 		public PlayerRestrictionData GetRestrictionData()
 		{
 			return _info != null ? _info.Restrictions : null;
+		}
+
+		// The player may buy the product: the player's restrictions don't list its SKU
+		public bool IsAuthorizedToPurchase(string productId)
+		{
+			PlayerRestrictionData restrictions = GetRestrictionData();
+			Entity product = ApplicationContextProxy.StaticDatabaseLocator.Get<IProductDatabase>().GetProduct(productId);
+			ProductIAPCostData cost = product != null ? product.GetComponent<ProductIAPCostData>() : null;
+			return restrictions == null || restrictions.Iap == null || cost == null || !restrictions.Iap.Contains(cost.Sku);
+		}
+
+		public bool PurchasedStarterPack()
+		{
+			return _info != null && _info.PurchasedStarterPack;
+		}
+
+		public void SetPurchasedStarterPack(bool bPurchased)
+		{
+			_info.PurchasedStarterPack = bPurchased;
 		}
 
 		// The rate-me prompt follows a good moment of the game, unless the player rated this version already
@@ -222,6 +317,37 @@ namespace MTGPQ.Model
 			PlayerPrefs.Save();
 		}
 
+		// The player rated this version: the rate-me prompt no longer shows for it
+		public void HasRatedThisVersion()
+		{
+			PlayerPrefs.SetString(kRatedVersionKey, Lorrorio.Unity.BuildTools.BuildInfo.AppVersionId);
+			PlayerPrefs.Save();
+		}
+
+		// The login kept is no longer valid: the next start logs in again
+		public void InvalidateLoginInfo()
+		{
+			ValidInfo = false;
+		}
+
+		public void InitAsFacebookUser(string token, DateTime expiration, string userId)
+		{
+			_fbToken = token;
+			_fbId = userId;
+		}
+
+		public void ResetFbInfo()
+		{
+			_fbId = string.Empty;
+			_fbToken = string.Empty;
+		}
+
+		// Keeps the login as it is after a reset (the Facebook login forgotten)
+		public void PersistReset()
+		{
+			Save();
+		}
+
 		public bool IsLoggedIn()
 		{
 			return ValidInfo && !string.IsNullOrEmpty(_token);
@@ -249,6 +375,7 @@ namespace MTGPQ.Model
 			UserProfileInfo info = new UserProfileInfo();
 			NetworkSerializationUtilities.DeserializeProperties(serverProfile.Properties, info);
 			_info = info;
+			_username = serverProfile.Username;
 			_vipInfo = serverProfile.Vip;
 			_vip = null;
 			ResetPlayerSegmentTagsStringCached();
@@ -463,6 +590,25 @@ namespace MTGPQ.Model
 			}
 		}
 
+		public List<PlayerSegmentTag> GetPlayerSegmentTags()
+		{
+			List<PlayerSegmentTag> tags = new List<PlayerSegmentTag>();
+			if (_info != null && _info.PlayerSegmentTags != null)
+			{
+				foreach (PlayerSegmentTagData tag in _info.PlayerSegmentTags)
+				{
+					tags.Add(new PlayerSegmentTag(tag));
+				}
+			}
+			return tags;
+		}
+
+		// The offer the server granted on the product of that static id; none if it granted none
+		public SpecialOfferData GetSpecialOffer(string staticId)
+		{
+			return _specialOffers != null ? _specialOffers.Find(o => o.Static_id == staticId) : null;
+		}
+
 		public void SetSpecialOffers(List<SpecialOfferData> offers)
 		{
 			_specialOffers = offers;
@@ -485,6 +631,11 @@ namespace MTGPQ.Model
 
 		// The guild the player is a member of: the guild server's answer, none while it has not answered
 		public MTGPQ.Guilds.Guild PlayerGuild { get; set; }
+
+		public void SetPlayerGuild(MTGPQ.Guilds.Guild guild)
+		{
+			PlayerGuild = guild;
+		}
 
 		/// <summary>
 		/// Makes this profile another player's, read from the server and never sent back to it
