@@ -110,6 +110,10 @@ namespace MTGPQ.Controller
 					PlayerController.Create(this, "0", encounter.SelectedPlaneswalker, true),
 					PlayerController.Create(this, "1", encounter.OpponentPlaneswalker, false),
 				};
+				if (ApplicationContextProxy.UserProfile != null)
+				{
+					_playerControllers[0].Player.Username = ApplicationContextProxy.UserProfile.Username;
+				}
 				_playerControllers[0].CardController.CreateLibrary(encounter.SelectedDeck.Info.Cards);
 				_playerControllers[1].CardController.CreateLibrary(encounter.OpponentDeck.Info.Cards);
 			}
