@@ -121,6 +121,7 @@ public class ApplicationContext : MonoBehaviour
 	{
 		Instance = this;
 		_backend.Initialize();
+		MTGPQ.Service.FirebaseManager.Initialize();
 	}
 
 	private void OnDestroy()

@@ -16,6 +16,20 @@ namespace Solmevio.Utils {
 			return iIndex >= 0 && iIndex < aParts.Length ? aParts[iIndex] : sText;
 		}
 
+		// Seconds since 1970-01-01 UTC.
+		public static int ToUnixDate (System.DateTime pDate) {
+			return (int)(pDate.ToUniversalTime() - new System.DateTime(1970, 1, 1, 0, 0, 0, System.DateTimeKind.Utc)).TotalSeconds;
+		}
+
+		// A duration written as [d.]hh:mm[:ss], in seconds; none when there is no text or it is not a duration.
+		public static int StringTimeToSeconds (string sTime) {
+			System.TimeSpan pTime;
+			if (string.IsNullOrEmpty(sTime) || !System.TimeSpan.TryParse(sTime, System.Globalization.CultureInfo.InvariantCulture, out pTime)) {
+				return 0;
+			}
+			return (int)pTime.TotalSeconds;
+		}
+
 		// Exchanges the two values.
 		public static void Swap<T> (ref T pFirst, ref T pSecond) {
 			T pTemp = pFirst;

@@ -1,10 +1,8 @@
 using UnityEngine;
 using Firebase;
-using Firebase.Messaging;
 using System.Collections.Generic;
 using Lorrorio.FabricCrashlytics;
 
-using Firebase.Unity;
 using Lorrorio.Core;
 
 namespace MTGPQ.Service

@@ -43,6 +43,11 @@ namespace MTGPQ.Utilities
             return iValue;
         }
 
+        public static string GetConfigurationValueString(string sKey, string sDefault = null)
+        {
+            return GetConfigurationValue(sKey) ?? sDefault;
+        }
+
         public static bool GetConfigurationValueBool(string sKey, bool bDefault = false)
         {
             bool bValue;

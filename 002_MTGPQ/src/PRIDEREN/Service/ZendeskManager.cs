@@ -1,6 +1,7 @@
 using System.Collections;
 using Lorrorio.Localization;
 using Lorrorio.Unity.BuildTools;
+using Lorrorio.Core;
 using ZendeskSDK;
 
 namespace MTGPQ.Service
