@@ -6,7 +6,7 @@ using UnityEngine;
 public class RootState : PresentationStateImplementation
 {
 	[SerializeField]
-	private string[] _bootStates = { "SplashState", "KillSwitchState", "LoginState", "LoadProfileState", "InitGameEventState", "InitCustomEventState", "PlayerGuildState", "MainMenuState" };
+	private string[] _bootStates = { "SplashState", "SelectBuildInfoState", "KillSwitchState", "LoginState", "LoadProfileState", "InitGameEventState", "InitCustomEventState", "PlayerGuildState", "MainMenuState" };
 
 	private int _nextBootState;
 

@@ -35,7 +35,7 @@ namespace Tests.Start
                 }
             }
 
-            Assert.Equal(new[] { "RootState", "SplashState", "RootState", "KillSwitchState" }, entered.GetRange(0, 4));
+            Assert.Equal(new[] { "RootState", "SplashState", "RootState", "SelectBuildInfoState", "RootState", "KillSwitchState" }, entered.GetRange(0, 6));
             Assert.InRange(splashLeft - splashEntered, 7f, 7.5f);
         }
     }

@@ -6,9 +6,9 @@ namespace MTGPQ.Controller
 	public class DebugPanelProxy : MonoBehaviour
 	{
 
-		[SerializeField] protected DebugController 	m_pDebugPanel;
+		[SerializeField] protected DebugPanelController 	m_pDebugPanel;
 
-		protected DebugController 					m_pDebugPanelInstance;
+		protected DebugPanelController 					m_pDebugPanelInstance;
 
 		protected void Start()
 		{

@@ -43,6 +43,37 @@ namespace MTGPQ.Utilities
             return iValue;
         }
 
+        // The build info of another server chosen on the device (a developer's choice): its address, and whether to choose one at the next boot
+        private const string kCustomBuildInfoKey = "GameUtility.CustomBuildInfo";
+        private const string kSelectCustomBuildInfoKey = "GameUtility.SelectCustomBuildInfo";
+
+        public static bool IsCustomBuildInfo()
+        {
+            return !string.IsNullOrEmpty(GetCustomBuildInfo());
+        }
+
+        public static string GetCustomBuildInfo()
+        {
+            return PlayerPrefs.GetString(kCustomBuildInfoKey, string.Empty);
+        }
+
+        public static void SetCustomBuildInfo(string sUrl)
+        {
+            PlayerPrefs.SetString(kCustomBuildInfoKey, sUrl ?? string.Empty);
+            PlayerPrefs.Save();
+        }
+
+        public static bool IsSelectCustomBuildInfo()
+        {
+            return PlayerPrefs.GetInt(kSelectCustomBuildInfoKey, 0) == 1;
+        }
+
+        public static void SetSelectCustomBuildInfo(bool bSelect)
+        {
+            PlayerPrefs.SetInt(kSelectCustomBuildInfoKey, bSelect ? 1 : 0);
+            PlayerPrefs.Save();
+        }
+
         public static string GetConfigurationValueString(string sKey, string sDefault = null)
         {
             return GetConfigurationValue(sKey) ?? sDefault;
