@@ -74,6 +74,81 @@ namespace MTGPQ.Model
 			get { return _progression != null && _progression.IsRewardClaimed; }
 		}
 
+		// The static id of the event's entity
+		public string EntityStaticId
+		{
+			get { return _entity.Id; }
+		}
+
+		// The player's fights in the event and in a row won, and the players of the player's room, as the server last sent
+		public int Win
+		{
+			get { return _progression != null ? _progression.Wins : 0; }
+		}
+
+		public int Loss
+		{
+			get { return _progression != null ? _progression.Loss : 0; }
+		}
+
+		public int WinStreak
+		{
+			get { return _progression != null ? _progression.WinStreak : 0; }
+		}
+
+		public int NumberOfPLayerInRoom
+		{
+			get { return _progression != null ? _progression.NumberOfPlayerInRoom : 0; }
+		}
+
+		// The event's encounter of the node
+		public Encounter GetEncounter(string nodeId)
+		{
+			return Encounters.Find(e => e.Id == nodeId);
+		}
+
+		// The teams of its duel decks
+		public int GetTeamCount()
+		{
+			return Data.Teams.Count;
+		}
+
+		/// <summary>
+		/// The team's score, or with bRatio its share of the teams' scores (even shares while no team scored)
+		/// </summary>
+		public float GetTeamScore(int team, bool bRatio)
+		{
+			LeaderboardTeamItem item = _teamScores.Find(t => t.Team == team);
+			float score = item != null ? (float)item.Score : 0f;
+			if (!bRatio)
+			{
+				return score;
+			}
+			double total = 0;
+			_teamScores.ForEach(t => total += t.Score);
+			return total > 0 ? (float)(score / total) : 1f / System.Math.Max(1, GetTeamCount());
+		}
+
+		// The team with the highest score; 0 while none leads
+		public int GetWinningTeam()
+		{
+			int winner = 0;
+			double best = 0;
+			foreach (LeaderboardTeamItem item in _teamScores)
+			{
+				if (item.Score > best)
+				{
+					winner = item.Team;
+					best = item.Score;
+				}
+				else if (item.Score == best)
+				{
+					winner = 0;
+				}
+			}
+			return winner;
+		}
+
 		// The player's team in the event (0: none chosen yet)
 		public int GetTeam()
 		{
