@@ -24,6 +24,7 @@ namespace MTGPQ.Model
 		private const string kAutoCastSpellsKey = "UserProfile.AutoCastSpells";
 		private const string kAutoCastSupportsKey = "UserProfile.AutoCastSupports";
 		private const string kCurrentPlaneswalkerIdKey = "UserProfile.CurrentPlaneswalkerId";
+		private const string kEventDecksKey = "UserProfile.EventDecks";
 
 		private string _profileId = string.Empty;
 		private string _token = string.Empty;
@@ -40,6 +41,7 @@ namespace MTGPQ.Model
 		private PlayerVipInfo _vipInfo;
 		private Vip _vip;
 		private Progression _progression;
+		private UserEventDecks _eventDecks;
 
 		public event Action OnInfoUpdated;
 
@@ -622,6 +624,29 @@ namespace MTGPQ.Model
 				_specialOffers = new List<SpecialOfferData>();
 			}
 			_specialOffers.AddRange(offers);
+		}
+
+		/// <summary>
+		/// The decks the player built for events, per event, node and planeswalker: kept on the device, read on the first look
+		/// </summary>
+		public UserEventDecks EventDecks
+		{
+			get
+			{
+				if (_eventDecks == null)
+				{
+					string json = PlayerPrefs.GetString(kEventDecksKey, string.Empty);
+					_eventDecks = new UserEventDecks(string.IsNullOrEmpty(json) ? new Dictionary<string, Dictionary<string, Dictionary<string, List<string>>>>()
+						: Newtonsoft.Json.JsonConvert.DeserializeObject<Dictionary<string, Dictionary<string, Dictionary<string, List<string>>>>>(json));
+				}
+				return _eventDecks;
+			}
+		}
+
+		public void PersistEventDecks()
+		{
+			PlayerPrefs.SetString(kEventDecksKey, Newtonsoft.Json.JsonConvert.SerializeObject(EventDecks.ToSerializedFormat()));
+			PlayerPrefs.Save();
 		}
 
 		// The events the server runs now, and those of them the player joined

@@ -74,11 +74,6 @@ namespace MTGPQ.Utilities
             PlayerPrefs.Save();
         }
 
-        public static string GetConfigurationValueString(string sKey, string sDefault = null)
-        {
-            return GetConfigurationValue(sKey) ?? sDefault;
-        }
-
         public static bool GetConfigurationValueBool(string sKey, bool bDefault = false)
         {
             bool bValue;
@@ -88,6 +83,12 @@ namespace MTGPQ.Utilities
                 return bDefault;
             }
             return bValue;
+        }
+
+        public static string GetConfigurationValueString(string sKey, string sDefault = "")
+        {
+            string sValue = GetConfigurationValue(sKey);
+            return sValue ?? sDefault;
         }
 
         // The experience a card earns in fights until it is mastered, by rarity (configuration "card_mastery_xp_<rarity>")
@@ -313,6 +314,12 @@ namespace MTGPQ.Utilities
                 pPlayerController.CardController.UpdateView(bAnimate);
             }
             yield break;
+        }
+
+        // The player owns a planeswalker of that static id
+        public static bool HasPlaneswalkerInInventory(string sStaticId)
+        {
+            return ApplicationContextProxy.UserProfile.Collection.GetPlaneswalkers(false, false, false, true).Exists(p => p.StaticId == sStaticId);
         }
 
         // The player owns every card the product's no-duplicate boosters can give
