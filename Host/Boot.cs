@@ -25,10 +25,16 @@ namespace Host
 
         public Dictionary<string, PresentationHostComponent> Presentations { get; } = new Dictionary<string, PresentationHostComponent>();
 
-        public static Boot Create(string statesFile)
+        // startState, when given, is the state the main presentation starts in instead of the boot's
+        public static Boot Create(string statesFile, string startState = null)
         {
             Boot boot = new Boot();
-            boot.Build(JObject.Parse(File.ReadAllText(statesFile)));
+            JObject tree = JObject.Parse(File.ReadAllText(statesFile));
+            if (startState != null)
+            {
+                tree["presentations"]["Main"]["start"] = new JArray(startState);
+            }
+            boot.Build(tree);
             return boot;
         }
 

@@ -9,12 +9,20 @@ namespace Host
     /// <summary>
     /// The start: builds the boot objects, then runs frames and prints each state a presentation enters;
     /// then types each command given into the debug console.
-    /// Usage: Host [frames] [command ...] (default: 600 frames, 20 seconds of game time).
+    /// Usage: Host [frames] [command ...] (default: 600 frames, 20 seconds of game time);
+    /// Host test ScriptName runs one of the game's test scripts (see TestRunner) and exits 1 unless it passed.
     /// </summary>
     public static class Program
     {
-        public static void Main(string[] args)
+        public static int Main(string[] args)
         {
+            if (args.Length == 2 && args[0] == "test")
+            {
+                string message;
+                IntegrationTest.TestResult result = TestRunner.Run(args[1], out message);
+                System.Console.WriteLine(string.Format("{0}: {1}{2}", args[1], result, message != null ? " (" + message + ")" : string.Empty));
+                return result == IntegrationTest.TestResult.Passed ? 0 : 1;
+            }
             int frames = args.Length > 0 ? int.Parse(args[0]) : 600;
             Boot boot = Boot.Create(Path.Combine(AppContext.BaseDirectory, "states.json"));
             Dictionary<string, string> current = new Dictionary<string, string>();
@@ -45,6 +53,7 @@ namespace Host
             {
                 commandLine.Execute(args[i]);
             }
+            return 0;
         }
     }
 }

@@ -1,0 +1,45 @@
+using System;
+using System.IO;
+using AutomatedTests.Scripts;
+using Newtonsoft.Json;
+using UnityEngine;
+
+namespace Host
+{
+    /// <summary>
+    /// The runner of the game's own test scripts (AutomatedTests): the game enters IntegrationTestsState instead of the
+    /// boot, the test scene's object holds a TestContext (its values from testcontext.json) and the script, and frames
+    /// run until the script passes, fails or runs out of time.
+    /// </summary>
+    public static class TestRunner
+    {
+        public const int kMaxFrames = 30 * 120;
+
+        public static IntegrationTest.TestResult Run(string scriptName, out string message)
+        {
+            Type script = typeof(TestContext).Assembly.GetType("AutomatedTests.Scripts.Tests." + scriptName);
+            if (script == null)
+            {
+                message = "no test script " + scriptName;
+                return IntegrationTest.TestResult.Failed;
+            }
+            IntegrationTest.Reset();
+            Boot boot = Boot.Create(Path.Combine(AppContext.BaseDirectory, "states.json"), "IntegrationTestsState");
+            GameObject scene = new GameObject(scriptName);
+            JsonConvert.PopulateObject(File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "testcontext.json")), scene.AddComponent<TestContext>());
+            scene.AddComponent(script);
+            for (int frame = 0; frame < kMaxFrames && IntegrationTest.Result == IntegrationTest.TestResult.Running; frame++)
+            {
+                EngineLoop.RunFrame();
+                // Answers from the network take real time
+                System.Threading.Thread.Sleep(1);
+            }
+            message = IntegrationTest.Result == IntegrationTest.TestResult.Running ? "timed out" : IntegrationTest.Message;
+            IntegrationTest.TestResult result = IntegrationTest.Result == IntegrationTest.TestResult.Running ? IntegrationTest.TestResult.Failed : IntegrationTest.Result;
+            UnityEngine.Object.Destroy(scene);
+            UnityEngine.Object.Destroy(boot.Root);
+            EngineLoop.RunFrame();
+            return result;
+        }
+    }
+}
