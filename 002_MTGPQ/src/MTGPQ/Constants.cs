@@ -93,5 +93,23 @@ namespace MTGPQ
 		public const string kMusicGame = "Game";
 		public const string kMusicMenus = "Menus";
 		public const string kMusicDeck = "Deck";
+
+		// issue 15: the card and fight views
+		// The colour of a card's type icon when the card has no valid target
+		public static readonly UnityEngine.Color kNoTargetColor = UnityEngine.Color.gray;
+
+		// A card's size shown as a preview, and a full-art card's art and card at that size (a card's 5:7 proportions; no layout is measured here)
+		public static readonly UnityEngine.Vector2 kPreviewReference = new UnityEngine.Vector2(400, 560);
+		public static readonly UnityEngine.Vector2 kPreviewReferenceFullArt = new UnityEngine.Vector2(400, 560);
+		public static readonly UnityEngine.Vector2 kPreviewReferenceFullArtCard = new UnityEngine.Vector2(400, 560);
+
+		// The size of a creature's art on the battlefield
+		public static readonly UnityEngine.Vector2 kCreatureReference = new UnityEngine.Vector2(160, 160);
+
+		// The sizes of a card's art texture by its layout: default, saga (tall), splash screen (double), full art (the proportions the card views' fullscreen art takes)
+		public static readonly UnityEngine.Vector2 kTextureSizeReference = new UnityEngine.Vector2(512, 512);
+		public static readonly UnityEngine.Vector2 kTextureSizeReferenceTall = new UnityEngine.Vector2(219, 512);
+		public static readonly UnityEngine.Vector2 kTextureDoubleSizeReference = new UnityEngine.Vector2(1024, 1024);
+		public static readonly UnityEngine.Vector2 kTextureFullArtSizeReference = new UnityEngine.Vector2(512, 716);
 	}
 }

@@ -370,6 +370,11 @@ namespace MTGPQ.Model
 			return pType != null ? GetComponent(pType) as EffectBase : null;
 		}
 
+		public T GetEffect<T>() where T : EffectBase
+		{
+			return GetComponent<T>();
+		}
+
 		public bool HasEvergreen(EvergreenType eEvergreen)
 		{
 			for (int i = 0; i < m_lEffects.Count; i++)

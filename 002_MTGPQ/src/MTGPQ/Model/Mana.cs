@@ -27,9 +27,17 @@ namespace MTGPQ.Model
 
 		public ManaData Accumulated { get { return m_pAccumulated; } }
 
-		public bool CostModifiedPositive
+		// How the cost was modified, as the card view shows it: 1 raised, 0 lowered, -1 not modified
+		public int CostModifiedPositive
 		{
-			get { return m_pCost != null && m_pData != null && m_pCost.GetConvertedCastingCost() > m_pData.GetConvertedCastingCost(); }
+			get
+			{
+				if (m_pCost == null || m_pData == null || m_pCost.GetConvertedCastingCost() == m_pData.GetConvertedCastingCost())
+				{
+					return -1;
+				}
+				return m_pCost.GetConvertedCastingCost() > m_pData.GetConvertedCastingCost() ? 1 : 0;
+			}
 		}
 
 		public int ConvertedCastingCost { get { return m_pCost != null ? m_pCost.GetConvertedCastingCost() : 0; } }

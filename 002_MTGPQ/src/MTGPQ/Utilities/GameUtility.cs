@@ -458,5 +458,18 @@ namespace MTGPQ.Utilities
             }
             return Lorrorio.Localization.Localization.GetString("RewardType_" + eType);
         }
+
+        // issue 15: the card views
+        // The evergreens whose icon shows the other face of a double-sided card
+        public static bool IsFlippingEvergreen(EvergreenType eType)
+        {
+            return eType == EvergreenType.Transform || eType == EvergreenType.DoubleFace || eType == EvergreenType.TransformSuspended;
+        }
+
+        // A vanguard ability's change of the support shield as its cost shows it: "+2", "-1", "0"
+        public static string GetVanguardShieldCostDisplay(int iShieldChange, string sSuffix)
+        {
+            return string.Format("{0}{1}{2}", iShieldChange > 0 ? "+" : string.Empty, iShieldChange, sSuffix);
+        }
     }
 }

@@ -10,7 +10,6 @@ using MTGPQ.Data;
 using MTGPQ.Model;
 using MTGPQ.Controller;
 
-using EnumEvergreen = MTGPQ.Model.Rules.ERuleType;
 
 namespace MTGPQ.View
 {
