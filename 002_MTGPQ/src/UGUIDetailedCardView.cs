@@ -1,28 +1,40 @@
-// Plain stand-in of a view: a card shown large with its experience bar and mastery badge; nothing is drawn, no animation plays.
-using Lorrorio.Tween;
+// Plain stand-in of a view: a collection card shown large with its experience bar and mastery badge (BaseCardView's); no prefab, art or animation here.
+using MTGPQ.Data;
+using MTGPQ.Model;
+using MTGPQ.View;
 using UnityEngine;
 
-public class UGUIDetailedCardView : MonoBehaviour
+public class UGUIDetailedCardView : BaseCardView
 {
-	public void SetExpContentVisible(bool bVisible)
+	protected CollectionCard m_pCollectionCard;
+
+	// A collection card has no fight card, nor its art component
+	public override CardArt CardArt
 	{
+		get
+		{
+			return null;
+		}
 	}
 
-	public void SetStatsVisible(bool bVisible)
+	public override CardData GetCardData()
 	{
+		return m_pCollectionCard != null ? m_pCollectionCard.Data : null;
 	}
 
-	public void SetExpAmount(float fExp, int iTotalExp)
+	// A vanguard is a fight card's evergreen: a collection card holds no effects
+	public override bool IsVanguard()
 	{
+		return false;
 	}
 
-	public void SetExpGained(int iExp)
-	{
-	}
-
-	// No tween plays here: nothing to wait for
-	public TweenGroup SetMasteredContentVisible(bool bVisible, bool bAnimate)
+	public override Card GetCard()
 	{
 		return null;
+	}
+
+	public override CardArtData GetCardArtData()
+	{
+		return m_pCollectionCard != null ? m_pCollectionCard.CardArtData : null;
 	}
 }
