@@ -111,5 +111,8 @@ namespace MTGPQ
 		public static readonly UnityEngine.Vector2 kTextureSizeReferenceTall = new UnityEngine.Vector2(219, 512);
 		public static readonly UnityEngine.Vector2 kTextureDoubleSizeReference = new UnityEngine.Vector2(1024, 1024);
 		public static readonly UnityEngine.Vector2 kTextureFullArtSizeReference = new UnityEngine.Vector2(512, 716);
+
+		// The input resolver of a recorded fight's player: its inputs played again by the recorded player's controller
+		public const string kReplayResolver = "UserInputRecordPlayerController";
 	}
 }

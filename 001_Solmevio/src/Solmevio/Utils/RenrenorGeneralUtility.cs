@@ -22,5 +22,10 @@ namespace Solmevio.Utils {
 			pFirst = pSecond;
 			pSecond = pTemp;
 		}
+
+		// The seconds from 1970-01-01 UTC to the date.
+		public static long ToUnixDate (System.DateTime pDate) {
+			return (long)(pDate.ToUniversalTime() - new System.DateTime(1970, 1, 1, 0, 0, 0, System.DateTimeKind.Utc)).TotalSeconds;
+		}
 	}
 }

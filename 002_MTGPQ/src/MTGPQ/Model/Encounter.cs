@@ -260,5 +260,22 @@ namespace MTGPQ.Model
 				return _opponentDeck;
 			}
 		}
+	
+		// issue 15: the fight's recording
+		// The names of the resolvers the opponent's AI decides with: its gem swaps and planeswalker abilities (the AI's own), its vanguard abilities (the encounter's data may name another)
+		public string GetAIGemSwapResolver()
+		{
+			return "GemSwapResolver";
+		}
+
+		public string GetAIPlaneswalkerAbilitiesResolver()
+		{
+			return "PlaneswalkerAbilityResolver";
+		}
+
+		public string GetVanguardAbilityResolver()
+		{
+			return string.IsNullOrEmpty(Data.VanguardAbilityResolver) ? "VanguardAbilityResolver" : Data.VanguardAbilityResolver;
+		}
 	}
 }
