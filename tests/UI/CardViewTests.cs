@@ -1,4 +1,7 @@
+using System.Collections.Generic;
+using System.Linq;
 using System.Reflection;
+using MTGPQ.Events;
 using MTGPQ.Data;
 using MTGPQ.Model;
 using MTGPQ.Utilities;
@@ -89,6 +92,48 @@ namespace Tests.UI
 
             Assert.Equal("4", Text("_manaText").text);
             Assert.Equal(ManaUtilities.Red, Text("_manaText").color);
+        }
+
+        private static CardFullscreenController FullscreenController(out FullscreenCardContainer container, out CardFullscreenStateEventDispatcher dispatcher)
+        {
+            // Inactive: no frame lays the carousel's items out (their prefab is not written)
+            GameObject root = new GameObject("CardFullscreen");
+            root.SetActive(false);
+            container = root.AddComponent<FullscreenCardContainer>();
+            dispatcher = ScriptableObject.CreateInstance<CardFullscreenStateEventDispatcher>();
+            CardFullscreenController controller = root.AddComponent<CardFullscreenController>();
+            SetField(controller, "_container", container);
+            SetField(controller, "_eventDispatcher", dispatcher);
+            return controller;
+        }
+
+        [Fact]
+        public void TheFullscreenCardScreenShowsItsCardsFromTheFocusedOneAndItsCloseRaisesClose()
+        {
+            CardFullscreenController controller = FullscreenController(out FullscreenCardContainer container, out CardFullscreenStateEventDispatcher dispatcher);
+            bool bClosed = false;
+            dispatcher.AddListener(CardFullscreenStateEvents.Close, () => bClosed = true);
+
+            controller.ShowCard(new CardFullscreenParameters { CardIDs = new List<string> { "card_cinder_pup", "card_mossback_boar" }, FocusedIndex = 1 });
+            controller.OnClose();
+
+            Assert.Equal(new[] { "card_cinder_pup", "card_mossback_boar" }, container.Data.Select(card => card.StaticId));
+            Assert.Equal(1, container.GetCurrentIndex());
+            Assert.True(bClosed);
+        }
+
+        [Fact]
+        public void TheFullscreenCardScreenShowsACardOnceUnlessDuplicatesAreAllowed()
+        {
+            List<string> lIds = new List<string> { "card_cinder_pup", "card_cinder_pup" };
+            CardFullscreenController once = FullscreenController(out FullscreenCardContainer onceContainer, out _);
+            CardFullscreenController twice = FullscreenController(out FullscreenCardContainer twiceContainer, out _);
+
+            once.ShowCard(new CardFullscreenParameters { CardIDs = lIds });
+            twice.ShowCard(new CardFullscreenParameters { CardIDs = lIds, DuplicatesAllowed = true });
+
+            Assert.Single(onceContainer.Data);
+            Assert.Equal(2, twiceContainer.Data.Count);
         }
     }
 }
