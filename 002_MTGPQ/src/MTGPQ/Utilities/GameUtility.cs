@@ -54,6 +54,12 @@ namespace MTGPQ.Utilities
             return bValue;
         }
 
+        public static string GetConfigurationValueString(string sKey, string sDefault = "")
+        {
+            string sValue = GetConfigurationValue(sKey);
+            return sValue ?? sDefault;
+        }
+
         // The experience a card earns in fights until it is mastered, by rarity (configuration "card_mastery_xp_<rarity>")
         public static int GetCardRequiredExp(Rarity eRarity)
         {
@@ -277,6 +283,12 @@ namespace MTGPQ.Utilities
                 pPlayerController.CardController.UpdateView(bAnimate);
             }
             yield break;
+        }
+
+        // The player owns a planeswalker of that static id
+        public static bool HasPlaneswalkerInInventory(string sStaticId)
+        {
+            return ApplicationContextProxy.UserProfile.Collection.GetPlaneswalkers(false, false, false, true).Exists(p => p.StaticId == sStaticId);
         }
 
         // The player owns every card the product's no-duplicate boosters can give
