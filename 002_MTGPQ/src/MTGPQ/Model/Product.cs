@@ -111,6 +111,26 @@ namespace MTGPQ.Model
             get { return GetRewards().FindAll(r => r.RewardType == RewardType.Planeswalker).ConvertAll(r => r.ProductId); }
         }
 
+        // The cards it grants, each once
+        public List<string> GetUniqueCards()
+        {
+            return GetRewards().FindAll(r => r.RewardType == RewardType.UniqueCard).ConvertAll(r => r.ProductId);
+        }
+
+        // The boxes of boosters it grants
+        public int GetBoosterQuantity()
+        {
+            int quantity = 0;
+            foreach (RewardData reward in GetRewards())
+            {
+                if (reward.RewardType == RewardType.BoxProduct)
+                {
+                    quantity += reward.Amount;
+                }
+            }
+            return quantity;
+        }
+
         // The name analytics know it by
         public string MixpanelTracker
         {
