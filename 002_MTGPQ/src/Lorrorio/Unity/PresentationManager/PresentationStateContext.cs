@@ -33,8 +33,14 @@ namespace Lorrorio.Unity.PresentationManager
 	/// </summary>
 	public class PresentationStateContext : MonoBehaviour
 	{
+		/// <summary>
+		/// The repo the context registers in: every repo reads the one registry of the contexts
+		/// </summary>
+		protected PresentationStateContextRepo _repo;
+
 		public virtual void Awake()
 		{
+			_repo = ScriptableObject.CreateInstance<PresentationStateContextRepo>();
 			for (Type type = GetType(); type != typeof(PresentationStateContext); type = type.BaseType)
 			{
 				foreach (FieldInfo field in type.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
@@ -51,12 +57,12 @@ namespace Lorrorio.Unity.PresentationManager
 					}
 				}
 			}
-			PresentationStateContextRepo.Register(this);
+			_repo.Register(this);
 		}
 
 		public virtual void OnDestroy()
 		{
-			PresentationStateContextRepo.Unregister(this);
+			_repo.Unregister(this);
 		}
 	}
 }

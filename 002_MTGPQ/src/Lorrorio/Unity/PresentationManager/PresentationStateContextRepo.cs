@@ -11,18 +11,30 @@ namespace Lorrorio.Unity.PresentationManager
 	{
 		private static readonly Dictionary<Type, PresentationStateContext> _contexts = new Dictionary<Type, PresentationStateContext>();
 
-		public static void Register(PresentationStateContext context)
+		public void Register(PresentationStateContext context)
 		{
 			_contexts[context.GetType()] = context;
 		}
 
-		public static void Unregister(PresentationStateContext context)
+		public void Unregister(PresentationStateContext context)
 		{
 			PresentationStateContext registered;
 			if (_contexts.TryGetValue(context.GetType(), out registered) && registered == context)
 			{
 				_contexts.Remove(context.GetType());
 			}
+		}
+
+		public bool HasContext(string typeName)
+		{
+			foreach (KeyValuePair<Type, PresentationStateContext> context in _contexts)
+			{
+				if (context.Key.FullName == typeName && context.Value != null)
+				{
+					return true;
+				}
+			}
+			return false;
 		}
 
 		public bool HasContext<T>() where T : PresentationStateContext
