@@ -1,4 +1,4 @@
-// Game server stand-in: the routes (game API under /game/, kill switch, test controls) and the in-memory accounts, tokens and profiles (with the acceptance of the terms).
+// Game server stand-in: the routes (game API under /game/, kill switch, test controls) and the in-memory accounts, tokens and profiles (with the acceptance of the terms, the currencies, potions and inventory), and the store's catalog.
 using System;
 using System.Collections.Generic;
 using System.Net;
@@ -21,7 +21,37 @@ namespace GameServer
             public bool Initialized;
             public bool AcceptedAgreement;
             public string Name;
+            // The currencies, potions and inventory the profile keeps (store purchases, potions)
+            public Dictionary<string, int> Currencies = new Dictionary<string, int>();
+            public int MaxPotions = DefaultMaxPotions;
+            public int PotionsUsed;
+            public long PotionsTimestamp;
+            public List<Item> Inventory = new List<Item>();
+            public int LastItemId;
         }
+
+        // An item of an account's inventory: a card (its quantity) or a planeswalker (the damage it took)
+        private class Item
+        {
+            public int Id;
+            public string StaticId;
+            public string Type;
+            public int Quantity;
+            public int DamagesTaken;
+        }
+
+        // A product of the store's catalog as the game's backoffice publishes it (POST /control/product): its price in a currency, and what it grants
+        private class CatalogProduct
+        {
+            public string Currency;
+            public int Price;
+            public List<string[]> Rewards = new List<string[]>();
+        }
+
+        // The potions a new profile has, as the server's default profile gives them
+        private const int DefaultMaxPotions = 3;
+        private static readonly string[] s_currencies = { "soft", "hard", "elite", "basic", "premium" };
+        private readonly Dictionary<string, CatalogProduct> _catalog = new Dictionary<string, CatalogProduct>();
 
         // Routes of the game API answered without a token; every other /game/ route needs "Authorization: Bearer <token>".
         private static readonly HashSet<string> s_openRoutes = new HashSet<string>
@@ -126,14 +156,14 @@ namespace GameServer
             }
             if (verb == "GET" && route == "profile")
             {
-                body = Json(new { profile = ProfileJson(caller), inventory = new object[0] });
+                body = Json(new { profile = ProfileJson(caller), inventory = InventoryJson(caller) });
                 return 200;
             }
 
             if (verb == "PUT" && route == "profile/terms")
             {
                 caller.AcceptedAgreement = request.QueryString["accept"] == "true";
-                body = Json(new { profile = ProfileJson(caller), inventory = new object[0] });
+                body = Json(new { profile = ProfileJson(caller), inventory = InventoryJson(caller) });
                 return 200;
             }
 
@@ -148,6 +178,16 @@ namespace GameServer
             {
                 body = StartEncounter(caller, request);
                 return 200;
+            }
+
+            if (verb == "POST" && IsRoute(route, "store/products/", "/buy"))
+            {
+                return StoreBuy(caller, route.Substring("store/products/".Length, route.Length - "store/products/".Length - "/buy".Length), request, out body);
+            }
+
+            if (verb == "POST" && IsRoute(route, "planeswalkers/", "/regenerate"))
+            {
+                return RegeneratePlaneswalker(caller, route.Substring("planeswalkers/".Length, route.Length - "planeswalkers/".Length - "/regenerate".Length), out body);
             }
 
             // Plain stand-in: every other route of the game API answers an empty struct.
@@ -174,6 +214,10 @@ namespace GameServer
                 case "stop":
                     StopRequested = true;
                     return 200;
+                case "product":
+                    return SetCatalogProduct(request, out body);
+                case "profile":
+                    return SetProfile(request, out body);
                 default:
                     body = Error("NotFound", "No control " + route, 404);
                     return 404;
@@ -196,7 +240,7 @@ namespace GameServer
         {
             bool isNew = !account.Initialized;
             account.Initialized = true;
-            return Json(new { account = AccountJson(account, isNew), profile = ProfileJson(account), inventory = new object[0] });
+            return Json(new { account = AccountJson(account, isNew), profile = ProfileJson(account), inventory = InventoryJson(account) });
         }
 
         private static bool IsRoute(string route, string prefix, string suffix)
@@ -213,6 +257,138 @@ namespace GameServer
             int.TryParse(request.QueryString["planeswalkerId"], out planeswalkerId);
             object planeswalker = new { id = planeswalkerId, static_id = string.Empty, type = "planeswalker", properties = "{}" };
             return Json(new { profile = ProfileJson(account), planeswalker = planeswalker });
+        }
+
+        // A product bought with the game's currency: its price taken from the currency the profile keeps, its rewards granted;
+        // refused when the product is not in the catalog or the profile has not the price.
+        private int StoreBuy(Account account, string productId, HttpListenerRequest request, out string body)
+        {
+            CatalogProduct product;
+            if (!_catalog.TryGetValue(productId, out product))
+            {
+                body = Error("NotFound", "No product " + productId, 404);
+                return 404;
+            }
+            int quantity;
+            if (!int.TryParse(request.QueryString["quantity"], out quantity) || quantity < 1)
+            {
+                quantity = 1;
+            }
+            int price = product.Price * quantity;
+            if (Currency(account, product.Currency) < price)
+            {
+                body = Error("NotEnoughCurrency", "Not enough " + product.Currency + " currency", 409);
+                return 409;
+            }
+            account.Currencies[product.Currency] = Currency(account, product.Currency) - price;
+            for (int i = 0; i < quantity; i++)
+            {
+                foreach (string[] reward in product.Rewards)
+                {
+                    Grant(account, reward[0], reward[1], int.Parse(reward[2]));
+                }
+            }
+            body = Json(new { profile = ProfileJson(account), inventory = InventoryJson(account), objectiveRewardLogList = new object[0] });
+            return 200;
+        }
+
+        // A potion used on a planeswalker of the inventory: its damage healed; the potions used count again from a new day
+        private int RegeneratePlaneswalker(Account account, string planeswalkerId, out string body)
+        {
+            Item planeswalker = account.Inventory.Find(item => item.Type == "planeswalker" && item.Id.ToString() == planeswalkerId);
+            if (planeswalker == null)
+            {
+                body = Error("NotFound", "No planeswalker " + planeswalkerId, 404);
+                return 404;
+            }
+            long now = DateTimeOffset.UtcNow.ToUnixTimeMilliseconds();
+            if (DateTimeOffset.FromUnixTimeMilliseconds(account.PotionsTimestamp).UtcDateTime.Date < DateTime.UtcNow.Date)
+            {
+                account.PotionsUsed = 0;
+            }
+            account.PotionsUsed++;
+            account.PotionsTimestamp = now;
+            planeswalker.DamagesTaken = 0;
+            body = Json(new { profile = ProfileJson(account), planeswalker = ItemJson(planeswalker) });
+            return 200;
+        }
+
+        private static int Currency(Account account, string currency)
+        {
+            int amount;
+            account.Currencies.TryGetValue(currency, out amount);
+            return amount;
+        }
+
+        // A reward granted: a currency ("soft", "hard"...) adds to it; a card adds to its quantity; a planeswalker joins the inventory
+        private static void Grant(Account account, string type, string staticId, int amount)
+        {
+            if (Array.IndexOf(s_currencies, type) >= 0)
+            {
+                account.Currencies[type] = Currency(account, type) + amount;
+                return;
+            }
+            Item item = account.Inventory.Find(i => i.Type == type && i.StaticId == staticId);
+            if (item == null || type != "card")
+            {
+                item = new Item { Id = ++account.LastItemId, StaticId = staticId, Type = type };
+                account.Inventory.Add(item);
+            }
+            item.Quantity += amount;
+        }
+
+        // POST /control/product?id=&currency=&price=&rewards=type:staticId:amount,...
+        private int SetCatalogProduct(HttpListenerRequest request, out string body)
+        {
+            CatalogProduct product = new CatalogProduct { Currency = request.QueryString["currency"] ?? "soft" };
+            int.TryParse(request.QueryString["price"], out product.Price);
+            foreach (string reward in (request.QueryString["rewards"] ?? string.Empty).Split(',', StringSplitOptions.RemoveEmptyEntries))
+            {
+                product.Rewards.Add(reward.Split(':'));
+            }
+            _catalog[request.QueryString["id"] ?? string.Empty] = product;
+            body = "{}";
+            return 200;
+        }
+
+        // POST /control/profile?token=&soft=&hard=...&planeswalker=staticId&damagesTaken=: what the token's profile keeps, set as the backoffice would
+        private int SetProfile(HttpListenerRequest request, out string body)
+        {
+            Account account;
+            if (!_accountsByToken.TryGetValue(request.QueryString["token"] ?? string.Empty, out account))
+            {
+                body = Error("NotFound", "No account of that token", 404);
+                return 404;
+            }
+            foreach (string currency in s_currencies)
+            {
+                int amount;
+                if (int.TryParse(request.QueryString[currency], out amount))
+                {
+                    account.Currencies[currency] = amount;
+                }
+            }
+            if (request.QueryString["planeswalker"] != null)
+            {
+                Item planeswalker = new Item { Id = ++account.LastItemId, StaticId = request.QueryString["planeswalker"], Type = "planeswalker", Quantity = 1 };
+                int.TryParse(request.QueryString["damagesTaken"], out planeswalker.DamagesTaken);
+                account.Inventory.Add(planeswalker);
+            }
+            body = Json(new { profile = ProfileJson(account), inventory = InventoryJson(account) });
+            return 200;
+        }
+
+        private static object[] InventoryJson(Account account)
+        {
+            return account.Inventory.ConvertAll(ItemJson).ToArray();
+        }
+
+        private static object ItemJson(Item item)
+        {
+            string properties = item.Type == "planeswalker"
+                ? Json(new { damagesTaken = item.DamagesTaken, damageUpdateTime = DateTimeOffset.UtcNow.ToUnixTimeMilliseconds(), xp = 0 })
+                : Json(new { quantity = item.Quantity });
+            return new { id = item.Id, static_id = item.StaticId, type = item.Type, properties = properties };
         }
 
         private void NewToken(Account account)
@@ -251,14 +427,25 @@ namespace GameServer
             return new { account_id = account.Id, token = account.Token, identifier = account.Identifier, is_new = isNew };
         }
 
-        // The default profile: the name the player set (PUT profile/name), properties holding only whether the terms are accepted, empty tutorial and VIP info.
+        // The default profile: the name the player set (PUT profile/name), properties holding whether the terms are accepted, the currencies and the potions, empty tutorial and VIP info.
         private static object ProfileJson(Account account)
         {
             return new
             {
                 account_id = account.Id,
                 username = account.Name,
-                properties = Json(new { acceptedAgreement = account.AcceptedAgreement }),
+                properties = Json(new
+                {
+                    acceptedAgreement = account.AcceptedAgreement,
+                    softCurrency = Currency(account, "soft"),
+                    hardCurrency = Currency(account, "hard"),
+                    eliteCurrency = Currency(account, "elite"),
+                    basicCurrency = Currency(account, "basic"),
+                    premiumCurrency = Currency(account, "premium"),
+                    maxPotions = account.MaxPotions,
+                    potionsUsed = account.PotionsUsed,
+                    updatePotionsTimestamp = account.PotionsTimestamp
+                }),
                 tutorial = new { completedContextualTutorials = new string[0] },
                 vip = new { vipPlans = new object[0] }
             };
