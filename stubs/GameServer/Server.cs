@@ -277,8 +277,9 @@ namespace GameServer
             int price = product.Price * quantity;
             if (Currency(account, product.Currency) < price)
             {
-                body = Error("NotEnoughCurrency", "Not enough " + product.Currency + " currency", 409);
-                return 409;
+                // Not 409: the client takes a 409 for a purchase already processed
+                body = Error("NotEnoughCurrency", "Not enough " + product.Currency + " currency", 400);
+                return 400;
             }
             account.Currencies[product.Currency] = Currency(account, product.Currency) - price;
             for (int i = 0; i < quantity; i++)
