@@ -29,6 +29,7 @@ namespace Tests.Screens
         {
             typeof(PurchaseService).GetField("_instance", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, null);
             UnityEngine.Object.Destroy(_boot.Root);
+            _scenes.ForEach(UnityEngine.Object.Destroy);
             EngineLoop.RunFrame();
         }
 
@@ -131,6 +132,112 @@ namespace Tests.Screens
             planeswalker = profile.Collection.GetPlaneswalkers(false, false, false, true).Find(p => p.StaticId == "pw_varro");
             Assert.Equal(planeswalker.MaxHp, planeswalker.CurrentHp);
             Assert.Equal(potions - 1, profile.PotionsRemaining);
+        }
+
+        // The boot up to the main menu, the agreement answered through the generic popup's view, then the menu's context registered as its scene would
+        private void BootToTheMainMenu()
+        {
+            PlayerPrefs.DeleteAll();
+            var main = _boot.Presentations["Main"].Presentation;
+            var popup = _boot.Presentations["GenericPopup"].Presentation;
+            var view = _boot.Root.GetComponentInChildren<UGUIGenericPopupView>();
+            Assert.True(RunUntil(() =>
+            {
+                if (popup.GetCurrentStateName() == "GenericPopupState" && view.Layout == "AcceptAgreement")
+                {
+                    view.OnButtonClicked(1);
+                }
+                return main.GetCurrentStateName() == "MainMenuState";
+            }, 6000));
+            var scene = new GameObject("MainMenu");
+            scene.AddComponent<MainMenuContext>();
+            _scenes.Add(scene);
+            EngineLoop.RunFrames(10);
+        }
+
+        // The scenes the tests load as the game's scenes would
+        private readonly List<GameObject> _scenes = new List<GameObject>();
+
+        // The confirmation popup's scene: its context holding the popup's view
+        private UGUIConfirmationPopupView LoadConfirmationPopupScene()
+        {
+            var scene = new GameObject("ConfirmationPopup");
+            _scenes.Add(scene);
+            scene.SetActive(false);
+            var view = scene.AddComponent<UGUIConfirmationPopupView>();
+            typeof(UGUIConfirmationPopupView).GetField("_eventDispatcher", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(view, _boot.Asset<ConfirmationPopupEventDispatcher>());
+            var context = scene.AddComponent<ConfirmationPopupContext>();
+            typeof(ConfirmationPopupContext).GetField("_popupView", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(context, view);
+            scene.SetActive(true);
+            return view;
+        }
+
+        [Fact]
+        public void AProductTransactionOfTheMenuBuysTheProduct()
+        {
+            BootToTheMainMenu();
+            Post("product?id=product_test_menu&currency=soft&price=100&rewards=hard::5");
+            Post("profile?token=" + ApplicationContextProxy.UserProfile.Token + "&soft=150");
+            Assert.Equal(ServiceRequestStatusState.Success, Run(ProfileService.LoadProfile()).State);
+            ProductTransactionRepo repo = ApplicationContextProxy.ProductTransactionRepo;
+
+            string transaction = repo.CreateProductTransaction(NewProduct("product_test_menu", null), 1, string.Empty);
+
+            Assert.True(RunUntil(() => repo.IsProductTransactionCompleted(transaction), 3000));
+            Assert.True(repo.IsProductTransactionSuccessful(transaction));
+            Assert.Equal(50, ApplicationContextProxy.UserProfile.Currency.Soft);
+            Assert.Equal(5, ApplicationContextProxy.UserProfile.Currency.Hard);
+            Assert.True(RunUntil(() => _boot.Presentations["Main"].Presentation.GetCurrentStateName() == "MainMenuState", 600));
+        }
+
+        private class Caller : MonoBehaviour
+        {
+            public Lorrorio.Unity.PresentationManager.Target Result;
+
+            public System.Collections.IEnumerator Confirm(Lorrorio.Unity.PresentationManager.PresentationHostComponent host)
+            {
+                IEnumerator<Lorrorio.Unity.PresentationManager.Target> run = Lorrorio.Unity.PresentationManager.RunSubPresentation.Create(host)
+                    .AddParameter("Title", "Confirm").AddParameter("Desc", "Buy it?").AddParameter("Cost", 100).AddParameter("Currency", CurrencyType.Hard)
+                    .Run("ConfirmationPopupState");
+                yield return run;
+                Result = run.Current;
+            }
+        }
+
+        [Fact]
+        public void TheConfirmationPopupShowsThePriceAndAnswersTheButtonPressed()
+        {
+            var caller = _boot.Root.AddComponent<Caller>();
+            caller.StartCoroutine(caller.Confirm(_boot.Presentations["ConfirmationPopup"]));
+            var confirmation = _boot.Presentations["ConfirmationPopup"].Presentation;
+            Assert.True(RunUntil(() => confirmation.GetCurrentStateName() == "ConfirmationPopupState", 100));
+            UGUIConfirmationPopupView view = LoadConfirmationPopupScene();
+            Assert.True(RunUntil(() => view.Title != null, 100));
+            Assert.Equal(100, view.Cost);
+            Assert.Equal(CurrencyType.Hard, view.Currency);
+            EngineLoop.RunFrames(5);
+
+            view.ClosePopup();
+
+            Assert.True(RunUntil(() => caller.Result != null, 100));
+            Assert.Equal("Close", confirmation.ActiveTargetName);
+        }
+
+        [Fact]
+        public void TheMenuOpensTheSettingsAndTheSettingsGoBack()
+        {
+            BootToTheMainMenu();
+            var main = _boot.Presentations["Main"].Presentation;
+
+            ApplicationContextProxy.MainMenuEventDispatcher.TriggerEvent(MainMenuEvents.Settings);
+            Assert.True(RunUntil(() => main.GetCurrentStateName() == "SettingsState", 100));
+            var settingsScene = new GameObject("Settings");
+            settingsScene.AddComponent<SettingsContext>();
+            _scenes.Add(settingsScene);
+            EngineLoop.RunFrames(10);
+
+            _boot.Asset<GenericStateEventDispatcher>().TriggerEvent(GenericStateEvents.Back);
+            Assert.True(RunUntil(() => main.GetCurrentStateName() == "MainMenuState", 100));
         }
 
         [Fact]
