@@ -33,14 +33,25 @@ namespace Lorrorio.Unity.PresentationManager
 	/// </summary>
 	public class PresentationStateContext : MonoBehaviour
 	{
+		private static PresentationStateContextRepo s_repo;
+
 		/// <summary>
-		/// The repo the context registers in: every repo reads the one registry of the contexts
+		/// The repo the contexts register in: every repo reads the one registry of the contexts
 		/// </summary>
-		protected PresentationStateContextRepo _repo;
+		protected PresentationStateContextRepo _repo
+		{
+			get
+			{
+				if (s_repo == null)
+				{
+					s_repo = ScriptableObject.CreateInstance<PresentationStateContextRepo>();
+				}
+				return s_repo;
+			}
+		}
 
 		public virtual void Awake()
 		{
-			_repo = ScriptableObject.CreateInstance<PresentationStateContextRepo>();
 			for (Type type = GetType(); type != typeof(PresentationStateContext); type = type.BaseType)
 			{
 				foreach (FieldInfo field in type.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
