@@ -33,6 +33,23 @@ namespace Lorrorio.Unity.PresentationManager
 	/// </summary>
 	public class PresentationStateContext : MonoBehaviour
 	{
+		private static PresentationStateContextRepo s_repo;
+
+		/// <summary>
+		/// The repo the contexts register in: every repo reads the one registry of the contexts
+		/// </summary>
+		protected PresentationStateContextRepo _repo
+		{
+			get
+			{
+				if (s_repo == null)
+				{
+					s_repo = ScriptableObject.CreateInstance<PresentationStateContextRepo>();
+				}
+				return s_repo;
+			}
+		}
+
 		public virtual void Awake()
 		{
 			for (Type type = GetType(); type != typeof(PresentationStateContext); type = type.BaseType)
@@ -51,12 +68,12 @@ namespace Lorrorio.Unity.PresentationManager
 					}
 				}
 			}
-			PresentationStateContextRepo.Register(this);
+			_repo.Register(this);
 		}
 
 		public virtual void OnDestroy()
 		{
-			PresentationStateContextRepo.Unregister(this);
+			_repo.Unregister(this);
 		}
 	}
 }
