@@ -273,7 +273,7 @@ public class MainMenuState : PresentationStateImplementation
                         target.SetPath(false, Presentation.StatesGuid, "PlayerProgressionState").AddData("parameters", parameter);
                         break;
                     case ApplicationEvents.ShowPlayerProfile:
-                        target.SetPath(false, Presentation.StatesGuid, "PlayerProfileState");
+                        target.SetPath(false, Presentation.StatesGuid, "PlayerProfileState").AddData("ProfileId", parameter);
                         break;
                     case ApplicationEvents.OpenSelectYourAvatar:
                         target.SetPath(false, Presentation.StatesGuid, "SelectYourAvatarState");

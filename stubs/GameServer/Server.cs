@@ -1,4 +1,4 @@
-// Game server stand-in: the routes (game API under /game/, kill switch, test controls) and the in-memory accounts, tokens and profiles (with the acceptance of the terms).
+// Game server stand-in: the routes (game API under /game/, kill switch, test controls) and the in-memory accounts, tokens and profiles (with the acceptance of the terms), and the guilds the players create, join and leave.
 using System;
 using System.Collections.Generic;
 using System.Net;
@@ -21,6 +21,18 @@ namespace GameServer
             public bool Initialized;
             public bool AcceptedAgreement;
             public string Name;
+            public int GuildId;
+        }
+
+        // A guild the players created, with its members' account ids (the first is its leader).
+        private class Guild
+        {
+            public int Id;
+            public string Name;
+            public string IconId;
+            public bool IsPrivate;
+            public string CreatedAt;
+            public List<int> Members = new List<int>();
         }
 
         // Routes of the game API answered without a token; every other /game/ route needs "Authorization: Bearer <token>".
@@ -40,6 +52,8 @@ namespace GameServer
         private readonly Dictionary<string, Account> _accountsByIdentifier = new Dictionary<string, Account>();
         private readonly Dictionary<string, Account> _accountsByToken = new Dictionary<string, Account>();
         private int _lastAccountId;
+        private readonly Dictionary<int, Guild> _guilds = new Dictionary<int, Guild>();
+        private int _lastGuildId;
         private bool _killSwitchOn;
 
         public bool StopRequested { get; private set; }
@@ -150,6 +164,82 @@ namespace GameServer
                 return 200;
             }
 
+            if (verb == "POST" && route == "guilds")
+            {
+                Guild guild = new Guild
+                {
+                    Id = ++_lastGuildId,
+                    Name = request.QueryString["name"],
+                    IconId = request.QueryString["iconId"],
+                    IsPrivate = request.QueryString["isPrivate"] == "true",
+                    CreatedAt = DateTimeOffset.UtcNow.ToString("o")
+                };
+                _guilds[guild.Id] = guild;
+                LeaveGuild(caller);
+                guild.Members.Add(caller.Id);
+                caller.GuildId = guild.Id;
+                body = "{}";
+                return 200;
+            }
+
+            if (verb == "GET" && (route == "profile/guild" || IsRoute(route, "players/", "/guild")))
+            {
+                Account player = route == "profile/guild" ? caller : AccountById(route.Substring("players/".Length, route.Length - "players/".Length - "/guild".Length));
+                Guild guild;
+                if (player == null || !_guilds.TryGetValue(player.GuildId, out guild))
+                {
+                    body = Error("NotFound", "The player has no guild", 404);
+                    return 404;
+                }
+                body = Json(new { guild = GuildJson(guild) });
+                return 200;
+            }
+
+            int guildRouteId;
+            if (verb == "GET" && route.StartsWith("guilds/") && int.TryParse(route.Substring("guilds/".Length), out guildRouteId))
+            {
+                Guild guild;
+                if (!_guilds.TryGetValue(guildRouteId, out guild))
+                {
+                    body = Error("NotFound", "No guild " + route.Substring("guilds/".Length), 404);
+                    return 404;
+                }
+                body = Json(new { guild = GuildJson(guild) });
+                return 200;
+            }
+
+            if (verb == "POST" && IsRoute(route, "guilds/", "/members"))
+            {
+                Guild guild;
+                int guildId;
+                if (!int.TryParse(route.Substring("guilds/".Length, route.Length - "guilds/".Length - "/members".Length), out guildId) || !_guilds.TryGetValue(guildId, out guild))
+                {
+                    body = Error("NotFound", "No guild " + guildId, 404);
+                    return 404;
+                }
+                LeaveGuild(caller);
+                guild.Members.Add(caller.Id);
+                caller.GuildId = guild.Id;
+                body = "{}";
+                return 200;
+            }
+
+            if (verb == "DELETE" && route.StartsWith("guilds/") && route.Contains("/members/"))
+            {
+                string[] parts = route.Split('/');
+                Guild guild;
+                int guildId;
+                Account player = parts.Length == 4 ? AccountById(parts[3]) : null;
+                if (!int.TryParse(parts[1], out guildId) || !_guilds.TryGetValue(guildId, out guild) || player == null || player.GuildId != guildId)
+                {
+                    body = Error("NotFound", "No such member of the guild", 404);
+                    return 404;
+                }
+                LeaveGuild(player);
+                body = "{}";
+                return 200;
+            }
+
             // Plain stand-in: every other route of the game API answers an empty struct.
             body = "{}";
             return 200;
@@ -213,6 +303,34 @@ namespace GameServer
             int.TryParse(request.QueryString["planeswalkerId"], out planeswalkerId);
             object planeswalker = new { id = planeswalkerId, static_id = string.Empty, type = "planeswalker", properties = "{}" };
             return Json(new { profile = ProfileJson(account), planeswalker = planeswalker });
+        }
+
+        private Account AccountById(string id)
+        {
+            foreach (Account account in _accountsByIdentifier.Values)
+            {
+                if (account.Id.ToString() == id)
+                {
+                    return account;
+                }
+            }
+            return null;
+        }
+
+        // The player leaves its guild, if any.
+        private void LeaveGuild(Account account)
+        {
+            Guild guild;
+            if (_guilds.TryGetValue(account.GuildId, out guild))
+            {
+                guild.Members.Remove(account.Id);
+            }
+            account.GuildId = 0;
+        }
+
+        private static object GuildJson(Guild guild)
+        {
+            return new { id = guild.Id, name = guild.Name, iconId = guild.IconId, isPrivate = guild.IsPrivate, createdAt = guild.CreatedAt, hasLeaderChanged = false };
         }
 
         private void NewToken(Account account)

@@ -51,5 +51,54 @@ namespace MTGPQ.Service
 
 			yield return status;
 		}
+
+		// issue 20: joining and leaving a guild
+		public static IEnumerator<IServiceRequestStatus>	JoinGuild(int guildId)
+		{
+			ServiceRequestStatus	status	= ServiceRequestStatus.Active;
+			Magic.Backend.Backend.ServerPromise<Guilds.JoinGuildResponse>	promise	= ApplicationContextProxy.Backend.JoinGuild(guildId);
+
+			promise.AddFulfilled((Guilds.JoinGuildResponse payload) =>
+			{
+				status = ServiceRequestStatus.CreateSuccess(payload);
+			});
+
+			promise.AddFailed((ServiceRequestError reason) =>
+			{
+				UnityEngine.Debug.LogError(reason);
+				status = ServiceRequestStatus.CreateError(reason);
+			});
+
+			while (status.IsActive)
+			{
+				yield return status;
+			}
+
+			yield return status;
+		}
+
+		public static IEnumerator<IServiceRequestStatus>	LeaveGuild(int guildId, int playerToKickId)
+		{
+			ServiceRequestStatus	status	= ServiceRequestStatus.Active;
+			Magic.Backend.Backend.ServerPromise<Guilds.LeaveGuildResponse>	promise	= ApplicationContextProxy.Backend.LeaveGuild(guildId, playerToKickId);
+
+			promise.AddFulfilled((Guilds.LeaveGuildResponse payload) =>
+			{
+				status = ServiceRequestStatus.CreateSuccess(payload);
+			});
+
+			promise.AddFailed((ServiceRequestError reason) =>
+			{
+				UnityEngine.Debug.LogError(reason);
+				status = ServiceRequestStatus.CreateError(reason);
+			});
+
+			while (status.IsActive)
+			{
+				yield return status;
+			}
+
+			yield return status;
+		}
 	}
 }

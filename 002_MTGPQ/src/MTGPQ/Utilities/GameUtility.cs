@@ -458,5 +458,12 @@ namespace MTGPQ.Utilities
             }
             return Lorrorio.Localization.Localization.GetString("RewardType_" + eType);
         }
+
+        // issue 20: the player profile of another player
+        public static void DisplayPlayerProfile(string sProfileId)
+        {
+            ApplicationContextProxy.ApplicationEventDispatcher.ParameterObject = sProfileId;
+            ApplicationContextProxy.ApplicationEventDispatcher.TriggerEvent(MTGPQ.Events.ApplicationEvents.ShowPlayerProfile);
+        }
     }
 }
