@@ -22,6 +22,9 @@ namespace GameServer
             public bool AcceptedAgreement;
             public string Name;
             public int GuildId;
+            public string ReferralCode;
+            public string ReferrerId = string.Empty;
+            public int RewardedInviteCount;
         }
 
         // A guild the players created, with its members' account ids (the first is its leader).
@@ -164,6 +167,35 @@ namespace GameServer
                 return 200;
             }
 
+            if (verb == "POST" && route == "referral/code")
+            {
+                // A code names its account as the caller's referrer, once, and not the caller's own
+                string code = request.QueryString["code"];
+                Account referrer = null;
+                foreach (Account account in _accountsByIdentifier.Values)
+                {
+                    if (!string.IsNullOrEmpty(code) && account.ReferralCode == code)
+                    {
+                        referrer = account;
+                    }
+                }
+                if (referrer == null || referrer == caller || caller.ReferrerId != string.Empty)
+                {
+                    body = Error("BadRequest", "Invalid referral code", 400);
+                    return 400;
+                }
+                caller.ReferrerId = referrer.Id.ToString();
+                referrer.RewardedInviteCount++;
+                body = Json(new { profile = ProfileJson(caller), addedRewards = new { addedItems = new object[0] }, referrerId = caller.ReferrerId, primaryReferrerId = string.Empty });
+                return 200;
+            }
+
+            if (verb == "GET" && route == "referral/invite")
+            {
+                body = Json(new { profile = ProfileJson(caller), inventory = new object[0] });
+                return 200;
+            }
+
             if (verb == "POST" && route == "guilds")
             {
                 Guild guild = new Guild
@@ -276,7 +308,8 @@ namespace GameServer
             {
                 Id = ++_lastAccountId,
                 Identifier = Guid.NewGuid().ToString("N"),
-                Password = Guid.NewGuid().ToString("N")
+                Password = Guid.NewGuid().ToString("N"),
+                ReferralCode = Guid.NewGuid().ToString("N").Substring(0, 8).ToUpperInvariant()
             };
             _accountsByIdentifier[account.Identifier] = account;
             return Json(new { identifier = account.Identifier, password = account.Password });
@@ -369,14 +402,20 @@ namespace GameServer
             return new { account_id = account.Id, token = account.Token, identifier = account.Identifier, is_new = isNew };
         }
 
-        // The default profile: the name the player set (PUT profile/name), properties holding only whether the terms are accepted, empty tutorial and VIP info.
+        // The default profile: the name the player set (PUT profile/name), properties holding whether the terms are accepted and the referral (the account's code, its referrer, the invites it got), empty tutorial and VIP info.
         private static object ProfileJson(Account account)
         {
             return new
             {
                 account_id = account.Id,
                 username = account.Name,
-                properties = Json(new { acceptedAgreement = account.AcceptedAgreement }),
+                properties = Json(new
+                {
+                    acceptedAgreement = account.AcceptedAgreement,
+                    referralCode = account.ReferralCode,
+                    referralId = account.ReferrerId,
+                    rewardedInviteCount = account.RewardedInviteCount
+                }),
                 tutorial = new { completedContextualTutorials = new string[0] },
                 vip = new { vipPlans = new object[0] }
             };

@@ -645,5 +645,15 @@ namespace MTGPQ.Model
 			_profileId = accountId;
 			IgnoreServer = true;
 		}
+
+		// issue 20: the referral, the player's customization and color mastery
+		// The players who entered the player's referral code and were rewarded for it
+		public int RewardedInviteCount
+		{
+			get
+			{
+				return _info != null ? _info.RewardedInviteCount : 0;
+			}
+		}
 	}
 }
