@@ -4,6 +4,7 @@ using System.Collections;
 using Lorrorio.Core.Generic;
 using UnityEngine;
 using System.IO;
+using Lorrorio.Unity.BuildTools;
 
 /// <summary>
 /// Art utilities.

@@ -11,4 +11,7 @@ public class RewardController : MonoBehaviour
 	public static List<RewardData> CurrentRewards { get; set; } = new List<RewardData>();
 
 	public RewardEventDispatcher Dispatcher { get; set; }
+
+	// issue 20: the reward screen's view
+	public MTGPQ.View.UGUIRewardView ObjectiveView { get; set; }
 }

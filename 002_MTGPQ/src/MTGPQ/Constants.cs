@@ -75,5 +75,8 @@ namespace MTGPQ
 
 		// The audio playlist of the fight
 		public const string kMusicGame = "Game";
+
+		// issue 20: the pool of the cards the menus show
+		public const string kMenuCardPoolName = "MenuCards";
 	}
 }
