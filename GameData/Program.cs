@@ -300,16 +300,29 @@ namespace GameDataGenerator
 
 		#endregion
 
-		#region Promotions (none yet) and game configurations (StaticData/Promotions.bytes, GameConfigurations.bytes)
+		#region Promotions (none yet), the activity log's static data and game configurations (StaticData/Promotions.bytes, ActivityLogEntries.bytes, ActivityLogWidgets.bytes, GameConfigurations.bytes)
 
 		static void WriteEmptyDatabases()
 		{
 			WriteDB(Path.Combine(s_sStaticData, "Promotions.bytes"));
+			WriteActivityLog();
+		}
+
+		/// <summary>
+		/// The activity log's static data: no entries, and the static widgets' entity listing none of them
+		/// </summary>
+		static void WriteActivityLog()
+		{
+			WriteDB(Path.Combine(s_sStaticData, "ActivityLogEntries.bytes"));
+			Entity pStaticWidgets = NewEntity("activity_log_static_widgets", "activity_log_static_widgets");
+			AddComponent(pStaticWidgets, new ActivityLogStaticWidgetsData { Id = "activity_log_static_widgets.data", Entries = new List<string>() });
+			WriteDB(Path.Combine(s_sStaticData, "ActivityLogWidgets.bytes"), pStaticWidgets);
 		}
 
 		/// <summary>
 		/// The configuration keys the boot and a fight read, with the values the code's defaults give;
-		/// the salvage schedule has no entry, so its first group of card sets is in force
+		/// the salvage schedule has no entry, so its first group of card sets is in force; the color mastery's tiers
+		/// (Bronze, Silver, Gold, Platinum) by their lowest values
 		/// </summary>
 		static void WriteGameConfigurations()
 		{
@@ -318,6 +331,7 @@ namespace GameDataGenerator
 			WriteDB(Path.Combine(s_sStaticData, "GameConfigurations.bytes"),
 				Configuration("planeswalker_base_hp", "40"),
 				Configuration("helpshift_enabled", "false"),
+				Configuration("color_mastery_tiers", "0,250,750,1500"),
 				pSalvageSchedule);
 		}
 

@@ -15,7 +15,7 @@ public class MainMenuContext : PresentationStateContext
 	}
 
 	// The main menu takes input while no one (named by its reason) blocks it
-	public void SetMainMenuInteractable(bool bInteractable, string sReason)
+	public void SetMainMenuInteractable(bool bInteractable, string sReason = null)
 	{
 		if (bInteractable)
 		{

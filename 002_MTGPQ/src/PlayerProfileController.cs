@@ -26,4 +26,78 @@ public class PlayerProfileController : MonoBehaviour
 		}
 		return null;
 	}
+
+	// issue 20: the screen's fields, the visit of another player's profile, the infos' panel
+	[SerializeField]
+	private Text _username;
+	[SerializeField]
+	private RawImage _avatar;
+	[SerializeField]
+	private Text _title;
+	[SerializeField]
+	private PlayerProfileGuildController _guildController;
+	[SerializeField]
+	private UGUITabView _tabs;
+	[SerializeField]
+	private GameObject _closeButton;
+	[SerializeField]
+	private GameObject _infos;
+
+	// Whether the screen shows another player's profile (ApplicationContextProxy.OtherProfile) rather than the player's
+	public bool IsVisiting { get; private set; }
+
+	public UserProfile GetUserProfile()
+	{
+		return IsVisiting ? ApplicationContextProxy.OtherProfile : ApplicationContextProxy.UserProfile;
+	}
+
+	public void SetVisiting(bool bVisiting)
+	{
+		IsVisiting = bVisiting;
+	}
+
+	public void SetSelected()
+	{
+		_tabs.SetSelectedTab(0, true);
+	}
+
+	public void SetCloseButtonActive(bool bActive)
+	{
+		_closeButton.SetActive(bActive);
+	}
+
+	public bool IsShowingInfos()
+	{
+		return _infos.activeSelf;
+	}
+
+	public void HideInfos()
+	{
+		_infos.SetActive(false);
+	}
+
+	// Fills the screen from the profile it shows: the name, the avatar and the title chosen, the guild
+	public void PopulateFields()
+	{
+		UserProfile pUserProfile = GetUserProfile();
+		_username.text = pUserProfile.Username;
+		RequestImageForAvatar(_avatar, pUserProfile);
+
+		_title.text = string.Empty;
+		PlayerCustomData pCustomData = pUserProfile.GetCustomData();
+		if (pCustomData != null && !string.IsNullOrEmpty(pCustomData.Title))
+		{
+			foreach (Entity pEntity in ApplicationContextProxy.StaticDatabaseLocator.Get<IProfileCustomizationDatabase>().GetProfileCustomizations())
+			{
+				ProfileCustomizationItemData pData = pEntity.GetComponent<ProfileCustomizationItemData>();
+				if (pData.ItemType == ProfileCustomizationItemType.Title && pData.Id == pCustomData.Title)
+				{
+					_title.text = Lorrorio.Localization.Localization.GetString(pData.DisplayTitleKeyName);
+				}
+			}
+		}
+
+		_guildController.SetUserProfile(pUserProfile);
+		_guildController.GetPlayerGuildData();
+	}
 }

@@ -78,5 +78,9 @@ namespace MTGPQ
 
 		// issue 20: the pool of the cards the menus show
 		public const string kMenuCardPoolName = "MenuCards";
+
+		// issue 20: the support tickets of the player profile and the color mastery
+		public const string kHelpshiftPlayerProfileTicket = "player_profile";
+		public const string kHelpshiftColorMasteryTicket = "color_mastery";
 	}
 }

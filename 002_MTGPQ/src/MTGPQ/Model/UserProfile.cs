@@ -655,5 +655,67 @@ namespace MTGPQ.Model
 				return _info != null ? _info.RewardedInviteCount : 0;
 			}
 		}
+
+		// The profile customization items (avatars, titles) of the static data
+		public CustomizationItems CustomizationItems { get; } = new CustomizationItems();
+
+		// The color mastery of a color: the player's value for it, its tier (0 Bronze, 1 Silver, 2 Gold, 3 Platinum) by the tiers'
+		// lowest values in the game configuration ("color_mastery_tiers"), and how far the value is on the way to the next tier
+		public int GetColorMasteryTierIndex(ManaColor eColor)
+		{
+			int[] vTiers = GetColorMasteryTiers();
+			int iValue = GetColorMasteryValue(eColor);
+			int iTier = 0;
+			while (iTier + 1 < vTiers.Length && iValue >= vTiers[iTier + 1])
+			{
+				iTier++;
+			}
+			return iTier;
+		}
+
+		public float GetColorMasteryValueTierRatio(ManaColor eColor)
+		{
+			int[] vTiers = GetColorMasteryTiers();
+			int iTier = GetColorMasteryTierIndex(eColor);
+			if (iTier + 1 >= vTiers.Length)
+			{
+				return 1.0f;
+			}
+			return (float)(GetColorMasteryValue(eColor) - vTiers[iTier]) / (vTiers[iTier + 1] - vTiers[iTier]);
+		}
+
+		public string GetColorMasteryValueTierRatioText(ManaColor eColor)
+		{
+			int[] vTiers = GetColorMasteryTiers();
+			int iTier = GetColorMasteryTierIndex(eColor);
+			if (iTier + 1 >= vTiers.Length)
+			{
+				return GetColorMasteryValue(eColor).ToString();
+			}
+			return GetColorMasteryValue(eColor) + "/" + vTiers[iTier + 1];
+		}
+
+		private int GetColorMasteryValue(ManaColor eColor)
+		{
+			if (_info == null)
+			{
+				return 0;
+			}
+			switch (eColor)
+			{
+				case ManaColor.White: return _info.ColorMasteryWhite;
+				case ManaColor.Blue: return _info.ColorMasteryBlue;
+				case ManaColor.Black: return _info.ColorMasteryBlack;
+				case ManaColor.Red: return _info.ColorMasteryRed;
+				case ManaColor.Green: return _info.ColorMasteryGreen;
+				default: return 0;
+			}
+		}
+
+		private static int[] GetColorMasteryTiers()
+		{
+			string sTiers = ApplicationContextProxy.StaticDatabaseLocator.Get<IGameConfigurationDatabase>().GetConfigurationValue("color_mastery_tiers");
+			return Array.ConvertAll(sTiers.Split(','), int.Parse);
+		}
 	}
 }
