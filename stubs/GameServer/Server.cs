@@ -1,4 +1,4 @@
-// Game server stand-in: the routes (game API under /game/, kill switch, test controls) and the in-memory accounts, tokens and profiles (with the acceptance of the terms), and the guilds the players create, join and leave.
+// Game server stand-in: the routes (game API under /game/, kill switch, test controls) and the in-memory accounts, tokens and profiles (with the acceptance of the terms, the referral, the customization and the activity log's messages with their gifts), and the guilds the players create, join and leave.
 using System;
 using System.Collections.Generic;
 using System.Net;
@@ -25,6 +25,19 @@ namespace GameServer
             public string ReferralCode;
             public string ReferrerId = string.Empty;
             public int RewardedInviteCount;
+            public JsonElement? CustomData;
+            public int SoftCurrency;
+            public List<Message> Messages = new List<Message>();
+        }
+
+        // A message of the player's activity log, as a test put it (/control/message), with the soft currency its gift holds
+        private class Message
+        {
+            public string Id;
+            public JsonElement Content;
+            public string GiftId;
+            public int GiftSoftCurrency;
+            public bool Claimed;
         }
 
         // A guild the players created, with its members' account ids (the first is its leader).
@@ -57,6 +70,7 @@ namespace GameServer
         private int _lastAccountId;
         private readonly Dictionary<int, Guild> _guilds = new Dictionary<int, Guild>();
         private int _lastGuildId;
+        private int _lastMessageId;
         private bool _killSwitchOn;
 
         public bool StopRequested { get; private set; }
@@ -164,6 +178,44 @@ namespace GameServer
             if (verb == "POST" && (IsRoute(route, "encounters/", "/start") || IsRoute(route, "events/", "/encounter/start")))
             {
                 body = StartEncounter(caller, request);
+                return 200;
+            }
+
+            if (verb == "PUT" && route == "profile/custom-data")
+            {
+                // The player's customization (avatar, title...) as the client sent it
+                using (var reader = new System.IO.StreamReader(request.InputStream, Encoding.UTF8))
+                {
+                    caller.CustomData = JsonDocument.Parse(reader.ReadToEnd()).RootElement.Clone();
+                }
+                body = Json(new { profile = ProfileJson(caller), inventory = new object[0] });
+                return 200;
+            }
+
+            if (verb == "GET" && route == "messages")
+            {
+                List<object> messages = new List<object>();
+                foreach (Message message in caller.Messages)
+                {
+                    messages.Add(MessageJson(message));
+                }
+                body = Json(new { messages = messages });
+                return 200;
+            }
+
+            if (verb == "POST" && IsRoute(route, "messages/", "/gift/claim"))
+            {
+                // A gift is added to the profile once
+                string messageId = route.Substring("messages/".Length, route.Length - "messages/".Length - "/gift/claim".Length);
+                Message message = caller.Messages.Find(m => m.Id == messageId);
+                if (message == null || message.GiftId == null || message.Claimed)
+                {
+                    body = Error("BadRequest", "No gift to claim in message " + messageId, 400);
+                    return 400;
+                }
+                message.Claimed = true;
+                caller.SoftCurrency += message.GiftSoftCurrency;
+                body = Json(new { profile = ProfileJson(caller), inventory = new object[0] });
                 return 200;
             }
 
@@ -293,6 +345,30 @@ namespace GameServer
                         account.Token = null;
                     }
                     return 200;
+                case "message":
+                    {
+                        // A message for an account's activity log: the body is the message as the client reads it; "softCurrency" is its gift
+                        Account account = AccountById(request.QueryString["accountId"]);
+                        if (account == null)
+                        {
+                            body = Error("NotFound", "No account " + request.QueryString["accountId"], 404);
+                            return 404;
+                        }
+                        Message message = new Message { Id = "message_" + (++_lastMessageId) };
+                        using (var reader = new System.IO.StreamReader(request.InputStream, Encoding.UTF8))
+                        {
+                            message.Content = JsonDocument.Parse(reader.ReadToEnd()).RootElement.Clone();
+                        }
+                        int gift;
+                        if (int.TryParse(request.QueryString["softCurrency"], out gift))
+                        {
+                            message.GiftId = "gift_" + _lastMessageId;
+                            message.GiftSoftCurrency = gift;
+                        }
+                        account.Messages.Add(message);
+                        body = Json(new { id = message.Id });
+                        return 200;
+                    }
                 case "stop":
                     StopRequested = true;
                     return 200;
@@ -361,6 +437,19 @@ namespace GameServer
             account.GuildId = 0;
         }
 
+        private static object MessageJson(Message message)
+        {
+            Dictionary<string, object> json = new Dictionary<string, object>();
+            foreach (JsonProperty property in message.Content.EnumerateObject())
+            {
+                json[property.Name] = property.Value;
+            }
+            json["id"] = message.Id;
+            json["giftId"] = message.GiftId;
+            json["claimed"] = message.Claimed;
+            return json;
+        }
+
         private static object GuildJson(Guild guild)
         {
             return new { id = guild.Id, name = guild.Name, iconId = guild.IconId, isPrivate = guild.IsPrivate, createdAt = guild.CreatedAt, hasLeaderChanged = false };
@@ -402,7 +491,7 @@ namespace GameServer
             return new { account_id = account.Id, token = account.Token, identifier = account.Identifier, is_new = isNew };
         }
 
-        // The default profile: the name the player set (PUT profile/name), properties holding whether the terms are accepted and the referral (the account's code, its referrer, the invites it got), empty tutorial and VIP info.
+        // The default profile: the name the player set (PUT profile/name), properties holding whether the terms are accepted and the referral (the account's code, its referrer, the invites it got) and the customization the player set (PUT profile/custom-data), the soft currency its claimed gifts gave, empty tutorial and VIP info.
         private static object ProfileJson(Account account)
         {
             return new
@@ -414,7 +503,9 @@ namespace GameServer
                     acceptedAgreement = account.AcceptedAgreement,
                     referralCode = account.ReferralCode,
                     referralId = account.ReferrerId,
-                    rewardedInviteCount = account.RewardedInviteCount
+                    rewardedInviteCount = account.RewardedInviteCount,
+                    playerCustomData = account.CustomData,
+                    softCurrency = account.SoftCurrency
                 }),
                 tutorial = new { completedContextualTutorials = new string[0] },
                 vip = new { vipPlans = new object[0] }
