@@ -5,6 +5,7 @@ using Host;
 using System.Net.Http;
 using System.Reflection;
 using MTGPQ.Data;
+using MTGPQ.Events;
 using MTGPQ.Guilds;
 using MTGPQ.Service;
 using MTGPQ.View;
@@ -285,6 +286,47 @@ namespace Tests.Screens
             Assert.Equal(3, profile.GetColorMasteryTierIndex(ManaColor.White));
             Assert.Equal(1.0f, profile.GetColorMasteryValueTierRatio(ManaColor.White));
             Assert.Equal("2000", profile.GetColorMasteryValueTierRatioText(ManaColor.White));
+        }
+        [Fact]
+        public void TheMenusActivityLogLeadsToTheColorMasteryPopupAndBack()
+        {
+            PlayerPrefs.DeleteAll();
+            var main = _boot.Presentations["Main"].Presentation;
+            var popup = _boot.Presentations["GenericPopup"].Presentation;
+            var popupView = _boot.Root.GetComponentInChildren<UGUIGenericPopupView>();
+            Assert.True(RunUntil(() =>
+            {
+                if (popup.GetCurrentStateName() == "GenericPopupState" && popupView.Layout == "AcceptAgreement")
+                {
+                    popupView.OnButtonClicked(1);
+                }
+                return main.GetCurrentStateName() == "MainMenuState";
+            }, 6000));
+            // The scenes' contexts, as the menu's and the activity log's scenes would hold them
+            GameObject menu = New("MainMenu");
+            menu.SetActive(false);
+            SetField(menu.AddComponent<MainMenuContext>(), "_topBar", New("TopBar"));
+            menu.SetActive(true);
+            EngineLoop.RunFrames(10);
+
+            ApplicationContextProxy.MainMenuEventDispatcher.TriggerEvent(MainMenuEvents.ActivityLog);
+            Assert.True(RunUntil(() => main.GetCurrentStateName() == "ActivityLogState", 100));
+            GameObject activityLog = New("ActivityLog");
+            activityLog.SetActive(false);
+            var context = activityLog.AddComponent<ActivityLogContext>();
+            SetField(context, "_root", activityLog);
+            SetField(context, "_controller", activityLog.AddComponent<ActivityLogController>());
+            activityLog.SetActive(true);
+            EngineLoop.RunFrames(10);
+
+            _boot.Asset<ActivityLogEventDispatcher>().TriggerEvent(ActivityLogEvents.ColorMasteryInfoPopup);
+            Assert.True(RunUntil(() => main.GetCurrentStateName() == "ColorMasteryInfoPopupState", 100));
+            GameObject colorMastery = New("ColorMastery");
+            SetField(colorMastery.AddComponent<ColorMasteryInfoPopupContext>(), "_root", colorMastery);
+            EngineLoop.RunFrames(10);
+
+            _boot.Asset<ColorMasteryInfoPopupEventDispatcher>().TriggerEvent(ColorMasteryInfoPopupEvent.ClosePopup);
+            Assert.True(RunUntil(() => main.GetCurrentStateName() == "ActivityLogState", 100));
         }
     }
 }
