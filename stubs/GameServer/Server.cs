@@ -1,4 +1,4 @@
-// Game server stand-in: the routes (game API under /game/, kill switch, test controls) and the in-memory accounts, tokens and profiles (with the acceptance of the terms, the currencies, potions and inventory), and the store's catalog.
+// Game server stand-in: the routes (game API under /game/, kill switch, test controls) and the in-memory accounts, tokens and profiles (with the acceptance of the terms, the currencies, potions and inventory, the referral, the customization and the activity log's messages with their gifts), the store's catalog, and the guilds the players create, join and leave.
 using System;
 using System.Collections.Generic;
 using System.Net;
@@ -28,6 +28,33 @@ namespace GameServer
             public long PotionsTimestamp;
             public List<Item> Inventory = new List<Item>();
             public int LastItemId;
+            public int GuildId;
+            public string ReferralCode;
+            public string ReferrerId = string.Empty;
+            public int RewardedInviteCount;
+            public JsonElement? CustomData;
+            public List<Message> Messages = new List<Message>();
+        }
+
+        // A message of the player's activity log, as a test put it (/control/message), with the soft currency its gift holds
+        private class Message
+        {
+            public string Id;
+            public JsonElement Content;
+            public string GiftId;
+            public int GiftSoftCurrency;
+            public bool Claimed;
+        }
+
+        // A guild the players created, with its members' account ids (the first is its leader).
+        private class Guild
+        {
+            public int Id;
+            public string Name;
+            public string IconId;
+            public bool IsPrivate;
+            public string CreatedAt;
+            public List<int> Members = new List<int>();
         }
 
         // An item of an account's inventory: a card (its quantity) or a planeswalker (the damage it took)
@@ -70,6 +97,9 @@ namespace GameServer
         private readonly Dictionary<string, Account> _accountsByIdentifier = new Dictionary<string, Account>();
         private readonly Dictionary<string, Account> _accountsByToken = new Dictionary<string, Account>();
         private int _lastAccountId;
+        private readonly Dictionary<int, Guild> _guilds = new Dictionary<int, Guild>();
+        private int _lastGuildId;
+        private int _lastMessageId;
         private bool _killSwitchOn;
 
         public bool StopRequested { get; private set; }
@@ -190,6 +220,149 @@ namespace GameServer
                 return RegeneratePlaneswalker(caller, route.Substring("planeswalkers/".Length, route.Length - "planeswalkers/".Length - "/regenerate".Length), out body);
             }
 
+            if (verb == "PUT" && route == "profile/custom-data")
+            {
+                // The player's customization (avatar, title...) as the client sent it
+                using (var reader = new System.IO.StreamReader(request.InputStream, Encoding.UTF8))
+                {
+                    caller.CustomData = JsonDocument.Parse(reader.ReadToEnd()).RootElement.Clone();
+                }
+                body = Json(new { profile = ProfileJson(caller), inventory = new object[0] });
+                return 200;
+            }
+
+            if (verb == "GET" && route == "messages")
+            {
+                List<object> messages = new List<object>();
+                foreach (Message message in caller.Messages)
+                {
+                    messages.Add(MessageJson(message));
+                }
+                body = Json(new { messages = messages });
+                return 200;
+            }
+
+            if (verb == "POST" && IsRoute(route, "messages/", "/gift/claim"))
+            {
+                // A gift is added to the profile once
+                string messageId = route.Substring("messages/".Length, route.Length - "messages/".Length - "/gift/claim".Length);
+                Message message = caller.Messages.Find(m => m.Id == messageId);
+                if (message == null || message.GiftId == null || message.Claimed)
+                {
+                    body = Error("BadRequest", "No gift to claim in message " + messageId, 400);
+                    return 400;
+                }
+                message.Claimed = true;
+                caller.Currencies["soft"] = Currency(caller, "soft") + message.GiftSoftCurrency;
+                body = Json(new { profile = ProfileJson(caller), inventory = new object[0] });
+                return 200;
+            }
+
+            if (verb == "POST" && route == "referral/code")
+            {
+                // A code names its account as the caller's referrer, once, and not the caller's own
+                string code = request.QueryString["code"];
+                Account referrer = null;
+                foreach (Account account in _accountsByIdentifier.Values)
+                {
+                    if (!string.IsNullOrEmpty(code) && account.ReferralCode == code)
+                    {
+                        referrer = account;
+                    }
+                }
+                if (referrer == null || referrer == caller || caller.ReferrerId != string.Empty)
+                {
+                    body = Error("BadRequest", "Invalid referral code", 400);
+                    return 400;
+                }
+                caller.ReferrerId = referrer.Id.ToString();
+                referrer.RewardedInviteCount++;
+                body = Json(new { profile = ProfileJson(caller), addedRewards = new { addedItems = new object[0] }, referrerId = caller.ReferrerId, primaryReferrerId = string.Empty });
+                return 200;
+            }
+
+            if (verb == "GET" && route == "referral/invite")
+            {
+                body = Json(new { profile = ProfileJson(caller), inventory = new object[0] });
+                return 200;
+            }
+
+            if (verb == "POST" && route == "guilds")
+            {
+                Guild guild = new Guild
+                {
+                    Id = ++_lastGuildId,
+                    Name = request.QueryString["name"],
+                    IconId = request.QueryString["iconId"],
+                    IsPrivate = request.QueryString["isPrivate"] == "true",
+                    CreatedAt = DateTimeOffset.UtcNow.ToString("o")
+                };
+                _guilds[guild.Id] = guild;
+                LeaveGuild(caller);
+                guild.Members.Add(caller.Id);
+                caller.GuildId = guild.Id;
+                body = "{}";
+                return 200;
+            }
+
+            if (verb == "GET" && (route == "profile/guild" || IsRoute(route, "players/", "/guild")))
+            {
+                Account player = route == "profile/guild" ? caller : AccountById(route.Substring("players/".Length, route.Length - "players/".Length - "/guild".Length));
+                Guild guild;
+                if (player == null || !_guilds.TryGetValue(player.GuildId, out guild))
+                {
+                    body = Error("NotFound", "The player has no guild", 404);
+                    return 404;
+                }
+                body = Json(new { guild = GuildJson(guild) });
+                return 200;
+            }
+
+            int guildRouteId;
+            if (verb == "GET" && route.StartsWith("guilds/") && int.TryParse(route.Substring("guilds/".Length), out guildRouteId))
+            {
+                Guild guild;
+                if (!_guilds.TryGetValue(guildRouteId, out guild))
+                {
+                    body = Error("NotFound", "No guild " + route.Substring("guilds/".Length), 404);
+                    return 404;
+                }
+                body = Json(new { guild = GuildJson(guild) });
+                return 200;
+            }
+
+            if (verb == "POST" && IsRoute(route, "guilds/", "/members"))
+            {
+                Guild guild;
+                int guildId;
+                if (!int.TryParse(route.Substring("guilds/".Length, route.Length - "guilds/".Length - "/members".Length), out guildId) || !_guilds.TryGetValue(guildId, out guild))
+                {
+                    body = Error("NotFound", "No guild " + guildId, 404);
+                    return 404;
+                }
+                LeaveGuild(caller);
+                guild.Members.Add(caller.Id);
+                caller.GuildId = guild.Id;
+                body = "{}";
+                return 200;
+            }
+
+            if (verb == "DELETE" && route.StartsWith("guilds/") && route.Contains("/members/"))
+            {
+                string[] parts = route.Split('/');
+                Guild guild;
+                int guildId;
+                Account player = parts.Length == 4 ? AccountById(parts[3]) : null;
+                if (!int.TryParse(parts[1], out guildId) || !_guilds.TryGetValue(guildId, out guild) || player == null || player.GuildId != guildId)
+                {
+                    body = Error("NotFound", "No such member of the guild", 404);
+                    return 404;
+                }
+                LeaveGuild(player);
+                body = "{}";
+                return 200;
+            }
+
             // Plain stand-in: every other route of the game API answers an empty struct.
             body = "{}";
             return 200;
@@ -211,6 +384,30 @@ namespace GameServer
                         account.Token = null;
                     }
                     return 200;
+                case "message":
+                    {
+                        // A message for an account's activity log: the body is the message as the client reads it; "softCurrency" is its gift
+                        Account account = AccountById(request.QueryString["accountId"]);
+                        if (account == null)
+                        {
+                            body = Error("NotFound", "No account " + request.QueryString["accountId"], 404);
+                            return 404;
+                        }
+                        Message message = new Message { Id = "message_" + (++_lastMessageId) };
+                        using (var reader = new System.IO.StreamReader(request.InputStream, Encoding.UTF8))
+                        {
+                            message.Content = JsonDocument.Parse(reader.ReadToEnd()).RootElement.Clone();
+                        }
+                        int gift;
+                        if (int.TryParse(request.QueryString["softCurrency"], out gift))
+                        {
+                            message.GiftId = "gift_" + _lastMessageId;
+                            message.GiftSoftCurrency = gift;
+                        }
+                        account.Messages.Add(message);
+                        body = Json(new { id = message.Id });
+                        return 200;
+                    }
                 case "stop":
                     StopRequested = true;
                     return 200;
@@ -230,7 +427,8 @@ namespace GameServer
             {
                 Id = ++_lastAccountId,
                 Identifier = Guid.NewGuid().ToString("N"),
-                Password = Guid.NewGuid().ToString("N")
+                Password = Guid.NewGuid().ToString("N"),
+                ReferralCode = Guid.NewGuid().ToString("N").Substring(0, 8).ToUpperInvariant()
             };
             _accountsByIdentifier[account.Identifier] = account;
             return Json(new { identifier = account.Identifier, password = account.Password });
@@ -392,6 +590,47 @@ namespace GameServer
             return new { id = item.Id, static_id = item.StaticId, type = item.Type, properties = properties };
         }
 
+        private Account AccountById(string id)
+        {
+            foreach (Account account in _accountsByIdentifier.Values)
+            {
+                if (account.Id.ToString() == id)
+                {
+                    return account;
+                }
+            }
+            return null;
+        }
+
+        // The player leaves its guild, if any.
+        private void LeaveGuild(Account account)
+        {
+            Guild guild;
+            if (_guilds.TryGetValue(account.GuildId, out guild))
+            {
+                guild.Members.Remove(account.Id);
+            }
+            account.GuildId = 0;
+        }
+
+        private static object MessageJson(Message message)
+        {
+            Dictionary<string, object> json = new Dictionary<string, object>();
+            foreach (JsonProperty property in message.Content.EnumerateObject())
+            {
+                json[property.Name] = property.Value;
+            }
+            json["id"] = message.Id;
+            json["giftId"] = message.GiftId;
+            json["claimed"] = message.Claimed;
+            return json;
+        }
+
+        private static object GuildJson(Guild guild)
+        {
+            return new { id = guild.Id, name = guild.Name, iconId = guild.IconId, isPrivate = guild.IsPrivate, createdAt = guild.CreatedAt, hasLeaderChanged = false };
+        }
+
         private void NewToken(Account account)
         {
             if (account.Token != null)
@@ -428,7 +667,7 @@ namespace GameServer
             return new { account_id = account.Id, token = account.Token, identifier = account.Identifier, is_new = isNew };
         }
 
-        // The default profile: the name the player set (PUT profile/name), properties holding whether the terms are accepted, the currencies and the potions, empty tutorial and VIP info.
+        // The default profile: the name the player set (PUT profile/name), properties holding whether the terms are accepted, the currencies (with the soft currency of claimed gifts) and the potions, the referral (the account's code, its referrer, the invites it got) and the customization the player set (PUT profile/custom-data), empty tutorial and VIP info.
         private static object ProfileJson(Account account)
         {
             return new
@@ -445,7 +684,11 @@ namespace GameServer
                     premiumCurrency = Currency(account, "premium"),
                     maxPotions = account.MaxPotions,
                     potionsUsed = account.PotionsUsed,
-                    updatePotionsTimestamp = account.PotionsTimestamp
+                    updatePotionsTimestamp = account.PotionsTimestamp,
+                    referralCode = account.ReferralCode,
+                    referralId = account.ReferrerId,
+                    rewardedInviteCount = account.RewardedInviteCount,
+                    playerCustomData = account.CustomData
                 }),
                 tutorial = new { completedContextualTutorials = new string[0] },
                 vip = new { vipPlans = new object[0] }

@@ -82,8 +82,8 @@ namespace Tests.Flow
             PlayerPrefs.DeleteAll();
             List<string> entered = BootToTheMainMenu();
 
-            // InitGameEventState and PlayerGuildState come in with the meta-game model (issue 14): RootState goes past them; InitCustomEventState asks the server's promotion
-            Assert.Equal(new[] { "LoadProfileState", "RootState", "InitCustomEventState", "RootState", "MainMenuState" }, entered.GetRange(entered.Count - 5, 5));
+            // InitGameEventState comes in with the events' screens: RootState goes past it; InitCustomEventState asks the server's promotion, PlayerGuildState the player's guild
+            Assert.Equal(new[] { "LoadProfileState", "RootState", "InitCustomEventState", "RootState", "PlayerGuildState", "RootState", "MainMenuState" }, entered.GetRange(entered.Count - 7, 7));
             // The profile loaded after the agreement: the server kept the acceptance
             Assert.True(ApplicationContextProxy.UserProfile.HasAcceptedAgreement());
         }

@@ -561,5 +561,12 @@ namespace MTGPQ.Utilities
                 return m_lRewards;
             }
         }
+
+        // issue 20: the player profile of another player
+        public static void DisplayPlayerProfile(string sProfileId)
+        {
+            ApplicationContextProxy.ApplicationEventDispatcher.ParameterObject = sProfileId;
+            ApplicationContextProxy.ApplicationEventDispatcher.TriggerEvent(MTGPQ.Events.ApplicationEvents.ShowPlayerProfile);
+        }
     }
 }
