@@ -49,6 +49,10 @@ namespace MTGPQ
 
 		public const string kVFXPoolName = "VFX";
 		public const string kIconsPoolName = "Icons";
+		// The pools of the booster opening's cards, of the fight scene's views and of the menus' cards
+		public const string BoosterOpeningPoolName = "BoosterOpening";
+		public const string kGameSceneViewPoolName = "GameSceneView";
+		public const string kMenuCardPoolName = "MenuCards";
 
 		/// <summary>
 		/// Key of a server message's localization map whose value is a localization key rather than a text
@@ -63,6 +67,18 @@ namespace MTGPQ
 		public const string kHelpshiftEnabledKey = "helpshift_enabled";
 
 		/// <summary>
+		/// The support tickets the screens open, by subject
+		/// </summary>
+		public const string kHelpshiftColorMasteryTicket = "color_mastery";
+		public const string kHelpshiftVIPTicket = "vip";
+		public const string kHelpshiftPlayerProfileTicket = "player_profile";
+		public const string kHelpshiftCardPreviewTicket = "card_preview";
+		public const string kHelpshiftBoosterCraftingTicket = "booster_crafting";
+
+		// The localization key of "Level {0}"
+		public const string kLocGeneralLevelKey = "General_Level";
+
+		/// <summary>
 		/// The art cache: the textures it holds at most, and how many it frees when full (0: no limit, the devices with little memory set one)
 		/// </summary>
 		public static int kArtItemMax = 0;
@@ -73,7 +89,9 @@ namespace MTGPQ
 			EvergreenType.Flying, EvergreenType.Haste, EvergreenType.Hexproof, EvergreenType.Indestructible, EvergreenType.Lifelink, EvergreenType.Menace, EvergreenType.Reach,
 			EvergreenType.Trample, EvergreenType.Vigilance };
 
-		// The audio playlist of the fight
+		// The audio playlists of the fight, the menus and the deck building
 		public const string kMusicGame = "Game";
+		public const string kMusicMenus = "Menus";
+		public const string kMusicDeck = "Deck";
 	}
 }
