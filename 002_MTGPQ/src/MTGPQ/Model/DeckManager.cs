@@ -1,5 +1,8 @@
+using System.Collections;
 using System.Collections.Generic;
 using MTGPQ.Data;
+using MTGPQ.Service;
+using UnityEngine.Events;
 
 namespace MTGPQ.Model
 {
@@ -87,6 +90,130 @@ namespace MTGPQ.Model
 				}
 			}
 			return true;
+		}
+			// issue 17: the deck being edited on the deck building screen: its cards added, removed, cleared and saved, and the events the screen listens to
+
+		public UnityEvent<CollectionCard> OnCardAddedToDeck = new UnityEvent<CollectionCard>();
+		public UnityEvent<CollectionCard> OnCardRemovedFromDeck = new UnityEvent<CollectionCard>();
+		public UnityEvent<List<CollectionCard>, CollectionCard, CardValidity> OnCardNeedToReplace = new UnityEvent<List<CollectionCard>, CollectionCard, CardValidity>();
+		public UnityEvent<bool> OnDeckSaved = new UnityEvent<bool>();
+		public UnityEvent OnDeckCleared = new UnityEvent();
+
+		// The planeswalker's deck the screen edits: its first owned deck, as the player's current deck
+		private static Deck GetEditedDeck(Planeswalker planeswalker)
+		{
+			List<Deck> decks = planeswalker.GetAllDecks(true);
+			return decks.Count > 0 ? decks[0] : null;
+		}
+
+		// The cards of one of the kinds named, but the one left aside
+		public int GetCardCountByTypes(List<CollectionCard> cards, List<CardType> types, CollectionCard ignoredCard)
+		{
+			return cards.FindAll(c => c != ignoredCard && c.Data.Types.Exists(types.Contains)).Count;
+		}
+
+		public bool IsCardPartOfDeck(CollectionCard card, List<CollectionCard> deckCards)
+		{
+			return deckCards.Exists(c => c.StaticId == card.StaticId);
+		}
+
+		// Whether the card can go into the deck: one copy of a card, at most kMaxCardsInDeck cards, and no more of its kind than the planeswalker takes
+		public CardValidity GetCardValidity(CollectionCard card, List<CollectionCard> deckCards, Planeswalker planeswalker)
+		{
+			if (IsCardPartOfDeck(card, deckCards))
+			{
+				return CardValidity.CopiesAtMax;
+			}
+			if (deckCards.Count >= Constants.kMaxCardsInDeck)
+			{
+				return CardValidity.DeckFull;
+			}
+			if (card.Data.Types.Exists(FilterUtilities.CreatureCategoryTypes.Contains) && GetCardCountByTypes(deckCards, FilterUtilities.CreatureCategoryTypes, null) >= planeswalker.CreaturesMax)
+			{
+				return CardValidity.CreaturesFull;
+			}
+			if (card.Data.Types.Exists(FilterUtilities.SpellCategoryTypes.Contains) && GetCardCountByTypes(deckCards, FilterUtilities.SpellCategoryTypes, null) >= planeswalker.SpellsMax)
+			{
+				return CardValidity.SpellsFull;
+			}
+			if (card.Data.Types.Exists(FilterUtilities.SupportCategoryTypes.Contains) && GetCardCountByTypes(deckCards, FilterUtilities.SupportCategoryTypes, null) >= planeswalker.SupportsMax)
+			{
+				return CardValidity.SupportsFull;
+			}
+			return CardValidity.Valid;
+		}
+
+		// Adds the card to the planeswalker's deck; checked first, a card that doesn't fit asks for a card of the deck to replace (the cards of its kind, or all when the deck is full)
+		public IEnumerator DoAddCardToDeck(List<CollectionCard> deckCards, Planeswalker planeswalker, CollectionCard card, bool checkValidity, bool proposeReplacement, bool notify)
+		{
+			if (checkValidity)
+			{
+				CardValidity validity = GetCardValidity(card, deckCards, planeswalker);
+				if (validity != CardValidity.Valid)
+				{
+					if (proposeReplacement && validity != CardValidity.CopiesAtMax)
+					{
+						List<CardType> kind = validity == CardValidity.CreaturesFull ? FilterUtilities.CreatureCategoryTypes : validity == CardValidity.SpellsFull ? FilterUtilities.SpellCategoryTypes : FilterUtilities.SupportCategoryTypes;
+						List<CollectionCard> candidates = validity == CardValidity.DeckFull ? new List<CollectionCard>(deckCards) : deckCards.FindAll(c => c.Data.Types.Exists(kind.Contains));
+						OnCardNeedToReplace.Invoke(candidates, card, validity);
+					}
+					yield break;
+				}
+			}
+			IEnumerator<IServiceRequestStatus> request = ProfileService.AddCardToDeck(card.StaticId, GetEditedDeck(planeswalker));
+			IServiceRequestStatus status = null;
+			while (request.MoveNext())
+			{
+				status = request.Current;
+				yield return null;
+			}
+			if (status.State == ServiceRequestStatusState.Success && notify)
+			{
+				OnCardAddedToDeck.Invoke(card);
+			}
+		}
+
+		public IEnumerator DoRemoveCardFromDeck(Planeswalker planeswalker, CollectionCard card, bool notify)
+		{
+			IEnumerator<IServiceRequestStatus> request = ProfileService.RemoveCardFromDeck(card.StaticId, GetEditedDeck(planeswalker));
+			IServiceRequestStatus status = null;
+			while (request.MoveNext())
+			{
+				status = request.Current;
+				yield return null;
+			}
+			if (status.State == ServiceRequestStatusState.Success && notify)
+			{
+				OnCardRemovedFromDeck.Invoke(card);
+			}
+		}
+
+		public IEnumerator DoClearDeck(List<CollectionCard> deckCards, Planeswalker planeswalker)
+		{
+			IEnumerator<IServiceRequestStatus> request = ProfileService.ClearDeck(GetEditedDeck(planeswalker));
+			while (request.MoveNext())
+			{
+				yield return null;
+			}
+			OnDeckCleared.Invoke();
+		}
+
+		// Saves the planeswalker's deck to the server once the cards shown make a valid deck; OnDeckSaved tells whether it was
+		public IEnumerator DoSaveDeck(List<CollectionCard> deckCards, Planeswalker planeswalker)
+		{
+			if (GetDeckValidity(deckCards, planeswalker) != DeckValidity.Valid)
+			{
+				OnDeckSaved.Invoke(false);
+				yield break;
+			}
+			IEnumerator<IServiceRequestStatus> request = ProfileService.SaveDeck(planeswalker, GetEditedDeck(planeswalker));
+			IServiceRequestStatus status = null;
+			while (request.MoveNext())
+			{
+				status = request.Current;
+				yield return null;
+			}
+			OnDeckSaved.Invoke(status.State == ServiceRequestStatusState.Success);
 		}
 	}
 }
