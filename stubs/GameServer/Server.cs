@@ -1,4 +1,4 @@
-// Game server stand-in: the routes (game API under /game/, kill switch, test controls) and the in-memory accounts, tokens and profiles (with the acceptance of the terms).
+// Game server stand-in: the routes (game API under /game/, kill switch, test controls) and the in-memory accounts, tokens and profiles (with the acceptance of the terms, the currencies and the inventory: planeswalkers, cards, decks).
 using System;
 using System.Collections.Generic;
 using System.Net;
@@ -21,6 +21,18 @@ namespace GameServer
             public bool Initialized;
             public bool AcceptedAgreement;
             public string Name;
+            public int LastItemId;
+            public readonly List<Item> Inventory = new List<Item>();
+            public readonly Dictionary<string, int> Currencies = new Dictionary<string, int>();
+        }
+
+        // An item of an account's inventory (a planeswalker, a card, a deck...), as the client reads a ServerItem
+        private class Item
+        {
+            public int id { get; set; }
+            public string static_id { get; set; }
+            public string type { get; set; }
+            public string properties { get; set; }
         }
 
         // Routes of the game API answered without a token; every other /game/ route needs "Authorization: Bearer <token>".
@@ -126,7 +138,7 @@ namespace GameServer
             }
             if (verb == "GET" && route == "profile")
             {
-                body = Json(new { profile = ProfileJson(caller), inventory = new object[0] });
+                body = Json(new { profile = ProfileJson(caller), inventory = caller.Inventory });
                 return 200;
             }
 
@@ -150,6 +162,22 @@ namespace GameServer
                 return 200;
             }
 
+            if (verb == "PUT" && IsRoute(route, "planeswalkers/", "/deck"))
+            {
+                body = UpdateDeck(caller, route.Substring("planeswalkers/".Length, route.Length - "planeswalkers/".Length - "/deck".Length), ReadBody(request));
+                return 200;
+            }
+
+            if (verb == "POST" && route == "qa/currency")
+            {
+                string currency = request.QueryString["currency"];
+                int amount;
+                int.TryParse(request.QueryString["amount"], out amount);
+                caller.Currencies[currency] = Currency(caller, currency) + amount;
+                body = "{}";
+                return 200;
+            }
+
             // Plain stand-in: every other route of the game API answers an empty struct.
             body = "{}";
             return 200;
@@ -170,6 +198,22 @@ namespace GameServer
                     {
                         account.Token = null;
                     }
+                    return 200;
+                case "items":
+                    // Items put in an account's inventory (the account of the token given), answered with their ids
+                    Account owner;
+                    if (!_accountsByToken.TryGetValue(request.QueryString["token"] ?? string.Empty, out owner))
+                    {
+                        body = Error("NotFound", "No account of that token", 404);
+                        return 404;
+                    }
+                    List<Item> items = JsonSerializer.Deserialize<List<Item>>(ReadBody(request));
+                    foreach (Item item in items)
+                    {
+                        item.id = ++owner.LastItemId;
+                        owner.Inventory.Add(item);
+                    }
+                    body = Json(items);
                     return 200;
                 case "stop":
                     StopRequested = true;
@@ -215,6 +259,50 @@ namespace GameServer
             return Json(new { profile = ProfileJson(account), planeswalker = planeswalker });
         }
 
+        // A deck the client saved for one of its planeswalkers: kept as the client sent it (a new one gets an item id and joins the
+        // planeswalker's custom decks), answered with its id
+        private string UpdateDeck(Account account, string planeswalkerId, string json)
+        {
+            System.Text.Json.Nodes.JsonObject deck = System.Text.Json.Nodes.JsonNode.Parse(json).AsObject();
+            string id = (string)deck["id"];
+            Item item = account.Inventory.Find(i => i.type == "deck" && i.id.ToString() == id);
+            if (item == null)
+            {
+                item = new Item { id = ++account.LastItemId, static_id = (string)deck["staticId"] ?? string.Empty, type = "deck" };
+                account.Inventory.Add(item);
+                deck["id"] = item.id.ToString();
+                Item planeswalker = account.Inventory.Find(i => i.type == "planeswalker" && i.id.ToString() == planeswalkerId);
+                if (planeswalker != null)
+                {
+                    System.Text.Json.Nodes.JsonObject properties = System.Text.Json.Nodes.JsonNode.Parse(planeswalker.properties ?? "{}").AsObject();
+                    System.Text.Json.Nodes.JsonArray customDecks = properties["customDecks"] as System.Text.Json.Nodes.JsonArray;
+                    if (customDecks == null)
+                    {
+                        properties["customDecks"] = customDecks = new System.Text.Json.Nodes.JsonArray();
+                    }
+                    customDecks.Add(item.id);
+                    planeswalker.properties = properties.ToJsonString();
+                }
+            }
+            item.properties = deck.ToJsonString();
+            return "{\"deck\":" + item.properties + "}";
+        }
+
+        private static string ReadBody(HttpListenerRequest request)
+        {
+            using (System.IO.StreamReader reader = new System.IO.StreamReader(request.InputStream, Encoding.UTF8))
+            {
+                return reader.ReadToEnd();
+            }
+        }
+
+        private static int Currency(Account account, string currency)
+        {
+            int amount;
+            account.Currencies.TryGetValue(currency, out amount);
+            return amount;
+        }
+
         private void NewToken(Account account)
         {
             if (account.Token != null)
@@ -251,14 +339,22 @@ namespace GameServer
             return new { account_id = account.Id, token = account.Token, identifier = account.Identifier, is_new = isNew };
         }
 
-        // The default profile: the name the player set (PUT profile/name), properties holding only whether the terms are accepted, empty tutorial and VIP info.
+        // The default profile: the name the player set (PUT profile/name), properties holding whether the terms are accepted and the currencies kept, empty tutorial and VIP info.
         private static object ProfileJson(Account account)
         {
             return new
             {
                 account_id = account.Id,
                 username = account.Name,
-                properties = Json(new { acceptedAgreement = account.AcceptedAgreement }),
+                properties = Json(new
+                {
+                    acceptedAgreement = account.AcceptedAgreement,
+                    softCurrency = Currency(account, "softCurrency"),
+                    hardCurrency = Currency(account, "hardCurrency"),
+                    eliteCurrency = Currency(account, "eliteCurrency"),
+                    basicCurrency = Currency(account, "basicCurrency"),
+                    premiumCurrency = Currency(account, "premiumCurrency")
+                }),
                 tutorial = new { completedContextualTutorials = new string[0] },
                 vip = new { vipPlans = new object[0] }
             };
