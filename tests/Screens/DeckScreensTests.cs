@@ -1,0 +1,179 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Net.Http;
+using System.Text;
+using System.Text.Json;
+using Host;
+using MTGPQ.Model;
+using MTGPQ.Service;
+using UnityEngine;
+using Xunit;
+
+namespace Tests.Screens
+{
+    // Deck building, boosters and salvage through the game's model and services, against the game server's stand-in
+    // (the address of Resources/BuildInfo.json; .ci/run starts it): a guest logs in, the test puts items in its inventory
+    // through the server's controls, and the profile loads them.
+    public class DeckScreensTests : IDisposable
+    {
+        private readonly Boot _boot = Boot.Create(Path.Combine(AppContext.BaseDirectory, "states.json"));
+        private readonly HttpClient _control;
+        private readonly Runner _runner;
+
+        public DeckScreensTests()
+        {
+            string host = Lorrorio.Unity.BuildTools.BuildInfo.Datas["client.unity.network.GodfatherHostUrl"].ToString();
+            _control = new HttpClient { BaseAddress = new Uri(host + "/control/") };
+            _runner = _boot.Root.AddComponent<Runner>();
+        }
+
+        public void Dispose()
+        {
+            UnityEngine.Object.Destroy(_boot.Root);
+            EngineLoop.RunFrame();
+        }
+
+        private class Runner : MonoBehaviour
+        {
+        }
+
+        // Frames with a little real time between them: the server's answers take real time.
+        private static bool RunUntil(Func<bool> condition, int frames)
+        {
+            for (int i = 0; i < frames && !condition(); i++)
+            {
+                System.Threading.Thread.Sleep(1);
+                EngineLoop.RunFrame();
+            }
+            return condition();
+        }
+
+        private static IServiceRequestStatus Run(IEnumerator<IServiceRequestStatus> request)
+        {
+            RunUntil(() => !request.MoveNext() || request.Current.State != ServiceRequestStatusState.Active, 3000);
+            return request.Current;
+        }
+
+        private void RunCoroutine(System.Collections.IEnumerator routine)
+        {
+            bool done = false;
+            _runner.StartCoroutine(Wrap(routine, () => done = true));
+            Assert.True(RunUntil(() => done, 3000));
+        }
+
+        private static System.Collections.IEnumerator Wrap(System.Collections.IEnumerator routine, Action done)
+        {
+            yield return routine;
+            done();
+        }
+
+        // A new guest logged in by the boot (which waits at the agreement, the static data loaded), with these items in its
+        // inventory (answered with their ids), and its profile loaded
+        private List<JsonElement> LoginWith(params object[] items)
+        {
+            PlayerPrefs.DeleteAll();
+            var agreement = _boot.Presentations["AcceptAgreement"].Presentation;
+            Assert.True(RunUntil(() => agreement.GetCurrentStateName() == "AcceptAgreementState", 3000));
+            List<JsonElement> created = AddItems(items);
+            Assert.Equal(ServiceRequestStatusState.Success, Run(ProfileService.LoadProfile()).State);
+            return created;
+        }
+
+        private List<JsonElement> AddItems(params object[] items)
+        {
+            string token = Uri.EscapeDataString(ApplicationContextProxy.UserProfile.Token);
+            HttpResponseMessage answer = _control.PostAsync("items?token=" + token, new StringContent(JsonSerializer.Serialize(items), Encoding.UTF8)).Result;
+            Assert.True(answer.IsSuccessStatusCode);
+            return JsonSerializer.Deserialize<List<JsonElement>>(answer.Content.ReadAsStringAsync().Result);
+        }
+
+        private static object CardItem(string staticId, int quantity)
+        {
+            return new { static_id = staticId, type = "card", properties = JsonSerializer.Serialize(new { quantity = quantity, xp = 0, boosterPackIds = new object[0] }) };
+        }
+
+        private static CollectionCard Card(string staticId)
+        {
+            return ApplicationContextProxy.UserProfile.Collection.GetCardByStaticId(staticId);
+        }
+
+        // Varro owning his four cards, with a custom deck of three of them
+        private Planeswalker LoginWithVarrosDeck()
+        {
+            List<JsonElement> deck = LoginWith(
+                CardItem("card_cinder_pup", 1), CardItem("card_mossback_boar", 1), CardItem("card_ember_volley", 1), CardItem("card_wildgrowth_totem", 1), CardItem("card_tidal_insight", 1),
+                new { static_id = string.Empty, type = "deck", properties = JsonSerializer.Serialize(new { planeswalkerId = "pw_varro", name = "My deck", cards = new[] { "card_cinder_pup", "card_mossback_boar", "card_ember_volley" } }) });
+            AddItems(new { static_id = "pw_varro", type = "planeswalker", properties = JsonSerializer.Serialize(new { xp = 0, customDecks = new[] { deck[deck.Count - 1].GetProperty("id").GetInt32() } }) });
+            Assert.Equal(ServiceRequestStatusState.Success, Run(ProfileService.LoadProfile()).State);
+            return ApplicationContextProxy.UserProfile.Collection.GetPlaneswalkerByStaticId("pw_varro", true, true);
+        }
+
+        private static List<CollectionCard> DeckCards(Planeswalker planeswalker)
+        {
+            return planeswalker.GetAllDecks(true)[0].Cards.ConvertAll(Card);
+        }
+
+        [Fact]
+        public void ADeckEditedAndSavedComesBackFromTheProfileAsSaved()
+        {
+            Planeswalker varro = LoginWithVarrosDeck();
+            var added = new List<CollectionCard>();
+            var saved = new List<bool>();
+            DeckManager.Instance.OnCardAddedToDeck.AddListener(added.Add);
+            DeckManager.Instance.OnDeckSaved.AddListener(saved.Add);
+            try
+            {
+                RunCoroutine(DeckManager.Instance.DoAddCardToDeck(DeckCards(varro), varro, Card("card_wildgrowth_totem"), true, true, true));
+                RunCoroutine(DeckManager.Instance.DoRemoveCardFromDeck(varro, Card("card_ember_volley"), true));
+                RunCoroutine(DeckManager.Instance.DoSaveDeck(DeckCards(varro), varro));
+            }
+            finally
+            {
+                DeckManager.Instance.OnCardAddedToDeck.RemoveListener(added.Add);
+                DeckManager.Instance.OnDeckSaved.RemoveListener(saved.Add);
+            }
+            Assert.Equal("card_wildgrowth_totem", Assert.Single(added).StaticId);
+            Assert.Equal(new[] { true }, saved);
+
+            // The profile loaded again holds the deck as saved
+            Assert.Equal(ServiceRequestStatusState.Success, Run(ProfileService.LoadProfile()).State);
+            varro = ApplicationContextProxy.UserProfile.Collection.GetPlaneswalkerByStaticId("pw_varro", true, true);
+            Assert.Equal(new[] { "card_cinder_pup", "card_mossback_boar", "card_wildgrowth_totem" }, varro.GetAllDecks(true)[0].Cards);
+        }
+
+        [Fact]
+        public void ACardAlreadyInTheDeckIsNotAddedAgain()
+        {
+            Planeswalker varro = LoginWithVarrosDeck();
+            Assert.Equal(DeckManager.CardValidity.CopiesAtMax, DeckManager.Instance.GetCardValidity(Card("card_cinder_pup"), DeckCards(varro), varro));
+
+            RunCoroutine(DeckManager.Instance.DoAddCardToDeck(DeckCards(varro), varro, Card("card_cinder_pup"), true, true, true));
+            Assert.Equal(3, varro.GetAllDecks(true)[0].Cards.Count);
+        }
+
+        [Fact]
+        public void AnInvalidDeckIsRefusedWithItsDeckValidityAndTheServerKeepsTheSavedOne()
+        {
+            Planeswalker varro = LoginWithVarrosDeck();
+            var saved = new List<bool>();
+            DeckManager.Instance.OnDeckSaved.AddListener(saved.Add);
+            try
+            {
+                // A blue card in Varro's deck
+                RunCoroutine(DeckManager.Instance.DoAddCardToDeck(DeckCards(varro), varro, Card("card_tidal_insight"), true, true, true));
+                Assert.Equal(DeckManager.DeckValidity.InvalidColor, DeckManager.GetDeckValidity(DeckCards(varro), varro));
+                RunCoroutine(DeckManager.Instance.DoSaveDeck(DeckCards(varro), varro));
+            }
+            finally
+            {
+                DeckManager.Instance.OnDeckSaved.RemoveListener(saved.Add);
+            }
+            Assert.Equal(new[] { false }, saved);
+
+            Assert.Equal(ServiceRequestStatusState.Success, Run(ProfileService.LoadProfile()).State);
+            varro = ApplicationContextProxy.UserProfile.Collection.GetPlaneswalkerByStaticId("pw_varro", true, true);
+            Assert.Equal(new[] { "card_cinder_pup", "card_mossback_boar", "card_ember_volley" }, varro.GetAllDecks(true)[0].Cards);
+        }
+    }
+}
