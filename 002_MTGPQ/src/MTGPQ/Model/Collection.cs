@@ -45,6 +45,62 @@ namespace MTGPQ.Model
 			return GetPlaneswalkers(true, true, true, true).Exists(p => p.StaticId == staticId);
 		}
 
+		public bool OwnsCardWithStaticId(string staticId)
+		{
+			CollectionCard card = GetCardByStaticId(staticId);
+			return card != null && card.Owned;
+		}
+
+		// The player's cards by static id
+		public Dictionary<string, CollectionCard> OwnedCardsMap
+		{
+			get
+			{
+				Dictionary<string, CollectionCard> owned = new Dictionary<string, CollectionCard>();
+				foreach (KeyValuePair<string, CollectionCard> card in _cards)
+				{
+					if (card.Value.Owned)
+					{
+						owned.Add(card.Key, card.Value);
+					}
+				}
+				return owned;
+			}
+		}
+
+		// The inventory items of the player's cards
+		public List<CardInfo> GetCards()
+		{
+			return _info.Cards;
+		}
+
+		public bool HasCardWithStaticId(string staticId)
+		{
+			return _info.Cards.Exists(c => c.StaticId == staticId);
+		}
+
+		public List<Deck> Decks
+		{
+			get
+			{
+				return _decks;
+			}
+		}
+
+		// The player's favorite deck slots
+		public List<FavoriteDeck> FavoriteDecks
+		{
+			get
+			{
+				return _info.FavoriteDecks.ConvertAll(info => new FavoriteDeck(info));
+			}
+		}
+
+		public List<CardSet> GetAllCardSets()
+		{
+			return _cardSets;
+		}
+
 		public List<CollectionCard> AllCards
 		{
 			get
