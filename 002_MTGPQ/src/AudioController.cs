@@ -35,4 +35,17 @@ public class AudioController : MonoBehaviour
 	{
 		return PlayerPrefs.GetString(AudioTypes.SFX.ToString(), true.ToString()) == true.ToString();
 	}
+
+	// issue 18: the settings' toggles
+	public void SetMX(bool on)
+	{
+		PlayerPrefs.SetString(AudioTypes.MX.ToString(), on.ToString());
+		PlayerPrefs.Save();
+	}
+
+	public void SetSFX(bool on)
+	{
+		PlayerPrefs.SetString(AudioTypes.SFX.ToString(), on.ToString());
+		PlayerPrefs.Save();
+	}
 }

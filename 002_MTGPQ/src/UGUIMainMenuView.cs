@@ -6,4 +6,12 @@ public class UGUIMainMenuView : MonoBehaviour
 	public void UpdateNotifications()
 	{
 	}
+
+	// issue 18: whether the menu takes input, off while a popup is over it
+	public bool Interactable { get; private set; }
+
+	public void SetInteractable(bool bInteractable)
+	{
+		Interactable = bInteractable;
+	}
 }

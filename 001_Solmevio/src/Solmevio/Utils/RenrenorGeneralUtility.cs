@@ -22,5 +22,23 @@ namespace Solmevio.Utils {
 			pFirst = pSecond;
 			pSecond = pTemp;
 		}
+
+		// issue 18: whether the value passes the validation: values and ranges (min-max) cut by commas, e.g. "1,5-10".
+		public static bool IsValueInValidation (int iValue, string sValidation) {
+			if (string.IsNullOrEmpty(sValidation)) {
+				return false;
+			}
+			foreach (string sPart in sValidation.Split(',')) {
+				string[] aBounds = sPart.Trim().Split('-');
+				int iMin, iMax;
+				if (aBounds.Length == 1 && int.TryParse(aBounds[0], out iMin) && iValue == iMin) {
+					return true;
+				}
+				if (aBounds.Length == 2 && int.TryParse(aBounds[0], out iMin) && int.TryParse(aBounds[1], out iMax) && iValue >= iMin && iValue <= iMax) {
+					return true;
+				}
+			}
+			return false;
+		}
 	}
 }

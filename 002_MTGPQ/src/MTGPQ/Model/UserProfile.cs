@@ -645,5 +645,38 @@ namespace MTGPQ.Model
 			_profileId = accountId;
 			IgnoreServer = true;
 		}
+
+		// issue 18: the player's purchases, each product with how many times and when last
+		public List<PurchaseHistoryInfo> GetPurchaseHistory()
+		{
+			return _info != null && _info.PurchaseHistory != null ? _info.PurchaseHistory.Purchases : new List<PurchaseHistoryInfo>();
+		}
+
+		// issue 18: what a support request tells of the player: the game, the language, the money spent, whether the account is new (under a week)
+		public ICustomerMetadata Metadata
+		{
+			get
+			{
+				float fSpent = MTGPQ.Utilities.GameUtility.GetPlayerSpentValue();
+				DateTime stLastMonth = NetworkTime.UtcTime().AddMonths(-1);
+				IProductDatabase pProductDatabase = ApplicationContextProxy.StaticDatabaseLocator.Get<IProductDatabase>();
+				bool bSpentLastMonth = GetPurchaseHistory().Exists(p =>
+				{
+					Entity pProduct = pProductDatabase.GetProduct(p.Id);
+					return pProduct != null && pProduct.GetComponent<ProductIAPCostData>() != null
+						&& NetworkTime.UnixTimeStampToDateTimeMilliseconds(p.LastPurchaseTime) >= stLastMonth;
+				});
+				DateTime stCreated = MixpanelManager.LAUNCH_DATE.AddMilliseconds(_info != null ? _info.CreatedAt : 0);
+				return new CustomerMetadata
+				{
+					GameName = Lorrorio.Unity.BuildTools.BuildInfo.AppProductName,
+					Language = Lorrorio.Localization.Localization.GetLocale(),
+					TotalMoneySpent = Mathf.RoundToInt(fSpent),
+					HasSpentMoney = fSpent > 0,
+					HasSpentMoneyLastMonth = bSpentLastMonth,
+					NewUser = NetworkTime.UtcTime() - stCreated < TimeSpan.FromDays(7),
+				};
+			}
+		}
 	}
 }

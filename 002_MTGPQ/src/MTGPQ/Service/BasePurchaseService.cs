@@ -1,9 +1,10 @@
 using MTGPQ.Data;
+using UnityEngine;
 
 namespace MTGPQ.Service
 {
-	// What the purchase services share: the store's static databases, and whether the app store answered the purchase last asked
-	public class BasePurchaseService
+	// What the purchase services share: the store's static databases, and whether the app store answered the purchase last asked; a service is a component of the service locator
+	public class BasePurchaseService : MonoBehaviour
 	{
 		protected static bool ReturnedFromPurchase { get; set; }
 

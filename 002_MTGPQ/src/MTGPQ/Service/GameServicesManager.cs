@@ -6,7 +6,6 @@ namespace MTGPQ.Service
     using GooglePlayGames;
     using GooglePlayGames.BasicApi;
     using System;
-    using UnityEngine.SocialPlatforms;
 
     public class GameServicesManager : SingletonBehaviour<GameServicesManager>
     {

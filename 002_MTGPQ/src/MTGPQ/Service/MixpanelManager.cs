@@ -18,6 +18,7 @@ namespace MTGPQ.Service
         public enum StoreMethod
         {
             OutOfCoins,
+            TopBar,
         }
 
         public enum NavigationMethod
@@ -181,6 +182,11 @@ namespace MTGPQ.Service
         }
 
         public void TrackPurchaseCraftedBooster(PurchaseResult result, List<DeckInfo> lDeckSnapshots, Dictionary<string, object> pExtraData)
+        {
+        }
+
+        // issue 18: the starter pack bought or not
+        public void TrackPurchaseCustomPack(string sProductId, bool bSuccess, int iSoftReward, int iHardReward, double fRevenue)
         {
         }
     }

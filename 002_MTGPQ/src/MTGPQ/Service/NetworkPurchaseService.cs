@@ -21,7 +21,7 @@ namespace MTGPQ.Service
 	[LocalTestSupported]
 	[LocalTestParamString("FakeReceipt", "The fake receipt to simulate purchases in Editor")]
 	[LocalTestParamString("FakeData", "Data to purchase in Google. When empty, uses Apple instead.")]
-	public class NetworkPurchaseService : BasePurchaseService
+	public class NetworkPurchaseService : BasePurchaseService, IPurchaseService
 	{
 		#region Helpers
         private static string GetAndroidTransactionPath()
@@ -955,6 +955,12 @@ namespace MTGPQ.Service
 			Entity product = products.FirstOrDefault();
 			yield return ServiceRequestStatus<Product>
 				.CreateSuccess(new Product( IapDatabase, BoxDatabase, BoosterDatabase, product ));
+		}
+
+		// issue 18: the starter pack's product, as the service locator's purchase service
+		IEnumerator<ServiceRequestStatus<Product>> IPurchaseService.GetStarterPackProduct()
+		{
+			return GetStarterPackProduct();
 		}
 	}
 }

@@ -321,7 +321,7 @@ namespace MTGPQ.Utilities
         // Asks the app store for the purchases the player made, and has the server validate each again
         public static void ManualRestorePurchases()
         {
-            IPurchaseService pService = PurchaseService.Instance;
+            Lorrorio.IAP.IPurchaseService pService = PurchaseService.Instance;
             if (pService == null)
             {
                 Debug.Log("[GameUtility] No app store on this platform: no purchase to restore");
@@ -457,6 +457,53 @@ namespace MTGPQ.Utilities
                 }
             }
             return Lorrorio.Localization.Localization.GetString("RewardType_" + eType);
+        }
+
+        // issue 18: the real money the player spent: the revenue of each app store product bought, times how many times
+        public static float GetPlayerSpentValue()
+        {
+            float fSpent = 0.0f;
+            IProductDatabase pProductDatabase = ApplicationContextProxy.StaticDatabaseLocator.Get<IProductDatabase>();
+            foreach (PurchaseHistoryInfo pPurchase in ApplicationContextProxy.UserProfile.GetPurchaseHistory())
+            {
+                Entity pProduct = pProductDatabase.GetProduct(pPurchase.Id);
+                ProductIAPCostData pCost = pProduct != null ? pProduct.GetComponent<ProductIAPCostData>() : null;
+                if (pCost != null)
+                {
+                    fSpent += (float)pCost.Revenue * pPurchase.QuantityPurchased;
+                }
+            }
+            return fSpent;
+        }
+
+        // issue 18: the bonus a product gives in place of an item the player already owns: its icon and its rewards
+        public class DiscountItem
+        {
+            private readonly string m_sIconPath;
+            private readonly string m_sIconName;
+            private readonly List<RewardData> m_lRewards;
+
+            public DiscountItem(string sIconPath, string sIconName, List<RewardData> lRewards)
+            {
+                m_sIconPath = sIconPath;
+                m_sIconName = sIconName;
+                m_lRewards = lRewards;
+            }
+
+            public string GetIconPath()
+            {
+                return m_sIconPath;
+            }
+
+            public string GetIconName()
+            {
+                return m_sIconName;
+            }
+
+            public List<RewardData> GetRewards()
+            {
+                return m_lRewards;
+            }
         }
     }
 }
