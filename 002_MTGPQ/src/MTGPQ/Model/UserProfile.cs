@@ -646,6 +646,9 @@ namespace MTGPQ.Model
 			IgnoreServer = true;
 		}
 
+		// issue 18: the promotion the server runs now (the booster crafting discount), set by CustomEventService
+		public CustomEvent CurrentCustomEvent { get; set; }
+
 		// issue 18: the player's purchases, each product with how many times and when last
 		public List<PurchaseHistoryInfo> GetPurchaseHistory()
 		{
