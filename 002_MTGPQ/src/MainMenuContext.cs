@@ -36,4 +36,26 @@ public class MainMenuContext : PresentationStateContext
 	{
 		_topBar.SetActive(false);
 	}
+
+	// issue 17: the top bar's currencies (the regular ones, or the crafting ones on the salvage screen) and the event the events screen opens at
+
+	[SerializeField]
+	private GameObject _regularCurrencies;
+
+	[SerializeField]
+	private GameObject _craftingCurrencies;
+
+	public string SelectedEventId { get; set; }
+
+	public void ShowRegularCurrencies()
+	{
+		_craftingCurrencies.SetActive(false);
+		_regularCurrencies.SetActive(true);
+	}
+
+	public void ShowCraftingCurrencies()
+	{
+		_regularCurrencies.SetActive(false);
+		_craftingCurrencies.SetActive(true);
+	}
 }

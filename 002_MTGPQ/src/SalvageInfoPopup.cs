@@ -1,5 +1,6 @@
 using Lorrorio.Core;
 
+using MTGPQ;
 using MTGPQ.Data;
 using MTGPQ.Model;
 using MTGPQ.Service;

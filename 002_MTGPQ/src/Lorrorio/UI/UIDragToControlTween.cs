@@ -28,5 +28,10 @@ namespace Lorrorio.UI
 		public void CompleteTween(float fDelay)
 		{
 		}
+
+		// issue 17: puts the tween back at its start, as a new content is dragged: nothing is tweened here
+		public void ResetTweenTime()
+		{
+		}
 	}
 }

@@ -162,6 +162,25 @@ namespace MTGPQ.Data
       return __sb.ToString();
     }
 
+  
+
+    // issue 17: the formats that can be crafted, for each group of card sets of the salvage schedule
+    public System.Collections.Generic.List<System.Collections.Generic.List<FormatType>> AvailableFormats
+    {
+      get
+      {
+        return FormatViewMapping.ConvertAll(mapping => new System.Collections.Generic.List<FormatType>(mapping.Keys));
+      }
+    }
+
+    // The help page of the salvage screen: this version's data carries none
+    public string HelpUrl
+    {
+      get
+      {
+        return null;
+      }
+    }
   }
 
 }

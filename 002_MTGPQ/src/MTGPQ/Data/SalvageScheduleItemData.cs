@@ -10,6 +10,7 @@ namespace MTGPQ.Data
   public class SalvageScheduleItemData : TBase
   {
     private DateRange _date;
+    private string _productId;
 
     public DateRange Date
     {
@@ -24,12 +25,27 @@ namespace MTGPQ.Data
       }
     }
 
+    // issue 17: the product whose booster shows the cards crafted while this entry is in force
+    public string ProductId
+    {
+      get
+      {
+        return _productId;
+      }
+      set
+      {
+        __isset.productId = true;
+        this._productId = value;
+      }
+    }
+
 
     public Isset __isset;
     [Serializable]
     public struct Isset
     {
       public bool date;
+      public bool productId;
     }
 
     public void Read (TProtocol iprot)
@@ -48,6 +64,13 @@ namespace MTGPQ.Data
             if (field.Type == TType.Struct) {
               Date = new DateRange();
               Date.Read(iprot);
+            } else { 
+              TProtocolUtil.Skip(iprot, field.Type);
+            }
+            break;
+          case 2:
+            if (field.Type == TType.String) {
+              ProductId = iprot.ReadString();
             } else { 
               TProtocolUtil.Skip(iprot, field.Type);
             }
@@ -72,6 +95,14 @@ namespace MTGPQ.Data
         field.ID = 1;
         oprot.WriteFieldBegin(field);
         Date.Write(oprot);
+        oprot.WriteFieldEnd();
+      }
+      if (ProductId != null && __isset.productId || forceIsSet) {
+        field.Name = "productId";
+        field.Type = TType.String;
+        field.ID = 2;
+        oprot.WriteFieldBegin(field);
+        oprot.WriteString(ProductId);
         oprot.WriteFieldEnd();
       }
       oprot.WriteFieldStop();

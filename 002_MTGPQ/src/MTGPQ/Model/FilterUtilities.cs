@@ -32,5 +32,37 @@ namespace MTGPQ.Model
 			}
 			return new List<CardType> { eType };
 		}
+	
+
+		// issue 17: the cards a salvage booster can give: those of the format's series, of the rarity and of the colour
+		// (None: any; Colorless: no colour; Multicolor: several colours), and among them those the player doesn't own
+		public static void FilterCardsForSalvageBooster(ref List<CollectionCard> lBooster, ref List<CollectionCard> lUnownedBooster, Collection pCollection, List<SeriesType> lSeries, Rarity eRarity, ManaColor eColor)
+		{
+			lBooster = lBooster.FindAll(c => lSeries.Contains(c.Data.Series) && c.Data.Rarity == eRarity && HasColor(c, eColor));
+			lUnownedBooster = lBooster.FindAll(c => !pCollection.GetCardByStaticId(c.StaticId).Owned);
+		}
+
+		private static bool HasColor(CollectionCard pCard, ManaColor eColor)
+		{
+			int iColors = 0;
+			foreach (ManaColor eBasic in Mana.BasicColors)
+			{
+				if (Mana.GetManaAmount(pCard.ManaData, eBasic) > 0)
+				{
+					iColors++;
+				}
+			}
+			switch (eColor)
+			{
+				case ManaColor.None:
+					return true;
+				case ManaColor.Colorless:
+					return iColors == 0;
+				case ManaColor.Multicolor:
+					return iColors > 1;
+				default:
+					return Mana.GetManaAmount(pCard.ManaData, eColor) > 0;
+			}
+		}
 	}
 }

@@ -51,5 +51,11 @@ namespace MTGPQ.Model
 			}
 			return _encounters;
 		}
+
+		// issue 17: the player has unlocked the plane
+		public bool Unlocked
+		{
+			get { return _info.Unlocked; }
+		}
 	}
 }

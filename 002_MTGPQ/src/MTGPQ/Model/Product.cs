@@ -259,5 +259,27 @@ namespace MTGPQ.Model
         {
             return GetBoosterProducts().Exists(b => b.HasNoDuplicatedCard());
         }
+
+        // issue 17: what the card finder shows of a product: whether one of its boosters can give the card, and its booster's art
+
+        public bool CanGrantCard(string cardId)
+        {
+            return GetBoosterProducts().Exists(b => new List<string>(b.GetProbableCards()).Contains(cardId));
+        }
+
+        public string IconTop
+        {
+            get { return _storeData != null ? _storeData.IconTop : null; }
+        }
+
+        public string IconMiddle
+        {
+            get { return _storeData != null ? _storeData.IconMiddle : null; }
+        }
+
+        public string BoosterBackground
+        {
+            get { return _storeData != null ? _storeData.BoosterBackground : null; }
+        }
     }
 }

@@ -505,5 +505,38 @@ namespace MTGPQ.Utilities
                 return m_lRewards;
             }
         }
+    
+
+        // issue 17: the currency a booster of a format is crafted with (its card sets' crafting currency), and the salvage schedule's entry in force
+
+        public static CurrencyType GetFormatCurrency(FormatType eFormat)
+        {
+            List<CardSetData> lCardSets = ApplicationContextProxy.StaticDatabaseLocator.Get<ICardSetDatabase>().GetCardSetsByFormat(eFormat);
+            return lCardSets.Count > 0 ? lCardSets[0].CraftingCurrency : CurrencyType.Basic;
+        }
+
+        // The entry of the salvage schedule that covers now, if any
+        public static SalvageScheduleItemData GetSalvageScheduleItemData()
+        {
+            Entity pConfiguration = ApplicationContextProxy.StaticDatabaseLocator.Get<IGameConfigurationDatabase>().GetConfiguration("salvage_schedule_indices");
+            SalvageScheduleData pSchedule = pConfiguration != null ? pConfiguration.GetComponent<SalvageScheduleData>() : null;
+            if (pSchedule == null || pSchedule.Items == null)
+            {
+                return null;
+            }
+            return pSchedule.Items.Find(item => NetworkTime.IsInDateRangeList(new List<DateRange> { item.Date }));
+        }
+
+        // A product shown to the player's segments: the player is in one of them
+        public static bool IsProductVisible(Product pProduct)
+        {
+            return pProduct.VisibleSegments != null && pProduct.VisibleSegments.Count > 0 && ApplicationContextProxy.UserProfile.HasTag(pProduct.VisibleSegments);
+        }
+
+        // A product turned off, which the tester mode shows
+        public static bool IsProductInactiveBySerie(Product pProduct)
+        {
+            return !pProduct.Enabled;
+        }
     }
 }
