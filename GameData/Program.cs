@@ -44,6 +44,7 @@ namespace GameDataGenerator
 		const string BasicBooster = "booster_basic";
 		const string BasicBox = "box_basic";
 		const string BasicBoosterProduct = "product_basic_booster";
+		const string SalvageBooster = "booster_salvage";
 
 		const string PlaneswalkerLevels = "levels_planeswalker";
 		const int MaxPlaneswalkerLevel = 60;
@@ -315,10 +316,36 @@ namespace GameDataGenerator
 		{
 			Entity pSalvageSchedule = Configuration("salvage_schedule_indices", string.Empty);
 			AddComponent(pSalvageSchedule, new SalvageScheduleData { Id = "salvage_schedule_indices.schedule", Items = new List<SalvageScheduleItemData>() });
+			// A crafted booster's price: the format's base cost times the colour's, the rarity's and (no duplicates) NoDuplicate factors
+			Entity pCraftingCost = Configuration("crafting_base_cost", string.Empty);
+			AddComponent(pCraftingCost, new SalvageConversionData
+			{
+				Id = "crafting_base_cost.cost",
+				Format = new Dictionary<FormatType, double> { { FormatType.Standard, 100 } },
+				Color = new Dictionary<ManaColor, double>
+				{
+					{ ManaColor.None, 1 }, { ManaColor.Colorless, 1.5 }, { ManaColor.White, 1.5 }, { ManaColor.Blue, 1.5 },
+					{ ManaColor.Black, 1.5 }, { ManaColor.Red, 1.5 }, { ManaColor.Green, 1.5 }, { ManaColor.Multicolor, 2 },
+				},
+				Rarity = new Dictionary<Rarity, double> { { Rarity.Common, 1 }, { Rarity.Uncommon, 2 }, { Rarity.Rare, 4 }, { Rarity.Mythic, 8 }, { Rarity.Masterpiece, 16 } },
+				NoDuplicate = 1.5,
+			});
+			// What a duplicate card salvages to: the format's value times the rarity's
+			Entity pSalvageValue = Configuration("salvage_base_cost", string.Empty);
+			AddComponent(pSalvageValue, new SalvageConversionData
+			{
+				Id = "salvage_base_cost.value",
+				Format = new Dictionary<FormatType, double> { { FormatType.Standard, 5 } },
+				Color = new Dictionary<ManaColor, double>(),
+				Rarity = new Dictionary<Rarity, double> { { Rarity.Common, 1 }, { Rarity.Uncommon, 2 }, { Rarity.Rare, 5 }, { Rarity.Mythic, 10 }, { Rarity.Masterpiece, 20 } },
+				NoDuplicate = 1,
+			});
 			WriteDB(Path.Combine(s_sStaticData, "GameConfigurations.bytes"),
 				Configuration("planeswalker_base_hp", "40"),
 				Configuration("helpshift_enabled", "false"),
-				pSalvageSchedule);
+				pSalvageSchedule,
+				pCraftingCost,
+				pSalvageValue);
 		}
 
 		static Entity Configuration(string sName, string sValue)
@@ -474,7 +501,22 @@ namespace GameDataGenerator
 				NoDuplicatedCard = true,
 			});
 
-			WriteDB(Path.Combine(s_sStaticData, "BoosterProducts.bytes"), pBooster);
+			// The booster crafted on the salvage screen: one card of any of the cards
+			List<CardWeightData> lSalvageWeights = new List<CardWeightData>(lWeights);
+			foreach (string sCardId in new[] { AshenMourner, WardingLight, PackCall })
+			{
+				lSalvageWeights.Add(new CardWeightData { CardId = sCardId, Weight = 1.0 });
+			}
+			Entity pSalvageBooster = NewEntity(SalvageBooster, "Salvage Booster", "SalvageBooster");
+			AddComponent(pSalvageBooster, new BoosterProductData
+			{
+				Id = SalvageBooster + ".data",
+				NbCards = 1,
+				Background = "booster_salvage",
+				Weights = lSalvageWeights,
+			});
+
+			WriteDB(Path.Combine(s_sStaticData, "BoosterProducts.bytes"), pBooster, pSalvageBooster);
 		}
 
 		#endregion
