@@ -4,6 +4,8 @@ using System.Collections.Generic;
 using System.Net;
 using System.Text;
 using System.Text.Json;
+using System.Text.Json.Nodes;
+using MTGPQ.Data;
 
 namespace GameServer
 {
@@ -49,6 +51,8 @@ namespace GameServer
             "accounts/facebook/token"
         };
 
+        private readonly GameDataFiles _gameData = GameDataFiles.Load();
+        private readonly Random _random = new Random();
         private readonly Dictionary<string, Account> _accountsByIdentifier = new Dictionary<string, Account>();
         private readonly Dictionary<string, Account> _accountsByToken = new Dictionary<string, Account>();
         private int _lastAccountId;
@@ -178,6 +182,17 @@ namespace GameServer
                 return 200;
             }
 
+            if (verb == "POST" && route == "store/boosters/craft")
+            {
+                return CraftBooster(caller, request, out body);
+            }
+
+            if (verb == "POST" && route == "profile/cards/convert-duplicates")
+            {
+                body = ConvertDuplicateCards(caller);
+                return 200;
+            }
+
             // Plain stand-in: every other route of the game API answers an empty struct.
             body = "{}";
             return 200;
@@ -286,6 +301,118 @@ namespace GameServer
             }
             item.properties = deck.ToJsonString();
             return "{\"deck\":" + item.properties + "}";
+        }
+
+        // A booster crafted from the format's crafting currency: its price from the game data's crafting cost (the format's cost
+        // times the colour's, the rarity's and, without duplicates, the NoDuplicate factors), its cards drawn by weight among the
+        // salvage booster's cards of the format's card sets, the rarity and the colour (not owned yet, without duplicates)
+        private int CraftBooster(Account account, HttpListenerRequest request, out string body)
+        {
+            FormatType format = Enum.Parse<FormatType>(request.QueryString["format"]);
+            ManaColor color = Enum.Parse<ManaColor>(request.QueryString["color"]);
+            Rarity rarity = Enum.Parse<Rarity>(request.QueryString["rarity"]);
+            bool noDuplicates = request.QueryString["noDuplicates"] == "true";
+            SalvageConversionData cost = _gameData.CraftingCost;
+            CardSetData cardSet = _gameData.CardSets.Find(set => set.Format == format);
+            double formatCost;
+            if (cost == null || cardSet == null || _gameData.SalvageBoosters.Count == 0 || !cost.Format.TryGetValue(format, out formatCost))
+            {
+                body = Error("NotFound", "No booster to craft in format " + format, 404);
+                return 404;
+            }
+            int price = (int)Math.Round(formatCost * cost.Color[color] * cost.Rarity[rarity] * (noDuplicates ? cost.NoDuplicate : 1));
+            string currency = GameDataFiles.CurrencyName(cardSet.CraftingCurrency);
+            if (Currency(account, currency) < price)
+            {
+                body = Error("BadRequest", "Not enough " + currency, 400);
+                return 400;
+            }
+
+            BoosterProductData booster = _gameData.SalvageBoosters[0];
+            List<CardWeightData> candidates = booster.Weights.FindAll(weight =>
+            {
+                CardData card;
+                return weight.Weight > 0 && _gameData.Cards.TryGetValue(weight.CardId, out card)
+                    && _gameData.CardSetOf(card) != null && _gameData.CardSetOf(card).Format == format && card.Rarity == rarity
+                    && _gameData.HasColor(card.Id, color) && !(noDuplicates && Quantity(CardItem(account, card.Id)) > 0);
+            });
+            if (candidates.Count == 0)
+            {
+                body = Error("BadRequest", "No card to craft", 400);
+                return 400;
+            }
+
+            account.Currencies[currency] = Currency(account, currency) - price;
+            List<Item> granted = new List<Item>();
+            for (int i = 0; i < booster.NbCards; i++)
+            {
+                string cardId = Draw(candidates);
+                Item item = CardItem(account, cardId);
+                if (item == null)
+                {
+                    item = new Item { id = ++account.LastItemId, static_id = cardId, type = "card" };
+                    account.Inventory.Add(item);
+                }
+                item.properties = CardProperties(Quantity(item) + 1);
+                granted.Add(new Item { id = item.id, static_id = cardId, type = "card", properties = CardProperties(Quantity(item), i) });
+            }
+            body = Json(new { profile = ProfileJson(account), inventory = granted });
+            return 200;
+        }
+
+        // The duplicates of the player's cards turned into their card set's salvaging currency: each copy above one is worth
+        // the game data's salvage value of its format times its rarity's
+        private string ConvertDuplicateCards(Account account)
+        {
+            foreach (Item item in account.Inventory.FindAll(i => i.type == "card" && Quantity(i) > 1))
+            {
+                CardData card;
+                CardSetData cardSet = _gameData.Cards.TryGetValue(item.static_id, out card) ? _gameData.CardSetOf(card) : null;
+                double format;
+                double rarity;
+                if (cardSet == null || _gameData.SalvageValue == null || !_gameData.SalvageValue.Format.TryGetValue(cardSet.Format, out format)
+                    || !_gameData.SalvageValue.Rarity.TryGetValue(card.Rarity, out rarity))
+                {
+                    continue;
+                }
+                string currency = GameDataFiles.CurrencyName(cardSet.SalvagingCurrency);
+                account.Currencies[currency] = Currency(account, currency) + (int)Math.Round(format * rarity) * (Quantity(item) - 1);
+                item.properties = CardProperties(1);
+            }
+            return Json(new { profile = ProfileJson(account), inventory = account.Inventory });
+        }
+
+        private string Draw(List<CardWeightData> weights)
+        {
+            double total = 0;
+            weights.ForEach(weight => total += weight.Weight);
+            double draw = _random.NextDouble() * total;
+            foreach (CardWeightData weight in weights)
+            {
+                draw -= weight.Weight;
+                if (draw < 0)
+                {
+                    return weight.CardId;
+                }
+            }
+            return weights[weights.Count - 1].CardId;
+        }
+
+        private static Item CardItem(Account account, string cardId)
+        {
+            return account.Inventory.Find(i => i.type == "card" && i.static_id == cardId);
+        }
+
+        private static int Quantity(Item card)
+        {
+            return card == null ? 0 : JsonNode.Parse(card.properties ?? "{}")["quantity"]?.GetValue<int>() ?? 0;
+        }
+
+        // A card item's properties: its quantity, and the booster of the answer it came in
+        private static string CardProperties(int quantity, int booster = -1)
+        {
+            object[] boosters = booster < 0 ? new object[0] : new object[] { new { index = booster } };
+            return Json(new { quantity = quantity, xp = 0, boosterPackIds = boosters });
         }
 
         private static string ReadBody(HttpListenerRequest request)

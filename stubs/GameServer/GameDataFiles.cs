@@ -1,0 +1,129 @@
+// The shipped game data the server's stand-in takes prices and contents from, read through the game's own data classes:
+// the crafting and salvage costs (game configurations), the salvage boosters, the card sets and the cards.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using Lorrorio.Serialization.Export;
+using MTGPQ.Data;
+
+namespace GameServer
+{
+    public class GameDataFiles
+    {
+        public SalvageConversionData CraftingCost;
+        public SalvageConversionData SalvageValue;
+        public readonly List<CardSetData> CardSets = new List<CardSetData>();
+        public readonly List<BoosterProductData> SalvageBoosters = new List<BoosterProductData>();
+        public readonly Dictionary<string, CardData> Cards = new Dictionary<string, CardData>();
+        public readonly Dictionary<string, ManaData> Mana = new Dictionary<string, ManaData>();
+
+        // The game data of the repository the server runs from (the folder holding 002_MTGPQ, above the current folder or the program)
+        public static GameDataFiles Load()
+        {
+            string root = FindRoot(Directory.GetCurrentDirectory()) ?? FindRoot(AppContext.BaseDirectory);
+            GameDataFiles data = new GameDataFiles();
+            if (root == null)
+            {
+                Console.WriteLine("No game data found: crafting and salvage answer errors");
+                return data;
+            }
+            string staticData = Path.Combine(root, "002_MTGPQ", "GameData", "StaticData");
+
+            DB configurations = Read(Path.Combine(staticData, "GameConfigurations.bytes"));
+            foreach (Entity entity in configurations.Entities)
+            {
+                GameConfigurationData configuration = entity.GetComponent<GameConfigurationData>();
+                if (configuration != null && configuration.Name == "crafting_base_cost")
+                {
+                    data.CraftingCost = entity.GetComponent<SalvageConversionData>();
+                }
+                if (configuration != null && configuration.Name == "salvage_base_cost")
+                {
+                    data.SalvageValue = entity.GetComponent<SalvageConversionData>();
+                }
+            }
+            foreach (Entity entity in Read(Path.Combine(staticData, "CardSets.bytes")).Entities)
+            {
+                data.CardSets.Add(entity.GetComponent<CardSetData>());
+            }
+            foreach (Entity entity in Read(Path.Combine(staticData, "BoosterProducts.bytes")).Entities)
+            {
+                if (entity.Tags != null && entity.Tags.Contains("SalvageBooster"))
+                {
+                    data.SalvageBoosters.Add(entity.GetComponent<BoosterProductData>());
+                }
+            }
+            foreach (string file in Directory.GetFiles(Path.Combine(root, "002_MTGPQ", "Data", "GameData", "Cards"), "*.bytes"))
+            {
+                CardDatabaseAsset asset = SerializationFrontEnd.Accept<CardDatabaseAsset>(file);
+                foreach (CardData card in asset.Cards)
+                {
+                    data.Cards[card.Id] = card;
+                }
+                foreach (ManaData mana in asset.Mana)
+                {
+                    data.Mana[mana.Id] = mana;
+                }
+            }
+            return data;
+        }
+
+        private static DB Read(string path)
+        {
+            DB db = SerializationFrontEnd.Accept<DB>(path);
+            db.Init(makeImmutable: false, createReferencesByName: true);
+            return db;
+        }
+
+        private static string FindRoot(string folder)
+        {
+            for (DirectoryInfo dir = new DirectoryInfo(folder); dir != null; dir = dir.Parent)
+            {
+                if (Directory.Exists(Path.Combine(dir.FullName, "002_MTGPQ", "GameData")))
+                {
+                    return dir.FullName;
+                }
+            }
+            return null;
+        }
+
+        // The card set of a card's series
+        public CardSetData CardSetOf(CardData card)
+        {
+            return CardSets.Find(set => set.Series == card.Series);
+        }
+
+        // The colours of the card's cost: None for any, Colorless for none, Multicolor for several
+        public bool HasColor(string cardId, ManaColor color)
+        {
+            ManaData mana;
+            Mana.TryGetValue(cardId + ".mana", out mana);
+            int colors = 0;
+            foreach (ManaColor basic in MTGPQ.Model.Mana.BasicColors)
+            {
+                if (MTGPQ.Model.Mana.GetManaAmount(mana, basic) > 0)
+                {
+                    colors++;
+                }
+            }
+            switch (color)
+            {
+                case ManaColor.None:
+                    return true;
+                case ManaColor.Colorless:
+                    return colors == 0;
+                case ManaColor.Multicolor:
+                    return colors > 1;
+                default:
+                    return MTGPQ.Model.Mana.GetManaAmount(mana, color) > 0;
+            }
+        }
+
+        // The name of a currency in the profile's properties (basicCurrency...)
+        public static string CurrencyName(CurrencyType currency)
+        {
+            string name = currency.ToString();
+            return char.ToLower(name[0]) + name.Substring(1) + "Currency";
+        }
+    }
+}
