@@ -5,8 +5,10 @@ using System.Net.Http;
 using System.Text;
 using System.Text.Json;
 using Host;
+using MTGPQ.Data;
 using MTGPQ.Model;
 using MTGPQ.Service;
+using MTGPQ.Utilities;
 using UnityEngine;
 using Xunit;
 
@@ -174,6 +176,68 @@ namespace Tests.Screens
             Assert.Equal(ServiceRequestStatusState.Success, Run(ProfileService.LoadProfile()).State);
             varro = ApplicationContextProxy.UserProfile.Collection.GetPlaneswalkerByStaticId("pw_varro", true, true);
             Assert.Equal(new[] { "card_cinder_pup", "card_mossback_boar", "card_ember_volley" }, varro.GetAllDecks(true)[0].Cards);
+        }
+        private static int Currency(CurrencyType currency)
+        {
+            return ApplicationContextProxy.UserProfile.Currency.GetCurrency(currency);
+        }
+
+        private static SalvageConversionData Configuration(string name)
+        {
+            return ApplicationContextProxy.StaticDatabaseLocator.Get<IGameConfigurationDatabase>().GetConfiguration(name).GetComponent<SalvageConversionData>();
+        }
+
+        [Fact]
+        public void ACraftedBoosterAddsItsCardToTheCollectionAndTakesItsPriceInTheFormatsCurrency()
+        {
+            LoginWith();
+            CurrencyType currency = GameUtility.GetFormatCurrency(FormatType.Standard);
+            Assert.Equal(ServiceRequestStatusState.Success, Run(ProfileService.AddCurrency(1000, currency)).State);
+            Assert.Equal(ServiceRequestStatusState.Success, Run(ProfileService.LoadProfile()).State);
+            // The price the salvage screen shows, from the crafting cost it reads at its set-up
+            typeof(SalvageController).GetField("_baseSalvageCostData", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static)
+                .SetValue(null, Configuration("crafting_base_cost"));
+            int price = SalvageController.GetBoosterCost(FormatType.Standard, ManaColor.Red, Rarity.Common, true);
+            Assert.True(price > 0);
+
+            IServiceRequestStatus status = Run(NetworkPurchaseService.PurchaseBooster(FormatType.Standard, ManaColor.Red, Rarity.Common, true));
+
+            Assert.Equal(ServiceRequestStatusState.Success, status.State);
+            CardInfo crafted = Assert.Single(((PurchaseResult)((ServiceRequestStatus)status).Payload).Items.Cards);
+            CollectionCard card = Card(crafted.StaticId);
+            Assert.True(card.Owned);
+            Assert.Equal(Rarity.Common, card.Data.Rarity);
+            Assert.True(Mana.GetManaAmount(card.ManaData, ManaColor.Red) > 0);
+            Assert.Equal(1000 - price, Currency(currency));
+        }
+
+        [Fact]
+        public void ABoosterIsNotCraftedWithTooLittleCurrency()
+        {
+            LoginWith();
+            CurrencyType currency = GameUtility.GetFormatCurrency(FormatType.Standard);
+
+            IServiceRequestStatus status = Run(NetworkPurchaseService.PurchaseBooster(FormatType.Standard, ManaColor.Red, Rarity.Common, true));
+
+            Assert.Equal(ServiceRequestStatusState.Error, status.State);
+            Assert.Equal(0, Currency(currency));
+            Assert.DoesNotContain(ApplicationContextProxy.UserProfile.Collection.AllCards, c => c.Owned);
+        }
+
+        [Fact]
+        public void SalvageTurnsTheDuplicatesIntoTheSalvageCurrencyTheCodeComputes()
+        {
+            LoginWith(CardItem("card_cinder_pup", 3), CardItem("card_wildgrowth_totem", 2), CardItem("card_reef_scout", 1));
+            ApplicationContextProxy.UserProfile.Collection.UpdateCardsCardSet();
+            SalvageConversionData value = Configuration("salvage_base_cost");
+            CurrencyType currency = Card("card_cinder_pup").CardSet.SalvagingCurrency;
+            int expected = value.GetValueForCard(Card("card_cinder_pup")) * 2 + value.GetValueForCard(Card("card_wildgrowth_totem"));
+            Assert.True(expected > 0);
+
+            Assert.Equal(ServiceRequestStatusState.Success, Run(ProfileService.ConvertDuplicatedCards()).State);
+
+            Assert.Equal(expected, Currency(currency));
+            Assert.All(new[] { "card_cinder_pup", "card_wildgrowth_totem", "card_reef_scout" }, id => Assert.Equal(1, Card(id).Quantity));
         }
     }
 }
