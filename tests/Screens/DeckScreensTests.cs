@@ -5,6 +5,8 @@ using System.Net.Http;
 using System.Text;
 using System.Text.Json;
 using Host;
+using MTGPQ.Events;
+using MTGPQ.View;
 using MTGPQ.Data;
 using MTGPQ.Model;
 using MTGPQ.Service;
@@ -238,6 +240,49 @@ namespace Tests.Screens
 
             Assert.Equal(expected, Currency(currency));
             Assert.All(new[] { "card_cinder_pup", "card_wildgrowth_totem", "card_reef_scout" }, id => Assert.Equal(1, Card(id).Quantity));
+        }
+        // The boot through the agreement (answered through the generic popup's view) to the main menu, and the menu's context
+        // registered as its scene would
+        private void BootToTheMainMenu()
+        {
+            PlayerPrefs.DeleteAll();
+            var main = _boot.Presentations["Main"].Presentation;
+            var popup = _boot.Presentations["GenericPopup"].Presentation;
+            var view = _boot.Root.GetComponentInChildren<UGUIGenericPopupView>();
+            Assert.True(RunUntil(() =>
+            {
+                if (popup.GetCurrentStateName() == "GenericPopupState" && view.Layout == "AcceptAgreement")
+                {
+                    view.OnButtonClicked(1);
+                }
+                return main.GetCurrentStateName() == "MainMenuState";
+            }, 6000));
+            GameObject menuScene = new GameObject("MainMenu");
+            menuScene.transform.SetParent(_boot.Root.transform);
+            menuScene.SetActive(false);
+            var context = menuScene.AddComponent<MainMenuContext>();
+            typeof(MainMenuContext).GetField("_topBar", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).SetValue(context, new GameObject("TopBar"));
+            menuScene.SetActive(true);
+            EngineLoop.RunFrames(10);
+        }
+
+        [Fact]
+        public void TheDeckEditEventOpensTheDeckEditWithItsParametersAndLeavingItCallsTheirOnExit()
+        {
+            BootToTheMainMenu();
+            var main = _boot.Presentations["Main"].Presentation;
+            bool exited = false;
+
+            ApplicationContextProxy.MainMenuEventDispatcher.Parameter = new DeckEditStateParameters { OnExit = () => exited = true };
+            ApplicationContextProxy.MainMenuEventDispatcher.TriggerEvent(MainMenuEvents.DeckEdit);
+            Assert.True(RunUntil(() => main.GetCurrentStateName() == "DeckEditState", 100));
+            // What the deck edit's scene holds: its context
+            new GameObject("DeckEdit").AddComponent<DeckEditContext>().transform.SetParent(_boot.Root.transform);
+            EngineLoop.RunFrames(10);
+
+            _boot.Asset<GenericStateEventDispatcher>().TriggerEvent(GenericStateEvents.Back);
+            Assert.True(RunUntil(() => main.GetCurrentStateName() == "MainMenuState", 100));
+            Assert.True(exited);
         }
     }
 }
