@@ -68,6 +68,55 @@ namespace MTGPQ.Events
         private readonly CardEvent _onShowDetailEvent = new CardEvent();
         public CardEvent OnShowDetailEvent { get { return _onShowDetailEvent; } }
 
+        // The deck edit's events: the deck building controller listens to them, the views raise them
+        private readonly QuickEditDeckEvent _onQuickEditDeckEvent = new QuickEditDeckEvent();
+        public QuickEditDeckEvent OnQuickEditDeckEvent { get { return _onQuickEditDeckEvent; } }
+
+        private readonly QuickEditDeckCloseEvent _onQuickEditDeckCloseEvent = new QuickEditDeckCloseEvent();
+        public QuickEditDeckCloseEvent OnQuickEditDeckCloseEvent { get { return _onQuickEditDeckCloseEvent; } }
+
+        private readonly AddCardToDeckEvent _onAddCardToDeckEvent = new AddCardToDeckEvent();
+        public AddCardToDeckEvent OnAddCardToDeckEvent { get { return _onAddCardToDeckEvent; } }
+
+        private readonly RemoveCardFromDeckEvent _onRemoveCardFromDeckEvent = new RemoveCardFromDeckEvent();
+        public RemoveCardFromDeckEvent OnRemoveCardFromDeckEvent { get { return _onRemoveCardFromDeckEvent; } }
+
+        private readonly ValidateReplaceCardEvent _onValidateReplaceCardEvent = new ValidateReplaceCardEvent();
+        public ValidateReplaceCardEvent OnValidateReplaceCardEvent { get { return _onValidateReplaceCardEvent; } }
+
+        private readonly UnityEvent _onDeckInvalidEvent = new UnityEvent();
+        public UnityEvent OnDeckInvalidEvent { get { return _onDeckInvalidEvent; } }
+
+        private readonly UnityEvent _onSaveDeckEditEvent = new UnityEvent();
+        public UnityEvent OnSaveDeckEditEvent { get { return _onSaveDeckEditEvent; } }
+
+        private readonly UnityEvent _onCancelDeckEditEvent = new UnityEvent();
+        public UnityEvent OnCancelDeckEditEvent { get { return _onCancelDeckEditEvent; } }
+
+        private readonly UnityEvent _onContinueDeckEditEvent = new UnityEvent();
+        public UnityEvent OnContinueDeckEditEvent { get { return _onContinueDeckEditEvent; } }
+
+        private readonly UnityEvent _onEditSelectedDeckEvent = new UnityEvent();
+        public UnityEvent OnEditSelectedDeckEvent { get { return _onEditSelectedDeckEvent; } }
+
+        private readonly AutoFillEvent _onAutoFillEvent = new AutoFillEvent();
+        public AutoFillEvent OnAutoFillEvent { get { return _onAutoFillEvent; } }
+
+        private readonly ClearDeckEvent _onClearDeckEvent = new ClearDeckEvent();
+        public ClearDeckEvent OnClearDeckEvent { get { return _onClearDeckEvent; } }
+
+        private readonly FilterValueChangeEvent _onFilterValueChangedEvent = new FilterValueChangeEvent();
+        public FilterValueChangeEvent OnFilterValueChangedEvent { get { return _onFilterValueChangedEvent; } }
+
+        private readonly ShowDetailsEvent _onShowDetailsEvent = new ShowDetailsEvent();
+        public ShowDetailsEvent OnShowDetailsEvent { get { return _onShowDetailsEvent; } }
+
+        private readonly HideDetailsEvent _onHideDetailsEvent = new HideDetailsEvent();
+        public HideDetailsEvent OnHideDetailsEvent { get { return _onHideDetailsEvent; } }
+
+        private readonly ShowDeckEvent _onShowAllCardsEvent = new ShowDeckEvent();
+        public ShowDeckEvent OnShowAllCardsEvent { get { return _onShowAllCardsEvent; } }
+
     }
 
     public class CardToggleEvent : UnityEvent<bool, CollectionCard> { }
