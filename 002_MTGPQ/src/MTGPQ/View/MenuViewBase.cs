@@ -1,4 +1,5 @@
 // Plain stand-in of a view: a menu panel shown and hidden, whose buttons are plain components.
+using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.Events;
 using UnityEngine.UI;
@@ -24,7 +25,20 @@ namespace MTGPQ.View
 			pButtonObject.AddComponent<Text>().text = sLabel;
 			Button pButton = pButtonObject.AddComponent<Button>();
 			pButton.onClick.AddListener(pOnClick);
+			_createdButtons.Add(pButton);
 			return pButton;
 		}
+
+		// issue 17: removes the buttons CreateButton made
+		protected void CleanButtons()
+		{
+			foreach (Button pButton in _createdButtons)
+			{
+				Destroy(pButton.gameObject);
+			}
+			_createdButtons.Clear();
+		}
+
+		private readonly List<Button> _createdButtons = new List<Button>();
 	}
 }
