@@ -1,9 +1,11 @@
-// Game server stand-in: the routes (game API under /game/, kill switch, test controls) and the in-memory accounts, tokens and profiles (with the acceptance of the terms, the currencies, potions and inventory, the referral, the customization and the activity log's messages with their gifts), the store's catalog, and the guilds the players create, join and leave.
+// Game server stand-in: the routes (game API under /game/, kill switch, test controls) and the in-memory accounts, tokens and profiles (with the acceptance of the terms, the currencies, potions and inventory: planeswalkers, cards, decks; the referral, the customization and the activity log's messages with their gifts), the store's catalog, and the guilds the players create, join and leave.
 using System;
 using System.Collections.Generic;
 using System.Net;
 using System.Text;
 using System.Text.Json;
+using System.Text.Json.Nodes;
+using MTGPQ.Data;
 
 namespace GameServer
 {
@@ -65,6 +67,8 @@ namespace GameServer
             public string Type;
             public int Quantity;
             public int DamagesTaken;
+            // The properties the client or a test gave the item (a deck as the client saved it, a planeswalker's custom decks)
+            public string Properties;
         }
 
         // A product of the store's catalog as the game's backoffice publishes it (POST /control/product): its price in a currency, and what it grants
@@ -94,6 +98,8 @@ namespace GameServer
             "accounts/facebook/token"
         };
 
+        private readonly GameDataFiles _gameData = GameDataFiles.Load();
+        private readonly Random _random = new Random();
         private readonly Dictionary<string, Account> _accountsByIdentifier = new Dictionary<string, Account>();
         private readonly Dictionary<string, Account> _accountsByToken = new Dictionary<string, Account>();
         private int _lastAccountId;
@@ -301,6 +307,23 @@ namespace GameServer
                 LeaveGuild(caller);
                 guild.Members.Add(caller.Id);
                 caller.GuildId = guild.Id;
+                body = Json(new { guild = GuildJson(guild) });
+                return 200;
+            }
+
+            if (verb == "PUT" && IsRoute(route, "planeswalkers/", "/deck"))
+            {
+                body = UpdateDeck(caller, route.Substring("planeswalkers/".Length, route.Length - "planeswalkers/".Length - "/deck".Length), ReadBody(request));
+                return 200;
+            }
+
+            if (verb == "POST" && route == "qa/currency")
+            {
+                // The client names a currency "basicCurrency", the profile keeps it as "basic"
+                string currency = request.QueryString["currency"].Replace("Currency", string.Empty);
+                int amount;
+                int.TryParse(request.QueryString["amount"], out amount);
+                caller.Currencies[currency] = Currency(caller, currency) + amount;
                 body = "{}";
                 return 200;
             }
@@ -363,6 +386,17 @@ namespace GameServer
                 return 200;
             }
 
+            if (verb == "POST" && route == "store/boosters/craft")
+            {
+                return CraftBooster(caller, request, out body);
+            }
+
+            if (verb == "POST" && route == "profile/cards/convert-duplicates")
+            {
+                body = ConvertDuplicateCards(caller);
+                return 200;
+            }
+
             // Plain stand-in: every other route of the game API answers an empty struct.
             body = "{}";
             return 200;
@@ -408,6 +442,24 @@ namespace GameServer
                         body = Json(new { id = message.Id });
                         return 200;
                     }
+                case "items":
+                    // Items put in an account's inventory (the account of the token given), answered with their ids
+                    Account owner;
+                    if (!_accountsByToken.TryGetValue(request.QueryString["token"] ?? string.Empty, out owner))
+                    {
+                        body = Error("NotFound", "No account of that token", 404);
+                        return 404;
+                    }
+                    List<object> items = new List<object>();
+                    foreach (JsonNode node in JsonNode.Parse(ReadBody(request)).AsArray())
+                    {
+                        Item item = new Item { Id = ++owner.LastItemId, StaticId = (string)node["static_id"], Type = (string)node["type"], Properties = (string)node["properties"] };
+                        item.Quantity = JsonNode.Parse(item.Properties ?? "{}")["quantity"]?.GetValue<int>() ?? 1;
+                        owner.Inventory.Add(item);
+                        items.Add(ItemJson(item));
+                    }
+                    body = Json(items);
+                    return 200;
                 case "stop":
                     StopRequested = true;
                     return 200;
@@ -512,6 +564,155 @@ namespace GameServer
             return 200;
         }
 
+        // A deck the client saved for one of its planeswalkers: kept as the client sent it (a new one gets an item id and joins the
+        // planeswalker's custom decks), answered with its id
+        private string UpdateDeck(Account account, string planeswalkerId, string json)
+        {
+            System.Text.Json.Nodes.JsonObject deck = System.Text.Json.Nodes.JsonNode.Parse(json).AsObject();
+            string id = (string)deck["id"];
+            Item item = account.Inventory.Find(i => i.Type == "deck" && i.Id.ToString() == id);
+            if (item == null)
+            {
+                item = new Item { Id = ++account.LastItemId, StaticId = (string)deck["staticId"] ?? string.Empty, Type = "deck" };
+                account.Inventory.Add(item);
+                deck["id"] = item.Id.ToString();
+                Item planeswalker = account.Inventory.Find(i => i.Type == "planeswalker" && i.Id.ToString() == planeswalkerId);
+                if (planeswalker != null)
+                {
+                    System.Text.Json.Nodes.JsonObject properties = System.Text.Json.Nodes.JsonNode.Parse(planeswalker.Properties ?? "{}").AsObject();
+                    System.Text.Json.Nodes.JsonArray customDecks = properties["customDecks"] as System.Text.Json.Nodes.JsonArray;
+                    if (customDecks == null)
+                    {
+                        properties["customDecks"] = customDecks = new System.Text.Json.Nodes.JsonArray();
+                    }
+                    customDecks.Add(item.Id);
+                    planeswalker.Properties = properties.ToJsonString();
+                }
+            }
+            item.Properties = deck.ToJsonString();
+            return "{\"deck\":" + item.Properties + "}";
+        }
+
+        // A booster crafted from the format's crafting currency: its price from the game data's crafting cost (the format's cost
+        // times the colour's, the rarity's and, without duplicates, the NoDuplicate factors), its cards drawn by weight among the
+        // salvage booster's cards of the format's card sets, the rarity and the colour (not owned yet, without duplicates)
+        private int CraftBooster(Account account, HttpListenerRequest request, out string body)
+        {
+            FormatType format = Enum.Parse<FormatType>(request.QueryString["format"]);
+            ManaColor color = Enum.Parse<ManaColor>(request.QueryString["color"]);
+            Rarity rarity = Enum.Parse<Rarity>(request.QueryString["rarity"]);
+            bool noDuplicates = request.QueryString["noDuplicates"] == "true";
+            SalvageConversionData cost = _gameData.CraftingCost;
+            CardSetData cardSet = _gameData.CardSets.Find(set => set.Format == format);
+            double formatCost;
+            if (cost == null || cardSet == null || _gameData.SalvageBoosters.Count == 0 || !cost.Format.TryGetValue(format, out formatCost))
+            {
+                body = Error("NotFound", "No booster to craft in format " + format, 404);
+                return 404;
+            }
+            int price = (int)Math.Round(formatCost * cost.Color[color] * cost.Rarity[rarity] * (noDuplicates ? cost.NoDuplicate : 1));
+            string currency = GameDataFiles.CurrencyName(cardSet.CraftingCurrency);
+            if (Currency(account, currency) < price)
+            {
+                body = Error("BadRequest", "Not enough " + currency, 400);
+                return 400;
+            }
+
+            BoosterProductData booster = _gameData.SalvageBoosters[0];
+            List<CardWeightData> candidates = booster.Weights.FindAll(weight =>
+            {
+                CardData card;
+                return weight.Weight > 0 && _gameData.Cards.TryGetValue(weight.CardId, out card)
+                    && _gameData.CardSetOf(card) != null && _gameData.CardSetOf(card).Format == format && card.Rarity == rarity
+                    && _gameData.HasColor(card.Id, color) && !(noDuplicates && Quantity(CardItem(account, card.Id)) > 0);
+            });
+            if (candidates.Count == 0)
+            {
+                body = Error("BadRequest", "No card to craft", 400);
+                return 400;
+            }
+
+            account.Currencies[currency] = Currency(account, currency) - price;
+            List<object> granted = new List<object>();
+            for (int i = 0; i < booster.NbCards; i++)
+            {
+                string cardId = Draw(candidates);
+                Item item = CardItem(account, cardId);
+                if (item == null)
+                {
+                    item = new Item { Id = ++account.LastItemId, StaticId = cardId, Type = "card" };
+                    account.Inventory.Add(item);
+                }
+                item.Quantity++;
+                granted.Add(new { id = item.Id, static_id = cardId, type = "card", properties = CardProperties(item.Quantity, i) });
+            }
+            body = Json(new { profile = ProfileJson(account), inventory = granted });
+            return 200;
+        }
+
+        // The duplicates of the player's cards turned into their card set's salvaging currency: each copy above one is worth
+        // the game data's salvage value of its format times its rarity's
+        private string ConvertDuplicateCards(Account account)
+        {
+            foreach (Item item in account.Inventory.FindAll(i => i.Type == "card" && i.Quantity > 1))
+            {
+                CardData card;
+                CardSetData cardSet = _gameData.Cards.TryGetValue(item.StaticId, out card) ? _gameData.CardSetOf(card) : null;
+                double format;
+                double rarity;
+                if (cardSet == null || _gameData.SalvageValue == null || !_gameData.SalvageValue.Format.TryGetValue(cardSet.Format, out format)
+                    || !_gameData.SalvageValue.Rarity.TryGetValue(card.Rarity, out rarity))
+                {
+                    continue;
+                }
+                string currency = GameDataFiles.CurrencyName(cardSet.SalvagingCurrency);
+                account.Currencies[currency] = Currency(account, currency) + (int)Math.Round(format * rarity) * (item.Quantity - 1);
+                item.Quantity = 1;
+            }
+            return Json(new { profile = ProfileJson(account), inventory = InventoryJson(account) });
+        }
+
+        private string Draw(List<CardWeightData> weights)
+        {
+            double total = 0;
+            weights.ForEach(weight => total += weight.Weight);
+            double draw = _random.NextDouble() * total;
+            foreach (CardWeightData weight in weights)
+            {
+                draw -= weight.Weight;
+                if (draw < 0)
+                {
+                    return weight.CardId;
+                }
+            }
+            return weights[weights.Count - 1].CardId;
+        }
+
+        private static Item CardItem(Account account, string cardId)
+        {
+            return account.Inventory.Find(i => i.Type == "card" && i.StaticId == cardId);
+        }
+
+        private static int Quantity(Item card)
+        {
+            return card == null ? 0 : card.Quantity;
+        }
+
+        // A card item's properties: its quantity, and the booster of the answer it came in
+        private static string CardProperties(int quantity, int booster = -1)
+        {
+            object[] boosters = booster < 0 ? new object[0] : new object[] { new { index = booster } };
+            return Json(new { quantity = quantity, xp = 0, boosterPackIds = boosters });
+        }
+
+        private static string ReadBody(HttpListenerRequest request)
+        {
+            using (System.IO.StreamReader reader = new System.IO.StreamReader(request.InputStream, Encoding.UTF8))
+            {
+                return reader.ReadToEnd();
+            }
+        }
+
         private static int Currency(Account account, string currency)
         {
             int amount;
@@ -584,9 +785,20 @@ namespace GameServer
 
         private static object ItemJson(Item item)
         {
-            string properties = item.Type == "planeswalker"
-                ? Json(new { damagesTaken = item.DamagesTaken, damageUpdateTime = DateTimeOffset.UtcNow.ToUnixTimeMilliseconds(), xp = 0 })
-                : Json(new { quantity = item.Quantity });
+            string properties;
+            if (item.Type == "planeswalker")
+            {
+                // What the client or a test gave it (its custom decks), with the damage it kept
+                JsonObject kept = JsonNode.Parse(item.Properties ?? "{}").AsObject();
+                kept["damagesTaken"] = item.DamagesTaken;
+                kept["damageUpdateTime"] = DateTimeOffset.UtcNow.ToUnixTimeMilliseconds();
+                kept["xp"] ??= 0;
+                properties = kept.ToJsonString();
+            }
+            else
+            {
+                properties = item.Type == "card" || item.Properties == null ? CardProperties(item.Quantity) : item.Properties;
+            }
             return new { id = item.Id, static_id = item.StaticId, type = item.Type, properties = properties };
         }
 
