@@ -127,5 +127,17 @@ namespace MTGPQ
         public static void SetMaskingSize(Rect rect, RawImage pImage, TextureSizeType eSizeType)
         {
         }
+
+        // issue 19
+        // The art, then the action once it is there: here at once
+        public static Texture2DRequest RequestRawImageSprite(string sArtId, RawImage pImage, string sPath, Action pOnDone)
+        {
+            Texture2DRequest pRequest = RequestRawImageSprite(sArtId, pImage, sPath);
+            if (pOnDone != null)
+            {
+                pOnDone();
+            }
+            return pRequest;
+        }
     }
 }

@@ -75,5 +75,9 @@ namespace MTGPQ
 
 		// The audio playlist of the fight
 		public const string kMusicGame = "Game";
+
+		// issue 19
+		// The localization key of "Level {0}"
+		public const string kLocGeneralLevelKey = "General_Level";
 	}
 }

@@ -260,5 +260,12 @@ namespace MTGPQ.Model
 				return _opponentDeck;
 			}
 		}
+
+		// issue 19
+		// A node of the map that only gives its reward: its objectives are reward-node objectives
+		public bool IsRewardNode()
+		{
+			return GetObjectives().Exists(o => o.Conditions != null && o.Conditions.Exists(c => c.ObjectiveType == ObjectiveType.RewardNode));
+		}
 	}
 }

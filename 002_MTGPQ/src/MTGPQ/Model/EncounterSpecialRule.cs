@@ -38,5 +38,12 @@ namespace MTGPQ.Model
 			return new EncounterSpecialRule(data);
 
 		}
+
+		// issue 19
+		// The planeswalker the rule names (the static planeswalker the player fights with)
+		public PlaneswalkerInfo Planeswalker
+		{
+			get { return _data.Planeswalker; }
+		}
 	}
 }

@@ -51,5 +51,12 @@ namespace MTGPQ.Model
 			}
 			return _encounters;
 		}
+
+		// issue 19
+		// The plane's background art, named after the plane as its map (Prefab_UI_Map_ + name) is
+		public string Background
+		{
+			get { return _data.Name; }
+		}
 	}
 }

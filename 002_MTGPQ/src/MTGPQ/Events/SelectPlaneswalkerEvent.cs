@@ -1,0 +1,7 @@
+using MTGPQ.Model;
+using UnityEngine.Events;
+
+namespace MTGPQ.Events
+{
+    public class SelectPlaneswalkerEvent : UnityEvent<Planeswalker> { }
+}
