@@ -139,5 +139,17 @@ namespace MTGPQ
             }
             return pRequest;
         }
+
+        // The art set on the image, as a coroutine: the raw image takes the placeholder at once, an image keeps its sprite (the art is not here)
+        public static System.Collections.IEnumerator SetImageTexture(string sArtId, RawImage pImage, string sPath)
+        {
+            RequestRawImageSprite(sArtId, pImage, sPath);
+            yield break;
+        }
+
+        public static System.Collections.IEnumerator SetImageTexture(string sArtId, Image pImage, string sPath)
+        {
+            yield break;
+        }
     }
 }

@@ -187,6 +187,9 @@ namespace MTGPQ.Data
 		IEnumerable<Entity> GetAllPlaneswalkers();
 		IEnumerable<Entity> GetPlayablePlaneswalkers();
 		Entity GetPlaneswalker(string id);
+
+		// issue 19
+		IEnumerable<Entity> GetPlaneswalkers();
 	}
 
 	public interface IProductDatabase : IDatabase

@@ -35,6 +35,13 @@ namespace MTGPQ.Data
             return _planeswalkers.Values.Where(entity => entity.GetComponent<PlaneswalkerData>().Playable);
         }
 
+        // issue 19
+        // Every planeswalker of the game data
+        public IEnumerable<Entity> GetPlaneswalkers()
+        {
+            return _planeswalkers.Values;
+        }
+
         public Entity GetPlaneswalker(string id)
         {
             Entity planeswalker;

@@ -267,5 +267,20 @@ namespace MTGPQ.Model
 		{
 			return GetObjectives().Exists(o => o.Conditions != null && o.Conditions.Exists(c => c.ObjectiveType == ObjectiveType.RewardNode));
 		}
+
+		// A fight of the event against a player the server found, or a bot: the player's current planeswalker and deck
+		// against the opponent's planeswalker (in the encounter's data) and that planeswalker's deck in the opponent's collection
+		public static Encounter Create(Entity entity, EncounterInfo info, GameEvent gameEvent, PlayerInfo opponent)
+		{
+			UserProfile profile = ApplicationContextProxy.UserProfile;
+			Encounter encounter = Create(entity, info, profile.CurrentPlaneswalker, profile.CurrentDeck, gameEvent, null);
+			PlaneswalkerInfo planeswalker = opponent.Collection.Planeswalkers.Find(pw => pw.Id == opponent.CurrentPlaneswalker);
+			DeckInfo deck = opponent.Collection.Decks.Find(d => d.PlaneswalkerId == planeswalker.StaticId);
+			if (deck != null)
+			{
+				encounter._opponentDeck = new Deck(string.IsNullOrEmpty(deck.StaticId) ? null : ApplicationContextProxy.StaticDatabaseLocator.Get<IDeckDatabase>().GetDeck(deck.StaticId), deck);
+			}
+			return encounter;
+		}
 	}
 }

@@ -334,5 +334,27 @@ namespace MTGPQ.Model
 		{
 			_alreadyShownBracketUp = true;
 		}
+
+		// issue 19
+		// The player's quick battle record and room size in the event, as the server last sent them
+		public int Win
+		{
+			get { return _progression != null ? _progression.Wins : 0; }
+		}
+
+		public int Loss
+		{
+			get { return _progression != null ? _progression.Loss : 0; }
+		}
+
+		public int WinStreak
+		{
+			get { return _progression != null ? _progression.WinStreak : 0; }
+		}
+
+		public int NumberOfPLayerInRoom
+		{
+			get { return _progression != null ? _progression.NumberOfPlayerInRoom : 0; }
+		}
 	}
 }

@@ -781,5 +781,22 @@ namespace Magic.Backend
 
             return serverPromise;
         }
+
+        // issue 19
+        public ServerPromise< ServiceResponseEventMatch > GetPvpOpponent( string eventId )
+        {
+            ServerPromise< ServiceResponseEventMatch > serverPromise = new ServerPromise< ServiceResponseEventMatch >();
+            StartCoroutine( RunRequest< ServiceResponseEventMatch >( _adapter.GetPvpOpponent( eventId ), serverPromise ) );
+
+            return serverPromise;
+        }
+
+        public ServerPromise< ServiceResponseLeaderboard > GetEventLeaderboard( string eventId )
+        {
+            ServerPromise< ServiceResponseLeaderboard > serverPromise = new ServerPromise< ServiceResponseLeaderboard >();
+            StartCoroutine( RunRequest< ServiceResponseLeaderboard >( _adapter.GetEventLeaderboard( eventId ), serverPromise ) );
+
+            return serverPromise;
+        }
     }
 }

@@ -94,5 +94,9 @@ namespace Magic.Backend
         ServiceRequest<ServiceResponseEmpty> UnlockAllCards();
         ServiceRequest<ServiceResponseEmpty> AddCurrency(int amount, string currencyName);
         ServiceRequest<ServiceResponseGetSdChanges> GetSdChanges(int iVersion);
+
+        // issue 19
+        ServiceRequest<ServiceResponseEventMatch> GetPvpOpponent(string eventId);
+        ServiceRequest<ServiceResponseLeaderboard> GetEventLeaderboard(string eventId);
     }
 }

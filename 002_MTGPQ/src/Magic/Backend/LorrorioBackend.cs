@@ -59,6 +59,8 @@
 // ClaimEvent                   POST   events/{eventId}/claim                                    A  Empty                             ServiceResponseEndEvent
 // GetMatch                     GET    events/{eventId}/nodes/{nodeId}/match                     A  -                                 ServiceResponseEventMatch
 // GetEventScores               GET    events/{eventId}/scores                                   A  -                                 ServiceResponseLeaderboardTeams
+// GetPvpOpponent               GET    events/{eventId}/opponent                                 A  -                                 ServiceResponseEventMatch (539: no player found)
+// GetEventLeaderboard          GET    events/{eventId}/leaderboard                              A  -                                 ServiceResponseLeaderboard
 // UpdateEventTeams             PUT    events/{eventId}/team?team=&opponentTeams=                A  Empty                             ServiceResponseUpdateTeam
 // AssignDeckToNodes            PUT    events/{eventId}/nodes/deck?deckId=&nodeIds=              A  Empty                             (none)
 // StartEventEncounter          POST   events/{eventId}/encounter/start?planeswalkerId=&opponentId=&nodeId=&chapterId=&doNotConsiderPlaneswalker=
@@ -659,6 +661,21 @@ namespace Magic.Backend
 		public ServiceRequest<ServiceResponseEmpty> AddCurrency(int amount, string currencyName)
 		{
 			return Post<ServiceRequestEmpty, ServiceResponseEmpty>("qa/currency" + Query("amount", amount, "currency", currencyName), Empty, Auth);
+		}
+
+		#endregion
+
+		// issue 19
+		#region quick battle
+
+		public ServiceRequest<ServiceResponseEventMatch> GetPvpOpponent(string eventId)
+		{
+			return Get<ServiceResponseEventMatch>("events/" + Segment(eventId) + "/opponent", Auth);
+		}
+
+		public ServiceRequest<ServiceResponseLeaderboard> GetEventLeaderboard(string eventId)
+		{
+			return Get<ServiceResponseLeaderboard>("events/" + Segment(eventId) + "/leaderboard", Auth);
 		}
 
 		#endregion

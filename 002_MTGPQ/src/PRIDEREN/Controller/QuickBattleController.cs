@@ -6,6 +6,7 @@ using MTGPQ.Model;
 using UnityEngine;
 using UnityEngine.Events;
 using Lorrorio.Localization;
+using Lorrorio.Core;
 using System;
 using System.Linq;
 using MTGPQ.View;

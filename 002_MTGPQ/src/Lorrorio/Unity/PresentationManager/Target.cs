@@ -49,10 +49,11 @@ namespace Lorrorio.Unity.PresentationManager
 			get { return Path != null; }
 		}
 
-		public RelativeTarget SetPath(bool isAbsolute, string statesGuid, params string[] path)
+		// The callers name the parameters random, startGuid and path (the first says whether the path is absolute)
+		public RelativeTarget SetPath(bool random, string startGuid, params string[] path)
 		{
-			IsAbsolute = isAbsolute;
-			StatesGuid = statesGuid;
+			IsAbsolute = random;
+			StatesGuid = startGuid;
 			Path = path;
 			return this;
 		}
