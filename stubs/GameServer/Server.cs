@@ -150,6 +150,21 @@ namespace GameServer
                 return 200;
             }
 
+            // A quick battle's opponent: the stand-in keeps no other player to match, so it answers that it found none (539)
+            if (verb == "GET" && IsRoute(route, "events/", "/opponent"))
+            {
+                body = Error("NoMatchFound", "No opponent found", 539);
+                return 539;
+            }
+
+            // An event's leaderboard: the caller alone in its room, with no score kept
+            if (verb == "GET" && IsRoute(route, "events/", "/leaderboard"))
+            {
+                object entry = new { name = caller.Name ?? string.Empty, rank = 0, score = 0 };
+                body = Json(new { userPosition = 0, top10 = new[] { entry }, userLeaderboard = new[] { entry } });
+                return 200;
+            }
+
             // Plain stand-in: every other route of the game API answers an empty struct.
             body = "{}";
             return 200;
