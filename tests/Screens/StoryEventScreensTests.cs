@@ -1,0 +1,194 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using Host;
+using MTGPQ.Context;
+using MTGPQ.Controller;
+using MTGPQ.Data;
+using MTGPQ.Events;
+using MTGPQ.Model;
+using MTGPQ.Service;
+using MTGPQ.View;
+using UnityEngine;
+using Xunit;
+
+namespace Tests.Screens
+{
+    // The ways to a fight (story mode, pre-fight, quick battle) against the game server's stand-in, the scenes'
+    // contexts registered as the scenes would.
+    public class StoryEventScreensTests : IDisposable
+    {
+        private readonly Boot _boot = Boot.Create(Path.Combine(AppContext.BaseDirectory, "states.json"));
+        private readonly List<GameObject> _scenes = new List<GameObject>();
+
+        public void Dispose()
+        {
+            foreach (GameObject scene in _scenes)
+            {
+                UnityEngine.Object.Destroy(scene);
+            }
+            ApplicationContextProxy.Encounter = null;
+            UnityEngine.Object.Destroy(_boot.Root);
+            EngineLoop.RunFrame();
+        }
+
+        private static bool RunUntil(Func<bool> condition, int frames)
+        {
+            for (int i = 0; i < frames && !condition(); i++)
+            {
+                System.Threading.Thread.Sleep(1);
+                EngineLoop.RunFrame();
+            }
+            return condition();
+        }
+
+        private string CurrentState
+        {
+            get { return _boot.Presentations["Main"].Presentation.GetCurrentStateName(); }
+        }
+
+        // The boot until the main menu, the agreement answered through the generic popup's view, and the menu's scene
+        private void BootToTheMainMenu()
+        {
+            PlayerPrefs.DeleteAll();
+            var popup = _boot.Presentations["GenericPopup"].Presentation;
+            var view = _boot.Root.GetComponentInChildren<UGUIGenericPopupView>();
+            Assert.True(RunUntil(() =>
+            {
+                if (popup.GetCurrentStateName() == "GenericPopupState" && view.Layout == "AcceptAgreement")
+                {
+                    view.OnButtonClicked(1);
+                }
+                return CurrentState == "MainMenuState";
+            }, 6000));
+            LoadScene<MainMenuContext>("MainMenu", ("_topBar", new GameObject("TopBar")));
+        }
+
+        // A scene holding the context, its serialized fields set before it wakes
+        private T LoadScene<T>(string name, params (string field, object value)[] fields) where T : Component
+        {
+            var scene = new GameObject(name);
+            scene.SetActive(false);
+            _scenes.Add(scene);
+            T context = scene.AddComponent<T>();
+            foreach (var (field, value) in fields)
+            {
+                if (value is GameObject child)
+                {
+                    child.transform.SetParent(scene.transform);
+                }
+                typeof(T).GetField(field, BindingFlags.Instance | BindingFlags.NonPublic).SetValue(context, value);
+            }
+            scene.SetActive(true);
+            EngineLoop.RunFrames(10);
+            return context;
+        }
+
+        private static (Planeswalker, Deck, Encounter) Varro()
+        {
+            StaticDatabaseLocator locator = ApplicationContextProxy.StaticDatabaseLocator;
+            Planeswalker varro = new Planeswalker(locator.Get<IPlaneswalkerDatabase>().GetPlaneswalker("pw_varro"),
+                new PlaneswalkerInfo { Id = "7", StaticId = "pw_varro", CustomDecks = new List<string>(), ThemeDecks = new List<string>() }, false);
+            Deck deck = new Deck(locator.Get<IDeckDatabase>().GetDeck("deck_varro_starter"),
+                new DeckInfo { Id = "deck_1", StaticId = "deck_varro_starter", Cards = new List<string> { "card_cinder_pup", "card_mossback_boar" } });
+            Entity entity = locator.Get<IEncounterDatabase>().GetEncounterEntities(new List<string> { "enc_first_duel" })[0];
+            Encounter encounter = Encounter.Create(entity, new EncounterInfo { Id = "enc_first_duel" }, null, null, null, null);
+            return (varro, deck, encounter);
+        }
+
+        [Fact]
+        public void AnEncounterPlayedFromThePreFightSetsTheFightUpWithTheChosenPlaneswalkerAndDeck()
+        {
+            BootToTheMainMenu();
+            ApplicationContextProxy.MainMenuEventDispatcher.TriggerEvent(MainMenuEvents.StoryMode);
+            Assert.True(RunUntil(() => CurrentState == "StoryModeState", 100));
+            LoadScene<StoryModeContext>("StoryMode");
+
+            var (varro, deck, encounter) = Varro();
+            ApplicationContextProxy.MainMenuEventDispatcher.Parameter = new PreFightStateParameters { Encounter = encounter };
+            ApplicationContextProxy.MainMenuEventDispatcher.TriggerEvent(MainMenuEvents.PreFight);
+            Assert.True(RunUntil(() => CurrentState == "PreFightState", 100));
+            LoadScene<PreFightContext>("PreFight", ("_contentRoot", new GameObject("Content")),
+                ("_preFightController", new GameObject("Controller").AddComponent<PreFightController>()));
+
+            var preFight = _boot.Asset<PreFightEventDispatcher>();
+            preFight.OnSelectPlaneswalkerEvent.Invoke(varro);
+            preFight.OnSelectDeckEvent.Invoke(deck);
+            preFight.TriggerEvent(PreFightEvents.Validate);
+
+            Assert.True(RunUntil(() => CurrentState == "GameSceneState", 300));
+            Assert.Same(encounter, ApplicationContextProxy.Encounter);
+            Assert.Same(deck, encounter.SelectedDeck);
+            Assert.Equal("7", ApplicationContextProxy.UserProfile.CurrentPlaneswalkerId);
+
+            // The encounter started with the server, the fight's scene sets the fight up with the chosen deck
+            var game = new GameObject("GameContext");
+            _scenes.Add(game);
+            GameContext context = game.AddComponent<GameContext>();
+            Assert.True(RunUntil(() => context.GameController != null && context.GameController.GetCurrentPlayerController() != null
+                && context.GameController.GetCurrentPlayerController().Player.Phase == Phase.Main, 3000));
+            Player human = context.GameController.GetHumanPlayer().Player;
+            Assert.Equal("pw_varro", human.Planeswalker.StaticId);
+            Assert.NotNull(human.Hand.FindCardByStaticID("card_cinder_pup") ?? human.Library.FindCardByStaticID("card_cinder_pup"));
+        }
+
+        [Fact]
+        public void ClosingThePreFightGoesBackToTheStoryModeWithNoFight()
+        {
+            BootToTheMainMenu();
+            ApplicationContextProxy.MainMenuEventDispatcher.TriggerEvent(MainMenuEvents.StoryMode);
+            Assert.True(RunUntil(() => CurrentState == "StoryModeState", 100));
+            LoadScene<StoryModeContext>("StoryMode");
+            var (_, _, encounter) = Varro();
+            ApplicationContextProxy.MainMenuEventDispatcher.Parameter = new PreFightStateParameters { Encounter = encounter };
+            ApplicationContextProxy.MainMenuEventDispatcher.TriggerEvent(MainMenuEvents.PreFight);
+            Assert.True(RunUntil(() => CurrentState == "PreFightState", 100));
+            LoadScene<PreFightContext>("PreFight", ("_contentRoot", new GameObject("Content")),
+                ("_preFightController", new GameObject("Controller").AddComponent<PreFightController>()));
+
+            _boot.Asset<PreFightEventDispatcher>().TriggerEvent(PreFightEvents.Close);
+
+            Assert.True(RunUntil(() => CurrentState == "StoryModeState", 100));
+            Assert.Null(ApplicationContextProxy.Encounter);
+            Assert.Null(encounter.SelectedDeck);
+        }
+
+        [Fact]
+        public void AQuickBattleWithNoPlayerFoundGetsABotOpponentFromTheGameData()
+        {
+            BootToTheMainMenu();
+            IPvpService pvp = ApplicationContextProxy.ServiceLocator.Get<IPvpService>();
+            BackendServiceRequestRepo repo = ApplicationContextProxy.BackendServiceRequestRepo;
+            int requestId = repo.QueueBackendServiceRequest("GetMatch", pvp.GetOpponentFactory("1"), new BackendServiceRequestSettings(true, false, -1, null, false, false) { TreatErrorAsSuccess = 539 });
+            Assert.True(RunUntil(() => repo.IsBackendServiceRequestCompleted(requestId), 600));
+            // The server keeps no other player: it found none
+            Assert.Equal(539, repo.GetBackendServiceRequestErrorCode(requestId));
+
+            StaticDatabaseLocator locator = ApplicationContextProxy.StaticDatabaseLocator;
+            var bots = new BotGenerator
+            {
+                cardEntities = locator.Get<ICardDatabase>().GetCards().ToList(),
+                planeswalkerEntities = locator.Get<IPlaneswalkerDatabase>().GetPlaneswalkers().ToList(),
+                series = new List<SeriesType> { SeriesType.Origins },
+            };
+            PlayerInfo opponent = bots.CreateBot(0);
+            var (_, _, story) = Varro();
+            Encounter encounter = Encounter.Create(story.Entity, new EncounterInfo { Id = story.Id }, null, opponent);
+
+            PlaneswalkerInfo planeswalker = opponent.Collection.Planeswalkers.Single(pw => pw.Id == opponent.CurrentPlaneswalker);
+            Assert.True(locator.Get<IPlaneswalkerDatabase>().GetPlaneswalker(planeswalker.StaticId).GetComponent<PlaneswalkerData>().Playable);
+            // Its deck: cards its planeswalker's colors cast, no more than a deck holds
+            ManaData colors = locator.Get<IPlaneswalkerDatabase>().GetPlaneswalker(planeswalker.StaticId).GetComponent<PlaneswalkerData>().Mana;
+            Assert.NotEmpty(encounter.OpponentDeck.Cards);
+            Assert.True(encounter.OpponentDeck.Cards.Count <= MTGPQ.Constants.kMaxCardsInDeck);
+            foreach (string cardId in encounter.OpponentDeck.Cards)
+            {
+                ManaData cost = locator.Get<ICardDatabase>().GetCard(cardId).GetComponent<ManaData>();
+                Assert.True((cost.Red == 0 || colors.Red > 0) && (cost.Green == 0 || colors.Green > 0) && (cost.White == 0 || colors.White > 0)
+                    && (cost.Blue == 0 || colors.Blue > 0) && (cost.Black == 0 || colors.Black > 0));
+            }
+        }
+    }
+}
