@@ -36,4 +36,11 @@ public class MainMenuContext : PresentationStateContext
 	{
 		_topBar.SetActive(false);
 	}
+
+	// issue 19
+	// The main menu shown or hidden under a screen: its top bar
+	public void SetMainMenuVisible(bool visible)
+	{
+		_topBar.SetActive(visible);
+	}
 }

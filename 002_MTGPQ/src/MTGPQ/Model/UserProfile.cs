@@ -645,5 +645,30 @@ namespace MTGPQ.Model
 			_profileId = accountId;
 			IgnoreServer = true;
 		}
+
+		// issue 19
+		// The decks the player made for the events' nodes, kept on the device
+		private const string kEventDecksKey = "UserProfile.EventDecks";
+		private UserEventDecks _eventDecks;
+
+		public UserEventDecks EventDecks
+		{
+			get
+			{
+				if (_eventDecks == null)
+				{
+					string json = PlayerPrefs.GetString(kEventDecksKey, string.Empty);
+					_eventDecks = new UserEventDecks(string.IsNullOrEmpty(json) ? new Dictionary<string, Dictionary<string, Dictionary<string, List<string>>>>()
+						: Newtonsoft.Json.JsonConvert.DeserializeObject<Dictionary<string, Dictionary<string, Dictionary<string, List<string>>>>>(json));
+				}
+				return _eventDecks;
+			}
+		}
+
+		public void PersistEventDecks()
+		{
+			PlayerPrefs.SetString(kEventDecksKey, Newtonsoft.Json.JsonConvert.SerializeObject(EventDecks.ToSerializedFormat()));
+			PlayerPrefs.Save();
+		}
 	}
 }
