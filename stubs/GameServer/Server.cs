@@ -150,6 +150,19 @@ namespace GameServer
                 return 200;
             }
 
+            // The events on: the game data ships no event, so the stand-in schedules none; the player has joined none
+            if (verb == "GET" && route == "events")
+            {
+                body = Json(new { eventList = new object[0] });
+                return 200;
+            }
+
+            if (verb == "GET" && route == "profile/events")
+            {
+                body = Json(new { extendedUserEvents = new object[0] });
+                return 200;
+            }
+
             // A quick battle's opponent: the stand-in keeps no other player to match, so it answers that it found none (539)
             if (verb == "GET" && IsRoute(route, "events/", "/opponent"))
             {
