@@ -300,11 +300,14 @@ namespace GameDataGenerator
 
 		#endregion
 
-		#region Promotions (none yet) and game configurations (StaticData/Promotions.bytes, GameConfigurations.bytes)
+		#region Promotions and events (none yet) and game configurations (StaticData/Promotions.bytes, Events/Events.bytes, GameConfigurations.bytes)
 
 		static void WriteEmptyDatabases()
 		{
 			WriteDB(Path.Combine(s_sStaticData, "Promotions.bytes"));
+			// No event yet: the events' folder holds one empty database, which the event database reads at the boot
+			Directory.CreateDirectory(Path.Combine(s_sStaticData, "..", "Events"));
+			WriteDB(Path.Combine(s_sStaticData, "..", "Events", "Events.bytes"));
 		}
 
 		/// <summary>

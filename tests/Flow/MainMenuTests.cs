@@ -82,8 +82,8 @@ namespace Tests.Flow
             PlayerPrefs.DeleteAll();
             List<string> entered = BootToTheMainMenu();
 
-            // InitGameEventState, InitCustomEventState and PlayerGuildState come in with the meta-game model (issue 14): RootState goes past them
-            Assert.Equal(new[] { "LoginState", "RootState", "LoadProfileState", "RootState", "MainMenuState" }, entered.GetRange(entered.Count - 5, 5));
+            // InitGameEventState lists the events (issue 19); InitCustomEventState and PlayerGuildState are not in the build yet: RootState goes past them
+            Assert.Equal(new[] { "LoginState", "RootState", "LoadProfileState", "RootState", "InitGameEventState", "RootState", "MainMenuState" }, entered.GetRange(entered.Count - 7, 7));
             // The profile loaded after the agreement: the server kept the acceptance
             Assert.True(ApplicationContextProxy.UserProfile.HasAcceptedAgreement());
         }
