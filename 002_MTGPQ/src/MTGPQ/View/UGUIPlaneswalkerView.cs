@@ -29,5 +29,21 @@ namespace MTGPQ.View
 		{
 			m_bDetailsVisible = true;
 		}
+
+		// issue 19
+		// One icon of the prefab under the root for each color of the mana
+		public static void InstantiateMana(MTGPQ.Data.ManaData mana, Transform root, GameObject prefab)
+		{
+			foreach (Color color in ManaUtilities.GetCardColors(mana))
+			{
+				GameObject icon = Instantiate(prefab);
+				icon.transform.SetParent(root, false);
+				UGUIDeckColorView colorView = icon.GetComponent<UGUIDeckColorView>();
+				if (colorView != null)
+				{
+					colorView.SetDeckColor(color);
+				}
+			}
+		}
 	}
 }
