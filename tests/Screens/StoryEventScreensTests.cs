@@ -190,5 +190,20 @@ namespace Tests.Screens
                     && (cost.Blue == 0 || colors.Blue > 0) && (cost.Black == 0 || colors.Black > 0));
             }
         }
+
+        [Fact]
+        public void TheMenusEventsOpenTheEventsScreenWithItsListAndItsBackReturnsToTheMenu()
+        {
+            BootToTheMainMenu();
+            ApplicationContextProxy.MainMenuEventDispatcher.TriggerEvent(MainMenuEvents.Events);
+            Assert.True(RunUntil(() => CurrentState == "EventState", 100));
+            EventContext context = LoadScene<EventContext>("Events");
+            Assert.True(RunUntil(() => context.enabled, 100));
+            // No event to open: the list
+            Assert.Null(context.SelectedEventId);
+
+            _boot.Asset<GenericStateEventDispatcher>().TriggerEvent(GenericStateEvents.Back);
+            Assert.True(RunUntil(() => CurrentState == "MainMenuState", 100));
+        }
     }
 }
