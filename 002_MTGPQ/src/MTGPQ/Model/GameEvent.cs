@@ -356,5 +356,21 @@ namespace MTGPQ.Model
 		{
 			get { return _progression != null ? _progression.NumberOfPlayerInRoom : 0; }
 		}
+
+		// The rewards the event's showcase shows off, from its static data
+		public List<ShowcaseElementData> RewardShowcase
+		{
+			get { return Data.RewardShowcase; }
+		}
+
+		public string RewardShowcaseSubtitle
+		{
+			get { return Data.RewardShowcaseSubtitle; }
+		}
+
+		public string RewardShowcaseURL
+		{
+			get { return Data.RewardShowcaseURL; }
+		}
 	}
 }
