@@ -79,6 +79,7 @@ namespace GameDataGenerator
 			WriteGameConfigurations();
 			WriteCardSets();
 			WriteLevelProgression();
+			WriteBotParameters();
 			WriteEncounters();
 			WriteBoosters();
 			WriteBoxes();
@@ -375,6 +376,20 @@ namespace GameDataGenerator
 			Entity pEntity = NewEntity(PlaneswalkerLevels, "Planeswalker Levels");
 			AddComponent(pEntity, new LevelProgressionData { Id = PlaneswalkerLevels + ".data", MaxLevel = MaxPlaneswalkerLevel, Levels = lLevels });
 			WriteDB(Path.Combine(s_sStaticData, "LevelProgression.bytes"), pEntity);
+		}
+
+		#endregion
+
+		#region Bot parameters (StaticData/BotParameters.bytes): one bracket for every player level
+
+		/// <summary>
+		/// The quick battle's bots when the server finds no player: one bracket of player levels, from 1 past the last level
+		/// </summary>
+		static void WriteBotParameters()
+		{
+			Entity pEntity = NewEntity("bot_parameters_all_levels", "Bot Parameters");
+			AddComponent(pEntity, new BotParameterData { Id = "bot_parameters_all_levels.data", PlayerMinLevel = 1, PlayerMaxLevel = MaxPlaneswalkerLevel + 1 });
+			WriteDB(Path.Combine(s_sStaticData, "BotParameters.bytes"), pEntity);
 		}
 
 		#endregion
