@@ -170,10 +170,14 @@ namespace Tests.Screens
             var bots = new BotGenerator
             {
                 cardEntities = locator.Get<ICardDatabase>().GetCards().ToList(),
+                parameterData = locator.Get<IBotParameterDatabase>().GetGameBotParameterByPlayerLevel(3),
                 planeswalkerEntities = locator.Get<IPlaneswalkerDatabase>().GetPlaneswalkers().ToList(),
                 series = new List<SeriesType> { SeriesType.Origins },
             };
-            PlayerInfo opponent = bots.CreateBot(0);
+            int level = bots.CreateRandomPlaneswalkerLevel(3);
+            // A level of the bot parameters' bracket (the game data has one for every level)
+            Assert.InRange(level, 1, 61);
+            PlayerInfo opponent = bots.CreateBot(locator.Get<ILevelProgressionDatabase>().GetTotalExperienceForLevel(string.Empty, level));
             var (_, _, story) = Varro();
             Encounter encounter = Encounter.Create(story.Entity, new EncounterInfo { Id = story.Id }, null, opponent);
 
