@@ -80,6 +80,7 @@ namespace GameDataGenerator
 			WriteGameConfigurations();
 			WriteCardSets();
 			WriteLevelProgression();
+			WriteBotParameters();
 			WriteEncounters();
 			WriteBoosters();
 			WriteBoxes();
@@ -301,11 +302,14 @@ namespace GameDataGenerator
 
 		#endregion
 
-		#region Promotions (none yet), the activity log's static data and game configurations (StaticData/Promotions.bytes, ActivityLogEntries.bytes, ActivityLogWidgets.bytes, GameConfigurations.bytes)
+		#region Promotions and events (none yet), the activity log's static data and game configurations (StaticData/Promotions.bytes, Events/Events.bytes, ActivityLogEntries.bytes, ActivityLogWidgets.bytes, GameConfigurations.bytes)
 
 		static void WriteEmptyDatabases()
 		{
 			WriteDB(Path.Combine(s_sStaticData, "Promotions.bytes"));
+			// No event yet: the events' folder holds one empty database, which the event database reads at the boot
+			Directory.CreateDirectory(Path.Combine(s_sStaticData, "..", "Events"));
+			WriteDB(Path.Combine(s_sStaticData, "..", "Events", "Events.bytes"));
 			WriteActivityLog();
 		}
 
@@ -413,6 +417,20 @@ namespace GameDataGenerator
 			Entity pEntity = NewEntity(PlaneswalkerLevels, "Planeswalker Levels");
 			AddComponent(pEntity, new LevelProgressionData { Id = PlaneswalkerLevels + ".data", MaxLevel = MaxPlaneswalkerLevel, Levels = lLevels });
 			WriteDB(Path.Combine(s_sStaticData, "LevelProgression.bytes"), pEntity);
+		}
+
+		#endregion
+
+		#region Bot parameters (StaticData/BotParameters.bytes): one bracket for every player level
+
+		/// <summary>
+		/// The quick battle's bots when the server finds no player: one bracket of player levels, from 1 past the last level
+		/// </summary>
+		static void WriteBotParameters()
+		{
+			Entity pEntity = NewEntity("bot_parameters_all_levels", "Bot Parameters");
+			AddComponent(pEntity, new BotParameterData { Id = "bot_parameters_all_levels.data", PlayerMinLevel = 1, PlayerMaxLevel = MaxPlaneswalkerLevel + 1 });
+			WriteDB(Path.Combine(s_sStaticData, "BotParameters.bytes"), pEntity);
 		}
 
 		#endregion

@@ -58,4 +58,11 @@ public class MainMenuContext : PresentationStateContext
 		_regularCurrencies.SetActive(false);
 		_craftingCurrencies.SetActive(true);
 	}
+
+	// issue 19
+	// The main menu shown or hidden under a screen: its top bar
+	public void SetMainMenuVisible(bool visible)
+	{
+		_topBar.SetActive(visible);
+	}
 }

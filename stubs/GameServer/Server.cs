@@ -397,6 +397,34 @@ namespace GameServer
                 return 200;
             }
 
+            // The events on: the game data ships no event, so the stand-in schedules none; the player has joined none
+            if (verb == "GET" && route == "events")
+            {
+                body = Json(new { eventList = new object[0] });
+                return 200;
+            }
+
+            if (verb == "GET" && route == "profile/events")
+            {
+                body = Json(new { extendedUserEvents = new object[0] });
+                return 200;
+            }
+
+            // A quick battle's opponent: the stand-in keeps no other player to match, so it answers that it found none (539)
+            if (verb == "GET" && IsRoute(route, "events/", "/opponent"))
+            {
+                body = Error("NoMatchFound", "No opponent found", 539);
+                return 539;
+            }
+
+            // An event's leaderboard: the caller alone in its room, with no score kept
+            if (verb == "GET" && IsRoute(route, "events/", "/leaderboard"))
+            {
+                object entry = new { name = caller.Name ?? string.Empty, rank = 0, score = 0 };
+                body = Json(new { userPosition = 0, top10 = new[] { entry }, userLeaderboard = new[] { entry } });
+                return 200;
+            }
+
             // Plain stand-in: every other route of the game API answers an empty struct.
             body = "{}";
             return 200;

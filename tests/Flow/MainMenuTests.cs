@@ -82,8 +82,8 @@ namespace Tests.Flow
             PlayerPrefs.DeleteAll();
             List<string> entered = BootToTheMainMenu();
 
-            // InitGameEventState comes in with the events' screens: RootState goes past it; InitCustomEventState asks the server's promotion, PlayerGuildState the player's guild
-            Assert.Equal(new[] { "LoadProfileState", "RootState", "InitCustomEventState", "RootState", "PlayerGuildState", "RootState", "MainMenuState" }, entered.GetRange(entered.Count - 7, 7));
+            // After the profile: the events listed, the server's promotion asked, the player's guild asked
+            Assert.Equal(new[] { "LoadProfileState", "RootState", "InitGameEventState", "RootState", "InitCustomEventState", "RootState", "PlayerGuildState", "RootState", "MainMenuState" }, entered.GetRange(entered.Count - 9, 9));
             // The profile loaded after the agreement: the server kept the acceptance
             Assert.True(ApplicationContextProxy.UserProfile.HasAcceptedAgreement());
         }

@@ -127,5 +127,29 @@ namespace MTGPQ
         public static void SetMaskingSize(Rect rect, RawImage pImage, TextureSizeType eSizeType)
         {
         }
+
+        // issue 19
+        // The art, then the action once it is there: here at once
+        public static Texture2DRequest RequestRawImageSprite(string sArtId, RawImage pImage, string sPath, Action pOnDone)
+        {
+            Texture2DRequest pRequest = RequestRawImageSprite(sArtId, pImage, sPath);
+            if (pOnDone != null)
+            {
+                pOnDone();
+            }
+            return pRequest;
+        }
+
+        // The art set on the image, as a coroutine: the raw image takes the placeholder at once, an image keeps its sprite (the art is not here)
+        public static System.Collections.IEnumerator SetImageTexture(string sArtId, RawImage pImage, string sPath)
+        {
+            RequestRawImageSprite(sArtId, pImage, sPath);
+            yield break;
+        }
+
+        public static System.Collections.IEnumerator SetImageTexture(string sArtId, Image pImage, string sPath)
+        {
+            yield break;
+        }
     }
 }

@@ -409,5 +409,22 @@ namespace MTGPQ.Model
 		{
 			_alreadyShownBracketUp = true;
 		}
+
+		// issue 19
+		// The rewards the event's showcase shows off, from its static data
+		public List<ShowcaseElementData> RewardShowcase
+		{
+			get { return Data.RewardShowcase; }
+		}
+
+		public string RewardShowcaseSubtitle
+		{
+			get { return Data.RewardShowcaseSubtitle; }
+		}
+
+		public string RewardShowcaseURL
+		{
+			get { return Data.RewardShowcaseURL; }
+		}
 	}
 }

@@ -57,5 +57,12 @@ namespace MTGPQ.Model
 		{
 			get { return _info.Unlocked; }
 		}
+
+		// issue 19
+		// The plane's background art, named after the plane as its map (Prefab_UI_Map_ + name) is
+		public string Background
+		{
+			get { return _data.Name; }
+		}
 	}
 }
