@@ -241,8 +241,11 @@ namespace Lorrorio.Unity.PresentationManager
 						}
 						yield break;
 					case FlowExecutionStatus.ExecutionType.Break:
-					case FlowExecutionStatus.ExecutionType.Restart:
 						yield break;
+					case FlowExecutionStatus.ExecutionType.Restart:
+						// The step starts its loop over on the next frame (a Resolve polling for an event, a CheckTransition for its target)
+						yield return null;
+						break;
 				}
 			}
 		}
