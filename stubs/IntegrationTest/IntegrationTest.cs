@@ -37,6 +37,11 @@ public static class IntegrationTest
         }
     }
 
+    public static void Assert(bool bCondition)
+    {
+        Assert(bCondition, "the condition is false");
+    }
+
     public static void Assert(bool bCondition, string sMessage)
     {
         if (!bCondition)

@@ -15,8 +15,8 @@ namespace AutomatedTests.Scripts
 		public string SecondaryPassword;
 		public string CardToTestInTutorial;
 		public string BoosterPackToBuy;
-		public string GuildId;
-		public string GodfatherCookie;
+		public int GuildId;
+		public BestHTTP.Cookies.Cookie GodfatherCookie;
 		public bool IsLightScenario;
 		// The events to play, by id
 		public Dictionary<string, string> TestEvents = new Dictionary<string, string>();

@@ -69,8 +69,13 @@ namespace MTGPQ.Model
 		// A card to show outside a battle (boosters, collection): no abilities, no controller
 		public Card CreateCardUI(string sCardId)
 		{
+			return CreateCard(sCardId, false);
+		}
+
+		public Card CreateCard(string sCardId, bool bInBattle)
+		{
 			Entity pEntity = ApplicationContextProxy.StaticDatabaseLocator.Get<ICardDatabase>().GetCard(sCardId);
-			return pEntity != null ? CreateCard(pEntity, false) : null;
+			return pEntity != null ? CreateCard(pEntity, bInBattle) : null;
 		}
 
 		public CardData GetCardData(string sCardId)

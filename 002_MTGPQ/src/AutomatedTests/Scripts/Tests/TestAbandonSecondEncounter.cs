@@ -1,4 +1,3 @@
-using MTGPQ.HttpProxy.CloudRouting;
 using MTGPQ.Model;
 using MTGPQ.Service;
 using System.Collections;

@@ -5,7 +5,6 @@ using Lorrorio.Core;
 using MTGPQ.Data;
 using MTGPQ.Model;
 using MTGPQ.Service;
-using MTGPQ.Scripts.App;
 using Opencoding.Console;
 
 namespace AutomatedTests.Scripts.Tests

@@ -4,7 +4,6 @@ using Lorrorio.Core;
 using MTGPQ.Data;
 using UnityEngine;
 using MTGPQ.Service;
-using MTGPQ.Scripts.App;
 using Opencoding.Console;
 
 namespace AutomatedTests.Scripts.Tests
