@@ -123,5 +123,26 @@ namespace Tests.Flow
             _boot.Asset<TierUpEventDispatcher>().TriggerEvent(TierUpEvent.Exit);
             Assert.True(RunUntil(() => main.GetCurrentStateName() == "MainMenuState", 100));
         }
+
+        [Fact]
+        public void ACardShownFullscreenOpensItsScreenWithItsParametersAndCloseGoesBack()
+        {
+            PlayerPrefs.DeleteAll();
+            BootToTheMainMenu();
+            LoadMenuScene();
+            var main = _boot.Presentations["Main"].Presentation;
+            var parameters = new CardFullscreenParameters { CardIDs = new List<string> { "card_cinder_pup", "card_mossback_boar" }, FocusedIndex = 1 };
+
+            ApplicationContextProxy.ApplicationEventDispatcher.ParameterObject = parameters;
+            ApplicationContextProxy.ApplicationEventDispatcher.TriggerEvent(ApplicationEvents.ShowCardFullscreen);
+            Assert.True(RunUntil(() => main.GetCurrentStateName() == "CardFullscreenState", 100));
+            // Its scene's context gets the parameters
+            var context = new GameObject("CardFullscreen").AddComponent<CardFullscreenContext>();
+            Assert.True(RunUntil(() => context.Parameters == parameters, 100));
+
+            _boot.Asset<CardFullscreenStateEventDispatcher>().TriggerEvent(CardFullscreenStateEvents.Close);
+            Assert.True(RunUntil(() => main.GetCurrentStateName() == "MainMenuState", 100));
+            UnityEngine.Object.Destroy(context.gameObject);
+        }
     }
 }
