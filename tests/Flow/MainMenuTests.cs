@@ -89,6 +89,28 @@ namespace Tests.Flow
         }
 
         [Fact]
+        public void ASecondStartOfTheSameAccountSkipsTheAgreement()
+        {
+            PlayerPrefs.DeleteAll();
+            BootToTheMainMenu();
+            UnityEngine.Object.Destroy(_boot.Root);
+            EngineLoop.RunFrame();
+
+            // The next start: the login kept on the device, the acceptance with it
+            Boot next = Boot.Create(Path.Combine(AppContext.BaseDirectory, "states.json"));
+            var main = next.Presentations["Main"].Presentation;
+            var view = next.Root.GetComponentInChildren<UGUIGenericPopupView>();
+            bool bAsked = false;
+            Assert.True(RunUntil(() =>
+            {
+                bAsked |= view.Layout == "AcceptAgreement";
+                return main.GetCurrentStateName() == "MainMenuState";
+            }, 6000));
+            Assert.False(bAsked);
+            UnityEngine.Object.Destroy(next.Root);
+        }
+
+        [Fact]
         public void AMenuEventTakesTheMenuToItsStateAndBack()
         {
             PlayerPrefs.DeleteAll();

@@ -20,6 +20,7 @@ namespace MTGPQ.Model
 		private const string kGuestAutoLoginKey = "UserProfile.GuestAutoLogin";
 		private const string kFacebookAutoLoginKey = "UserProfile.FacebookAutoLogin";
 		private const string kRatedVersionKey = "UserProfile.RatedVersion";
+		private const string kAcceptedAgreementKey = "UserProfile.AcceptedAgreement";
 		private const string kAutoCastCreatureKey = "UserProfile.AutoCastCreature";
 		private const string kAutoCastSpellsKey = "UserProfile.AutoCastSpells";
 		private const string kAutoCastSupportsKey = "UserProfile.AutoCastSupports";
@@ -377,6 +378,9 @@ namespace MTGPQ.Model
 			UserProfileInfo info = new UserProfileInfo();
 			NetworkSerializationUtilities.DeserializeProperties(serverProfile.Properties, info);
 			_info = info;
+			// The acceptance of the terms is kept on the device, for the next start's login before the profile loads
+			PlayerPrefs.SetInt(kAcceptedAgreementKey, info.AcceptedAgreement ? 1 : 0);
+			PlayerPrefs.Save();
 			_username = serverProfile.Username;
 			_vipInfo = serverProfile.Vip;
 			_vip = null;
@@ -414,7 +418,7 @@ namespace MTGPQ.Model
 
 		public bool HasAcceptedAgreement()
 		{
-			return _info != null && _info.AcceptedAgreement;
+			return _info != null ? _info.AcceptedAgreement : PlayerPrefs.GetInt(kAcceptedAgreementKey, 0) == 1;
 		}
 
 		public PlayerMetaData GetMetaData()
