@@ -1,5 +1,5 @@
 using TMPro;
-using MTGPQ.ArtManager;
+using static MTGPQ.ArtManager;
 using MTGPQ.Data;
 using UnityEngine;
 using UnityEngine.UI;
