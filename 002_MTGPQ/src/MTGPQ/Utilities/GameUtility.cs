@@ -297,13 +297,20 @@ namespace MTGPQ.Utilities
         // The group of card sets whose salvage schedule is in force now: the first, when no entry of the schedule covers now
         public static int GetSalvageScheduleIndex()
         {
+            return Mathf.Max(0, GetSalvageScheduleItems().FindIndex(IsSalvageScheduleItemInForce));
+        }
+
+        // The entries of the salvage schedule of the game configuration (none when it has no schedule)
+        private static List<SalvageScheduleItemData> GetSalvageScheduleItems()
+        {
             Entity pConfiguration = ApplicationContextProxy.StaticDatabaseLocator.Get<IGameConfigurationDatabase>().GetConfiguration("salvage_schedule_indices");
             SalvageScheduleData pSchedule = pConfiguration != null ? pConfiguration.GetComponent<SalvageScheduleData>() : null;
-            if (pSchedule == null || pSchedule.Items == null)
-            {
-                return 0;
-            }
-            return Mathf.Max(0, pSchedule.Items.FindIndex(item => NetworkTime.IsInDateRangeList(new List<DateRange> { item.Date })));
+            return pSchedule != null && pSchedule.Items != null ? pSchedule.Items : new List<SalvageScheduleItemData>();
+        }
+
+        private static bool IsSalvageScheduleItemInForce(SalvageScheduleItemData pItem)
+        {
+            return NetworkTime.IsInDateRangeList(new List<DateRange> { pItem.Date });
         }
 
         // The protection colours the creatures of these players show, after protections were gained or lost
@@ -580,13 +587,7 @@ namespace MTGPQ.Utilities
         // The entry of the salvage schedule that covers now, if any
         public static SalvageScheduleItemData GetSalvageScheduleItemData()
         {
-            Entity pConfiguration = ApplicationContextProxy.StaticDatabaseLocator.Get<IGameConfigurationDatabase>().GetConfiguration("salvage_schedule_indices");
-            SalvageScheduleData pSchedule = pConfiguration != null ? pConfiguration.GetComponent<SalvageScheduleData>() : null;
-            if (pSchedule == null || pSchedule.Items == null)
-            {
-                return null;
-            }
-            return pSchedule.Items.Find(item => NetworkTime.IsInDateRangeList(new List<DateRange> { item.Date }));
+            return GetSalvageScheduleItems().Find(IsSalvageScheduleItemInForce);
         }
 
         // A product shown to the player's segments: the player is in one of them
