@@ -5,7 +5,7 @@ using UnityEngine;
 
 namespace Solmevio.DataCollection {
 	// Collects how long each backend route takes (count, min, max, average), kept in PlayerPrefs until sent.
-	public class RequestDataCollector : IDataCollector {
+	public class RequestDataCollector : StatDataCollector<RequestDataCollector.RequestStat> {
 		public class RequestStat {
 			public string MethodType;
 			public string Route;
@@ -41,31 +41,15 @@ namespace Solmevio.DataCollection {
 			}
 		}
 
-		private Dictionary<string, RequestStat> m_dRequestStats = new Dictionary<string, RequestStat>();
-
-		public RequestDataCollector () {
-			Enabled = true;
-			SendRule = new DailySendRule();
+		public RequestDataCollector () : base(new DailySendRule()) {
 		}
 
-		public string Name {
+		public override string Name {
 			get { return "Requests"; }
 		}
 
-		public string SaveName {
+		public override string SaveName {
 			get { return "DataCollection.Requests"; }
-		}
-
-		public bool Enabled { get; set; }
-
-		public IDataCollectorSendRule SendRule { get; set; }
-
-		public Dictionary<string, RequestStat> RequestStatList {
-			get { return m_dRequestStats; }
-		}
-
-		public void Init () {
-			m_dRequestStats = new Dictionary<string, RequestStat>();
 		}
 
 		// A route is the request's address without its query.
@@ -78,42 +62,15 @@ namespace Solmevio.DataCollection {
 			string sKey = sMethodType + " " + sRoute;
 
 			RequestStat pStat;
-			if (!m_dRequestStats.TryGetValue(sKey, out pStat)) {
+			if (!m_dStats.TryGetValue(sKey, out pStat)) {
 				pStat = new RequestStat { MethodType = sMethodType, Route = sRoute, MinSeconds = fSeconds, MaxSeconds = fSeconds };
-				m_dRequestStats.Add(sKey, pStat);
+				m_dStats.Add(sKey, pStat);
 			}
 			pStat.Count++;
 			pStat.TotalSeconds += fSeconds;
 			pStat.MinSeconds = Math.Min(pStat.MinSeconds, fSeconds);
 			pStat.MaxSeconds = Math.Max(pStat.MaxSeconds, fSeconds);
 			Save();
-		}
-
-		public void Save () {
-			PlayerPrefs.SetString(SaveName, Serialize());
-		}
-
-		public void Load () {
-			string sSave = LoadSave();
-			if (string.IsNullOrEmpty(sSave)) {
-				Init();
-				return;
-			}
-			m_dRequestStats = JsonConvert.DeserializeObject<Dictionary<string, RequestStat>>(sSave) ?? new Dictionary<string, RequestStat>();
-		}
-
-		public string Serialize () {
-			return JsonConvert.SerializeObject(m_dRequestStats);
-		}
-
-		public string LoadSave () {
-			return PlayerPrefs.GetString(SaveName, string.Empty);
-		}
-
-		public void ClearSave () {
-			m_dRequestStats.Clear();
-			PlayerPrefs.DeleteKey(SaveName);
-			SendRule.Reset();
 		}
 	}
 }
