@@ -6,6 +6,7 @@ using MTGPQ.Events;
 using MTGPQ.View;
 using UnityEngine;
 using Xunit;
+using static Tests.Frames;
 
 namespace Tests.Flow
 {
@@ -32,16 +33,6 @@ namespace Tests.Flow
             }
             EngineLoop.RunFrame();
             PlayerPrefs.DeleteAll();
-        }
-
-        private static bool RunUntil(Func<bool> condition, int frames)
-        {
-            for (int i = 0; i < frames && !condition(); i++)
-            {
-                System.Threading.Thread.Sleep(1);
-                EngineLoop.RunFrame();
-            }
-            return condition();
         }
 
         // What the login scene would hold: its context, with its root

@@ -7,6 +7,7 @@ using MTGPQ.Events;
 using MTGPQ.View;
 using UnityEngine;
 using Xunit;
+using static Tests.Frames;
 
 namespace Tests.Flow
 {
@@ -25,17 +26,6 @@ namespace Tests.Flow
                 UnityEngine.Object.Destroy(_menuScene);
             }
             EngineLoop.RunFrame();
-        }
-
-        // Frames with a little real time between them: the server's answers take real time.
-        private static bool RunUntil(Func<bool> condition, int frames)
-        {
-            for (int i = 0; i < frames && !condition(); i++)
-            {
-                System.Threading.Thread.Sleep(1);
-                EngineLoop.RunFrame();
-            }
-            return condition();
         }
 
         // Runs the boot until the main menu, answering the agreement through the generic popup's view; returns the states the main presentation entered

@@ -13,6 +13,7 @@ using MTGPQ.Service;
 using MTGPQ.Utilities;
 using UnityEngine;
 using Xunit;
+using static Tests.Frames;
 
 namespace Tests.Screens
 {
@@ -40,17 +41,6 @@ namespace Tests.Screens
 
         private class Runner : MonoBehaviour
         {
-        }
-
-        // Frames with a little real time between them: the server's answers take real time.
-        private static bool RunUntil(Func<bool> condition, int frames)
-        {
-            for (int i = 0; i < frames && !condition(); i++)
-            {
-                System.Threading.Thread.Sleep(1);
-                EngineLoop.RunFrame();
-            }
-            return condition();
         }
 
         private static IServiceRequestStatus Run(IEnumerator<IServiceRequestStatus> request)

@@ -11,6 +11,7 @@ using MTGPQ.Service;
 using MTGPQ.View;
 using UnityEngine;
 using Xunit;
+using static Tests.Frames;
 
 namespace Tests.Screens
 {
@@ -34,17 +35,6 @@ namespace Tests.Screens
                 UnityEngine.Object.Destroy(gameObject);
             }
             EngineLoop.RunFrame();
-        }
-
-        // Frames with a little real time between them: the server's answers take real time.
-        private static bool RunUntil(Func<bool> condition, int frames)
-        {
-            for (int i = 0; i < frames && !condition(); i++)
-            {
-                System.Threading.Thread.Sleep(1);
-                EngineLoop.RunFrame();
-            }
-            return condition();
         }
 
         private static ServiceRequestStatus Run(IEnumerator<IServiceRequestStatus> request)

@@ -12,6 +12,7 @@ using MTGPQ.Service;
 using MTGPQ.View;
 using UnityEngine;
 using Xunit;
+using static Tests.Frames;
 
 namespace Tests.Screens
 {
@@ -31,17 +32,6 @@ namespace Tests.Screens
             UnityEngine.Object.Destroy(_boot.Root);
             _scenes.ForEach(UnityEngine.Object.Destroy);
             EngineLoop.RunFrame();
-        }
-
-        // Frames with a little real time between them: the server's answers take real time.
-        private static bool RunUntil(Func<bool> condition, int frames)
-        {
-            for (int i = 0; i < frames && !condition(); i++)
-            {
-                System.Threading.Thread.Sleep(1);
-                EngineLoop.RunFrame();
-            }
-            return condition();
         }
 
         private static IServiceRequestStatus Run(IEnumerator<IServiceRequestStatus> request)

@@ -13,6 +13,7 @@ using MTGPQ.Service;
 using MTGPQ.View;
 using UnityEngine;
 using Xunit;
+using static Tests.Frames;
 
 namespace Tests.Screens
 {
@@ -32,16 +33,6 @@ namespace Tests.Screens
             ApplicationContextProxy.Encounter = null;
             UnityEngine.Object.Destroy(_boot.Root);
             EngineLoop.RunFrame();
-        }
-
-        private static bool RunUntil(Func<bool> condition, int frames)
-        {
-            for (int i = 0; i < frames && !condition(); i++)
-            {
-                System.Threading.Thread.Sleep(1);
-                EngineLoop.RunFrame();
-            }
-            return condition();
         }
 
         private string CurrentState

@@ -7,6 +7,7 @@ using MTGPQ.Data;
 using MTGPQ.Service;
 using UnityEngine;
 using Xunit;
+using static Tests.Frames;
 
 namespace Tests.Service
 {
@@ -21,17 +22,6 @@ namespace Tests.Service
             Control.PostAsync("killswitch?on=false", new StringContent("")).Wait();
             UnityEngine.Object.Destroy(_boot.Root);
             EngineLoop.RunFrame();
-        }
-
-        // Frames with a little real time between them: the server's answers take real time.
-        private static bool RunUntil(Func<bool> condition, int frames)
-        {
-            for (int i = 0; i < frames && !condition(); i++)
-            {
-                System.Threading.Thread.Sleep(1);
-                EngineLoop.RunFrame();
-            }
-            return condition();
         }
 
         private static IServiceRequestStatus Run(IEnumerator<IServiceRequestStatus> request)
