@@ -4,6 +4,7 @@ using Lorrorio.Core;
 using Lorrorio.Localization;
 using Lorrorio.Tween;
 using Lorrorio.UI;
+using MTGPQ;
 using MTGPQ.Data;
 using MTGPQ.Effects;
 using MTGPQ.Events;

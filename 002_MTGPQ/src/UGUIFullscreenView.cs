@@ -1,11 +1,18 @@
-// Plain stand-in of a view: a fullscreen carousel of views (its prefab is not written); it keeps the current view's index and holds the views kept hidden.
+// Plain stand-in of a view: a fullscreen carousel of views (its prefab is not written); it keeps the current view's index and holds the views kept hidden, and the nodes, title and roots its prefab gives the fullscreen inventory.
+using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.Events;
+using UnityEngine.UI;
 
-public class UGUIFullscreenView : MonoBehaviour
+public class UGUIFullscreenView : MenuViewSecondary
 {
-	public UnityEvent OnIndexChange = new UnityEvent();
+	[SerializeField] protected UnityEvent _indexChanged = new UnityEvent();
+
+	public UnityEvent OnIndexChange
+	{
+		get { return _indexChanged; }
+	}
 
 	public int CurrentIndex { get; private set; }
 
@@ -22,5 +29,52 @@ public class UGUIFullscreenView : MonoBehaviour
 
 	public void ResetDragSensitivity()
 	{
+		foreach (UGUIFullscreenNode fullscreenNode in _fullscreenNodes)
+		{
+			fullscreenNode.DragTween.DragSensitivity = _defaultDragSensitivity;
+		}
+	}
+
+	// issue 17: the fullscreen inventory's carousel: its nodes, title and roots a prefab gives it
+	[SerializeField] protected List<UGUIFullscreenNode> _fullscreenNodes = new List<UGUIFullscreenNode>();
+	[SerializeField] protected Text _title;
+	[SerializeField] protected Transform _root;
+	[SerializeField] protected Transform _hiddenRoot;
+	[SerializeField] protected bool _useLimits;
+	[SerializeField] protected float _defaultDragSensitivity = 1f;
+
+	// Shown from Show until its root is hidden
+	protected bool FullscreenActive { get; private set; }
+
+	public override void Show()
+	{
+		FullscreenActive = true;
+		base.Show();
+	}
+
+	protected void HideRoot()
+	{
+		_root.gameObject.SetActive(false);
+		FullscreenActive = false;
+	}
+
+	// The carousel's nodes take new content as they are dragged: nothing is dragged here
+	protected virtual void Update()
+	{
+	}
+
+	protected virtual void CreateFullscreenAtNode(UGUIFullscreenNode node)
+	{
+	}
+
+	// The view's tweens in and out: nothing is tweened here
+	protected IEnumerator Enable()
+	{
+		yield break;
+	}
+
+	protected IEnumerator Disable()
+	{
+		yield break;
 	}
 }

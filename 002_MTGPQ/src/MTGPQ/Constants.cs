@@ -114,5 +114,10 @@ namespace MTGPQ
 
 		// The input resolver of a recorded fight's player: its inputs played again by the recorded player's controller
 		public const string kReplayResolver = "UserInputRecordPlayerController";
+
+		// issue 17: the fullscreen inventory's cards
+		// A card's size in the inventory list (half the preview, 5:7) and a slim card's strip in a deck list (the preview's width; no layout is measured here)
+		public static readonly UnityEngine.Vector2 kCardInventoryReference = new UnityEngine.Vector2(200, 280);
+		public static readonly UnityEngine.Vector2 kSlimReference = new UnityEngine.Vector2(400, 80);
 	}
 }

@@ -33,5 +33,13 @@ namespace Lorrorio.UI
 		public void ResetTweenTime()
 		{
 		}
+
+		// issue 17: how far a drag moves the tween, and the tween's time: it rests halfway, between a drag to either side
+		public float DragSensitivity { get; set; }
+
+		public float CurrentTweenTime
+		{
+			get { return 0.5f; }
+		}
 	}
 }

@@ -40,5 +40,11 @@ namespace MTGPQ.View
 		}
 
 		private readonly List<Button> _createdButtons = new List<Button>();
+
+		// issue 17: a button in the prefab's other look (cancel, close, remove...): nothing is drawn here
+		protected Button CreateButton(string sLabel, bool bSecondaryStyle, UnityAction pOnClick)
+		{
+			return CreateButton(sLabel, pOnClick);
+		}
 	}
 }
