@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using MTGPQ.Data;
 using MTGPQ.Model;
 
@@ -10,4 +11,7 @@ public class BoosterCard
 	public bool IsNewCard { get; set; }
 	public CurrencyType DuplicateCurrency { get; set; }
 	public int DuplicateCurrencyAmount { get; set; }
+
+	// issue 17: the booster's recap page in the fullscreen carousel holds its cards here (none on a card's page)
+	public List<BoosterCard> RecapData { get; set; }
 }

@@ -16,5 +16,10 @@ namespace MTGPQ.View
         public void OnExpandToggle(bool bExpanded)
         {
         }
+
+        // issue 17: hides the category's info button (the prefab's): nothing is drawn here
+        public void HideInfo()
+        {
+        }
     }
 }
