@@ -60,4 +60,15 @@ public class ActivityLogController : MonoBehaviour
         };
         _dispatcher.TriggerEvent(evt);
     }
+
+    // issue 18: the log loaded again, its widgets made anew
+    public void RefreshWidgets()
+    {
+        foreach (ActivityLogWidgetViewBase widget in Widgets)
+        {
+            Destroy(widget.gameObject);
+        }
+        Widgets.Clear();
+        StartCoroutine(LoadActivityLog());
+    }
 }

@@ -7,7 +7,7 @@ using UnityEngine;
 
 public class BackendServiceRequestSettings
 {
-    public BackendServiceRequestSettings(bool showWaitingPopup = true, bool allowCancelOnError = false, int treatErrorAsSuccess = -1, List<int> treatErrorsAsSuccess = null, bool destroyLoadingOnError = false, bool destroyLoadingOnErrorAsSuccess = false)
+    public BackendServiceRequestSettings(bool showWaitingPopup = true, bool allowCancelOnError = false, int treatErrorAsSuccess = -1, List<int> treatErrorsAsSuccess = null, bool destroyLoadingOnError = false, bool destroyLoadingOnErrorAsSuccess = false, bool blockSimilar = false)
     {
         ShowWaitingPopup = showWaitingPopup;
         AllowCancelOnError = allowCancelOnError;
@@ -15,6 +15,7 @@ public class BackendServiceRequestSettings
         TreatErrorsAsSuccess = treatErrorsAsSuccess == null ? new List<int>() : treatErrorsAsSuccess;
         DestroyLoadingOnError = destroyLoadingOnError;
         DestroyLoadingOnErrorAsSuccess = destroyLoadingOnErrorAsSuccess;
+        BlockSimilar = blockSimilar;
     }
 
     public bool ShowWaitingPopup { get; set; }
@@ -29,6 +30,9 @@ public class BackendServiceRequestSettings
     public bool DestroyLoadingOnError { get; set; }
 
     public bool DestroyLoadingOnErrorAsSuccess { get; set; }
+
+    // Whether a request like one already queued is held back: its one caller turns it off, and the repo queues each request
+    public bool BlockSimilar { get; set; }
 }
 
 [Serializable]

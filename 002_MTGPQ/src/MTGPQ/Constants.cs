@@ -114,5 +114,9 @@ namespace MTGPQ
 
 		// The input resolver of a recorded fight's player: its inputs played again by the recorded player's controller
 		public const string kReplayResolver = "UserInputRecordPlayerController";
+
+		// issue 20: the colour mastery's platinum popup
+		// The training plane of the SOI tutorial the popup leads to (the game data of this version holds no plane)
+		public const string kTrainingSOIPlaneId = "plane_training_soi";
 	}
 }

@@ -601,5 +601,15 @@ namespace MTGPQ.Utilities
         {
             return !pProduct.Enabled;
         }
+
+        // issue 18: the activity log loads its entries again
+        public static void RefreshActivityLogItems()
+        {
+            ActivityLogController pActivityLogController = Object.FindObjectOfType<ActivityLogController>();
+            if (pActivityLogController != null)
+            {
+                pActivityLogController.RefreshWidgets();
+            }
+        }
     }
 }

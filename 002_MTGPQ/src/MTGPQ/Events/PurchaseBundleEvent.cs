@@ -1,0 +1,7 @@
+using UnityEngine.Events;
+
+namespace MTGPQ.Events
+{
+    // A store bundle bought: the id of its product
+    public class PurchaseBundleEvent : UnityEvent<string> { }
+}
