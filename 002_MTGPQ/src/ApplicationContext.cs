@@ -131,4 +131,9 @@ public class ApplicationContext : MonoBehaviour
 			Instance = null;
 		}
 	}
+
+	// issue 18: the data the views wait for before they open
+	private DataCache _dataCache = new DataCache();
+
+	public DataCache DataCache { get { return _dataCache; } }
 }

@@ -14,6 +14,11 @@ public class BoosterOpeningDefinition
 		Cards = cards;
 	}
 
+	// A booster shown, not opened: no cards
+	public BoosterOpeningDefinition(Product product) : this(product, new List<BoosterCard>())
+	{
+	}
+
 	public Product Product { get; private set; }
 	public List<BoosterCard> Cards { get; private set; }
 	public Color BoosterColor { get; set; }

@@ -48,4 +48,11 @@ public static class NetworkTime
 		long now = (long)(UtcTime() - s_pUnixEpoch).TotalSeconds;
 		return dates != null && dates.Exists(d => d.StartDate <= now && now < d.EndDate);
 	}
+
+	// The range now falls in, or null
+	public static DateRange GetCurrentDateRange(List<DateRange> dates)
+	{
+		long now = DateTimeToTimeStamp(UtcTime());
+		return dates.Find(d => d.StartDate <= now && now < d.EndDate);
+	}
 }

@@ -298,5 +298,30 @@ namespace MTGPQ.Model
 			}
 			return deck;
 		}
+
+		// issue 18: the store's product of the planeswalker, and whether the store sells it now or will later
+		public Product GetProduct()
+		{
+			return ApplicationContextProxy.ApplicationContext.DataCache.GetPlaneswalkerProduct(StaticId);
+		}
+
+		public bool IsAvailableInStore
+		{
+			get
+			{
+				Product pProduct = GetProduct();
+				return pProduct != null && pProduct.Enabled && (pProduct.Dates == null || pProduct.Dates.Count == 0 || NetworkTime.IsInDateRangeList(pProduct.Dates));
+			}
+		}
+
+		public bool WillBeAvailableSoon
+		{
+			get
+			{
+				Product pProduct = GetProduct();
+				long lNow = NetworkTime.DateTimeToTimeStamp(NetworkTime.UtcTime());
+				return pProduct != null && pProduct.Enabled && pProduct.Dates != null && pProduct.Dates.Exists(d => d.StartDate > lNow);
+			}
+		}
 	}
 }

@@ -301,5 +301,18 @@ namespace MTGPQ.Model
         {
             get { return _storeData != null ? _storeData.BoosterBackground : null; }
         }
+
+        // issue 18: what the product's showcase popup shows of it
+
+        public string LongDescription
+        {
+            get { return _storeData != null ? _storeData.LongDescription : null; }
+        }
+
+        // The store data of this version has no flag hiding a long date: its timer shows
+        public bool HideLongDate
+        {
+            get { return false; }
+        }
     }
 }

@@ -611,5 +611,30 @@ namespace MTGPQ.Utilities
                 pActivityLogController.RefreshWidgets();
             }
         }
+
+        // issue 18: the product's showcase and a planeswalker's info
+        // The bonus rewards given in place of the product's items the player owns, with how many times each: the game data of this version gives none
+        public static List<int> GetBonusRewardCount(Product pProduct, List<DiscountItem> lDiscountItems)
+        {
+            return new List<int>();
+        }
+
+        // The player owns the card
+        public static bool HasCardInInventory(CardData pCard)
+        {
+            return ApplicationContextProxy.UserProfile.Collection.OwnsCardWithStaticId(pCard.Id);
+        }
+
+        // A range ending more than a year from now counts as one with no end: its date is hidden
+        public static bool IsHiddenDate(DateRange pDateRange)
+        {
+            return NetworkTime.UnixTimeStampToDateTime(pDateRange.EndDate) > NetworkTime.UtcTime().AddYears(1);
+        }
+
+        // The first rank of each of the planeswalker's abilities
+        public static List<PlaneswalkerAbilityData> GetFirstRankAbilityData(Planeswalker pPlaneswalker)
+        {
+            return pPlaneswalker.GetCurrentAbilites().ConvertAll(lRanks => lRanks[0]);
+        }
     }
 }
