@@ -100,4 +100,11 @@ public class PlayerProfileController : MonoBehaviour
 		_guildController.SetUserProfile(pUserProfile);
 		_guildController.GetPlayerGuildData();
 	}
+
+	// issue 20: the profile customization item of that id: the static data's, which every profile shares
+	public static ProfileCustomizationItemData GetCustomizationItem(UserProfile pUserProfile, string sId)
+	{
+		List<Entity> lItems = ApplicationContextProxy.StaticDatabaseLocator.Get<IProfileCustomizationDatabase>().GetProfileCustomizations();
+		return lItems.ConvertAll(e => e.GetComponent<ProfileCustomizationItemData>()).Find(d => d.Id == sId);
+	}
 }

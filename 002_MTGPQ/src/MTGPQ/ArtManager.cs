@@ -57,6 +57,12 @@ namespace MTGPQ
             public void Cancel()
             {
             }
+
+            // issue 20: a request done or cancelled (all are done at once here)
+            public bool DoneOrCancelled
+            {
+                get { return IsDone; }
+            }
         }
 
         // A card's art lies in the folder of its card set (its series)

@@ -636,5 +636,16 @@ namespace MTGPQ.Utilities
         {
             return pPlaneswalker.GetCurrentAbilites().ConvertAll(lRanks => lRanks[0]);
         }
+
+        // issue 20: the item a VIP customization item chosen replaces, kept to come back to: the current one, or the one kept already
+        // when a VIP item is replaced by another; an item that is no VIP's keeps none (sNone)
+        public static string GetNewPreviousItemState(CustomizationItem pNewItem, string sPrevious, string sCurrent, string sNone)
+        {
+            if (!pNewItem.IsVIP())
+            {
+                return sNone;
+            }
+            return string.IsNullOrEmpty(sPrevious) ? sCurrent : sPrevious;
+        }
     }
 }

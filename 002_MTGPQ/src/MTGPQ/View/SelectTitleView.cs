@@ -221,7 +221,7 @@ namespace MTGPQ.View
 			{
 				if (pCustomData.Title == null)
 				{
-					PlayerProfileController pCustomizationController = PlayerProfileController.GetCustomizationItem(null, GameUtility.GetConfigurationValueString("player_profile_customization_default_title_id"));
+					ProfileCustomizationItemData pCustomizationController = PlayerProfileController.GetCustomizationItem(null, GameUtility.GetConfigurationValueString("player_profile_customization_default_title_id"));
 					pCustomData.Title = pCustomizationController.Id;
 				}
 

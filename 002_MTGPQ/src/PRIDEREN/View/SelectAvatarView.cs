@@ -12,7 +12,7 @@ using TMPro;
 using UnityEngine;
 using UnityEngine.Events;
 using UnityEngine.UI;
-using ArtManager = Lorrorio.Assets.ArtManager;
+using ArtManager = MTGPQ.ArtManager;
 
 namespace MTGPQ.View
 {
