@@ -66,7 +66,10 @@ namespace Tests.Screens
                 }
                 return main.GetCurrentStateName() == "MainMenuState";
             }, 6000));
-            SetField(New("MainMenu").AddComponent<MainMenuContext>(), "_topBar", New("TopBar"));
+            GameObject menu = New("MainMenu");
+            SetField(menu.AddComponent<MainMenuContext>(), "_topBar", New("TopBar"));
+            // The menu's scene watches the profile's VIP segment
+            menu.AddComponent<MTGPQ.Service.ProfileSegmentService>();
             EngineLoop.RunFrames(10);
         }
 
@@ -175,6 +178,42 @@ namespace Tests.Screens
 
             Assert.True(RunUntil(() => _boot.Presentations["Main"].Presentation.GetCurrentStateName() == "MainMenuState", 100));
             Assert.Null(_transaction);
+        }
+
+        // The server's segments of the player: one, ending in a second
+        private static void SetSegmentEndingSoon(string segment)
+        {
+            ApplicationContextProxy.UserProfile.UpdateSetSegmentTag(new List<MTGPQ.Service.PlayerSegmentTagData>
+            {
+                new MTGPQ.Service.PlayerSegmentTagData { Segment = segment, Start_at = DateTime.UtcNow.AddDays(-1).ToString("o"), Expire_at = DateTime.UtcNow.AddSeconds(1).ToString("o") }
+            });
+        }
+
+        [Fact]
+        public void WhenTheVipSegmentEndsWhileTheVaultIsShownTheSegmentServiceAsksTheServerAgain()
+        {
+            BootToTheMainMenu();
+            ApplicationContextProxy.MainMenuEventDispatcher.TriggerEvent(MainMenuEvents.UpgradeVault);
+            Assert.True(RunUntil(() => _boot.Presentations["Main"].Presentation.GetCurrentStateName() == "UpgradeVaultState", 100));
+            BackendServiceRequestRepo repo = ApplicationContextProxy.BackendServiceRequestRepo;
+
+            SetSegmentEndingSoon("VIP");
+
+            Assert.False(repo.HasPendingBackendServiceRequest());
+            // The VIP periods asked again once the segment ended
+            Assert.True(RunUntil(() => repo.HasPendingBackendServiceRequest(), 3000));
+        }
+
+        [Fact]
+        public void AnotherSegmentEndingAsksNothing()
+        {
+            BootToTheMainMenu();
+            ApplicationContextProxy.MainMenuEventDispatcher.TriggerEvent(MainMenuEvents.UpgradeVault);
+            Assert.True(RunUntil(() => _boot.Presentations["Main"].Presentation.GetCurrentStateName() == "UpgradeVaultState", 100));
+
+            SetSegmentEndingSoon("Whale");
+
+            Assert.False(RunUntil(() => ApplicationContextProxy.BackendServiceRequestRepo.HasPendingBackendServiceRequest(), 1500));
         }
     }
 }
