@@ -119,5 +119,9 @@ namespace MTGPQ
 		// A card's size in the inventory list (half the preview, 5:7) and a slim card's strip in a deck list (the preview's width; no layout is measured here)
 		public static readonly UnityEngine.Vector2 kCardInventoryReference = new UnityEngine.Vector2(200, 280);
 		public static readonly UnityEngine.Vector2 kSlimReference = new UnityEngine.Vector2(400, 80);
+
+		// issue 20: the colour mastery's platinum popup
+		// The training plane of the SOI tutorial the popup leads to (the game data of this version holds no plane)
+		public const string kTrainingSOIPlaneId = "plane_training_soi";
 	}
 }

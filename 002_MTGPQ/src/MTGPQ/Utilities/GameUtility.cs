@@ -601,5 +601,51 @@ namespace MTGPQ.Utilities
         {
             return !pProduct.Enabled;
         }
+
+        // issue 18: the activity log loads its entries again
+        public static void RefreshActivityLogItems()
+        {
+            ActivityLogController pActivityLogController = Object.FindObjectOfType<ActivityLogController>();
+            if (pActivityLogController != null)
+            {
+                pActivityLogController.RefreshWidgets();
+            }
+        }
+
+        // issue 18: the product's showcase and a planeswalker's info
+        // The bonus rewards given in place of the product's items the player owns, with how many times each: the game data of this version gives none
+        public static List<int> GetBonusRewardCount(Product pProduct, List<DiscountItem> lDiscountItems)
+        {
+            return new List<int>();
+        }
+
+        // The player owns the card
+        public static bool HasCardInInventory(CardData pCard)
+        {
+            return ApplicationContextProxy.UserProfile.Collection.OwnsCardWithStaticId(pCard.Id);
+        }
+
+        // A range ending more than a year from now counts as one with no end: its date is hidden
+        public static bool IsHiddenDate(DateRange pDateRange)
+        {
+            return NetworkTime.UnixTimeStampToDateTime(pDateRange.EndDate) > NetworkTime.UtcTime().AddYears(1);
+        }
+
+        // The first rank of each of the planeswalker's abilities
+        public static List<PlaneswalkerAbilityData> GetFirstRankAbilityData(Planeswalker pPlaneswalker)
+        {
+            return pPlaneswalker.GetCurrentAbilites().ConvertAll(lRanks => lRanks[0]);
+        }
+
+        // issue 20: the item a VIP customization item chosen replaces, kept to come back to: the current one, or the one kept already
+        // when a VIP item is replaced by another; an item that is no VIP's keeps none (sNone)
+        public static string GetNewPreviousItemState(CustomizationItem pNewItem, string sPrevious, string sCurrent, string sNone)
+        {
+            if (!pNewItem.IsVIP())
+            {
+                return sNone;
+            }
+            return string.IsNullOrEmpty(sPrevious) ? sCurrent : sPrevious;
+        }
     }
 }
