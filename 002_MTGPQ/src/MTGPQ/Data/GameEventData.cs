@@ -21,5 +21,7 @@ namespace MTGPQ.Data
 		public List<ShowcaseElementData> RewardShowcase { get; set; } = new List<ShowcaseElementData>();
 		public string RewardShowcaseSubtitle { get; set; }
 		public string RewardShowcaseURL { get; set; }
+		// The name analytics track it by
+		public string MixpanelTracker { get; set; }
 	}
 }

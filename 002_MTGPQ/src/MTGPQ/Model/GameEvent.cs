@@ -72,6 +72,7 @@ namespace MTGPQ.Model
 		public bool IsRewardClaimed
 		{
 			get { return _progression != null && _progression.IsRewardClaimed; }
+			set { _progression.IsRewardClaimed = value; }
 		}
 
 		// The static id of the event's entity
@@ -425,6 +426,13 @@ namespace MTGPQ.Model
 		public string RewardShowcaseURL
 		{
 			get { return Data.RewardShowcaseURL; }
+		}
+
+		// issue 19
+		// The name analytics track the event by, from its static data
+		public string MixpanelTracker
+		{
+			get { return Data.MixpanelTracker; }
 		}
 	}
 }

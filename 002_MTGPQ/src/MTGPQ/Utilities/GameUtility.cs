@@ -601,5 +601,15 @@ namespace MTGPQ.Utilities
         {
             return !pProduct.Enabled;
         }
+
+        // issue 19: after rewards, the cards the player owns more than once are offered to the view that converts them
+        public static void CheckDuplicates(UGUIConvertDuplicatesView pView)
+        {
+            List<CollectionCard> lDuplicates = ApplicationContextProxy.UserProfile.Collection.AllCards.FindAll(c => c.Quantity > 1);
+            if (lDuplicates.Count > 0)
+            {
+                pView.Show(lDuplicates);
+            }
+        }
     }
 }
