@@ -106,4 +106,10 @@ public class DeckEditState : PresentationStateImplementation
             yield return status.SetBreak();
         }
     }
+
+    // issue 19: the localization key naming the rule a deck breaks
+    public static string GetDeckValityTextKey(MTGPQ.Model.DeckManager.DeckValidity eValidity)
+    {
+        return "General_DeckInvalid_" + eValidity;
+    }
 }

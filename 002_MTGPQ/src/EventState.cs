@@ -150,4 +150,7 @@ public class EventState : PresentationStateImplementation
 			yield return status.SetBreak();
 		}
 	}
+
+	// issue 19: the tab of the events screen that shows an event's leaderboard (its page)
+	public const int LEADERBOARD = (int)MTGPQ.Controller.EventTransitionController.EventTransitionGameObject.Rewards;
 }

@@ -48,4 +48,10 @@ public static class NetworkTime
 		long now = (long)(UtcTime() - s_pUnixEpoch).TotalSeconds;
 		return dates != null && dates.Exists(d => d.StartDate <= now && now < d.EndDate);
 	}
+
+	// issue 19: now, as a Unix timestamp in milliseconds
+	public static long UtcTimestamp()
+	{
+		return DateTimeToTimeStampMilliseconds(UtcTime());
+	}
 }

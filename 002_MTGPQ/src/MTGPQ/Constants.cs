@@ -114,5 +114,9 @@ namespace MTGPQ
 
 		// The input resolver of a recorded fight's player: its inputs played again by the recorded player's controller
 		public const string kReplayResolver = "UserInputRecordPlayerController";
+
+		// issue 19
+		// The size of a planeswalker's slim art (an event encounter's banner)
+		public static readonly UnityEngine.Vector2 kSlimPlaneswalkerReference = new UnityEngine.Vector2(400, 80);
 	}
 }

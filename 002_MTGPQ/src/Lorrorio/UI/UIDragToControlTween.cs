@@ -1,6 +1,7 @@
 // Plain stand-in of a view: a drag on a panel that drives its tween forwards (or backwards when inverse); no drag happens here.
 using UnityEngine;
 using Lorrorio.Tween;
+using UnityEngine.EventSystems;
 
 namespace Lorrorio.UI
 {
@@ -31,6 +32,19 @@ namespace Lorrorio.UI
 
 		// issue 17: puts the tween back at its start, as a new content is dragged: nothing is tweened here
 		public void ResetTweenTime()
+		{
+		}
+
+		// issue 19: a drag on another object handed on to the panel: no drag happens here
+		public void OnBeginDragForwarded(PointerEventData eventData)
+		{
+		}
+
+		public void OnDragForwarded(PointerEventData eventData)
+		{
+		}
+
+		public void OnEndDragForwarded(PointerEventData eventData)
 		{
 		}
 	}

@@ -64,5 +64,19 @@ namespace MTGPQ.Context
 			}
 			yield return StartCoroutine(GameController.Initialize());
 		}
+
+		// issue 19
+		// The deck a static deck rule gives the player: its cards, with the rule's planeswalker; in no inventory
+		public static Deck CreateStaticDeck(MTGPQ.Data.EncounterSpecialRuleData rule)
+		{
+			MTGPQ.Data.DeckInfo info = new MTGPQ.Data.DeckInfo
+			{
+				Cards = new System.Collections.Generic.List<string>(rule.CardIds),
+				Wishlist = new System.Collections.Generic.List<string>(),
+				PlaneswalkerId = rule.Planeswalker != null ? rule.Planeswalker.StaticId : null,
+				Completed = true,
+			};
+			return new Deck(new MTGPQ.Data.Entity(System.Guid.NewGuid()), info);
+		}
 	}
 }

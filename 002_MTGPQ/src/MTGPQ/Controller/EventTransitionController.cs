@@ -38,6 +38,21 @@ namespace MTGPQ.Controller
         {
             return _currentTab;
         }
+
+        // issue 19: the events screen's tabs: the list, an event's page (its fighting nodes, leaderboard and rewards), an encounter
+        public enum EventTransitionGameObject
+        {
+            Home,
+            Rewards,
+            WhatToPlay,
+        }
+
+        public enum viewState
+        {
+            Home,
+            Fighting,
+            Encounter,
+        }
     }
 
 }

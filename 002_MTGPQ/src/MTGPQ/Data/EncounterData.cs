@@ -17,6 +17,8 @@ namespace MTGPQ.Data
     private bool _defaultUnlocked;
     private System.Collections.Generic.List<EncounterUnlock> _encounterUnlocks;
     private string _vanguardAbilityResolver;
+    private int _level;
+    private System.Collections.Generic.List<string> _localizedParams;
 
     public Isset __isset;
 
@@ -206,6 +208,34 @@ namespace MTGPQ.Data
       }
     }
 
+    // The level shown for the encounter's opponent
+    public int Level
+    {
+      get
+      {
+        return _level;
+      }
+      set
+      {
+        __isset.level = true;
+        this._level = value;
+      }
+    }
+
+    // The values put in the encounter's localized name
+    public System.Collections.Generic.List<string> LocalizedParams
+    {
+      get
+      {
+        return _localizedParams;
+      }
+      set
+      {
+        __isset.localizedParams = true;
+        this._localizedParams = value;
+      }
+    }
+
     [System.Serializable]
     public struct Isset
     {
@@ -223,6 +253,8 @@ namespace MTGPQ.Data
       public bool defaultUnlocked;
       public bool encounterUnlocks;
       public bool vanguardAbilityResolver;
+      public bool level;
+      public bool localizedParams;
     }
 
     public void Read (Thrift.Protocol.TProtocol iprot)
@@ -373,6 +405,30 @@ namespace MTGPQ.Data
           case 14:
             if (field.Type == Thrift.Protocol.TType.String) {
               VanguardAbilityResolver = iprot.ReadString();
+            } else { 
+              Thrift.Protocol.TProtocolUtil.Skip(iprot, field.Type);
+            }
+            break;
+          case 15:
+            if (field.Type == Thrift.Protocol.TType.I32) {
+              Level = iprot.ReadI32();
+            } else { 
+              Thrift.Protocol.TProtocolUtil.Skip(iprot, field.Type);
+            }
+            break;
+          case 16:
+            if (field.Type == Thrift.Protocol.TType.List) {
+              {
+                LocalizedParams = new System.Collections.Generic.List<string>();
+                Thrift.Protocol.TList _list16 = iprot.ReadListBegin();
+                for( int _i17 = 0; _i17 < _list16.Count; ++_i17)
+                {
+                  string _elem18;
+                  _elem18 = iprot.ReadString();
+                  LocalizedParams.Add(_elem18);
+                }
+                iprot.ReadListEnd();
+              }
             } else { 
               Thrift.Protocol.TProtocolUtil.Skip(iprot, field.Type);
             }
@@ -544,6 +600,31 @@ namespace MTGPQ.Data
         oprot.WriteString(VanguardAbilityResolver);
         oprot.WriteFieldEnd();
       }
+      if (__isset.level || forceIsSet)
+      {
+        field.Name = "level";
+        field.Type = Thrift.Protocol.TType.I32;
+        field.ID = 15;
+        oprot.WriteFieldBegin(field);
+        oprot.WriteI32(Level);
+        oprot.WriteFieldEnd();
+      }
+      if (LocalizedParams != null && __isset.localizedParams || forceIsSet)
+      {
+        field.Name = "localizedParams";
+        field.Type = Thrift.Protocol.TType.List;
+        field.ID = 16;
+        oprot.WriteFieldBegin(field);
+        {
+          oprot.WriteListBegin(new Thrift.Protocol.TList(Thrift.Protocol.TType.String, LocalizedParams.Count));
+          foreach (string _iter19 in LocalizedParams)
+          {
+            oprot.WriteString(_iter19);
+          }
+          oprot.WriteListEnd();
+        }
+        oprot.WriteFieldEnd();
+      }
       oprot.WriteFieldStop();
       oprot.WriteStructEnd();
     }
@@ -634,6 +715,18 @@ namespace MTGPQ.Data
         __first = false;
         __sb.Append("VanguardAbilityResolver: ");
         __sb.Append(VanguardAbilityResolver);
+      }
+      if (__isset.level) {
+        if(!__first) { __sb.Append(", "); }
+        __first = false;
+        __sb.Append("Level: ");
+        __sb.Append(Level);
+      }
+      if (LocalizedParams != null && __isset.localizedParams) {
+        if(!__first) { __sb.Append(", "); }
+        __first = false;
+        __sb.Append("LocalizedParams: ");
+        __sb.Append(LocalizedParams);
       }
       __sb.Append(")");
       return __sb.ToString();

@@ -23,5 +23,22 @@ namespace MTGPQ.Data
 		public string RewardShowcaseURL { get; set; }
 		// The name analytics track it by
 		public string MixpanelTracker { get; set; }
+		// How it is shown, its kind in the list and the series its icon shows (none by default)
+		public GameEventDisplayData DisplayData { get; set; } = new GameEventDisplayData();
+		public GameEventSubType SubType { get; set; }
+		public SeriesType SerieType { get; set; } = SeriesType.None;
+		// The price of joining it (0: free) and its currency (softCurrency, hardCurrency, eliteCurrency)
+		public int Cost { get; set; }
+		public string CostCurrency { get; set; }
+		// The conditions a player meets to join it (none: anyone), and the segments it is shown to (none: everyone)
+		public List<ObjectiveCondition> Conditions { get; set; } = new List<ObjectiveCondition>();
+		public List<SegmentData> VisibleSegments { get; set; } = new List<SegmentData>();
+		// The seconds between two reads of its teams' scores
+		public int UpdateInterval { get; set; }
+		// A legacy format event; an event with a bonus reward
+		public bool IsLegacy { get; set; }
+		public bool IsBonusReward { get; set; }
+		// The score that ends an event ended by health
+		public int Health { get; set; }
 	}
 }

@@ -180,5 +180,60 @@ namespace MTGPQ.Model
 		{
 			return _info.Wishlist != null && _info.Wishlist.Remove(cardId);
 		}
+
+		// issue 19
+		// An event deck's source: the deck it was given, else the player's deck it was made from
+		private Deck _sourceDeck;
+
+		public Deck SourceDeck
+		{
+			get
+			{
+				if (_sourceDeck == null && !string.IsNullOrEmpty(_info.SourceDeckId))
+				{
+					_sourceDeck = ApplicationContextProxy.UserProfile.Collection.GetDeckByInventoryId(_info.SourceDeckId);
+				}
+				return _sourceDeck;
+			}
+		}
+
+		public bool DeckHasSource
+		{
+			get { return SourceDeck != null; }
+		}
+
+		// The deck no longer follows its source: the source is another planeswalker's deck
+		public bool IsSourceLinkBroken
+		{
+			get { return DeckHasSource && SourceDeck.Info.PlaneswalkerId != _info.PlaneswalkerId; }
+		}
+
+		public void OverrideSourceDeck(Deck sourceDeck)
+		{
+			_sourceDeck = sourceDeck;
+		}
+
+		// The deck follows its source again: its source's planeswalker
+		public void RestoreSourceLink()
+		{
+			_info.PlaneswalkerId = SourceDeck.Info.PlaneswalkerId;
+			_planeswalker = null;
+		}
+
+		// Its cards are not those of its source
+		public bool GetModifiedFromSource()
+		{
+			List<string> cards = new List<string>(Cards);
+			List<string> sourceCards = new List<string>(SourceDeck.Cards);
+			cards.Sort();
+			sourceCards.Sort();
+			return string.Join(",", cards) != string.Join(",", sourceCards);
+		}
+
+		// A deck made up from static data (a static deck rule): neither in the player's inventory nor an event deck
+		public bool IsFakeInfo
+		{
+			get { return string.IsNullOrEmpty(_info.Id) && !_info.IsEventDeck; }
+		}
 	}
 }

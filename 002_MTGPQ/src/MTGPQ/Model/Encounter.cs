@@ -300,5 +300,40 @@ namespace MTGPQ.Model
 			}
 			return encounter;
 		}
+
+		// issue 19
+		// The level shown for the encounter, from its static data
+		public int Level
+		{
+			get { return Data.Level; }
+		}
+
+		// The cards, planeswalkers and colors the player may fight it with
+		public ElligibilityData Eligibility
+		{
+			get { return _entity.GetComponent<ElligibilityData>(); }
+		}
+
+		// Its team in a duel decks event: the team of its place among the event's matchmaking encounters (0: none)
+		public int GetTeam()
+		{
+			TeamDisplayData team = GameEvent.GetTeamDisplayData(GameEvent.Encounters.FindAll(e => e.IsMatchmakingOpponent()).IndexOf(this));
+			return team != null ? team.TeamNumber : 0;
+		}
+
+		// The event's other teams
+		public List<int> GetOpponentsTeams()
+		{
+			List<int> teams = new List<int>();
+			for (int i = 0; i < GameEvent.GetTeamCount(); ++i)
+			{
+				TeamDisplayData team = GameEvent.GetTeamDisplayData(i);
+				if (team != null && team.TeamNumber != GetTeam())
+				{
+					teams.Add(team.TeamNumber);
+				}
+			}
+			return teams;
+		}
 	}
 }

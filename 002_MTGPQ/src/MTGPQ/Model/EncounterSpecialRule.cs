@@ -45,5 +45,11 @@ namespace MTGPQ.Model
 		{
 			get { return _data.Planeswalker; }
 		}
+
+		// The rule's static data where it is read as such (none for no rule)
+		public static implicit operator EncounterSpecialRuleData(EncounterSpecialRule rule)
+		{
+			return rule != null ? rule.Data : null;
+		}
 	}
 }

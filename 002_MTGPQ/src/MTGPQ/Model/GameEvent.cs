@@ -329,7 +329,7 @@ namespace MTGPQ.Model
 		}
 
 		// The score the last fight of the event earned, and the player's rank before it
-		public int ScoreGain { get; set; }
+		public float ScoreGain { get; set; }
 		public int RankBeforeEncounter { get; set; }
 
 		// The event's chapters: the chapter entities of the event data holding one of the nodes the server lists for the event
@@ -433,6 +433,243 @@ namespace MTGPQ.Model
 		public string MixpanelTracker
 		{
 			get { return Data.MixpanelTracker; }
+		}
+
+		private List<FightingNode> _fightingNodes;
+
+		// The event's fighting nodes: the node entities of the event data among the nodes the server lists for the event
+		public List<FightingNode> FightingNodes
+		{
+			get
+			{
+				if (_fightingNodes == null)
+				{
+					_fightingNodes = new List<FightingNode>();
+					List<string> nodeIds = _serverEvent != null && _serverEvent.NodeList != null ? _serverEvent.NodeList : new List<string>();
+					foreach (Entity entity in ApplicationContextProxy.StaticDatabaseLocator.Get<IGameEventDatabase>().GetGameEventNodes(nodeIds))
+					{
+						if (entity.GetComponent<FightingNodeData>() != null)
+						{
+							_fightingNodes.Add(new FightingNode(entity));
+						}
+					}
+				}
+				return _fightingNodes;
+			}
+		}
+
+		public FightingNode GetFightingNode(string nodeId)
+		{
+			return FightingNodes.Find(n => n.Id == nodeId);
+		}
+
+		// The nodes a deck chosen for the node goes to: the node, or every node of an event of one deck
+		public string[] GetDeckAssignNodes(string nodeId)
+		{
+			if (Data.DeckAssignType == EventDeckAssignType.PerEvent)
+			{
+				return FightingNodes.ConvertAll(n => n.Id).ToArray();
+			}
+			return new string[] { nodeId };
+		}
+
+		// The deck and planeswalker chosen for the encounter, on it and on the nodes they go to
+		public void AssignDeck(Encounter encounter, Deck deck, Planeswalker planeswalker)
+		{
+			encounter.SelectedDeck = deck;
+			encounter.SelectedPlaneswalker = planeswalker;
+			foreach (string nodeId in GetDeckAssignNodes(encounter.Id))
+			{
+				FightingNode node = GetFightingNode(nodeId);
+				if (node != null)
+				{
+					node.AssignedDeck = deck;
+					node.AssignedPlaneswalker = planeswalker;
+				}
+			}
+		}
+
+		// The deck chosen with the deck it was made from (none: itself), with the deck's planeswalker
+		public void AssignDeck(Encounter encounter, Deck deck, Deck sourceDeck)
+		{
+			if (sourceDeck != null)
+			{
+				deck.OverrideSourceDeck(sourceDeck);
+			}
+			AssignDeck(encounter, deck, deck.GetPlaneswalker());
+		}
+
+		public GameEventDisplayData DisplayData
+		{
+			get { return Data.DisplayData; }
+		}
+
+		public string Background
+		{
+			get { return DisplayData.Background; }
+		}
+
+		public GameEventSubType EventSubType
+		{
+			get { return Data.SubType; }
+		}
+
+		public SeriesType SerieType
+		{
+			get { return Data.SerieType; }
+		}
+
+		// Joining it costs the player its cost, in its currency
+		public int Cost
+		{
+			get { return Data.Cost; }
+		}
+
+		public string CostCurrency
+		{
+			get { return Data.CostCurrency; }
+		}
+
+		public bool PayToJoin
+		{
+			get { return Cost > 0; }
+		}
+
+		// The player meets the conditions of joining it
+		public bool AreConditionMet()
+		{
+			return MTGPQ.Utilities.GameUtility.IsPlayerObjectiveUnlocked(ApplicationContextProxy.UserProfile, Data.Conditions);
+		}
+
+		public List<SegmentData> VisibleSegments
+		{
+			get { return Data.VisibleSegments; }
+		}
+
+		public int UpdateInterval
+		{
+			get { return Data.UpdateInterval; }
+		}
+
+		public bool IsLegacy
+		{
+			get { return Data.IsLegacy; }
+		}
+
+		public bool IsBonusReward
+		{
+			get { return Data.IsBonusReward; }
+		}
+
+		// The players of the player's room
+		public int TotalPlayer
+		{
+			get { return NumberOfPLayerInRoom; }
+		}
+
+		// The health left of an event ended by health, in percent: its health less the score dealt
+		public int ScorePercentRemaining
+		{
+			get { return Data.Health > 0 ? UnityEngine.Mathf.Clamp(100 - Score * 100 / Data.Health, 0, 100) : 100; }
+		}
+
+		// The player was shown the rewards of the progression
+		public bool ProgressionClaimed { get; set; }
+
+		// The dates of the phases of an event of phases (duel decks), as the server lists them
+		public long ExtraDate1
+		{
+			get { return _serverEvent.ExtraDate1; }
+		}
+
+		public long ExtraDate2
+		{
+			get { return _serverEvent.ExtraDate2; }
+		}
+
+		// The event has objectives of players' guilds; the player's guild may enter it
+		public bool IsCoalizationEvent()
+		{
+			return HasGuildObjectives(false);
+		}
+
+		public bool PlayerCanEnterCoalizationEvent()
+		{
+			return ApplicationContextProxy.UserProfile.PlayerGuild != null && AreConditionMet();
+		}
+
+		public bool HasPersonnalObjectives(bool bCurrentTierOnly)
+		{
+			return GetProgressionObjectives(bCurrentTierOnly).Count > 0 || GetCompetitionObjectives(bCurrentTierOnly).Count > 0;
+		}
+
+		public bool HasGuildObjectives(bool bCurrentTierOnly)
+		{
+			return GetGuildProgressionObjectives(bCurrentTierOnly).Count > 0 || GetGuildCompetitionObjectives(bCurrentTierOnly).Count > 0;
+		}
+
+		public bool HasScoreObjectives()
+		{
+			return GetProgressionObjectives().Count > 0;
+		}
+
+		// Its objectives differ by the player's tier
+		public bool HasTierObjectives()
+		{
+			return Objectives.Exists(o => o.Conditions != null && o.Conditions.Exists(c => c.ObjectiveType == ObjectiveType.Tier));
+		}
+
+		// The competition objective of the bracket of ranks the rank is in
+		public EncounterObjective GetBracket(int rank)
+		{
+			return GetRankObjective(GetCompetitionObjectives(), ObjectiveType.LeaderboardRank, rank);
+		}
+
+		public EncounterObjective GetGuildBracket(int rank)
+		{
+			return GetRankObjective(GetGuildCompetitionObjectives(), ObjectiveType.GuildEventLeaderboardRank, rank);
+		}
+
+		private static EncounterObjective GetRankObjective(List<EncounterObjective> objectives, ObjectiveType type, int rank)
+		{
+			return objectives.Find(o => o.Conditions.Exists(c => c.ObjectiveType == type && c.Value.Value < rank && rank <= c.Value.Max));
+		}
+
+		// The duel decks' team display data of the event's team at the index
+		public TeamDisplayData GetTeamDisplayData(int index)
+		{
+			return index >= 0 && index < Data.Teams.Count ? ApplicationContextProxy.StaticDatabaseLocator.Get<IGameEventDatabase>().GetGameEventTeam(Data.Teams[index]) : null;
+		}
+
+		// The objectives rewarding the player's team for the event's result
+		public List<EncounterObjective> GetDuelDecksWinObjectives()
+		{
+			return GetDuelDecksWinObjectives(GetTeam());
+		}
+
+		public List<EncounterObjective> GetDuelDecksLoseObjectives()
+		{
+			return GetDuelDecksLoseObjectives(GetTeam());
+		}
+
+		// The encounter whose objectives unlock the encounter: the one the server lists before it (none for the first)
+		public Encounter GetUnlockingEncounter(string encounterId)
+		{
+			int index = Encounters.FindIndex(e => e.Id == encounterId);
+			return index > 0 ? Encounters[index - 1] : null;
+		}
+
+		// The encounters whose unlocking encounter has all its objectives completed are unlocked
+		public void CheckUnlock()
+		{
+			foreach (Encounter encounter in Encounters)
+			{
+				Encounter unlocking = GetUnlockingEncounter(encounter.Id);
+				if (!encounter.Unlocked && unlocking != null && unlocking.ObjectiveCount > 0 && unlocking.CompletedObjectiveCount == unlocking.ObjectiveCount)
+				{
+					encounter.Info.Unlocked = true;
+				}
+			}
 		}
 	}
 }

@@ -15,6 +15,8 @@ namespace MTGPQ.Service
     private List<string> _nodeList;
     private long _startDate;
     private long _endDate;
+    private long _extraDate1;
+    private long _extraDate2;
 
     public int Id
     {
@@ -82,6 +84,33 @@ namespace MTGPQ.Service
       }
     }
 
+    // The dates between its start and its end where an event of phases (duel decks) goes into its next phase, Unix timestamps in milliseconds
+    public long ExtraDate1
+    {
+      get
+      {
+        return _extraDate1;
+      }
+      set
+      {
+        __isset.extraDate1 = true;
+        this._extraDate1 = value;
+      }
+    }
+
+    public long ExtraDate2
+    {
+      get
+      {
+        return _extraDate2;
+      }
+      set
+      {
+        __isset.extraDate2 = true;
+        this._extraDate2 = value;
+      }
+    }
+
 
     public Isset __isset;
     [Serializable]
@@ -92,6 +121,8 @@ namespace MTGPQ.Service
       public bool nodeList;
       public bool startDate;
       public bool endDate;
+      public bool extraDate1;
+      public bool extraDate2;
     }
 
     public void Read (TProtocol iprot)
@@ -147,6 +178,20 @@ namespace MTGPQ.Service
           case 5:
             if (field.Type == TType.I64) {
               EndDate = iprot.ReadI64();
+            } else { 
+              TProtocolUtil.Skip(iprot, field.Type);
+            }
+            break;
+          case 6:
+            if (field.Type == TType.I64) {
+              ExtraDate1 = iprot.ReadI64();
+            } else { 
+              TProtocolUtil.Skip(iprot, field.Type);
+            }
+            break;
+          case 7:
+            if (field.Type == TType.I64) {
+              ExtraDate2 = iprot.ReadI64();
             } else { 
               TProtocolUtil.Skip(iprot, field.Type);
             }
@@ -212,6 +257,22 @@ namespace MTGPQ.Service
         oprot.WriteI64(EndDate);
         oprot.WriteFieldEnd();
       }
+      if (__isset.extraDate1 || forceIsSet) {
+        field.Name = "extraDate1";
+        field.Type = TType.I64;
+        field.ID = 6;
+        oprot.WriteFieldBegin(field);
+        oprot.WriteI64(ExtraDate1);
+        oprot.WriteFieldEnd();
+      }
+      if (__isset.extraDate2 || forceIsSet) {
+        field.Name = "extraDate2";
+        field.Type = TType.I64;
+        field.ID = 7;
+        oprot.WriteFieldBegin(field);
+        oprot.WriteI64(ExtraDate2);
+        oprot.WriteFieldEnd();
+      }
       oprot.WriteFieldStop();
       oprot.WriteStructEnd();
     }
@@ -248,6 +309,18 @@ namespace MTGPQ.Service
         __first = false;
         __sb.Append("EndDate: ");
         __sb.Append(EndDate);
+      }
+      if (__isset.extraDate1) {
+        if(!__first) { __sb.Append(", "); }
+        __first = false;
+        __sb.Append("ExtraDate1: ");
+        __sb.Append(ExtraDate1);
+      }
+      if (__isset.extraDate2) {
+        if(!__first) { __sb.Append(", "); }
+        __first = false;
+        __sb.Append("ExtraDate2: ");
+        __sb.Append(ExtraDate2);
       }
       __sb.Append(")");
       return __sb.ToString();

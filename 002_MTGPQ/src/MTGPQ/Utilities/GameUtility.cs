@@ -611,5 +611,18 @@ namespace MTGPQ.Utilities
                 pView.Show(lDuplicates);
             }
         }
+
+        // The index of the last of the dates (Unix timestamps in milliseconds) passed at the time (0: none yet), and the time to the next one (0: after the last)
+        public static void CalculateDateIndex(long lTime, List<long> lDates, out int iIndex, out long lRemaining)
+        {
+            iIndex = lDates.FindAll(lDate => lDate <= lTime).Count;
+            lRemaining = iIndex < lDates.Count ? lDates[iIndex] - lTime : 0;
+        }
+
+        // A reward joins or leaves a segment: the player's segments are to be asked again
+        public static bool IsRewardSegmentUpdateRequired(List<ObjectiveRewardLog> lObjectiveRewardLogs)
+        {
+            return lObjectiveRewardLogs.Exists(o => o.RewardLogList != null && o.RewardLogList.Exists(r => r.RewardType == RewardType.JoinSegment || r.RewardType == RewardType.LeaveSegment));
+        }
     }
 }
