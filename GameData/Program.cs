@@ -307,6 +307,9 @@ namespace GameDataGenerator
 		static void WriteEmptyDatabases()
 		{
 			WriteDB(Path.Combine(s_sStaticData, "Promotions.bytes"));
+			// No plane nor series yet: the story's progression lists none
+			WriteDB(Path.Combine(s_sStaticData, "Planes.bytes"));
+			WriteDB(Path.Combine(s_sStaticData, "Series.bytes"));
 			// No event yet: the events' folder holds one empty database, which the event database reads at the boot
 			Directory.CreateDirectory(Path.Combine(s_sStaticData, "..", "Events"));
 			WriteDB(Path.Combine(s_sStaticData, "..", "Events", "Events.bytes"));
