@@ -1,5 +1,5 @@
 // The shipped game data the server's stand-in takes prices and contents from, read through the game's own data classes:
-// the crafting and salvage costs (game configurations), the salvage boosters, the card sets and the cards.
+// the crafting and salvage costs (game configurations), the salvage boosters, the card sets, the cards and the rewards of the encounters' objectives.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -16,6 +16,8 @@ namespace GameServer
         public readonly List<BoosterProductData> SalvageBoosters = new List<BoosterProductData>();
         public readonly Dictionary<string, CardData> Cards = new Dictionary<string, CardData>();
         public readonly Dictionary<string, ManaData> Mana = new Dictionary<string, ManaData>();
+        // issue 19: the rewards of the encounters' objectives, by objective id
+        public readonly Dictionary<string, List<RewardData>> ObjectiveRewards = new Dictionary<string, List<RewardData>>();
 
         // The game data of the repository the server runs from (the folder holding 002_MTGPQ, above the current folder or the program)
         public static GameDataFiles Load()
@@ -63,6 +65,21 @@ namespace GameServer
                 foreach (ManaData mana in asset.Mana)
                 {
                     data.Mana[mana.Id] = mana;
+                }
+            }
+            foreach (string file in Directory.GetFiles(Path.Combine(root, "002_MTGPQ", "GameData", "Encounters"), "*.bytes"))
+            {
+                foreach (Entity entity in Read(file).Entities)
+                {
+                    foreach (string componentId in entity.Components)
+                    {
+                        ObjectiveData objective = ComponentManager.Instance.GetComponent(componentId) as ObjectiveData;
+                        RewardsData rewards = objective != null ? ComponentManager.Instance.GetComponent(objective.RewardRef) as RewardsData : null;
+                        if (rewards != null)
+                        {
+                            data.ObjectiveRewards[objective.Id] = rewards.Rewards;
+                        }
+                    }
                 }
             }
             return data;

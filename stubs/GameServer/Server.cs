@@ -36,6 +36,8 @@ namespace GameServer
             public int RewardedInviteCount;
             public JsonElement? CustomData;
             public List<Message> Messages = new List<Message>();
+            // issue 19: the objectives of story fights whose rewards were granted
+            public HashSet<string> CompletedObjectives = new HashSet<string>();
         }
 
         // A message of the player's activity log, as a test put it (/control/message), with the soft currency its gift holds
@@ -213,6 +215,13 @@ namespace GameServer
             if (verb == "POST" && (IsRoute(route, "encounters/", "/start") || IsRoute(route, "events/", "/encounter/start")))
             {
                 body = StartEncounter(caller, request);
+                return 200;
+            }
+
+            // The end of a story fight
+            if (verb == "POST" && IsRoute(route, "encounters/", "/end"))
+            {
+                body = EndEncounter(caller, request);
                 return 200;
             }
 
@@ -535,6 +544,43 @@ namespace GameServer
             int.TryParse(request.QueryString["planeswalkerId"], out planeswalkerId);
             object planeswalker = new { id = planeswalkerId, static_id = string.Empty, type = "planeswalker", properties = "{}" };
             return Json(new { profile = ProfileJson(account), planeswalker = planeswalker });
+        }
+
+        // The end of a story fight: a fight won grants the rewards (in the shipped game data) of the objectives the client completed
+        // in it, once each; the stand-in grants the currencies a reward gives
+        private string EndEncounter(Account account, HttpListenerRequest request)
+        {
+            if (request.QueryString["win"] == "true")
+            {
+                foreach (string objectiveId in (request.QueryString["completedObjectiveIds"] ?? string.Empty).Split(',', StringSplitOptions.RemoveEmptyEntries))
+                {
+                    List<RewardData> rewards;
+                    if (account.CompletedObjectives.Add(objectiveId) && _gameData.ObjectiveRewards.TryGetValue(objectiveId, out rewards))
+                    {
+                        foreach (RewardData reward in rewards)
+                        {
+                            GrantCurrency(account, reward);
+                        }
+                    }
+                }
+            }
+            return Json(new { profile = ProfileJson(account), inventory = InventoryJson(account), xpChanges = new object[0], masteredCardIds = new int[0] });
+        }
+
+        private static void GrantCurrency(Account account, RewardData reward)
+        {
+            switch (reward.RewardType)
+            {
+                case RewardType.CurrencySoft:
+                    Grant(account, "soft", null, reward.Amount);
+                    break;
+                case RewardType.CurrencyHard:
+                    Grant(account, "hard", null, reward.Amount);
+                    break;
+                case RewardType.CurrencyElite:
+                    Grant(account, "elite", null, reward.Amount);
+                    break;
+            }
         }
 
         // A product bought with the game's currency: its price taken from the currency the profile keeps, its rewards granted;

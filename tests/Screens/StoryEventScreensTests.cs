@@ -146,6 +146,48 @@ namespace Tests.Screens
             Assert.Null(encounter.SelectedDeck);
         }
 
+        // The end of the encounter's fight with the server, its win objective completed when won
+        private static EncounterResult EndEncounter(Encounter encounter, Planeswalker planeswalker, bool win)
+        {
+            BackendServiceRequestRepo repo = ApplicationContextProxy.BackendServiceRequestRepo;
+            var completed = win ? new List<EncounterObjective> { encounter.GetWinObjective() } : new List<EncounterObjective>();
+            int requestId = repo.QueueBackendServiceRequest("EndEncounter", ServiceRequestFactory.CreateFactory(() => GameService.EndEncounter(encounter, planeswalker, completed, win)),
+                new BackendServiceRequestSettings(true, false, -1, null, false, false));
+            Assert.True(RunUntil(() => repo.IsBackendServiceRequestCompleted(requestId), 600));
+            Assert.True(repo.IsBackendServiceRequestSuccessful(requestId));
+            return repo.GetBackendServiceRequestPayload<EncounterResult>(requestId);
+        }
+
+        [Fact]
+        public void AStoryEncounterWonGrantsTheRewardOfItsWinObjectiveOnce()
+        {
+            BootToTheMainMenu();
+            var (varro, _, story) = Varro();
+            // Its objective as the profile's progression lists it
+            Encounter encounter = Encounter.Create(story.Entity, new EncounterInfo { Id = story.Id,
+                Objectives = new List<ObjectiveInfo> { new ObjectiveInfo { Id = "enc_first_duel.objective1", Unlocked = true } } }, null, null, null, null);
+            int soft = ApplicationContextProxy.UserProfile.Currency.Soft;
+
+            // The game data's reward of the encounter's win objective: 250 soft currency
+            Assert.Equal(250, EndEncounter(encounter, varro, true).SoftCurrencyEarned);
+            Assert.Equal(soft + 250, ApplicationContextProxy.UserProfile.Currency.Soft);
+
+            // Won again: the objective's reward was granted already
+            EndEncounter(encounter, varro, true);
+            Assert.Equal(soft + 250, ApplicationContextProxy.UserProfile.Currency.Soft);
+        }
+
+        [Fact]
+        public void AStoryEncounterLostGrantsNothing()
+        {
+            BootToTheMainMenu();
+            var (varro, _, encounter) = Varro();
+            int soft = ApplicationContextProxy.UserProfile.Currency.Soft;
+
+            Assert.Equal(0, EndEncounter(encounter, varro, false).SoftCurrencyEarned);
+            Assert.Equal(soft, ApplicationContextProxy.UserProfile.Currency.Soft);
+        }
+
         [Fact]
         public void AQuickBattleWithNoPlayerFoundGetsABotOpponentFromTheGameData()
         {
