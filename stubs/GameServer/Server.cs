@@ -1,4 +1,4 @@
-// Game server stand-in: the routes (game API under /game/, kill switch, test controls) and the in-memory accounts, tokens and profiles (with the acceptance of the terms, the currencies, potions and inventory: planeswalkers, cards, decks; the referral, the customization and the activity log's messages with their gifts), the store's catalog, and the guilds the players create, join and leave.
+// Game server stand-in: the routes (game API under /game/, kill switch, test controls) and the in-memory accounts, tokens and profiles (with the acceptance of the terms, the currencies, potions and inventory: planeswalkers, cards, decks; the referral, the customization and the activity log's messages with their gifts), the store's catalog, the guilds the players create, join and leave, and the rewards of the story fights' objectives granted.
 using System;
 using System.Collections.Generic;
 using System.Net;
