@@ -55,4 +55,10 @@ public static class NetworkTime
 		long now = DateTimeToTimeStamp(UtcTime());
 		return dates.Find(d => d.StartDate <= now && now < d.EndDate);
 	}
+
+	// issue 19: now, as a Unix timestamp in milliseconds
+	public static long UtcTimestamp()
+	{
+		return DateTimeToTimeStampMilliseconds(UtcTime());
+	}
 }

@@ -123,5 +123,9 @@ namespace MTGPQ
 		// issue 20: the colour mastery's platinum popup
 		// The training plane of the SOI tutorial the popup leads to (the game data of this version holds no plane)
 		public const string kTrainingSOIPlaneId = "plane_training_soi";
+
+		// issue 19
+		// The size of a planeswalker's slim art (an event encounter's banner)
+		public static readonly UnityEngine.Vector2 kSlimPlaneswalkerReference = new UnityEngine.Vector2(400, 80);
 	}
 }

@@ -1,6 +1,7 @@
 // Plain stand-in of a view: a drag on a panel that drives its tween forwards (or backwards when inverse); no drag happens here.
 using UnityEngine;
 using Lorrorio.Tween;
+using UnityEngine.EventSystems;
 
 namespace Lorrorio.UI
 {
@@ -40,6 +41,19 @@ namespace Lorrorio.UI
 		public float CurrentTweenTime
 		{
 			get { return 0.5f; }
+		}
+
+		// issue 19: a drag on another object handed on to the panel: no drag happens here
+		public void OnBeginDragForwarded(PointerEventData eventData)
+		{
+		}
+
+		public void OnDragForwarded(PointerEventData eventData)
+		{
+		}
+
+		public void OnEndDragForwarded(PointerEventData eventData)
+		{
 		}
 	}
 }
