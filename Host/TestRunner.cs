@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using AutomatedTests.Scripts;
 using Newtonsoft.Json;
+using Newtonsoft.Json.Linq;
 using UnityEngine;
 
 namespace Host
@@ -9,7 +10,8 @@ namespace Host
     /// <summary>
     /// The runner of the game's own test scripts (AutomatedTests): the game enters IntegrationTestsState instead of the
     /// boot, the test scene's object holds a TestContext (its values from testcontext.json) and the script, and frames
-    /// run until the script passes, fails or runs out of time.
+    /// run until the script passes, fails or runs out of time. The scripts the test scene ran before it (testscene.json:
+    /// the guest account made and logged in, its tutorial played...) run first on the same objects, each to its pass.
     /// </summary>
     public static class TestRunner
     {
@@ -23,10 +25,34 @@ namespace Host
                 message = "no test script " + scriptName;
                 return IntegrationTest.TestResult.Failed;
             }
-            IntegrationTest.Reset();
             Boot boot = Boot.Create(Path.Combine(AppContext.BaseDirectory, "states.json"), "IntegrationTestsState");
             GameObject scene = new GameObject(scriptName);
             JsonConvert.PopulateObject(File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "testcontext.json")), scene.AddComponent<TestContext>());
+            JToken before = JObject.Parse(File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "testscene.json")))[scriptName];
+            IntegrationTest.TestResult result = IntegrationTest.TestResult.Passed;
+            message = null;
+            foreach (string name in before != null ? before.ToObject<string[]>() : new string[0])
+            {
+                result = RunScript(scene, script.Assembly.GetType("AutomatedTests.Scripts.Tests." + name), out message);
+                if (result != IntegrationTest.TestResult.Passed)
+                {
+                    message = name + " before it: " + message;
+                    break;
+                }
+            }
+            if (result == IntegrationTest.TestResult.Passed)
+            {
+                result = RunScript(scene, script, out message);
+            }
+            UnityEngine.Object.Destroy(scene);
+            UnityEngine.Object.Destroy(boot.Root);
+            EngineLoop.RunFrame();
+            return result;
+        }
+
+        private static IntegrationTest.TestResult RunScript(GameObject scene, Type script, out string message)
+        {
+            IntegrationTest.Reset();
             scene.AddComponent(script);
             for (int frame = 0; frame < kMaxFrames && IntegrationTest.Result == IntegrationTest.TestResult.Running; frame++)
             {
@@ -35,11 +61,7 @@ namespace Host
                 System.Threading.Thread.Sleep(1);
             }
             message = IntegrationTest.Result == IntegrationTest.TestResult.Running ? "timed out" : IntegrationTest.Message;
-            IntegrationTest.TestResult result = IntegrationTest.Result == IntegrationTest.TestResult.Running ? IntegrationTest.TestResult.Failed : IntegrationTest.Result;
-            UnityEngine.Object.Destroy(scene);
-            UnityEngine.Object.Destroy(boot.Root);
-            EngineLoop.RunFrame();
-            return result;
+            return IntegrationTest.Result == IntegrationTest.TestResult.Running ? IntegrationTest.TestResult.Failed : IntegrationTest.Result;
         }
     }
 }
