@@ -1,6 +1,7 @@
-// Game server stand-in: the routes (game API under /game/, kill switch, test controls) and the in-memory accounts, tokens and profiles (with the acceptance of the terms, the currencies, potions and inventory: planeswalkers, cards, decks; the referral, the customization and the activity log's messages with their gifts), the store's catalog, and the guilds the players create, join and leave.
+// Game server stand-in: the routes (game API under /game/, kill switch, test controls) and the in-memory accounts, tokens and profiles (with the acceptance of the terms, the currencies, potions and inventory: planeswalkers, cards, decks; the referral, the customization, the daily reward claimed and the activity log's messages with their gifts), the store's catalog, the words refused in a name, the rewards of a referral code, and the guilds the players create, join and leave.
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Net;
 using System.Text;
 using System.Text.Json;
@@ -31,10 +32,14 @@ namespace GameServer
             public List<Item> Inventory = new List<Item>();
             public int LastItemId;
             public int GuildId;
+            // The player left a guild: its membership is kept without a guild
+            public bool LeftGuild;
             public string ReferralCode;
             public string ReferrerId = string.Empty;
             public int RewardedInviteCount;
             public JsonElement? CustomData;
+            public int DailyRewardIndex;
+            public long DailyRewardLastClaimed;
             public List<Message> Messages = new List<Message>();
         }
 
@@ -83,6 +88,9 @@ namespace GameServer
         private const int DefaultMaxPotions = 3;
         private static readonly string[] s_currencies = { "soft", "hard", "elite", "basic", "premium" };
         private readonly Dictionary<string, CatalogProduct> _catalog = new Dictionary<string, CatalogProduct>();
+        // The words the backoffice refuses in a player's name (POST /control/blacklist), and the rewards of a referral code entered (POST /control/referral)
+        private readonly HashSet<string> _refusedWords = new HashSet<string>();
+        private List<string[]> _referralRewards = new List<string[]>();
 
         // Routes of the game API answered without a token; every other /game/ route needs "Authorization: Bearer <token>".
         private static readonly HashSet<string> s_openRoutes = new HashSet<string>
@@ -205,7 +213,13 @@ namespace GameServer
 
             if (verb == "PUT" && route == "profile/name")
             {
-                caller.Name = request.QueryString["name"];
+                string name = request.QueryString["name"] ?? string.Empty;
+                if (_refusedWords.Any(word => name.IndexOf(word, StringComparison.OrdinalIgnoreCase) >= 0))
+                {
+                    body = Error("NotAcceptable", "The name holds a refused word", 406);
+                    return 406;
+                }
+                caller.Name = name;
                 body = "{}";
                 return 200;
             }
@@ -283,7 +297,15 @@ namespace GameServer
                 }
                 caller.ReferrerId = referrer.Id.ToString();
                 referrer.RewardedInviteCount++;
-                body = Json(new { profile = ProfileJson(caller), addedRewards = new { addedItems = new object[0] }, referrerId = caller.ReferrerId, primaryReferrerId = string.Empty });
+                // The rewards the backoffice set for a code entered: currencies added to the profile, items to the inventory
+                foreach (string[] reward in _referralRewards)
+                {
+                    Grant(caller, reward[0], reward[1], int.Parse(reward[2]));
+                }
+                Func<string, int> added = currency => _referralRewards.FindAll(r => r[0] == currency).ConvertAll(r => int.Parse(r[2])).Sum();
+                object[] addedItems = caller.Inventory.FindAll(item => _referralRewards.Exists(r => r[0] == item.Type && r[1] == item.StaticId)).ConvertAll(ItemJson).ToArray();
+                object addedRewards = new { addedItems = addedItems, addedSoftCurrency = added("soft"), addedHardCurrency = added("hard"), addedEliteCurrency = added("elite") };
+                body = Json(new { profile = ProfileJson(caller), addedRewards = addedRewards, referrerId = caller.ReferrerId, primaryReferrerId = string.Empty });
                 return 200;
             }
 
@@ -332,6 +354,11 @@ namespace GameServer
             {
                 Account player = route == "profile/guild" ? caller : AccountById(route.Substring("players/".Length, route.Length - "players/".Length - "/guild".Length));
                 Guild guild;
+                if (player != null && player.LeftGuild && !_guilds.ContainsKey(player.GuildId))
+                {
+                    body = "{}";
+                    return 200;
+                }
                 if (player == null || !_guilds.TryGetValue(player.GuildId, out guild))
                 {
                     body = Error("NotFound", "The player has no guild", 404);
@@ -425,6 +452,29 @@ namespace GameServer
                 return 200;
             }
 
+            // The daily reward claimed: the profile keeps which day it was and when; the game data ships no daily reward, so nothing is granted
+            if (verb == "POST" && route == "rewards/daily/claim")
+            {
+                caller.DailyRewardIndex++;
+                caller.DailyRewardLastClaimed = DateTimeOffset.UtcNow.ToUnixTimeMilliseconds();
+                body = Json(new { profile = ProfileJson(caller), inventory = new object[0] });
+                return 200;
+            }
+
+            // QA: every card of the game data in the inventory
+            if (verb == "POST" && route == "qa/cards/unlock-all")
+            {
+                foreach (string cardId in _gameData.Cards.Keys)
+                {
+                    if (Quantity(CardItem(caller, cardId)) == 0)
+                    {
+                        Grant(caller, "card", cardId, 1);
+                    }
+                }
+                body = "{}";
+                return 200;
+            }
+
             // Plain stand-in: every other route of the game API answers an empty struct.
             body = "{}";
             return 200;
@@ -495,6 +545,26 @@ namespace GameServer
                     return SetCatalogProduct(request, out body);
                 case "profile":
                     return SetProfile(request, out body);
+                case "blacklist":
+                    _refusedWords.Add(request.QueryString["word"] ?? string.Empty);
+                    return 200;
+                case "referral":
+                    // POST /control/referral?rewards=type:staticId:amount,...
+                    _referralRewards = Rewards(request);
+                    return 200;
+                case "guild":
+                    {
+                        // A guild another player made (POST /control/guild?id=&name=), kept if one has that id already
+                        int id;
+                        int.TryParse(request.QueryString["id"], out id);
+                        if (!_guilds.ContainsKey(id))
+                        {
+                            _guilds[id] = new Guild { Id = id, Name = request.QueryString["name"], IconId = string.Empty, CreatedAt = DateTimeOffset.UtcNow.ToString("o") };
+                        }
+                        _lastGuildId = Math.Max(_lastGuildId, id);
+                        body = Json(new { guild = GuildJson(_guilds[id]) });
+                        return 200;
+                    }
                 default:
                     body = Error("NotFound", "No control " + route, 404);
                     return 404;
@@ -770,13 +840,21 @@ namespace GameServer
         {
             CatalogProduct product = new CatalogProduct { Currency = request.QueryString["currency"] ?? "soft" };
             int.TryParse(request.QueryString["price"], out product.Price);
-            foreach (string reward in (request.QueryString["rewards"] ?? string.Empty).Split(',', StringSplitOptions.RemoveEmptyEntries))
-            {
-                product.Rewards.Add(reward.Split(':'));
-            }
+            product.Rewards = Rewards(request);
             _catalog[request.QueryString["id"] ?? string.Empty] = product;
             body = "{}";
             return 200;
+        }
+
+        // The request's rewards=type:staticId:amount,... of a control
+        private static List<string[]> Rewards(HttpListenerRequest request)
+        {
+            List<string[]> rewards = new List<string[]>();
+            foreach (string reward in (request.QueryString["rewards"] ?? string.Empty).Split(',', StringSplitOptions.RemoveEmptyEntries))
+            {
+                rewards.Add(reward.Split(':'));
+            }
+            return rewards;
         }
 
         // POST /control/profile?token=&soft=&hard=...&planeswalker=staticId&damagesTaken=: what the token's profile keeps, set as the backoffice would
@@ -849,6 +927,7 @@ namespace GameServer
             if (_guilds.TryGetValue(account.GuildId, out guild))
             {
                 guild.Members.Remove(account.Id);
+                account.LeftGuild = true;
             }
             account.GuildId = 0;
         }
@@ -928,6 +1007,8 @@ namespace GameServer
                     referralCode = account.ReferralCode,
                     referralId = account.ReferrerId,
                     rewardedInviteCount = account.RewardedInviteCount,
+                    dailyRewardIndex = account.DailyRewardIndex,
+                    dailyRewardLastClaimed = account.DailyRewardLastClaimed,
                     playerCustomData = account.CustomData
                 }),
                 tutorial = new { completedContextualTutorials = new string[0] },
