@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using AutomatedTests.Scripts;
+using Lorrorio.Unity.BuildTools;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using UnityEngine;
@@ -11,11 +12,14 @@ namespace Host
     /// The runner of the game's own test scripts (AutomatedTests): the game enters IntegrationTestsState instead of the
     /// boot, the test scene's object holds a TestContext (its values from testcontext.json) and the script, and frames
     /// run until the script passes, fails or runs out of time. The scripts the test scene ran before it (testscene.json:
-    /// the guest account made and logged in, its tutorial played...) run first on the same objects, each to its pass.
+    /// the guest account made and logged in, its tutorial played...) run first on the same objects, each to its pass; an
+    /// entry "/control/..." is what the test server held (a guild, the rewards of a referral...), posted to the server's stand-in.
     /// </summary>
     public static class TestRunner
     {
         public const int kMaxFrames = 30 * 120;
+
+        private static readonly System.Net.Http.HttpClient s_control = new System.Net.Http.HttpClient();
 
         public static IntegrationTest.TestResult Run(string scriptName, out string message)
         {
@@ -33,6 +37,12 @@ namespace Host
             message = null;
             foreach (string name in before != null ? before.ToObject<string[]>() : new string[0])
             {
+                if (name.StartsWith("/control/"))
+                {
+                    Uri root = new Uri(BuildInfo.Datas["service.LorrorioGameGateway.app.RootUrl"].ToString());
+                    s_control.PostAsync(root.GetLeftPart(UriPartial.Authority) + name, null).Result.EnsureSuccessStatusCode();
+                    continue;
+                }
                 result = RunScript(scene, script.Assembly.GetType("AutomatedTests.Scripts.Tests." + name), out message);
                 if (result != IntegrationTest.TestResult.Passed)
                 {
