@@ -521,9 +521,9 @@ namespace GameServer
                         return 200;
                     }
                 case "items":
-                    // Items put in an account's inventory (the account of the token given), answered with their ids
-                    Account owner;
-                    if (!_accountsByToken.TryGetValue(request.QueryString["token"] ?? string.Empty, out owner))
+                    // Items put in an account's inventory (the account of the token given, or of the guest identifier id=), answered with their ids
+                    Account owner = ControlAccount(request);
+                    if (owner == null)
                     {
                         body = Error("NotFound", "No account of that token", 404);
                         return 404;
@@ -857,11 +857,12 @@ namespace GameServer
             return rewards;
         }
 
-        // POST /control/profile?token=&soft=&hard=...&planeswalker=staticId&damagesTaken=: what the token's profile keeps, set as the backoffice would
+        // POST /control/profile?token=&soft=&hard=...&planeswalker=staticId&damagesTaken=: what the token's profile keeps, set as the backoffice would;
+        // id= (a guest's identifier) names the account instead of its token
         private int SetProfile(HttpListenerRequest request, out string body)
         {
-            Account account;
-            if (!_accountsByToken.TryGetValue(request.QueryString["token"] ?? string.Empty, out account))
+            Account account = ControlAccount(request);
+            if (account == null)
             {
                 body = Error("NotFound", "No account of that token", 404);
                 return 404;
@@ -882,6 +883,17 @@ namespace GameServer
             }
             body = Json(new { profile = ProfileJson(account), inventory = InventoryJson(account) });
             return 200;
+        }
+
+        // The account a control names: by its token, or by its guest identifier (id=)
+        private Account ControlAccount(HttpListenerRequest request)
+        {
+            Account account;
+            if (!_accountsByToken.TryGetValue(request.QueryString["token"] ?? string.Empty, out account))
+            {
+                _accountsByIdentifier.TryGetValue(request.QueryString["id"] ?? string.Empty, out account);
+            }
+            return account;
         }
 
         private static object[] InventoryJson(Account account)
