@@ -13,7 +13,8 @@ namespace Host
     /// boot, the test scene's object holds a TestContext (its values from testcontext.json) and the script, and frames
     /// run until the script passes, fails or runs out of time. The scripts the test scene ran before it (testscene.json:
     /// the guest account made and logged in, its tutorial played...) run first on the same objects, each to its pass; an
-    /// entry "/control/..." is what the test server held (a guild, the rewards of a referral...), posted to the server's stand-in.
+    /// entry "/control/... [body]" is what the test server held (a guild, the rewards of a referral, the player's planeswalker
+    /// and deck...), posted to the server's stand-in.
     /// </summary>
     public static class TestRunner
     {
@@ -31,7 +32,8 @@ namespace Host
             }
             Boot boot = Boot.Create(Path.Combine(AppContext.BaseDirectory, "states.json"), "IntegrationTestsState");
             GameObject scene = new GameObject(scriptName);
-            JsonConvert.PopulateObject(File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "testcontext.json")), scene.AddComponent<TestContext>());
+            TestContext context = scene.AddComponent<TestContext>();
+            JsonConvert.PopulateObject(File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "testcontext.json")), context);
             JToken before = JObject.Parse(File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "testscene.json")))[scriptName];
             IntegrationTest.TestResult result = IntegrationTest.TestResult.Passed;
             message = null;
@@ -40,7 +42,10 @@ namespace Host
                 if (name.StartsWith("/control/"))
                 {
                     Uri root = new Uri(BuildInfo.Datas["service.LorrorioGameGateway.app.RootUrl"].ToString());
-                    s_control.PostAsync(root.GetLeftPart(UriPartial.Authority) + name, null).Result.EnsureSuccessStatusCode();
+                    // "{GuestId}": the value of the context's field
+                    // "{GuestId}": the value of the context's field; after a space, the body posted
+                    string[] control = System.Text.RegularExpressions.Regex.Replace(name, "{(\\w+)}", field => Convert.ToString(typeof(TestContext).GetField(field.Groups[1].Value).GetValue(context))).Split(' ', 2);
+                    s_control.PostAsync(root.GetLeftPart(UriPartial.Authority) + control[0], new System.Net.Http.StringContent(control.Length > 1 ? control[1] : string.Empty)).Result.EnsureSuccessStatusCode();
                     continue;
                 }
                 result = RunScript(scene, script.Assembly.GetType("AutomatedTests.Scripts.Tests." + name), out message);
