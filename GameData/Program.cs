@@ -361,6 +361,8 @@ namespace GameDataGenerator
 				Configuration("planeswalker_base_hp", "40"),
 				Configuration("helpshift_enabled", "false"),
 				Configuration("color_mastery_tiers", "0,250,750,1500"),
+				// The friends' invites the server rewards a player for
+				Configuration("rewarded_invite_max_count", "3"),
 				pSalvageSchedule,
 				pCraftingCost,
 				pSalvageValue);
