@@ -12,6 +12,7 @@ namespace GameServer
     {
         public SalvageConversionData CraftingCost;
         public SalvageConversionData SalvageValue;
+        public int RewardedInviteMaxCount;
         public readonly List<CardSetData> CardSets = new List<CardSetData>();
         public readonly List<BoosterProductData> SalvageBoosters = new List<BoosterProductData>();
         public readonly Dictionary<string, CardData> Cards = new Dictionary<string, CardData>();
@@ -40,6 +41,10 @@ namespace GameServer
                 if (configuration != null && configuration.Name == "salvage_base_cost")
                 {
                     data.SalvageValue = entity.GetComponent<SalvageConversionData>();
+                }
+                if (configuration != null && configuration.Name == "rewarded_invite_max_count")
+                {
+                    data.RewardedInviteMaxCount = int.Parse(configuration.Value);
                 }
             }
             foreach (Entity entity in Read(Path.Combine(staticData, "CardSets.bytes")).Entities)

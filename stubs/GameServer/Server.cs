@@ -1,4 +1,4 @@
-// Game server stand-in: the routes (game API under /game/, kill switch, test controls) and the in-memory accounts, tokens and profiles (with the acceptance of the terms, the currencies, potions and inventory: planeswalkers, cards, decks; the referral, the customization, the daily reward claimed and the activity log's messages with their gifts), the store's catalog, the words refused in a name, the rewards of a referral code, and the guilds the players create, join and leave.
+// Game server stand-in: the routes (game API under /game/, kill switch, test controls) and the in-memory accounts, tokens and profiles (with the acceptance of the terms, the currencies, potions and inventory: planeswalkers, cards, decks; the referral, the customization, the daily reward claimed and the activity log's messages with their gifts), the store's catalog, the words refused in a name, the rewards of a referral code and of an invite, and the guilds the players create, join and leave.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -88,9 +88,10 @@ namespace GameServer
         private const int DefaultMaxPotions = 3;
         private static readonly string[] s_currencies = { "soft", "hard", "elite", "basic", "premium" };
         private readonly Dictionary<string, CatalogProduct> _catalog = new Dictionary<string, CatalogProduct>();
-        // The words the backoffice refuses in a player's name (POST /control/blacklist), and the rewards of a referral code entered (POST /control/referral)
+        // The words the backoffice refuses in a player's name (POST /control/blacklist), the rewards of a referral code entered (POST /control/referral) and of an invite (POST /control/referral-invite)
         private readonly HashSet<string> _refusedWords = new HashSet<string>();
         private List<string[]> _referralRewards = new List<string[]>();
+        private List<string[]> _inviteRewards = new List<string[]>();
 
         // Routes of the game API answered without a token; every other /game/ route needs "Authorization: Bearer <token>".
         private static readonly HashSet<string> s_openRoutes = new HashSet<string>
@@ -309,9 +310,17 @@ namespace GameServer
                 return 200;
             }
 
+            // An invite rewarded with what the backoffice set (POST /control/referral-invite), up to the game data's rewarded_invite_max_count
             if (verb == "GET" && route == "referral/invite")
             {
-                body = Json(new { profile = ProfileJson(caller), inventory = new object[0] });
+                if (caller.RewardedInviteCount >= _gameData.RewardedInviteMaxCount)
+                {
+                    body = Error("BadRequest", "No invite left to reward", 400);
+                    return 400;
+                }
+                caller.RewardedInviteCount++;
+                _inviteRewards.ForEach(reward => Grant(caller, reward[0], reward[1], int.Parse(reward[2])));
+                body = Json(new { profile = ProfileJson(caller), inventory = InventoryJson(caller) });
                 return 200;
             }
 
@@ -551,6 +560,9 @@ namespace GameServer
                 case "referral":
                     // POST /control/referral?rewards=type:staticId:amount,...
                     _referralRewards = Rewards(request);
+                    return 200;
+                case "referral-invite":
+                    _inviteRewards = Rewards(request);
                     return 200;
                 case "guild":
                     {
