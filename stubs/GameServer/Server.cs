@@ -1,6 +1,7 @@
-// Game server stand-in: the routes (game API under /game/, kill switch, test controls) and the in-memory accounts, tokens and profiles (with the acceptance of the terms, the currencies, potions and inventory: planeswalkers, cards, decks; the referral, the customization and the activity log's messages with their gifts), the store's catalog, the guilds the players create, join and leave, and the rewards of the story fights' objectives granted.
+// Game server stand-in: the routes (game API under /game/, kill switch, test controls) and the in-memory accounts, tokens and profiles (with the acceptance of the terms, the currencies, potions and inventory: planeswalkers, cards, decks; the referral, the customization, the daily reward claimed and the activity log's messages with their gifts), the store's catalog, the words refused in a name, the rewards of a referral code and of an invite, the guilds the players create, join and leave, and the rewards of the story fights' objectives granted.
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Net;
 using System.Text;
 using System.Text.Json;
@@ -31,10 +32,14 @@ namespace GameServer
             public List<Item> Inventory = new List<Item>();
             public int LastItemId;
             public int GuildId;
+            // The player left a guild: its membership is kept without a guild
+            public bool LeftGuild;
             public string ReferralCode;
             public string ReferrerId = string.Empty;
             public int RewardedInviteCount;
             public JsonElement? CustomData;
+            public int DailyRewardIndex;
+            public long DailyRewardLastClaimed;
             public List<Message> Messages = new List<Message>();
             // issue 19: the objectives of story fights whose rewards were granted
             public HashSet<string> CompletedObjectives = new HashSet<string>();
@@ -85,6 +90,10 @@ namespace GameServer
         private const int DefaultMaxPotions = 3;
         private static readonly string[] s_currencies = { "soft", "hard", "elite", "basic", "premium" };
         private readonly Dictionary<string, CatalogProduct> _catalog = new Dictionary<string, CatalogProduct>();
+        // The words the backoffice refuses in a player's name (POST /control/blacklist), the rewards of a referral code entered (POST /control/referral) and of an invite (POST /control/referral-invite)
+        private readonly HashSet<string> _refusedWords = new HashSet<string>();
+        private List<string[]> _referralRewards = new List<string[]>();
+        private List<string[]> _inviteRewards = new List<string[]>();
 
         // Routes of the game API answered without a token; every other /game/ route needs "Authorization: Bearer <token>".
         private static readonly HashSet<string> s_openRoutes = new HashSet<string>
@@ -207,7 +216,13 @@ namespace GameServer
 
             if (verb == "PUT" && route == "profile/name")
             {
-                caller.Name = request.QueryString["name"];
+                string name = request.QueryString["name"] ?? string.Empty;
+                if (_refusedWords.Any(word => name.IndexOf(word, StringComparison.OrdinalIgnoreCase) >= 0))
+                {
+                    body = Error("NotAcceptable", "The name holds a refused word", 406);
+                    return 406;
+                }
+                caller.Name = name;
                 body = "{}";
                 return 200;
             }
@@ -292,13 +307,29 @@ namespace GameServer
                 }
                 caller.ReferrerId = referrer.Id.ToString();
                 referrer.RewardedInviteCount++;
-                body = Json(new { profile = ProfileJson(caller), addedRewards = new { addedItems = new object[0] }, referrerId = caller.ReferrerId, primaryReferrerId = string.Empty });
+                // The rewards the backoffice set for a code entered: currencies added to the profile, items to the inventory
+                foreach (string[] reward in _referralRewards)
+                {
+                    Grant(caller, reward[0], reward[1], int.Parse(reward[2]));
+                }
+                Func<string, int> added = currency => _referralRewards.FindAll(r => r[0] == currency).ConvertAll(r => int.Parse(r[2])).Sum();
+                object[] addedItems = caller.Inventory.FindAll(item => _referralRewards.Exists(r => r[0] == item.Type && r[1] == item.StaticId)).ConvertAll(ItemJson).ToArray();
+                object addedRewards = new { addedItems = addedItems, addedSoftCurrency = added("soft"), addedHardCurrency = added("hard"), addedEliteCurrency = added("elite") };
+                body = Json(new { profile = ProfileJson(caller), addedRewards = addedRewards, referrerId = caller.ReferrerId, primaryReferrerId = string.Empty });
                 return 200;
             }
 
+            // An invite rewarded with what the backoffice set (POST /control/referral-invite), up to the game data's rewarded_invite_max_count
             if (verb == "GET" && route == "referral/invite")
             {
-                body = Json(new { profile = ProfileJson(caller), inventory = new object[0] });
+                if (caller.RewardedInviteCount >= _gameData.RewardedInviteMaxCount)
+                {
+                    body = Error("BadRequest", "No invite left to reward", 400);
+                    return 400;
+                }
+                caller.RewardedInviteCount++;
+                _inviteRewards.ForEach(reward => Grant(caller, reward[0], reward[1], int.Parse(reward[2])));
+                body = Json(new { profile = ProfileJson(caller), inventory = InventoryJson(caller) });
                 return 200;
             }
 
@@ -341,6 +372,11 @@ namespace GameServer
             {
                 Account player = route == "profile/guild" ? caller : AccountById(route.Substring("players/".Length, route.Length - "players/".Length - "/guild".Length));
                 Guild guild;
+                if (player != null && player.LeftGuild && !_guilds.ContainsKey(player.GuildId))
+                {
+                    body = "{}";
+                    return 200;
+                }
                 if (player == null || !_guilds.TryGetValue(player.GuildId, out guild))
                 {
                     body = Error("NotFound", "The player has no guild", 404);
@@ -434,6 +470,29 @@ namespace GameServer
                 return 200;
             }
 
+            // The daily reward claimed: the profile keeps which day it was and when; the game data ships no daily reward, so nothing is granted
+            if (verb == "POST" && route == "rewards/daily/claim")
+            {
+                caller.DailyRewardIndex++;
+                caller.DailyRewardLastClaimed = DateTimeOffset.UtcNow.ToUnixTimeMilliseconds();
+                body = Json(new { profile = ProfileJson(caller), inventory = new object[0] });
+                return 200;
+            }
+
+            // QA: every card of the game data in the inventory
+            if (verb == "POST" && route == "qa/cards/unlock-all")
+            {
+                foreach (string cardId in _gameData.Cards.Keys)
+                {
+                    if (Quantity(CardItem(caller, cardId)) == 0)
+                    {
+                        Grant(caller, "card", cardId, 1);
+                    }
+                }
+                body = "{}";
+                return 200;
+            }
+
             // Plain stand-in: every other route of the game API answers an empty struct.
             body = "{}";
             return 200;
@@ -480,9 +539,9 @@ namespace GameServer
                         return 200;
                     }
                 case "items":
-                    // Items put in an account's inventory (the account of the token given), answered with their ids
-                    Account owner;
-                    if (!_accountsByToken.TryGetValue(request.QueryString["token"] ?? string.Empty, out owner))
+                    // Items put in an account's inventory (the account of the token given, or of the guest identifier id=), answered with their ids
+                    Account owner = ControlAccount(request);
+                    if (owner == null)
                     {
                         body = Error("NotFound", "No account of that token", 404);
                         return 404;
@@ -504,6 +563,29 @@ namespace GameServer
                     return SetCatalogProduct(request, out body);
                 case "profile":
                     return SetProfile(request, out body);
+                case "blacklist":
+                    _refusedWords.Add(request.QueryString["word"] ?? string.Empty);
+                    return 200;
+                case "referral":
+                    // POST /control/referral?rewards=type:staticId:amount,...
+                    _referralRewards = Rewards(request);
+                    return 200;
+                case "referral-invite":
+                    _inviteRewards = Rewards(request);
+                    return 200;
+                case "guild":
+                    {
+                        // A guild another player made (POST /control/guild?id=&name=), kept if one has that id already
+                        int id;
+                        int.TryParse(request.QueryString["id"], out id);
+                        if (!_guilds.ContainsKey(id))
+                        {
+                            _guilds[id] = new Guild { Id = id, Name = request.QueryString["name"], IconId = string.Empty, CreatedAt = DateTimeOffset.UtcNow.ToString("o") };
+                        }
+                        _lastGuildId = Math.Max(_lastGuildId, id);
+                        body = Json(new { guild = GuildJson(_guilds[id]) });
+                        return 200;
+                    }
                 default:
                     body = Error("NotFound", "No control " + route, 404);
                     return 404;
@@ -816,20 +898,29 @@ namespace GameServer
         {
             CatalogProduct product = new CatalogProduct { Currency = request.QueryString["currency"] ?? "soft" };
             int.TryParse(request.QueryString["price"], out product.Price);
-            foreach (string reward in (request.QueryString["rewards"] ?? string.Empty).Split(',', StringSplitOptions.RemoveEmptyEntries))
-            {
-                product.Rewards.Add(reward.Split(':'));
-            }
+            product.Rewards = Rewards(request);
             _catalog[request.QueryString["id"] ?? string.Empty] = product;
             body = "{}";
             return 200;
         }
 
-        // POST /control/profile?token=&soft=&hard=...&planeswalker=staticId&damagesTaken=: what the token's profile keeps, set as the backoffice would
+        // The request's rewards=type:staticId:amount,... of a control
+        private static List<string[]> Rewards(HttpListenerRequest request)
+        {
+            List<string[]> rewards = new List<string[]>();
+            foreach (string reward in (request.QueryString["rewards"] ?? string.Empty).Split(',', StringSplitOptions.RemoveEmptyEntries))
+            {
+                rewards.Add(reward.Split(':'));
+            }
+            return rewards;
+        }
+
+        // POST /control/profile?token=&soft=&hard=...&planeswalker=staticId&damagesTaken=: what the token's profile keeps, set as the backoffice would;
+        // id= (a guest's identifier) names the account instead of its token
         private int SetProfile(HttpListenerRequest request, out string body)
         {
-            Account account;
-            if (!_accountsByToken.TryGetValue(request.QueryString["token"] ?? string.Empty, out account))
+            Account account = ControlAccount(request);
+            if (account == null)
             {
                 body = Error("NotFound", "No account of that token", 404);
                 return 404;
@@ -850,6 +941,17 @@ namespace GameServer
             }
             body = Json(new { profile = ProfileJson(account), inventory = InventoryJson(account) });
             return 200;
+        }
+
+        // The account a control names: by its token, or by its guest identifier (id=)
+        private Account ControlAccount(HttpListenerRequest request)
+        {
+            Account account;
+            if (!_accountsByToken.TryGetValue(request.QueryString["token"] ?? string.Empty, out account))
+            {
+                _accountsByIdentifier.TryGetValue(request.QueryString["id"] ?? string.Empty, out account);
+            }
+            return account;
         }
 
         private static object[] InventoryJson(Account account)
@@ -895,6 +997,7 @@ namespace GameServer
             if (_guilds.TryGetValue(account.GuildId, out guild))
             {
                 guild.Members.Remove(account.Id);
+                account.LeftGuild = true;
             }
             account.GuildId = 0;
         }
@@ -974,6 +1077,8 @@ namespace GameServer
                     referralCode = account.ReferralCode,
                     referralId = account.ReferrerId,
                     rewardedInviteCount = account.RewardedInviteCount,
+                    dailyRewardIndex = account.DailyRewardIndex,
+                    dailyRewardLastClaimed = account.DailyRewardLastClaimed,
                     playerCustomData = account.CustomData
                 }),
                 tutorial = new { completedContextualTutorials = new string[0] },
