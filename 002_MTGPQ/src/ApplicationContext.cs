@@ -131,4 +131,9 @@ public class ApplicationContext : MonoBehaviour
 			Instance = null;
 		}
 	}
+
+	// issue 17: the data the screens load once and share
+	private MTGPQ.Model.DataCache _dataCache = new MTGPQ.Model.DataCache();
+
+	public MTGPQ.Model.DataCache DataCache { get { return _dataCache; } }
 }

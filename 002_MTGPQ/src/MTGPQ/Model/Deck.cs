@@ -180,5 +180,16 @@ namespace MTGPQ.Model
 		{
 			return _info.Wishlist != null && _info.Wishlist.Remove(cardId);
 		}
+
+		// issue 17: a VIP deck is shown to the players of a segment only; the game data's decks name no segment, so none is VIP and each meets its requirement
+		public bool IsDeckVIP
+		{
+			get { return false; }
+		}
+
+		public bool SegmentRequirementMet
+		{
+			get { return !IsDeckVIP; }
+		}
 	}
 }

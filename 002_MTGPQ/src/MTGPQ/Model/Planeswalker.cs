@@ -298,5 +298,25 @@ namespace MTGPQ.Model
 			}
 			return deck;
 		}
+
+		// issue 17: the store's product that grants the planeswalker (a planeswalker product of the game data), none when the store has none
+		public Product GetProduct()
+		{
+			var locator = ApplicationContextProxy.StaticDatabaseLocator;
+			foreach (Entity entity in locator.Get<IProductDatabase>().GetProductsByTag("planeswalker_product"))
+			{
+				var product = new Product(locator.Get<IIAPDatabase>(), locator.Get<IBoxDatabase>(), locator.Get<IBoosterDatabase>(), entity);
+				if (product.PlaneswalkerIds.Contains(StaticId))
+				{
+					return product;
+				}
+			}
+			return null;
+		}
+
+		public bool IsAvailableInStore
+		{
+			get { return GetProduct() != null; }
+		}
 	}
 }

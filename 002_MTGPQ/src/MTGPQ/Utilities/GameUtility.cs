@@ -601,5 +601,11 @@ namespace MTGPQ.Utilities
         {
             return !pProduct.Enabled;
         }
+
+        // issue 17: the first rank of each of the planeswalker's ability slots, as a planeswalker not yet owned has them
+        public static List<PlaneswalkerAbilityData> GetFirstRankAbilityData(Planeswalker planeswalker)
+        {
+            return planeswalker.GetCurrentAbilites().ConvertAll(ranks => ranks[0]);
+        }
     }
 }
