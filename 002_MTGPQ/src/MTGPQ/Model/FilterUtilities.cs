@@ -64,5 +64,43 @@ namespace MTGPQ.Model
 					return Mana.GetManaAmount(pCard.ManaData, eColor) > 0;
 			}
 		}
+
+		// issue 17: the cards the filter keeps (see CollectionCardFilter), the others removed from the list
+		public static void ApplyFilterOnCollectionCards(List<CollectionCard> lCards, CollectionCardFilter pFilter)
+		{
+			lCards.RemoveAll(c => !IsKept(c, pFilter));
+		}
+
+		private static bool IsKept(CollectionCard pCard, CollectionCardFilter pFilter)
+		{
+			if (pFilter.CardTypes.Count > 0 && !pCard.Data.Types.Exists(pFilter.CardTypes.Contains))
+			{
+				return false;
+			}
+			if (!string.IsNullOrEmpty(pFilter.Search) && !DescriptionGenerator.GetTitleLocalized(pCard.Data).ToLower().Contains(pFilter.Search.ToLower()))
+			{
+				return false;
+			}
+			if (pFilter.Colors == null || (pFilter.Colors.Colorless == 0 && System.Array.TrueForAll(Mana.BasicColors, eColor => Mana.GetManaAmount(pFilter.Colors, eColor) == 0)))
+			{
+				return true;
+			}
+			if (HasColor(pCard, ManaColor.Colorless))
+			{
+				return pFilter.Colors.Colorless > 0;
+			}
+			return System.Array.TrueForAll(Mana.BasicColors, eColor => Mana.GetManaAmount(pCard.ManaData, eColor) == 0 || Mana.GetManaAmount(pFilter.Colors, eColor) > 0);
+		}
+
+		// The categories (creatures, spells, supports) of the types
+		public static List<CardType> GetCategoryTypesFromTypes(List<CardType> lTypes)
+		{
+			List<CardType> lCategories = new List<CardType>();
+			foreach (CardType eType in lTypes)
+			{
+				lCategories.AddRange(GetCategoryFromType(eType).FindAll(t => !lCategories.Contains(t)));
+			}
+			return lCategories;
+		}
 	}
 }
