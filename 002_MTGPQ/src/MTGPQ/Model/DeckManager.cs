@@ -153,9 +153,7 @@ namespace MTGPQ.Model
 				{
 					if (proposeReplacement && validity != CardValidity.CopiesAtMax)
 					{
-						List<CardType> kind = validity == CardValidity.CreaturesFull ? FilterUtilities.CreatureCategoryTypes : validity == CardValidity.SpellsFull ? FilterUtilities.SpellCategoryTypes : FilterUtilities.SupportCategoryTypes;
-						List<CollectionCard> candidates = validity == CardValidity.DeckFull ? new List<CollectionCard>(deckCards) : deckCards.FindAll(c => c.Data.Types.Exists(kind.Contains));
-						OnCardNeedToReplace.Invoke(candidates, card, validity);
+						OnCardNeedToReplace.Invoke(GetCandidates(validity, deckCards), card, validity);
 					}
 					yield break;
 				}
@@ -214,6 +212,21 @@ namespace MTGPQ.Model
 				yield return null;
 			}
 			OnDeckSaved.Invoke(status.State == ServiceRequestStatusState.Success);
+		}
+
+		// The cards of the deck a card that doesn't fit can take the place of: those of its kind when the planeswalker takes no more of them, else all
+		private static List<CollectionCard> GetCandidates(CardValidity validity, List<CollectionCard> deckCards)
+		{
+			List<CardType> kind = validity == CardValidity.CreaturesFull ? FilterUtilities.CreatureCategoryTypes : validity == CardValidity.SpellsFull ? FilterUtilities.SpellCategoryTypes : validity == CardValidity.SupportsFull ? FilterUtilities.SupportCategoryTypes : null;
+			return kind == null ? new List<CollectionCard>(deckCards) : deckCards.FindAll(c => c.Data.Types.Exists(kind.Contains));
+		}
+
+		// issue 17 (quick replace): the cards of the deck the chosen card can take the place of
+		public List<CollectionCard> GetReplacementCandidates(CollectionCard card, List<CollectionCard> deckCards, Planeswalker planeswalker)
+		{
+			List<CollectionCard> candidates = GetCandidates(GetCardValidity(card, deckCards, planeswalker), deckCards);
+			candidates.RemoveAll(c => c.StaticId == card.StaticId);
+			return candidates;
 		}
 	}
 }

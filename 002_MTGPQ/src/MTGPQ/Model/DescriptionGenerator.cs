@@ -82,7 +82,7 @@ namespace MTGPQ.Model
         }
 
 
-        public static string GetTitleLocalized(CardData card)
+        public static string GetTitleLocalized(this CardData card)
         {
             //Check the PreProcessedData first incase this card has a card specific title
             string title = card.GetPreProcessedDataString("OriginalTitle", null);

@@ -40,5 +40,11 @@ namespace MTGPQ.View
 		}
 
 		private readonly List<Button> _createdButtons = new List<Button>();
+
+		// issue 17: a button of the secondary look (bSecondary: a cancel beside a confirm), which a plain view does not draw
+		protected Button CreateButton(string sLabel, bool bSecondary, UnityAction pOnClick)
+		{
+			return CreateButton(sLabel, pOnClick);
+		}
 	}
 }
