@@ -123,7 +123,7 @@ public class DeckBuildingState : PresentationStateImplementation
                         break;
                     case DeckEvents.DeckInvalid:
 
-                        var deckValidity = DeckManager.Instance.GetDeckValidity(_controller.DeckCards, _controller.CurrentPlaneswalker);
+                        var deckValidity = DeckManager.GetDeckValidity(_controller.DeckCards, _controller.CurrentPlaneswalker);
 
                         string invalidMessage = "TotalCardsNot10_Text";
 

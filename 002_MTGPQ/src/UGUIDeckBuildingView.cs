@@ -143,4 +143,12 @@ public class UGUIDeckBuildingView : MenuViewSecondary
             callback();
         }
     }
+
+    // issue 17: whether the deck's edit button takes a press (the button is the prefab's: a plain view keeps the state)
+    public bool EditButtonInteractable { get; private set; }
+
+    public void SetEditButtonInteratable(bool interactable)
+    {
+        EditButtonInteractable = interactable;
+    }
 }

@@ -270,5 +270,29 @@ namespace MTGPQ.Model
 				}
 			}
 		}
+
+		// issue 17: a card the player owns and hasn't looked at yet; the cards looked at are kept on the device
+		private const string kSeenCardsKey = "Collection.SeenCards";
+
+		public bool IsCardNew(string staticId)
+		{
+			return OwnsCardWithStaticId(staticId) && !GetSeenCards().Contains(staticId);
+		}
+
+		public void SetCardNew(string staticId, bool isNew)
+		{
+			List<string> seen = GetSeenCards();
+			seen.Remove(staticId);
+			if (!isNew)
+			{
+				seen.Add(staticId);
+			}
+			UnityEngine.PlayerPrefs.SetString(kSeenCardsKey, string.Join(",", seen.ToArray()));
+		}
+
+		private static List<string> GetSeenCards()
+		{
+			return new List<string>(UnityEngine.PlayerPrefs.GetString(kSeenCardsKey, string.Empty).Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries));
+		}
 	}
 }

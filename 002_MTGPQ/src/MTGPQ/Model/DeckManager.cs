@@ -228,5 +228,35 @@ namespace MTGPQ.Model
 			candidates.RemoveAll(c => c.StaticId == card.StaticId);
 			return candidates;
 		}
+
+		// issue 17 (auto fill): the deck filled up to kMaxCardsInDeck with the player's cards it can take, the rarest first, each added as a card added by hand
+		public UnityEvent OnDeckAutoFilled = new UnityEvent();
+
+		public IEnumerator DoAutoFill(List<CollectionCard> deckCards, List<CollectionCard> collectionCards, Planeswalker planeswalker)
+		{
+			List<CollectionCard> deck = new List<CollectionCard>(deckCards);
+			foreach (CollectionCard card in GetPropositionCandidates(deckCards, collectionCards, planeswalker, true))
+			{
+				if (GetCardValidity(card, deck, planeswalker) != CardValidity.Valid)
+				{
+					continue;
+				}
+				IEnumerator<IServiceRequestStatus> request = ProfileService.AddCardToDeck(card.StaticId, GetEditedDeck(planeswalker));
+				while (request.MoveNext())
+				{
+					yield return null;
+				}
+				deck.Add(card);
+			}
+			OnDeckAutoFilled.Invoke();
+		}
+
+		// issue 17: the cards the deck doesn't hold and the planeswalker can play (of its colours), the rarest first; isLimited: only those the player owns
+		public List<CollectionCard> GetPropositionCandidates(List<CollectionCard> deckCards, List<CollectionCard> collectionCards, Planeswalker planeswalker, bool isLimited)
+		{
+			List<CollectionCard> candidates = collectionCards.FindAll(c => (!isLimited || c.Owned) && !IsCardPartOfDeck(c, deckCards) && IsColorAllowed(c, planeswalker));
+			candidates.Sort((a, b) => b.Data.Rarity.CompareTo(a.Data.Rarity));
+			return candidates;
+		}
 	}
 }

@@ -318,5 +318,40 @@ namespace MTGPQ.Model
 		{
 			get { return GetProduct() != null; }
 		}
+
+		// issue 17: the cards of its deck the deck screen edits (its first owned deck), by the inventory id of the player's card of each
+		public List<string> Cards
+		{
+			get
+			{
+				List<string> cards = new List<string>();
+				List<Deck> decks = GetAllDecks(true);
+				if (decks.Count > 0)
+				{
+					foreach (string staticId in decks[0].Cards)
+					{
+						CollectionCard card = ApplicationContextProxy.UserProfile.Collection.GetCardByStaticId(staticId);
+						if (card != null && card.Owned)
+						{
+							cards.Add(card.Info.Id);
+						}
+					}
+				}
+				return cards;
+			}
+		}
+
+		// issue 17: its decks read again from the player's collection, whose models a saved deck rebuilds
+		public void RefreshCards()
+		{
+			Planeswalker current = Owned ? ApplicationContextProxy.UserProfile.Collection.GetPlaneswalker(Id) : null;
+			if (current != null && current != this)
+			{
+				_themeDecks.Clear();
+				_themeDecks.AddRange(current.ThemeDecks);
+				_customDecks.Clear();
+				_customDecks.AddRange(current.CustomDecks);
+			}
+		}
 	}
 }
