@@ -7,7 +7,10 @@ using UnityEngine.UI;
 // The base of the filter controllers: the filter view whose toggles they read
 public class BaseFilterController<TView> : MonoBehaviour where TView : MonoBehaviour
 {
-	public TView View { get; set; }
+	[SerializeField]
+	private TView _view;
+
+	public TView View { get { return _view; } set { _view = value; } }
 
 	// issue 17: the filter panel's state (changed since opened, opening or closing, open), the event raised once the filters are chosen,
 	// the panel's children and layout, and the sets no card of the game data is in (their toggles are hidden)

@@ -65,7 +65,7 @@ namespace MTGPQ.Controller
 			{
 				return;
 			}
-			Planeswalker current = planeswalkers.Find(p => p.Id == profile.CurrentPlaneswalkerId);
+			Planeswalker current = planeswalkers.Find(p => p.Owned && p.Id == profile.CurrentPlaneswalkerId);
 			PlaneswalkerSelectionView.SelectPlaneswalker(current ?? planeswalkers[0]);
 			OnPlaneswalkerSelected(current ?? planeswalkers[0]);
 		}
