@@ -43,7 +43,7 @@ namespace Tests.Screens
         {
         }
 
-        private static IServiceRequestStatus Run(IEnumerator<IServiceRequestStatus> request)
+        internal static IServiceRequestStatus Run(IEnumerator<IServiceRequestStatus> request)
         {
             RunUntil(() => !request.MoveNext() || request.Current.State != ServiceRequestStatusState.Active, 3000);
             return request.Current;
@@ -69,20 +69,20 @@ namespace Tests.Screens
             PlayerPrefs.DeleteAll();
             var agreement = _boot.Presentations["AcceptAgreement"].Presentation;
             Assert.True(RunUntil(() => agreement.GetCurrentStateName() == "AcceptAgreementState", 3000));
-            List<JsonElement> created = AddItems(items);
+            List<JsonElement> created = AddItems(_control, items);
             Assert.Equal(ServiceRequestStatusState.Success, Run(ProfileService.LoadProfile()).State);
             return created;
         }
 
-        private List<JsonElement> AddItems(params object[] items)
+        internal static List<JsonElement> AddItems(HttpClient control, params object[] items)
         {
             string token = Uri.EscapeDataString(ApplicationContextProxy.UserProfile.Token);
-            HttpResponseMessage answer = _control.PostAsync("items?token=" + token, new StringContent(JsonSerializer.Serialize(items), Encoding.UTF8)).Result;
+            HttpResponseMessage answer = control.PostAsync("items?token=" + token, new StringContent(JsonSerializer.Serialize(items), Encoding.UTF8)).Result;
             Assert.True(answer.IsSuccessStatusCode);
             return JsonSerializer.Deserialize<List<JsonElement>>(answer.Content.ReadAsStringAsync().Result);
         }
 
-        private static object CardItem(string staticId, int quantity)
+        internal static object CardItem(string staticId, int quantity)
         {
             return new { static_id = staticId, type = "card", properties = JsonSerializer.Serialize(new { quantity = quantity, xp = 0, boosterPackIds = new object[0] }) };
         }
@@ -95,10 +95,17 @@ namespace Tests.Screens
         // Varro owning his four cards, with a custom deck of three of them
         private Planeswalker LoginWithVarrosDeck()
         {
-            List<JsonElement> deck = LoginWith(
+            LoginWith();
+            return GiveVarrosDeck(_control);
+        }
+
+        // Varro's cards, deck and Varro put in the logged in guest's inventory, and its profile loaded again
+        internal static Planeswalker GiveVarrosDeck(HttpClient control)
+        {
+            List<JsonElement> deck = AddItems(control,
                 CardItem("card_cinder_pup", 1), CardItem("card_mossback_boar", 1), CardItem("card_ember_volley", 1), CardItem("card_wildgrowth_totem", 1), CardItem("card_tidal_insight", 1),
                 new { static_id = string.Empty, type = "deck", properties = JsonSerializer.Serialize(new { planeswalkerId = "pw_varro", name = "My deck", cards = new[] { "card_cinder_pup", "card_mossback_boar", "card_ember_volley" } }) });
-            AddItems(new { static_id = "pw_varro", type = "planeswalker", properties = JsonSerializer.Serialize(new { xp = 0, customDecks = new[] { deck[deck.Count - 1].GetProperty("id").GetInt32() } }) });
+            AddItems(control, new { static_id = "pw_varro", type = "planeswalker", properties = JsonSerializer.Serialize(new { xp = 0, customDecks = new[] { deck[deck.Count - 1].GetProperty("id").GetInt32() } }) });
             Assert.Equal(ServiceRequestStatusState.Success, Run(ProfileService.LoadProfile()).State);
             return ApplicationContextProxy.UserProfile.Collection.GetPlaneswalkerByStaticId("pw_varro", true, true);
         }
@@ -233,12 +240,12 @@ namespace Tests.Screens
         }
         // The boot through the agreement (answered through the generic popup's view) to the main menu, and the menu's context
         // registered as its scene would
-        private void BootToTheMainMenu()
+        internal static void BootToTheMainMenu(Boot boot)
         {
             PlayerPrefs.DeleteAll();
-            var main = _boot.Presentations["Main"].Presentation;
-            var popup = _boot.Presentations["GenericPopup"].Presentation;
-            var view = _boot.Root.GetComponentInChildren<UGUIGenericPopupView>();
+            var main = boot.Presentations["Main"].Presentation;
+            var popup = boot.Presentations["GenericPopup"].Presentation;
+            var view = boot.Root.GetComponentInChildren<UGUIGenericPopupView>();
             Assert.True(RunUntil(() =>
             {
                 if (popup.GetCurrentStateName() == "GenericPopupState" && view.Layout == "AcceptAgreement")
@@ -248,7 +255,7 @@ namespace Tests.Screens
                 return main.GetCurrentStateName() == "MainMenuState";
             }, 6000));
             GameObject menuScene = new GameObject("MainMenu");
-            menuScene.transform.SetParent(_boot.Root.transform);
+            menuScene.transform.SetParent(boot.Root.transform);
             menuScene.SetActive(false);
             var context = menuScene.AddComponent<MainMenuContext>();
             typeof(MainMenuContext).GetField("_topBar", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).SetValue(context, new GameObject("TopBar"));
@@ -259,7 +266,7 @@ namespace Tests.Screens
         [Fact]
         public void TheDeckEditEventOpensTheDeckEditWithItsParametersAndLeavingItCallsTheirOnExit()
         {
-            BootToTheMainMenu();
+            BootToTheMainMenu(_boot);
             var main = _boot.Presentations["Main"].Presentation;
             bool exited = false;
 
