@@ -23,6 +23,20 @@ public class BaseFilterController<TView> : MonoBehaviour where TView : MonoBehav
 	protected LayoutElement LayoutElement { get; set; }
 	protected readonly List<SeriesType> InactiveSeries = new List<SeriesType>();
 
+	// The colours of the mana toggles on
+	protected static ManaData GetColors(Toggle white, Toggle blue, Toggle black, Toggle red, Toggle green, Toggle colorless)
+	{
+		return new ManaData
+		{
+			White = white.isOn ? 1 : 0,
+			Blue = blue.isOn ? 1 : 0,
+			Black = black.isOn ? 1 : 0,
+			Red = red.isOn ? 1 : 0,
+			Green = green.isOn ? 1 : 0,
+			Colorless = colorless.isOn ? 1 : 0,
+		};
+	}
+
 	public virtual void Initialize(TView view)
 	{
 		View = view;

@@ -14,15 +14,7 @@ public class DeckBuildingFilterController : BaseFilterController<UGUIDeckBuildin
 	{
 		var filter = new CollectionCardFilter
 		{
-			Colors = new ManaData
-			{
-				White = View.manaWhite.isOn ? 1 : 0,
-				Blue = View.manaBlue.isOn ? 1 : 0,
-				Black = View.manaBlack.isOn ? 1 : 0,
-				Red = View.manaRed.isOn ? 1 : 0,
-				Green = View.manaGreen.isOn ? 1 : 0,
-				Colorless = View.manaColorless.isOn ? 1 : 0,
-			},
+			Colors = GetColors(View.manaWhite, View.manaBlue, View.manaBlack, View.manaRed, View.manaGreen, View.manaColorless),
 			Search = View.SearchInputField.text,
 		};
 		if (View.creatures.isOn)

@@ -9,14 +9,7 @@ public class PwDeckFilterController : BaseFilterController<UGUIPwDeckFilterView>
 	{
 		return new DeckFilter
 		{
-			Colors = new ManaData
-			{
-				White = View.manaWhite.isOn ? 1 : 0,
-				Blue = View.manaBlue.isOn ? 1 : 0,
-				Black = View.manaBlack.isOn ? 1 : 0,
-				Red = View.manaRed.isOn ? 1 : 0,
-				Green = View.manaGreen.isOn ? 1 : 0,
-			},
+			Colors = GetColors(View.manaWhite, View.manaBlue, View.manaBlack, View.manaRed, View.manaGreen, View.manaColorless),
 			Theme = View.isTheme.isOn,
 			Custom = View.isCustom.isOn,
 			Complete = View.isComplete.isOn,
