@@ -235,5 +235,16 @@ namespace MTGPQ.Model
 		{
 			get { return string.IsNullOrEmpty(_info.Id) && !_info.IsEventDeck; }
 		}
+
+		// issue 17: a VIP deck is shown to the players of a segment only; the game data's decks name no segment, so none is VIP and each meets its requirement
+		public bool IsDeckVIP
+		{
+			get { return false; }
+		}
+
+		public bool SegmentRequirementMet
+		{
+			get { return !IsDeckVIP; }
+		}
 	}
 }

@@ -153,9 +153,7 @@ namespace MTGPQ.Model
 				{
 					if (proposeReplacement && validity != CardValidity.CopiesAtMax)
 					{
-						List<CardType> kind = validity == CardValidity.CreaturesFull ? FilterUtilities.CreatureCategoryTypes : validity == CardValidity.SpellsFull ? FilterUtilities.SpellCategoryTypes : FilterUtilities.SupportCategoryTypes;
-						List<CollectionCard> candidates = validity == CardValidity.DeckFull ? new List<CollectionCard>(deckCards) : deckCards.FindAll(c => c.Data.Types.Exists(kind.Contains));
-						OnCardNeedToReplace.Invoke(candidates, card, validity);
+						OnCardNeedToReplace.Invoke(GetCandidates(validity, deckCards), card, validity);
 					}
 					yield break;
 				}
@@ -214,6 +212,51 @@ namespace MTGPQ.Model
 				yield return null;
 			}
 			OnDeckSaved.Invoke(status.State == ServiceRequestStatusState.Success);
+		}
+
+		// The cards of the deck a card that doesn't fit can take the place of: those of its kind when the planeswalker takes no more of them, else all
+		private static List<CollectionCard> GetCandidates(CardValidity validity, List<CollectionCard> deckCards)
+		{
+			List<CardType> kind = validity == CardValidity.CreaturesFull ? FilterUtilities.CreatureCategoryTypes : validity == CardValidity.SpellsFull ? FilterUtilities.SpellCategoryTypes : validity == CardValidity.SupportsFull ? FilterUtilities.SupportCategoryTypes : null;
+			return kind == null ? new List<CollectionCard>(deckCards) : deckCards.FindAll(c => c.Data.Types.Exists(kind.Contains));
+		}
+
+		// issue 17 (quick replace): the cards of the deck the chosen card can take the place of
+		public List<CollectionCard> GetReplacementCandidates(CollectionCard card, List<CollectionCard> deckCards, Planeswalker planeswalker)
+		{
+			List<CollectionCard> candidates = GetCandidates(GetCardValidity(card, deckCards, planeswalker), deckCards);
+			candidates.RemoveAll(c => c.StaticId == card.StaticId);
+			return candidates;
+		}
+
+		// issue 17 (auto fill): the deck filled up to kMaxCardsInDeck with the player's cards it can take, the rarest first, each added as a card added by hand
+		public UnityEvent OnDeckAutoFilled = new UnityEvent();
+
+		public IEnumerator DoAutoFill(List<CollectionCard> deckCards, List<CollectionCard> collectionCards, Planeswalker planeswalker)
+		{
+			List<CollectionCard> deck = new List<CollectionCard>(deckCards);
+			foreach (CollectionCard card in GetPropositionCandidates(deckCards, collectionCards, planeswalker, true))
+			{
+				if (GetCardValidity(card, deck, planeswalker) != CardValidity.Valid)
+				{
+					continue;
+				}
+				IEnumerator<IServiceRequestStatus> request = ProfileService.AddCardToDeck(card.StaticId, GetEditedDeck(planeswalker));
+				while (request.MoveNext())
+				{
+					yield return null;
+				}
+				deck.Add(card);
+			}
+			OnDeckAutoFilled.Invoke();
+		}
+
+		// issue 17: the cards the deck doesn't hold and the planeswalker can play (of its colours), the rarest first; isLimited: only those the player owns
+		public List<CollectionCard> GetPropositionCandidates(List<CollectionCard> deckCards, List<CollectionCard> collectionCards, Planeswalker planeswalker, bool isLimited)
+		{
+			List<CollectionCard> candidates = collectionCards.FindAll(c => (!isLimited || c.Owned) && !IsCardPartOfDeck(c, deckCards) && IsColorAllowed(c, planeswalker));
+			candidates.Sort((a, b) => b.Data.Rarity.CompareTo(a.Data.Rarity));
+			return candidates;
 		}
 	}
 }
