@@ -38,13 +38,19 @@ namespace GameDataGenerator
 		const string VarroDeck = "deck_varro_starter";
 		const string IlseDeck = "deck_ilse_starter";
 
+		const string TutorialDuel = "enc_tutorial_duel";
 		const string FirstDuel = "enc_first_duel";
+		const string SecondDuel = "enc_second_duel";
 		const string DefaultEnvironment = "env_default";
 
 		const string BasicBooster = "booster_basic";
 		const string BasicBox = "box_basic";
 		const string BasicBoosterProduct = "product_basic_booster";
 		const string SalvageBooster = "booster_salvage";
+
+		const string TutorialPlane = "plane_tutorial";
+		const string OriginsPlane = "plane_origins";
+		const string OriginsSeries = "series_origins";
 
 		const string PlaneswalkerLevels = "levels_planeswalker";
 		const int MaxPlaneswalkerLevel = 60;
@@ -82,6 +88,7 @@ namespace GameDataGenerator
 			WriteLevelProgression();
 			WriteBotParameters();
 			WriteEncounters();
+			WritePlanes();
 			WriteBoosters();
 			WriteBoxes();
 			WriteProducts();
@@ -307,9 +314,6 @@ namespace GameDataGenerator
 		static void WriteEmptyDatabases()
 		{
 			WriteDB(Path.Combine(s_sStaticData, "Promotions.bytes"));
-			// No plane nor series yet: the story's progression lists none
-			WriteDB(Path.Combine(s_sStaticData, "Planes.bytes"));
-			WriteDB(Path.Combine(s_sStaticData, "Series.bytes"));
 			// No event yet: the events' folder holds one empty database, which the event database reads at the boot
 			Directory.CreateDirectory(Path.Combine(s_sStaticData, "..", "Events"));
 			WriteDB(Path.Combine(s_sStaticData, "..", "Events", "Events.bytes"));
@@ -447,42 +451,74 @@ namespace GameDataGenerator
 		/// </summary>
 		static void WriteEncounters()
 		{
-			Entity pFirstDuel = NewEntity(FirstDuel, "First Duel");
-			AddComponent(pFirstDuel, new EncounterData
+			// The tutorial's duel, then the story's two duels; a fight of the first duel lost gives its rewards on lost
+			Entity pTutorialDuel = StoryEncounter(TutorialDuel, "Tutorial Duel", Ilse, IlseDeck, "Ilse Starter Deck", IlseCards, 100);
+			pTutorialDuel.GetComponent<EncounterData>().IsTutorial = true;
+			Entity pFirstDuel = StoryEncounter(FirstDuel, "First Duel", Ilse, IlseDeck, "Ilse Starter Deck", IlseCards, 250);
+			pFirstDuel.GetComponent<EncounterData>().RewardsOnLostRef = FirstDuel + ".lost";
+			AddComponent(pFirstDuel, new RewardsData
 			{
-				Id = FirstDuel + ".data",
-				Name = "First Duel",
+				Id = FirstDuel + ".lost",
+				Rewards = new List<RewardData>
+				{
+					new RewardData { Id = FirstDuel + ".lost.soft", RewardType = RewardType.CurrencySoft, Amount = 50 },
+				},
+			});
+			Entity pSecondDuel = StoryEncounter(SecondDuel, "Second Duel", Varro, VarroDeck, "Varro Starter Deck", VarroCards, 300);
+			pSecondDuel.GetComponent<EncounterData>().DefaultUnlocked = false;
+
+			List<string> lEncounterIds = new List<string>();
+			foreach (Entity pEncounter in new[] { pTutorialDuel, pFirstDuel, pSecondDuel })
+			{
+				WriteDB(Path.Combine(s_sEncounters, pEncounter.Id + ".bytes"), pEncounter);
+				lEncounterIds.Add(pEncounter.Id);
+			}
+			File.WriteAllBytes(Path.Combine(s_sStaticData, "EncounterDBManifest.json"),
+				Encoding.UTF8.GetBytes(JsonConvert.SerializeObject(lEncounterIds, Formatting.Indented)));
+		}
+
+		/// <summary>
+		/// A story encounter against a planeswalker and its theme deck, unlocked from the start, its one objective winning it,
+		/// rewarded with soft currency
+		/// </summary>
+		static Entity StoryEncounter(string sId, string sName, string sOpponent, string sDeck, string sDeckName, List<string> lCards, int iWinReward)
+		{
+			Entity pEncounter = NewEntity(sId, sName);
+			AddComponent(pEncounter, new EncounterData
+			{
+				Id = sId + ".data",
+				Name = sName,
 				Planeswalker = new PlaneswalkerInfo
 				{
-					Id = FirstDuel + ".opponent",
-					StaticId = Ilse,
+					Id = sId + ".opponent",
+					StaticId = sOpponent,
 					Xp = 0,
 					DamageTaken = 0,
 					CustomDecks = new List<string>(),
-					ThemeDecks = new List<string> { IlseDeck },
+					ThemeDecks = new List<string> { sDeck },
 				},
 				Deck = new DeckInfo
 				{
-					Id = FirstDuel + ".deck",
-					StaticId = IlseDeck,
-					Name = "Ilse Starter Deck",
-					PlaneswalkerId = Ilse,
-					Cards = new List<string>(IlseCards),
+					Id = sId + ".deck",
+					StaticId = sDeck,
+					Name = sDeckName,
+					PlaneswalkerId = sOpponent,
+					Cards = new List<string>(lCards),
 					Wishlist = new List<string>(),
 					IsThemeDeck = true,
 				},
 				Environment = DefaultEnvironment,
-				ObjectivesRef = new List<string> { FirstDuel + ".objective1" },
+				ObjectivesRef = new List<string> { sId + ".objective1" },
 				SpecialRulesRef = new List<string>(),
 				TutorialEventsRef = new List<string>(),
 				DefaultUnlocked = true,
 				EncounterUnlocks = new List<EncounterUnlock>(),
 			});
-			AddComponent(pFirstDuel, new ObjectiveData
+			AddComponent(pEncounter, new ObjectiveData
 			{
-				Id = FirstDuel + ".objective1",
-				Title = "enc_first_duel_objective1_title",
-				Description = "enc_first_duel_objective1_desc",
+				Id = sId + ".objective1",
+				Title = sId + "_objective1_title",
+				Description = sId + "_objective1_desc",
 				Conditions = new List<ObjectiveCondition>
 				{
 					new ObjectiveCondition
@@ -491,25 +527,34 @@ namespace GameDataGenerator
 						Value = new ComparisonValue { ComparisonType = ComparisonType.GreaterEqual, Value = 1 },
 					},
 				},
-				RewardRef = FirstDuel + ".reward1",
+				RewardRef = sId + ".reward1",
 			});
-			AddComponent(pFirstDuel, new RewardsData
+			AddComponent(pEncounter, new RewardsData
 			{
-				Id = FirstDuel + ".reward1",
+				Id = sId + ".reward1",
 				Rewards = new List<RewardData>
 				{
-					new RewardData { Id = FirstDuel + ".reward1.soft", RewardType = RewardType.CurrencySoft, Amount = 250 },
+					new RewardData { Id = sId + ".reward1.soft", RewardType = RewardType.CurrencySoft, Amount = iWinReward },
 				},
 			});
+			return pEncounter;
+		}
 
-			List<string> lEncounterIds = new List<string>();
-			foreach (Entity pEncounter in new[] { pFirstDuel })
-			{
-				WriteDB(Path.Combine(s_sEncounters, pEncounter.Id + ".bytes"), pEncounter);
-				lEncounterIds.Add(pEncounter.Id);
-			}
-			File.WriteAllBytes(Path.Combine(s_sStaticData, "EncounterDBManifest.json"),
-				Encoding.UTF8.GetBytes(JsonConvert.SerializeObject(lEncounterIds, Formatting.Indented)));
+		#endregion
+
+		#region Planes and series (StaticData/Planes.bytes, Series.bytes): the tutorial's plane (hidden in the story mode), then the story's
+
+		static void WritePlanes()
+		{
+			Entity pTutorial = NewEntity(TutorialPlane, "Tutorial");
+			AddComponent(pTutorial, new PlaneData { Id = TutorialPlane + ".data", Name = "Tutorial", Series = SeriesType.Origins, HiddenInStoryMode = true });
+			Entity pOrigins = NewEntity(OriginsPlane, "Origins");
+			AddComponent(pOrigins, new PlaneData { Id = OriginsPlane + ".data", Name = "Origins", Series = SeriesType.Origins });
+			WriteDB(Path.Combine(s_sStaticData, "Planes.bytes"), pTutorial, pOrigins);
+
+			Entity pSeries = NewEntity(OriginsSeries, "Origins");
+			AddComponent(pSeries, new SeriesData { Id = OriginsSeries + ".data", SerieType = SeriesType.Origins, TitleLocKey = "series_origins_title", Background = "series_origins" });
+			WriteDB(Path.Combine(s_sStaticData, "Series.bytes"), pSeries);
 		}
 
 		#endregion

@@ -19,6 +19,7 @@ namespace MTGPQ.Data
     private string _vanguardAbilityResolver;
     private int _level;
     private System.Collections.Generic.List<string> _localizedParams;
+    private string _rewardsOnLostRef;
 
     public Isset __isset;
 
@@ -236,6 +237,20 @@ namespace MTGPQ.Data
       }
     }
 
+    // The rewards the player gets for a fight of the encounter lost (a RewardsData of the encounter's entity)
+    public string RewardsOnLostRef
+    {
+      get
+      {
+        return _rewardsOnLostRef;
+      }
+      set
+      {
+        __isset.rewardsOnLostRef = true;
+        this._rewardsOnLostRef = value;
+      }
+    }
+
     [System.Serializable]
     public struct Isset
     {
@@ -255,6 +270,7 @@ namespace MTGPQ.Data
       public bool vanguardAbilityResolver;
       public bool level;
       public bool localizedParams;
+      public bool rewardsOnLostRef;
     }
 
     public void Read (Thrift.Protocol.TProtocol iprot)
@@ -429,6 +445,13 @@ namespace MTGPQ.Data
                 }
                 iprot.ReadListEnd();
               }
+            } else { 
+              Thrift.Protocol.TProtocolUtil.Skip(iprot, field.Type);
+            }
+            break;
+          case 17:
+            if (field.Type == Thrift.Protocol.TType.String) {
+              RewardsOnLostRef = iprot.ReadString();
             } else { 
               Thrift.Protocol.TProtocolUtil.Skip(iprot, field.Type);
             }
@@ -625,6 +648,15 @@ namespace MTGPQ.Data
         }
         oprot.WriteFieldEnd();
       }
+      if (RewardsOnLostRef != null && __isset.rewardsOnLostRef || forceIsSet)
+      {
+        field.Name = "rewardsOnLostRef";
+        field.Type = Thrift.Protocol.TType.String;
+        field.ID = 17;
+        oprot.WriteFieldBegin(field);
+        oprot.WriteString(RewardsOnLostRef);
+        oprot.WriteFieldEnd();
+      }
       oprot.WriteFieldStop();
       oprot.WriteStructEnd();
     }
@@ -727,6 +759,12 @@ namespace MTGPQ.Data
         __first = false;
         __sb.Append("LocalizedParams: ");
         __sb.Append(LocalizedParams);
+      }
+      if (RewardsOnLostRef != null && __isset.rewardsOnLostRef) {
+        if(!__first) { __sb.Append(", "); }
+        __first = false;
+        __sb.Append("RewardsOnLostRef: ");
+        __sb.Append(RewardsOnLostRef);
       }
       __sb.Append(")");
       return __sb.ToString();
