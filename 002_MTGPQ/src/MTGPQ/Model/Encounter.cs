@@ -335,5 +335,12 @@ namespace MTGPQ.Model
 			}
 			return teams;
 		}
+
+		// issue 22
+		// The rewards of a fight of the encounter lost, from its data
+		public List<RewardData> RewardsOnLost
+		{
+			get { return ApplicationContextProxy.StaticDatabaseLocator.Get<IEncounterDatabase>().GetEncounterReward(Data.RewardsOnLostRef).Rewards; }
+		}
 	}
 }
