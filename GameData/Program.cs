@@ -544,12 +544,15 @@ namespace GameDataGenerator
 
 		#region Planes and series (StaticData/Planes.bytes, Series.bytes): the tutorial's plane (hidden in the story mode), then the story's
 
+		/// <summary>
+		/// A plane's PlaneData has the plane's id: the story's progression names a plane by it
+		/// </summary>
 		static void WritePlanes()
 		{
 			Entity pTutorial = NewEntity(TutorialPlane, "Tutorial");
-			AddComponent(pTutorial, new PlaneData { Id = TutorialPlane + ".data", Name = "Tutorial", Series = SeriesType.Origins, HiddenInStoryMode = true });
+			AddComponent(pTutorial, new PlaneData { Id = TutorialPlane, Name = "Tutorial", Series = SeriesType.Origins, HiddenInStoryMode = true });
 			Entity pOrigins = NewEntity(OriginsPlane, "Origins");
-			AddComponent(pOrigins, new PlaneData { Id = OriginsPlane + ".data", Name = "Origins", Series = SeriesType.Origins });
+			AddComponent(pOrigins, new PlaneData { Id = OriginsPlane, Name = "Origins", Series = SeriesType.Origins });
 			WriteDB(Path.Combine(s_sStaticData, "Planes.bytes"), pTutorial, pOrigins);
 
 			Entity pSeries = NewEntity(OriginsSeries, "Origins");
