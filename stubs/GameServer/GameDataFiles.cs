@@ -1,5 +1,6 @@
 // The shipped game data the server's stand-in takes prices and contents from, read through the game's own data classes:
-// the crafting and salvage costs (game configurations), the salvage boosters, the card sets, the cards and the rewards of the encounters' objectives.
+// the crafting and salvage costs (game configurations), the salvage boosters, the card sets, the cards, the rewards of the encounters' objectives
+// and of their fights lost; and the encounters of the story's planes, the server's own content (Planes.json).
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -19,6 +20,11 @@ namespace GameServer
         public readonly Dictionary<string, ManaData> Mana = new Dictionary<string, ManaData>();
         // issue 19: the rewards of the encounters' objectives, by objective id
         public readonly Dictionary<string, List<RewardData>> ObjectiveRewards = new Dictionary<string, List<RewardData>>();
+        // issue 22: the objectives and the rewards of an encounter's fight lost, by encounter id; the encounters each plane of the story holds, in
+        // order: the server's own content (Planes.json beside it)
+        public readonly Dictionary<string, List<string>> EncounterObjectives = new Dictionary<string, List<string>>();
+        public readonly Dictionary<string, List<RewardData>> RewardsOnLost = new Dictionary<string, List<RewardData>>();
+        public Dictionary<string, List<string>> PlaneEncounters;
 
         // The game data of the repository the server runs from (the folder holding 002_MTGPQ, above the current folder or the program)
         public static GameDataFiles Load()
@@ -76,6 +82,12 @@ namespace GameServer
             {
                 foreach (Entity entity in Read(file).Entities)
                 {
+                    EncounterData encounter = entity.GetComponent<EncounterData>();
+                    data.EncounterObjectives[entity.Id] = encounter.ObjectivesRef;
+                    if (encounter.RewardsOnLostRef != null)
+                    {
+                        data.RewardsOnLost[entity.Id] = ((RewardsData)ComponentManager.Instance.GetComponent(encounter.RewardsOnLostRef)).Rewards;
+                    }
                     foreach (string componentId in entity.Components)
                     {
                         ObjectiveData objective = ComponentManager.Instance.GetComponent(componentId) as ObjectiveData;
@@ -87,6 +99,7 @@ namespace GameServer
                     }
                 }
             }
+            data.PlaneEncounters = System.Text.Json.JsonSerializer.Deserialize<Dictionary<string, List<string>>>(File.ReadAllText(Path.Combine(root, "stubs", "GameServer", "Planes.json")));
             return data;
         }
 

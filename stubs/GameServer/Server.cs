@@ -1,4 +1,4 @@
-// Game server stand-in: the routes (game API under /game/, kill switch, test controls) and the in-memory accounts, tokens and profiles (with the acceptance of the terms, the currencies, potions and inventory: planeswalkers, cards, decks; the referral, the customization, the daily reward claimed and the activity log's messages with their gifts), the store's catalog, the words refused in a name, the rewards of a referral code and of an invite, the guilds the players create, join and leave, and the rewards of the story fights' objectives granted.
+// Game server stand-in: the routes (game API under /game/, kill switch, test controls) and the in-memory accounts, tokens and profiles (with the acceptance of the terms, the currencies, potions and inventory: planeswalkers, cards, decks; the referral, the customization, the daily reward claimed and the activity log's messages with their gifts; the story's encounters won), the store's catalog, the words refused in a name, the rewards of a referral code and of an invite, the guilds the players create, join and leave, and the rewards of the story fights' objectives granted.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -43,6 +43,9 @@ namespace GameServer
             public List<Message> Messages = new List<Message>();
             // issue 19: the objectives of story fights whose rewards were granted
             public HashSet<string> CompletedObjectives = new HashSet<string>();
+            // issue 22: the story's encounters won (how many times), and the planeswalker of the story fight started
+            public Dictionary<string, int> EncountersWon = new Dictionary<string, int>();
+            public string FightPlaneswalkerId;
         }
 
         // A message of the player's activity log, as a test put it (/control/message), with the soft currency its gift holds
@@ -236,7 +239,26 @@ namespace GameServer
             // The end of a story fight
             if (verb == "POST" && IsRoute(route, "encounters/", "/end"))
             {
-                body = EndEncounter(caller, request);
+                body = EndEncounter(caller, route.Substring("encounters/".Length, route.Length - "encounters/".Length - "/end".Length), request);
+                return 200;
+            }
+
+            // The player's tutorials set: the game data ships no tutorial reward, so none is granted
+            if (verb == "PUT" && route == "profile/tutorial")
+            {
+                body = Json(new { rewards = new string[0] });
+                return 200;
+            }
+
+            // A story fight abandoned: its planeswalker keeps the damage the client sent
+            if (verb == "POST" && route == "encounters/abandon")
+            {
+                Item planeswalker = caller.Inventory.Find(item => item.Type == "planeswalker" && item.Id.ToString() == caller.FightPlaneswalkerId);
+                if (planeswalker != null)
+                {
+                    int.TryParse(request.QueryString["damagesTaken"], out planeswalker.DamagesTaken);
+                }
+                body = "{}";
                 return 200;
             }
 
@@ -618,22 +640,38 @@ namespace GameServer
                 && route.IndexOf('/', prefix.Length) == route.Length - suffix.Length;
         }
 
-        // The start of a story or event fight: the profile and the fighting planeswalker's item. The stand-in keeps no
-        // inventory, so the item carries the planeswalker id the client sent and no static data.
+        // The start of a story or event fight: the profile and the fighting planeswalker's item (kept for the fight), as the
+        // inventory holds it; one the inventory does not hold carries the planeswalker id the client sent and no static data.
         private string StartEncounter(Account account, HttpListenerRequest request)
         {
             int planeswalkerId;
             int.TryParse(request.QueryString["planeswalkerId"], out planeswalkerId);
-            object planeswalker = new { id = planeswalkerId, static_id = string.Empty, type = "planeswalker", properties = "{}" };
+            account.FightPlaneswalkerId = planeswalkerId.ToString();
+            Item item = account.Inventory.Find(i => i.Type == "planeswalker" && i.Id == planeswalkerId);
+            object planeswalker = item != null ? ItemJson(item) : new { id = planeswalkerId, static_id = string.Empty, type = "planeswalker", properties = "{}" };
             return Json(new { profile = ProfileJson(account), planeswalker = planeswalker });
         }
 
         // The end of a story fight: a fight won grants the rewards (in the shipped game data) of the objectives the client completed
-        // in it, once each; the stand-in grants the currencies a reward gives
-        private string EndEncounter(Account account, HttpListenerRequest request)
+        // in it, once each, and counts in the encounter's wins; a fight lost grants the encounter's rewards on lost; the stand-in
+        // grants the currencies a reward gives. The planeswalker keeps the damage the client sent.
+        private string EndEncounter(Account account, string encounterId, HttpListenerRequest request)
         {
+            Item planeswalker = account.Inventory.Find(item => item.Type == "planeswalker" && item.Id.ToString() == request.QueryString["planeswalkerId"]);
+            if (planeswalker != null)
+            {
+                int.TryParse(request.QueryString["damageTaken"], out planeswalker.DamagesTaken);
+            }
+            List<RewardData> rewardsOnLost;
+            if (request.QueryString["win"] != "true" && _gameData.RewardsOnLost.TryGetValue(encounterId, out rewardsOnLost))
+            {
+                rewardsOnLost.ForEach(reward => GrantCurrency(account, reward));
+            }
             if (request.QueryString["win"] == "true")
             {
+                int won;
+                account.EncountersWon.TryGetValue(encounterId, out won);
+                account.EncountersWon[encounterId] = won + 1;
                 foreach (string objectiveId in (request.QueryString["completedObjectiveIds"] ?? string.Empty).Split(',', StringSplitOptions.RemoveEmptyEntries))
                 {
                     List<RewardData> rewards;
@@ -1056,8 +1094,8 @@ namespace GameServer
             return new { account_id = account.Id, token = account.Token, identifier = account.Identifier, is_new = isNew };
         }
 
-        // The default profile: the name the player set (PUT profile/name), properties holding whether the terms are accepted, the currencies (with the soft currency of claimed gifts) and the potions, the referral (the account's code, its referrer, the invites it got) and the customization the player set (PUT profile/custom-data), empty tutorial and VIP info.
-        private static object ProfileJson(Account account)
+        // The default profile: the name the player set (PUT profile/name), properties holding whether the terms are accepted, the currencies (with the soft currency of claimed gifts) and the potions, the referral (the account's code, its referrer, the invites it got) and the customization the player set (PUT profile/custom-data), the story's progression, empty tutorial and VIP info.
+        private object ProfileJson(Account account)
         {
             return new
             {
@@ -1079,11 +1117,32 @@ namespace GameServer
                     rewardedInviteCount = account.RewardedInviteCount,
                     dailyRewardIndex = account.DailyRewardIndex,
                     dailyRewardLastClaimed = account.DailyRewardLastClaimed,
-                    playerCustomData = account.CustomData
+                    playerCustomData = account.CustomData,
+                    planes = PlanesJson(account)
                 }),
                 tutorial = new { completedContextualTutorials = new string[0] },
                 vip = new { vipPlans = new object[0] }
             };
+        }
+
+        // The story's progression: the planes (all unlocked) with their encounters, each counting its wins, and their objectives
+        // (completed once their reward was granted); a plane's first encounter is unlocked, each next one once the one before is won
+        private List<object> PlanesJson(Account account)
+        {
+            List<object> planes = new List<object>();
+            foreach (KeyValuePair<string, List<string>> plane in _gameData.PlaneEncounters)
+            {
+                List<object> encounters = new List<object>();
+                for (int i = 0; i < plane.Value.Count; i++)
+                {
+                    int won;
+                    account.EncountersWon.TryGetValue(plane.Value[i], out won);
+                    object[] objectives = _gameData.EncounterObjectives[plane.Value[i]].ConvertAll(objective => (object)new { id = objective, completed = account.CompletedObjectives.Contains(objective), rewardClaimed = account.CompletedObjectives.Contains(objective) }).ToArray();
+                    encounters.Add(new { id = plane.Value[i], completed = won, unlocked = i == 0 || account.EncountersWon.ContainsKey(plane.Value[i - 1]), objectives = objectives });
+                }
+                planes.Add(new { id = plane.Key, unlocked = true, encounters = encounters });
+            }
+            return planes;
         }
 
         private static string Error(string error, string message, int statusCode)

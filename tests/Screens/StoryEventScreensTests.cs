@@ -171,6 +171,8 @@ namespace Tests.Screens
             // The game data's reward of the encounter's win objective: 250 soft currency
             Assert.Equal(250, EndEncounter(encounter, varro, true).SoftCurrencyEarned);
             Assert.Equal(soft + 250, ApplicationContextProxy.UserProfile.Currency.Soft);
+            // The profile's progression has it completed
+            Assert.True(ApplicationContextProxy.UserProfile.Progression.GetPlane("plane_origins").GetEncounters()[0].Completed);
 
             // Won again: the objective's reward was granted already
             EndEncounter(encounter, varro, true);
@@ -178,14 +180,15 @@ namespace Tests.Screens
         }
 
         [Fact]
-        public void AStoryEncounterLostGrantsNothing()
+        public void AStoryEncounterLostGrantsOnlyItsRewardsOnLost()
         {
             BootToTheMainMenu();
             var (varro, _, encounter) = Varro();
             int soft = ApplicationContextProxy.UserProfile.Currency.Soft;
 
+            // No objective's reward; the game data's rewards on lost of the first duel: 50 soft currency
             Assert.Equal(0, EndEncounter(encounter, varro, false).SoftCurrencyEarned);
-            Assert.Equal(soft, ApplicationContextProxy.UserProfile.Currency.Soft);
+            Assert.Equal(soft + 50, ApplicationContextProxy.UserProfile.Currency.Soft);
         }
 
         [Fact]
