@@ -253,11 +253,7 @@ namespace GameServer
             // A story fight abandoned: its planeswalker keeps the damage the client sent
             if (verb == "POST" && route == "encounters/abandon")
             {
-                Item planeswalker = caller.Inventory.Find(item => item.Type == "planeswalker" && item.Id.ToString() == caller.FightPlaneswalkerId);
-                if (planeswalker != null)
-                {
-                    int.TryParse(request.QueryString["damagesTaken"], out planeswalker.DamagesTaken);
-                }
+                KeepDamage(caller, caller.FightPlaneswalkerId, request.QueryString["damagesTaken"]);
                 body = "{}";
                 return 200;
             }
@@ -657,11 +653,7 @@ namespace GameServer
         // grants the currencies a reward gives. The planeswalker keeps the damage the client sent.
         private string EndEncounter(Account account, string encounterId, HttpListenerRequest request)
         {
-            Item planeswalker = account.Inventory.Find(item => item.Type == "planeswalker" && item.Id.ToString() == request.QueryString["planeswalkerId"]);
-            if (planeswalker != null)
-            {
-                int.TryParse(request.QueryString["damageTaken"], out planeswalker.DamagesTaken);
-            }
+            KeepDamage(account, request.QueryString["planeswalkerId"], request.QueryString["damageTaken"]);
             List<RewardData> rewardsOnLost;
             if (request.QueryString["win"] != "true" && _gameData.RewardsOnLost.TryGetValue(encounterId, out rewardsOnLost))
             {
@@ -685,6 +677,16 @@ namespace GameServer
                 }
             }
             return Json(new { profile = ProfileJson(account), inventory = InventoryJson(account), xpChanges = new object[0], masteredCardIds = new int[0] });
+        }
+
+        // The damage the client sent for a planeswalker of the inventory, kept
+        private static void KeepDamage(Account account, string planeswalkerId, string damage)
+        {
+            Item planeswalker = account.Inventory.Find(item => item.Type == "planeswalker" && item.Id.ToString() == planeswalkerId);
+            if (planeswalker != null)
+            {
+                int.TryParse(damage, out planeswalker.DamagesTaken);
+            }
         }
 
         private static void GrantCurrency(Account account, RewardData reward)
