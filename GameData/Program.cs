@@ -39,6 +39,9 @@ namespace GameDataGenerator
 		const string IlseDeck = "deck_ilse_starter";
 
 		const string FirstDuel = "enc_first_duel";
+		// The event, and its one fighting node: an entity of the event's data and the encounter of the same id
+		const string FirstTrial = "event_first_trial";
+		const string FirstTrialNode = "event_first_trial_node1";
 		const string DefaultEnvironment = "env_default";
 
 		const string BasicBooster = "booster_basic";
@@ -82,6 +85,7 @@ namespace GameDataGenerator
 			WriteLevelProgression();
 			WriteBotParameters();
 			WriteEncounters();
+			WriteEvents();
 			WriteBoosters();
 			WriteBoxes();
 			WriteProducts();
@@ -302,7 +306,7 @@ namespace GameDataGenerator
 
 		#endregion
 
-		#region Promotions and events (none yet), the activity log's static data and game configurations (StaticData/Promotions.bytes, Events/Events.bytes, ActivityLogEntries.bytes, ActivityLogWidgets.bytes, GameConfigurations.bytes)
+		#region Promotions (none yet), the activity log's static data and game configurations (StaticData/Promotions.bytes, ActivityLogEntries.bytes, ActivityLogWidgets.bytes, GameConfigurations.bytes)
 
 		static void WriteEmptyDatabases()
 		{
@@ -310,9 +314,6 @@ namespace GameDataGenerator
 			// No plane nor series yet: the story's progression lists none
 			WriteDB(Path.Combine(s_sStaticData, "Planes.bytes"));
 			WriteDB(Path.Combine(s_sStaticData, "Series.bytes"));
-			// No event yet: the events' folder holds one empty database, which the event database reads at the boot
-			Directory.CreateDirectory(Path.Combine(s_sStaticData, "..", "Events"));
-			WriteDB(Path.Combine(s_sStaticData, "..", "Events", "Events.bytes"));
 			WriteActivityLog();
 		}
 
@@ -447,52 +448,7 @@ namespace GameDataGenerator
 		/// </summary>
 		static void WriteEncounters()
 		{
-			Entity pFirstDuel = NewEntity(FirstDuel, "First Duel");
-			AddComponent(pFirstDuel, new EncounterData
-			{
-				Id = FirstDuel + ".data",
-				Name = "First Duel",
-				Planeswalker = new PlaneswalkerInfo
-				{
-					Id = FirstDuel + ".opponent",
-					StaticId = Ilse,
-					Xp = 0,
-					DamageTaken = 0,
-					CustomDecks = new List<string>(),
-					ThemeDecks = new List<string> { IlseDeck },
-				},
-				Deck = new DeckInfo
-				{
-					Id = FirstDuel + ".deck",
-					StaticId = IlseDeck,
-					Name = "Ilse Starter Deck",
-					PlaneswalkerId = Ilse,
-					Cards = new List<string>(IlseCards),
-					Wishlist = new List<string>(),
-					IsThemeDeck = true,
-				},
-				Environment = DefaultEnvironment,
-				ObjectivesRef = new List<string> { FirstDuel + ".objective1" },
-				SpecialRulesRef = new List<string>(),
-				TutorialEventsRef = new List<string>(),
-				DefaultUnlocked = true,
-				EncounterUnlocks = new List<EncounterUnlock>(),
-			});
-			AddComponent(pFirstDuel, new ObjectiveData
-			{
-				Id = FirstDuel + ".objective1",
-				Title = "enc_first_duel_objective1_title",
-				Description = "enc_first_duel_objective1_desc",
-				Conditions = new List<ObjectiveCondition>
-				{
-					new ObjectiveCondition
-					{
-						ObjectiveType = ObjectiveType.Win,
-						Value = new ComparisonValue { ComparisonType = ComparisonType.GreaterEqual, Value = 1 },
-					},
-				},
-				RewardRef = FirstDuel + ".reward1",
-			});
+			Entity pFirstDuel = NewEncounter(FirstDuel, "First Duel");
 			AddComponent(pFirstDuel, new RewardsData
 			{
 				Id = FirstDuel + ".reward1",
@@ -502,14 +458,101 @@ namespace GameDataGenerator
 				},
 			});
 
+			// The event's node: the same fight, its win objective rewarded in the event's data
+			Entity pFirstTrialNode = NewEncounter(FirstTrialNode, "First Trial");
+
 			List<string> lEncounterIds = new List<string>();
-			foreach (Entity pEncounter in new[] { pFirstDuel })
+			foreach (Entity pEncounter in new[] { pFirstDuel, pFirstTrialNode })
 			{
 				WriteDB(Path.Combine(s_sEncounters, pEncounter.Id + ".bytes"), pEncounter);
 				lEncounterIds.Add(pEncounter.Id);
 			}
 			File.WriteAllBytes(Path.Combine(s_sStaticData, "EncounterDBManifest.json"),
 				Encoding.UTF8.GetBytes(JsonConvert.SerializeObject(lEncounterIds, Formatting.Indented)));
+		}
+
+		/// <summary>
+		/// An encounter against Ilse's starter deck, with one objective: its win, rewarded by what its RewardRef names (id.reward1)
+		/// </summary>
+		static Entity NewEncounter(string sId, string sName)
+		{
+			Entity pEncounter = NewEntity(sId, sName);
+			AddComponent(pEncounter, new EncounterData
+			{
+				Id = sId + ".data",
+				Name = sName,
+				Planeswalker = new PlaneswalkerInfo
+				{
+					Id = sId + ".opponent",
+					StaticId = Ilse,
+					Xp = 0,
+					DamageTaken = 0,
+					CustomDecks = new List<string>(),
+					ThemeDecks = new List<string> { IlseDeck },
+				},
+				Deck = new DeckInfo
+				{
+					Id = sId + ".deck",
+					StaticId = IlseDeck,
+					Name = "Ilse Starter Deck",
+					PlaneswalkerId = Ilse,
+					Cards = new List<string>(IlseCards),
+					Wishlist = new List<string>(),
+					IsThemeDeck = true,
+				},
+				Environment = DefaultEnvironment,
+				ObjectivesRef = new List<string> { sId + ".objective1" },
+				SpecialRulesRef = new List<string>(),
+				TutorialEventsRef = new List<string>(),
+				DefaultUnlocked = true,
+				EncounterUnlocks = new List<EncounterUnlock>(),
+			});
+			AddComponent(pEncounter, new ObjectiveData
+			{
+				Id = sId + ".objective1",
+				Title = sId + "_objective1_title",
+				Description = sId + "_objective1_desc",
+				Conditions = new List<ObjectiveCondition>
+				{
+					new ObjectiveCondition
+					{
+						ObjectiveType = ObjectiveType.Win,
+						Value = new ComparisonValue { ComparisonType = ComparisonType.GreaterEqual, Value = 1 },
+					},
+				},
+				RewardRef = sId + ".reward1",
+			});
+			return pEncounter;
+		}
+
+		#endregion
+
+		#region Events (GameData/Events/<eventId>.bytes, one event each, every file read by the event database)
+
+		/// <summary>
+		/// The event's file holds the event's entity (no component: its static GameEventData is no component of the data
+		/// format, so the game takes its defaults: free, not joined by itself), its chapter listing its one fighting node, the
+		/// node, and the reward (read by entity id) of the node's encounter's win objective: event score
+		/// </summary>
+		static void WriteEvents()
+		{
+			string sEvents = Path.Combine(s_sStaticData, "..", "Events");
+			Directory.CreateDirectory(sEvents);
+			ClearBytes(sEvents);
+			Entity pChapter = NewEntity(FirstTrial + "_chapter1", "First Trial");
+			AddComponent(pChapter, new ChapterData { Id = FirstTrial + "_chapter1.data", Name = "First Trial", Nodes = new List<string> { FirstTrialNode } });
+			Entity pNode = NewEntity(FirstTrialNode, "First Trial");
+			AddComponent(pNode, new FightingNodeData { Id = FirstTrialNode + ".node", MaxFightingPoints = 3 });
+			Entity pReward = NewEntity(FirstTrialNode + ".reward1", FirstTrialNode + ".reward1");
+			AddComponent(pReward, new RewardsData
+			{
+				Id = FirstTrialNode + ".reward1",
+				Rewards = new List<RewardData>
+				{
+					new RewardData { Id = FirstTrialNode + ".reward1.score", RewardType = RewardType.EventScore, Amount = 100 },
+				},
+			});
+			WriteDB(Path.Combine(sEvents, FirstTrial + ".bytes"), NewEntity(FirstTrial, "First Trial"), pChapter, pNode, pReward);
 		}
 
 		#endregion
