@@ -1,8 +1,9 @@
 // The shipped game data the server's stand-in takes prices and contents from, read through the game's own data classes:
-// the crafting and salvage costs (game configurations), the salvage boosters, the card sets, the cards and the rewards of the encounters' objectives.
+// the crafting and salvage costs (game configurations), the salvage boosters, the card sets, the cards, the rewards of the encounters' objectives and the events.
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using Lorrorio.Serialization.Export;
 using MTGPQ.Data;
 
@@ -72,10 +73,32 @@ namespace GameServer
                     data.Mana[mana.Id] = mana;
                 }
             }
+            // issue 19: an event's file is named by its entity; its nodes are its chapters'; an event encounter's objective names a reward entity of the events' data
+            Dictionary<string, RewardsData> eventRewards = new Dictionary<string, RewardsData>();
+            foreach (string file in Directory.GetFiles(Path.Combine(root, "002_MTGPQ", "GameData", "Events"), "*.bytes").OrderBy(f => f, StringComparer.Ordinal))
+            {
+                List<string> nodes = new List<string>();
+                foreach (Entity entity in Read(file).Entities)
+                {
+                    ChapterData chapter = entity.GetComponent<ChapterData>();
+                    if (chapter != null)
+                    {
+                        nodes.AddRange(chapter.Nodes);
+                    }
+                    RewardsData rewards = entity.GetComponent<RewardsData>();
+                    if (rewards != null)
+                    {
+                        eventRewards[entity.Id] = rewards;
+                    }
+                }
+                data.Events.Add(Path.GetFileNameWithoutExtension(file));
+                data.EventNodes[Path.GetFileNameWithoutExtension(file)] = nodes;
+            }
             foreach (string file in Directory.GetFiles(Path.Combine(root, "002_MTGPQ", "GameData", "Encounters"), "*.bytes"))
             {
                 foreach (Entity entity in Read(file).Entities)
                 {
+                    data.EncounterObjectives[entity.Id] = entity.GetComponent<EncounterData>().ObjectivesRef;
                     foreach (string componentId in entity.Components)
                     {
                         ObjectiveData objective = ComponentManager.Instance.GetComponent(componentId) as ObjectiveData;
@@ -83,6 +106,10 @@ namespace GameServer
                         if (rewards != null)
                         {
                             data.ObjectiveRewards[objective.Id] = rewards.Rewards;
+                        }
+                        if (objective != null && eventRewards.TryGetValue(objective.RewardRef, out rewards))
+                        {
+                            data.ObjectiveEventScores[objective.Id] = rewards.Rewards.Where(r => r.RewardType == RewardType.EventScore).Sum(r => r.Amount);
                         }
                     }
                 }
@@ -146,5 +173,13 @@ namespace GameServer
         {
             return currency.ToString().ToLowerInvariant();
         }
+
+        // issue 19
+        // The events' static ids (the server's event id is the index plus one) and their nodes; the objectives of each encounter,
+        // and the event score the reward of an event encounter's objective gives, by objective id
+        public readonly List<string> Events = new List<string>();
+        public readonly Dictionary<string, List<string>> EventNodes = new Dictionary<string, List<string>>();
+        public readonly Dictionary<string, List<string>> EncounterObjectives = new Dictionary<string, List<string>>();
+        public readonly Dictionary<string, int> ObjectiveEventScores = new Dictionary<string, int>();
     }
 }

@@ -1,4 +1,4 @@
-// Game server stand-in: the routes (game API under /game/, kill switch, test controls) and the in-memory accounts, tokens and profiles (with the acceptance of the terms, the currencies, potions and inventory: planeswalkers, cards, decks; the referral, the customization, the daily reward claimed and the activity log's messages with their gifts), the store's catalog, the words refused in a name, the rewards of a referral code and of an invite, the guilds the players create, join and leave, and the rewards of the story fights' objectives granted.
+// Game server stand-in: the routes (game API under /game/, kill switch, test controls) and the in-memory accounts, tokens and profiles (with the acceptance of the terms, the currencies, potions and inventory: planeswalkers, cards, decks; the referral, the customization, the daily reward claimed and the activity log's messages with their gifts), the store's catalog, the words refused in a name, the rewards of a referral code and of an invite, the guilds the players create, join and leave, the rewards of the story fights' objectives granted, and the game data's events listed, joined and the player's score in each.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -43,6 +43,8 @@ namespace GameServer
             public List<Message> Messages = new List<Message>();
             // issue 19: the objectives of story fights whose rewards were granted
             public HashSet<string> CompletedObjectives = new HashSet<string>();
+            // issue 19: the events joined (by the server's event id) with the player's score in each
+            public Dictionary<int, int> EventScores = new Dictionary<int, int>();
         }
 
         // A message of the player's activity log, as a test put it (/control/message), with the soft currency its gift holds
@@ -118,6 +120,8 @@ namespace GameServer
         private int _lastGuildId;
         private int _lastMessageId;
         private bool _killSwitchOn;
+        // issue 19: the events are on from the stand-in's start
+        private readonly DateTimeOffset _eventsStart = DateTimeOffset.UtcNow;
 
         public bool StopRequested { get; private set; }
 
@@ -233,10 +237,10 @@ namespace GameServer
                 return 200;
             }
 
-            // The end of a story fight
+            // The end of a story or event fight
             if (verb == "POST" && IsRoute(route, "encounters/", "/end"))
             {
-                body = EndEncounter(caller, request);
+                body = EndEncounter(caller, route.Substring("encounters/".Length, route.Length - "encounters/".Length - "/end".Length), request);
                 return 200;
             }
 
@@ -442,16 +446,38 @@ namespace GameServer
                 return 200;
             }
 
-            // The events on: the game data ships no event, so the stand-in schedules none; the player has joined none
+            // The events on: every event of the game data, on from the stand-in's start for a week; the events the player joined, with its score
             if (verb == "GET" && route == "events")
             {
-                body = Json(new { eventList = new object[0] });
+                body = Json(new { eventList = _gameData.Events.Select((staticId, index) => new { id = index + 1, staticId = staticId, nodeList = _gameData.EventNodes[staticId],
+                    startDate = _eventsStart.ToUnixTimeMilliseconds(), endDate = _eventsStart.AddDays(7).ToUnixTimeMilliseconds() }) });
                 return 200;
             }
 
             if (verb == "GET" && route == "profile/events")
             {
-                body = Json(new { extendedUserEvents = new object[0] });
+                body = Json(new { extendedUserEvents = caller.EventScores.Keys.Select(eventId => UserEventJson(caller, eventId)) });
+                return 200;
+            }
+
+            // An event joined: its nodes' encounters listed in the player's progress; an event joined already is a conflict (409). The
+            // price of joining is the event's static GameEventData, which the game data cannot ship: nothing is taken
+            if (verb == "POST" && IsRoute(route, "events/", "/join"))
+            {
+                int eventId;
+                int.TryParse(route.Substring("events/".Length, route.Length - "events/".Length - "/join".Length), out eventId);
+                if (eventId < 1 || eventId > _gameData.Events.Count)
+                {
+                    body = Error("NotFound", "No event " + eventId, 404);
+                    return 404;
+                }
+                if (caller.EventScores.ContainsKey(eventId))
+                {
+                    body = Error("Conflict", "Event " + eventId + " joined already", 409);
+                    return 409;
+                }
+                caller.EventScores[eventId] = 0;
+                body = Json(UserEventJson(caller, eventId));
                 return 200;
             }
 
@@ -629,8 +655,9 @@ namespace GameServer
         }
 
         // The end of a story fight: a fight won grants the rewards (in the shipped game data) of the objectives the client completed
-        // in it, once each; the stand-in grants the currencies a reward gives
-        private string EndEncounter(Account account, HttpListenerRequest request)
+        // in it, once each; the stand-in grants the currencies a reward gives. An event fight won adds, at each win, the event score
+        // of the objectives completed to the player's score in the events joined
+        private string EndEncounter(Account account, string encounterId, HttpListenerRequest request)
         {
             if (request.QueryString["win"] == "true")
             {
@@ -644,9 +671,29 @@ namespace GameServer
                             GrantCurrency(account, reward);
                         }
                     }
+                    // issue 19: the event score of an event encounter's objective, in each joined event holding the encounter's node
+                    int score;
+                    if (_gameData.ObjectiveEventScores.TryGetValue(objectiveId, out score))
+                    {
+                        foreach (int eventId in account.EventScores.Keys.Where(eventId => _gameData.EventNodes[_gameData.Events[eventId - 1]].Contains(encounterId)).ToList())
+                        {
+                            account.EventScores[eventId] += score;
+                        }
+                    }
                 }
             }
             return Json(new { profile = ProfileJson(account), inventory = InventoryJson(account), xpChanges = new object[0], masteredCardIds = new int[0] });
+        }
+
+        // An event the player joined as the client reads it: the player's score, and the progress listing the encounters of its nodes with their objectives
+        private object UserEventJson(Account account, int eventId)
+        {
+            return new
+            {
+                userEvent = new { eventId = eventId, score = account.EventScores[eventId] },
+                progression = new { encounters = _gameData.EventNodes[_gameData.Events[eventId - 1]].Select(node => new { id = node,
+                    objectives = _gameData.EncounterObjectives[node].Select(objective => new { id = objective }) }), objectives = new object[0], chapters = new object[0] },
+            };
         }
 
         private static void GrantCurrency(Account account, RewardData reward)
