@@ -41,6 +41,9 @@ namespace GameDataGenerator
 		const string TutorialDuel = "enc_tutorial_duel";
 		const string FirstDuel = "enc_first_duel";
 		const string SecondDuel = "enc_second_duel";
+		// The event, and its one fighting node: an entity of the event's data and the encounter of the same id
+		const string FirstTrial = "event_first_trial";
+		const string FirstTrialNode = "event_first_trial_node1";
 		const string DefaultEnvironment = "env_default";
 
 		const string BasicBooster = "booster_basic";
@@ -89,6 +92,7 @@ namespace GameDataGenerator
 			WriteBotParameters();
 			WriteEncounters();
 			WritePlanes();
+			WriteEvents();
 			WriteBoosters();
 			WriteBoxes();
 			WriteProducts();
@@ -309,14 +313,11 @@ namespace GameDataGenerator
 
 		#endregion
 
-		#region Promotions and events (none yet), the activity log's static data and game configurations (StaticData/Promotions.bytes, Events/Events.bytes, ActivityLogEntries.bytes, ActivityLogWidgets.bytes, GameConfigurations.bytes)
+		#region Promotions (none yet), the activity log's static data and game configurations (StaticData/Promotions.bytes, ActivityLogEntries.bytes, ActivityLogWidgets.bytes, GameConfigurations.bytes)
 
 		static void WriteEmptyDatabases()
 		{
 			WriteDB(Path.Combine(s_sStaticData, "Promotions.bytes"));
-			// No event yet: the events' folder holds one empty database, which the event database reads at the boot
-			Directory.CreateDirectory(Path.Combine(s_sStaticData, "..", "Events"));
-			WriteDB(Path.Combine(s_sStaticData, "..", "Events", "Events.bytes"));
 			WriteActivityLog();
 		}
 
@@ -466,9 +467,11 @@ namespace GameDataGenerator
 			});
 			Entity pSecondDuel = StoryEncounter(SecondDuel, "Second Duel", Varro, VarroDeck, "Varro Starter Deck", VarroCards, 300);
 			pSecondDuel.GetComponent<EncounterData>().DefaultUnlocked = false;
+			// The event's node: the first duel's fight, its win objective rewarded in the event's data
+			Entity pFirstTrialNode = NewEncounter(FirstTrialNode, "First Trial", Ilse, IlseDeck, "Ilse Starter Deck", IlseCards);
 
 			List<string> lEncounterIds = new List<string>();
-			foreach (Entity pEncounter in new[] { pTutorialDuel, pFirstDuel, pSecondDuel })
+			foreach (Entity pEncounter in new[] { pTutorialDuel, pFirstDuel, pSecondDuel, pFirstTrialNode })
 			{
 				WriteDB(Path.Combine(s_sEncounters, pEncounter.Id + ".bytes"), pEncounter);
 				lEncounterIds.Add(pEncounter.Id);
@@ -478,10 +481,27 @@ namespace GameDataGenerator
 		}
 
 		/// <summary>
-		/// A story encounter against a planeswalker and its theme deck, unlocked from the start, its one objective winning it,
-		/// rewarded with soft currency
+		/// A story encounter, its win rewarded with soft currency
 		/// </summary>
 		static Entity StoryEncounter(string sId, string sName, string sOpponent, string sDeck, string sDeckName, List<string> lCards, int iWinReward)
+		{
+			Entity pEncounter = NewEncounter(sId, sName, sOpponent, sDeck, sDeckName, lCards);
+			AddComponent(pEncounter, new RewardsData
+			{
+				Id = sId + ".reward1",
+				Rewards = new List<RewardData>
+				{
+					new RewardData { Id = sId + ".reward1.soft", RewardType = RewardType.CurrencySoft, Amount = iWinReward },
+				},
+			});
+			return pEncounter;
+		}
+
+		/// <summary>
+		/// An encounter against a planeswalker and its theme deck, unlocked from the start, its one objective winning it,
+		/// rewarded by what its RewardRef names (id.reward1)
+		/// </summary>
+		static Entity NewEncounter(string sId, string sName, string sOpponent, string sDeck, string sDeckName, List<string> lCards)
 		{
 			Entity pEncounter = NewEntity(sId, sName);
 			AddComponent(pEncounter, new EncounterData
@@ -529,15 +549,37 @@ namespace GameDataGenerator
 				},
 				RewardRef = sId + ".reward1",
 			});
-			AddComponent(pEncounter, new RewardsData
+			return pEncounter;
+		}
+
+		#endregion
+
+		#region Events (GameData/Events/<eventId>.bytes, one event each, every file read by the event database)
+
+		/// <summary>
+		/// The event's file holds the event's entity (no component: its static GameEventData is no component of the data
+		/// format, so the game takes its defaults: free, not joined by itself), its chapter listing its one fighting node, the
+		/// node, and the reward (read by entity id) of the node's encounter's win objective: event score
+		/// </summary>
+		static void WriteEvents()
+		{
+			string sEvents = Path.Combine(s_sStaticData, "..", "Events");
+			Directory.CreateDirectory(sEvents);
+			ClearBytes(sEvents);
+			Entity pChapter = NewEntity(FirstTrial + "_chapter1", "First Trial");
+			AddComponent(pChapter, new ChapterData { Id = FirstTrial + "_chapter1.data", Name = "First Trial", Nodes = new List<string> { FirstTrialNode } });
+			Entity pNode = NewEntity(FirstTrialNode, "First Trial");
+			AddComponent(pNode, new FightingNodeData { Id = FirstTrialNode + ".node", MaxFightingPoints = 3 });
+			Entity pReward = NewEntity(FirstTrialNode + ".reward1", FirstTrialNode + ".reward1");
+			AddComponent(pReward, new RewardsData
 			{
-				Id = sId + ".reward1",
+				Id = FirstTrialNode + ".reward1",
 				Rewards = new List<RewardData>
 				{
-					new RewardData { Id = sId + ".reward1.soft", RewardType = RewardType.CurrencySoft, Amount = iWinReward },
+					new RewardData { Id = FirstTrialNode + ".reward1.score", RewardType = RewardType.EventScore, Amount = 100 },
 				},
 			});
-			return pEncounter;
+			WriteDB(Path.Combine(sEvents, FirstTrial + ".bytes"), NewEntity(FirstTrial, "First Trial"), pChapter, pNode, pReward);
 		}
 
 		#endregion
