@@ -11,6 +11,8 @@ namespace MTGPQ.Data
   {
     private string _static_id;
     private string _end_date;
+    private int _event_id;
+    private SpecialOfferJsonData _json_data;
 
     public string Static_id
     {
@@ -38,6 +40,32 @@ namespace MTGPQ.Data
       }
     }
 
+    public int Event_id
+    {
+      get
+      {
+        return _event_id;
+      }
+      set
+      {
+        __isset.event_id = true;
+        this._event_id = value;
+      }
+    }
+
+    public SpecialOfferJsonData Json_data
+    {
+      get
+      {
+        return _json_data;
+      }
+      set
+      {
+        __isset.json_data = true;
+        this._json_data = value;
+      }
+    }
+
 
     public Isset __isset;
     [Serializable]
@@ -45,6 +73,8 @@ namespace MTGPQ.Data
     {
       public bool static_id;
       public bool end_date;
+      public bool event_id;
+      public bool json_data;
     }
 
     public void Read (TProtocol iprot)
@@ -69,6 +99,21 @@ namespace MTGPQ.Data
           case 2:
             if (field.Type == TType.String) {
               End_date = iprot.ReadString();
+            } else { 
+              TProtocolUtil.Skip(iprot, field.Type);
+            }
+            break;
+          case 3:
+            if (field.Type == TType.I32) {
+              Event_id = iprot.ReadI32();
+            } else { 
+              TProtocolUtil.Skip(iprot, field.Type);
+            }
+            break;
+          case 4:
+            if (field.Type == TType.Struct) {
+              Json_data = new SpecialOfferJsonData();
+              Json_data.Read(iprot);
             } else { 
               TProtocolUtil.Skip(iprot, field.Type);
             }
@@ -103,6 +148,22 @@ namespace MTGPQ.Data
         oprot.WriteString(End_date);
         oprot.WriteFieldEnd();
       }
+      if (__isset.event_id || forceIsSet) {
+        field.Name = "event_id";
+        field.Type = TType.I32;
+        field.ID = 3;
+        oprot.WriteFieldBegin(field);
+        oprot.WriteI32(Event_id);
+        oprot.WriteFieldEnd();
+      }
+      if (Json_data != null && __isset.json_data || forceIsSet) {
+        field.Name = "json_data";
+        field.Type = TType.Struct;
+        field.ID = 4;
+        oprot.WriteFieldBegin(field);
+        Json_data.Write(oprot);
+        oprot.WriteFieldEnd();
+      }
       oprot.WriteFieldStop();
       oprot.WriteStructEnd();
     }
@@ -121,6 +182,18 @@ namespace MTGPQ.Data
         __first = false;
         __sb.Append("End_date: ");
         __sb.Append(End_date);
+      }
+      if (__isset.event_id) {
+        if(!__first) { __sb.Append(", "); }
+        __first = false;
+        __sb.Append("Event_id: ");
+        __sb.Append(Event_id);
+      }
+      if (Json_data != null && __isset.json_data) {
+        if(!__first) { __sb.Append(", "); }
+        __first = false;
+        __sb.Append("Json_data: ");
+        __sb.Append(Json_data== null ? "<null>" : Json_data.ToString());
       }
       __sb.Append(")");
       return __sb.ToString();
