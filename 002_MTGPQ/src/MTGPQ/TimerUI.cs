@@ -21,6 +21,13 @@ namespace MTGPQ
             text.text = string.Empty;
         }
 
+        // The time left, not to the second: its two largest units (GameUtility's), seconds only when shown, in the given colour.
+        // The offer's timer, the only caller, passes both flags off: what the second turned on isn't known from it, it changes nothing
+        public static void SetTimeToEndNotPrecise(TimeSpan timeLeft, TMP_Text text, bool bShowSeconds, bool bUnknown, string sHexColor)
+        {
+            text.text = Utilities.TextUtil.Colorize(Utilities.GameUtility.GetTimeLeftString(timeLeft, !bShowSeconds), sHexColor);
+        }
+
         private static string Format(TimeSpan time)
         {
             if (time < TimeSpan.Zero)

@@ -26,6 +26,8 @@ namespace MTGPQ.Events
 
     public class BoosterRefreshEvent : UnityEvent { }
 
+    public class ShowCustomPackEvent : UnityEvent<Product> { }
+
     // The vault's (booster store's) shared dispatcher: its views raise these events, the BoosterController listens.
     public class UpgradeVaultEventDispatcher : EventDispatcher<UpgradeVaultEvents>, IUpgradeVaultEventDispatcher
     {
@@ -42,6 +44,7 @@ namespace MTGPQ.Events
             OnFinishedPromotionPurchaseFlowEvent = new FinishedPromotionPurchaseFlowEvent();
             GoToPlaneswalkerEvent = new GoToPlaneswalkerEvent();
             OnBoosterRefreshEvent = new BoosterRefreshEvent();
+            OnShowCustomPackEvent = new ShowCustomPackEvent();
         }
 
         public PurchaseBoosterProductEvent OnPurchaseBoxProductEvent { get; private set; }
@@ -55,5 +58,6 @@ namespace MTGPQ.Events
         public FinishedPromotionPurchaseFlowEvent OnFinishedPromotionPurchaseFlowEvent { get; private set; }
         public GoToPlaneswalkerEvent GoToPlaneswalkerEvent { get; private set; }
         public BoosterRefreshEvent OnBoosterRefreshEvent { get; private set; }
+        public ShowCustomPackEvent OnShowCustomPackEvent { get; private set; }
     }
 }

@@ -314,5 +314,38 @@ namespace MTGPQ.Model
         {
             get { return false; }
         }
+
+        // issue 18: a product the server offers specially (the activity log's offers, ProductLockedView)
+
+        private SpecialOfferData _specialOfferData;
+
+        public Product(Entity entity, SpecialOfferData specialOfferData)
+            : this(ApplicationContextProxy.StaticDatabaseLocator.Get<IIAPDatabase>(), ApplicationContextProxy.StaticDatabaseLocator.Get<IBoxDatabase>(), ApplicationContextProxy.StaticDatabaseLocator.Get<IBoosterDatabase>(), entity)
+        {
+            _specialOfferData = specialOfferData;
+        }
+
+        // The offer it was made from, or null
+        public SpecialOfferData GetSpecialOfferData()
+        {
+            return _specialOfferData;
+        }
+
+        // The game data of this version carries no lock on a product (what unlocks it, the text saying so, the call to action
+        // leading there): every product is unlocked, and its unlock text and call to action read null
+        public bool Unlocked
+        {
+            get { return true; }
+        }
+
+        public string UnlockTextKey
+        {
+            get { return null; }
+        }
+
+        public CallToActionData UnlockCallToAction
+        {
+            get { return null; }
+        }
     }
 }
