@@ -1,5 +1,9 @@
 using System;
+using System.Reflection;
+using Host;
+using MTGPQ.View;
 using UnityEngine;
+using Xunit;
 
 namespace Tests
 {
@@ -14,6 +18,38 @@ namespace Tests
                 EngineLoop.RunFrame();
             }
             return condition();
+        }
+
+        // The boot, from a device with no data kept, through the agreement (answered through the generic popup's view) to the main menu
+        public static void AcceptTheAgreementToTheMainMenu(Boot boot)
+        {
+            PlayerPrefs.DeleteAll();
+            var main = boot.Presentations["Main"].Presentation;
+            var popup = boot.Presentations["GenericPopup"].Presentation;
+            var view = boot.Root.GetComponentInChildren<UGUIGenericPopupView>();
+            Assert.True(RunUntil(() =>
+            {
+                if (popup.GetCurrentStateName() == "GenericPopupState" && view.Layout == "AcceptAgreement")
+                {
+                    view.OnButtonClicked(1);
+                }
+                return main.GetCurrentStateName() == "MainMenuState";
+            }, 6000));
+        }
+
+        // A serialized field set as a scene would, before the component wakes
+        public static void SetField(object target, string name, object value)
+        {
+            for (Type type = target.GetType(); type != null; type = type.BaseType)
+            {
+                FieldInfo field = type.GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public);
+                if (field != null)
+                {
+                    field.SetValue(target, value);
+                    return;
+                }
+            }
+            throw new ArgumentException(name);
         }
     }
 }

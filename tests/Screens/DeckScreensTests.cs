@@ -242,18 +242,7 @@ namespace Tests.Screens
         // registered as its scene would
         internal static void BootToTheMainMenu(Boot boot)
         {
-            PlayerPrefs.DeleteAll();
-            var main = boot.Presentations["Main"].Presentation;
-            var popup = boot.Presentations["GenericPopup"].Presentation;
-            var view = boot.Root.GetComponentInChildren<UGUIGenericPopupView>();
-            Assert.True(RunUntil(() =>
-            {
-                if (popup.GetCurrentStateName() == "GenericPopupState" && view.Layout == "AcceptAgreement")
-                {
-                    view.OnButtonClicked(1);
-                }
-                return main.GetCurrentStateName() == "MainMenuState";
-            }, 6000));
+            AcceptTheAgreementToTheMainMenu(boot);
             GameObject menuScene = new GameObject("MainMenu");
             menuScene.transform.SetParent(boot.Root.transform);
             menuScene.SetActive(false);

@@ -27,17 +27,7 @@ namespace Tests.Screens
         // The boot until the main menu (its events listed by InitGameEventState), the agreement answered through the generic popup's view
         private void BootToTheMainMenu()
         {
-            PlayerPrefs.DeleteAll();
-            var popup = _boot.Presentations["GenericPopup"].Presentation;
-            var view = _boot.Root.GetComponentInChildren<UGUIGenericPopupView>();
-            Assert.True(RunUntil(() =>
-            {
-                if (popup.GetCurrentStateName() == "GenericPopupState" && view.Layout == "AcceptAgreement")
-                {
-                    view.OnButtonClicked(1);
-                }
-                return _boot.Presentations["Main"].Presentation.GetCurrentStateName() == "MainMenuState";
-            }, 6000));
+            AcceptTheAgreementToTheMainMenu(_boot);
         }
 
         // A call to the server run over frames to its end, as the game's test scripts run them; it succeeds

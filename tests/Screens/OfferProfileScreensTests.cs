@@ -37,35 +37,10 @@ namespace Tests.Screens
             return gameObject;
         }
 
-        private static void SetField(object target, string name, object value)
-        {
-            for (Type type = target.GetType(); type != null; type = type.BaseType)
-            {
-                FieldInfo field = type.GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public);
-                if (field != null)
-                {
-                    field.SetValue(target, value);
-                    return;
-                }
-            }
-            throw new ArgumentException(name);
-        }
-
         // The boot up to the main menu, the agreement answered through the generic popup's view, then the menu's context registered as its scene would
         private void BootToTheMainMenu()
         {
-            PlayerPrefs.DeleteAll();
-            var main = _boot.Presentations["Main"].Presentation;
-            var popup = _boot.Presentations["GenericPopup"].Presentation;
-            var view = _boot.Root.GetComponentInChildren<UGUIGenericPopupView>();
-            Assert.True(RunUntil(() =>
-            {
-                if (popup.GetCurrentStateName() == "GenericPopupState" && view.Layout == "AcceptAgreement")
-                {
-                    view.OnButtonClicked(1);
-                }
-                return main.GetCurrentStateName() == "MainMenuState";
-            }, 6000));
+            AcceptTheAgreementToTheMainMenu(_boot);
             GameObject menu = New("MainMenu");
             SetField(menu.AddComponent<MainMenuContext>(), "_topBar", New("TopBar"));
             // The menu's scene watches the profile's VIP segment

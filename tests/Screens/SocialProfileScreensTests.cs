@@ -77,20 +77,6 @@ namespace Tests.Screens
             return gameObject;
         }
 
-        private static void SetField(object target, string name, object value)
-        {
-            for (Type type = target.GetType(); type != null; type = type.BaseType)
-            {
-                FieldInfo field = type.GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public);
-                if (field != null)
-                {
-                    field.SetValue(target, value);
-                    return;
-                }
-            }
-            throw new ArgumentException(name);
-        }
-
         // A message for the player's activity log, put on the server as it would send it; returns its id
         private static string PostMessage(string title, WidgetCategory category, int? softCurrencyGift)
         {
@@ -280,18 +266,8 @@ namespace Tests.Screens
         [Fact]
         public void TheMenusActivityLogLeadsToTheColorMasteryPopupAndBack()
         {
-            PlayerPrefs.DeleteAll();
+            AcceptTheAgreementToTheMainMenu(_boot);
             var main = _boot.Presentations["Main"].Presentation;
-            var popup = _boot.Presentations["GenericPopup"].Presentation;
-            var popupView = _boot.Root.GetComponentInChildren<UGUIGenericPopupView>();
-            Assert.True(RunUntil(() =>
-            {
-                if (popup.GetCurrentStateName() == "GenericPopupState" && popupView.Layout == "AcceptAgreement")
-                {
-                    popupView.OnButtonClicked(1);
-                }
-                return main.GetCurrentStateName() == "MainMenuState";
-            }, 6000));
             // The scenes' contexts, as the menu's and the activity log's scenes would hold them
             GameObject menu = New("MainMenu");
             menu.SetActive(false);

@@ -127,18 +127,7 @@ namespace Tests.Screens
         // The boot up to the main menu, the agreement answered through the generic popup's view, then the menu's context registered as its scene would
         private void BootToTheMainMenu()
         {
-            PlayerPrefs.DeleteAll();
-            var main = _boot.Presentations["Main"].Presentation;
-            var popup = _boot.Presentations["GenericPopup"].Presentation;
-            var view = _boot.Root.GetComponentInChildren<UGUIGenericPopupView>();
-            Assert.True(RunUntil(() =>
-            {
-                if (popup.GetCurrentStateName() == "GenericPopupState" && view.Layout == "AcceptAgreement")
-                {
-                    view.OnButtonClicked(1);
-                }
-                return main.GetCurrentStateName() == "MainMenuState";
-            }, 6000));
+            AcceptTheAgreementToTheMainMenu(_boot);
             var scene = new GameObject("MainMenu");
             scene.AddComponent<MainMenuContext>();
             _scenes.Add(scene);

@@ -43,17 +43,7 @@ namespace Tests.Screens
         // The boot until the main menu, the agreement answered through the generic popup's view, and the menu's scene
         private void BootToTheMainMenu()
         {
-            PlayerPrefs.DeleteAll();
-            var popup = _boot.Presentations["GenericPopup"].Presentation;
-            var view = _boot.Root.GetComponentInChildren<UGUIGenericPopupView>();
-            Assert.True(RunUntil(() =>
-            {
-                if (popup.GetCurrentStateName() == "GenericPopupState" && view.Layout == "AcceptAgreement")
-                {
-                    view.OnButtonClicked(1);
-                }
-                return CurrentState == "MainMenuState";
-            }, 6000));
+            AcceptTheAgreementToTheMainMenu(_boot);
             LoadScene<MainMenuContext>("MainMenu", ("_topBar", new GameObject("TopBar")));
         }
 

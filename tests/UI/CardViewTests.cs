@@ -10,6 +10,7 @@ using Tests.Battle;
 using TMPro;
 using UnityEngine;
 using Xunit;
+using static Tests.Frames;
 
 namespace Tests.UI
 {
@@ -31,19 +32,6 @@ namespace Tests.UI
                 TextMeshProUGUI text = new GameObject(sField).AddComponent<TextMeshProUGUI>();
                 text.transform.SetParent(frame.transform, false);
                 SetField(_view, sField, text);
-            }
-        }
-
-        private static void SetField(object target, string name, object value)
-        {
-            for (System.Type type = target.GetType(); type != null; type = type.BaseType)
-            {
-                FieldInfo field = type.GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.DeclaredOnly);
-                if (field != null)
-                {
-                    field.SetValue(target, value);
-                    return;
-                }
             }
         }
 

@@ -8,6 +8,7 @@ using MTGPQ.Events;
 using MTGPQ.View;
 using UnityEngine;
 using Xunit;
+using static Tests.Frames;
 
 namespace Tests.UI
 {
@@ -23,19 +24,6 @@ namespace Tests.UI
             protected override void Assign(NumberItem item, int index)
             {
                 item.Assigned.Add(Data[index]);
-            }
-        }
-
-        private static void SetField(object target, string name, object value)
-        {
-            for (System.Type type = target.GetType(); type != null; type = type.BaseType)
-            {
-                FieldInfo field = type.GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.DeclaredOnly);
-                if (field != null)
-                {
-                    field.SetValue(target, value);
-                    return;
-                }
             }
         }
 
