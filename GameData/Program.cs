@@ -50,6 +50,10 @@ namespace GameDataGenerator
 		const string BasicBox = "box_basic";
 		const string BasicBoosterProduct = "product_basic_booster";
 		const string SalvageBooster = "booster_salvage";
+		// The booster the tutorial gives (claimed, not bought): one card, always the same
+		const string TutorialBooster = "booster_tutorial";
+		const string TutorialBox = "box_tutorial";
+		const string TutorialBoosterProduct = "product_tutorial_booster";
 
 		const string TutorialPlane = "plane_tutorial";
 		const string OriginsPlane = "plane_origins";
@@ -643,7 +647,17 @@ namespace GameDataGenerator
 				Weights = lSalvageWeights,
 			});
 
-			WriteDB(Path.Combine(s_sStaticData, "BoosterProducts.bytes"), pBooster, pSalvageBooster);
+			// The tutorial's booster: its one card is the only one it holds
+			Entity pTutorialBooster = NewEntity(TutorialBooster, "Tutorial Booster");
+			AddComponent(pTutorialBooster, new BoosterProductData
+			{
+				Id = TutorialBooster + ".data",
+				NbCards = 1,
+				Background = "booster_tutorial",
+				Weights = new List<CardWeightData> { new CardWeightData { CardId = CinderPup, Weight = 1.0 } },
+			});
+
+			WriteDB(Path.Combine(s_sStaticData, "BoosterProducts.bytes"), pBooster, pSalvageBooster, pTutorialBooster);
 		}
 
 		#endregion
@@ -659,7 +673,14 @@ namespace GameDataGenerator
 				Boosters = new List<string> { BasicBooster },
 			});
 
-			WriteDB(Path.Combine(s_sStaticData, "BoxProducts.bytes"), pBox);
+			Entity pTutorialBox = NewEntity(TutorialBox, "Tutorial Booster Box");
+			AddComponent(pTutorialBox, new BoxProductData
+			{
+				Id = TutorialBox + ".data",
+				Boosters = new List<string> { TutorialBooster },
+			});
+
+			WriteDB(Path.Combine(s_sStaticData, "BoxProducts.bytes"), pBox, pTutorialBox);
 		}
 
 		#endregion
@@ -696,7 +717,18 @@ namespace GameDataGenerator
 				},
 			});
 
-			WriteDB(Path.Combine(s_sStaticData, "Products.bytes"), pProduct);
+			// The tutorial's booster, tagged for the tutorial: not in the store (no store data), the player claims it
+			Entity pTutorialProduct = NewEntity(TutorialBoosterProduct, "Tutorial Booster", "tutorial_booster_1");
+			AddComponent(pTutorialProduct, new RewardsData
+			{
+				Id = TutorialBoosterProduct + ".rewards",
+				Rewards = new List<RewardData>
+				{
+					new RewardData { Id = TutorialBoosterProduct + ".rewards.box", RewardType = RewardType.BoxProduct, ProductId = TutorialBox, Amount = 1 },
+				},
+			});
+
+			WriteDB(Path.Combine(s_sStaticData, "Products.bytes"), pProduct, pTutorialProduct);
 		}
 
 		#endregion
