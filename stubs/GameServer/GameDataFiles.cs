@@ -1,5 +1,5 @@
 // The shipped game data the server's stand-in takes prices and contents from, read through the game's own data classes:
-// the crafting and salvage costs (game configurations), the salvage boosters, the card sets, the cards, the rewards of the encounters' objectives
+// the crafting and salvage costs (game configurations), the salvage boosters, the boosters of the products' boxes, the card sets, the cards, the rewards of the encounters' objectives
 // and of their fights lost, the events; and the encounters of the story's planes, the server's own content (Planes.json).
 using System;
 using System.Collections.Generic;
@@ -17,6 +17,8 @@ namespace GameServer
         public int RewardedInviteMaxCount;
         public readonly List<CardSetData> CardSets = new List<CardSetData>();
         public readonly List<BoosterProductData> SalvageBoosters = new List<BoosterProductData>();
+        // The boosters a product's boxes open, in order, by product id
+        public readonly Dictionary<string, List<BoosterProductData>> ProductBoosters = new Dictionary<string, List<BoosterProductData>>();
         public readonly Dictionary<string, CardData> Cards = new Dictionary<string, CardData>();
         public readonly Dictionary<string, ManaData> Mana = new Dictionary<string, ManaData>();
         // issue 19: the rewards of the encounters' objectives, by objective id
@@ -60,12 +62,31 @@ namespace GameServer
             {
                 data.CardSets.Add(entity.GetComponent<CardSetData>());
             }
+            Dictionary<string, BoosterProductData> boosters = new Dictionary<string, BoosterProductData>();
             foreach (Entity entity in Read(Path.Combine(staticData, "BoosterProducts.bytes")).Entities)
             {
                 if (entity.Tags != null && entity.Tags.Contains("SalvageBooster"))
                 {
                     data.SalvageBoosters.Add(entity.GetComponent<BoosterProductData>());
                 }
+                boosters[entity.Id] = entity.GetComponent<BoosterProductData>();
+            }
+            Dictionary<string, BoxProductData> boxes = new Dictionary<string, BoxProductData>();
+            foreach (Entity entity in Read(Path.Combine(staticData, "BoxProducts.bytes")).Entities)
+            {
+                boxes[entity.Id] = entity.GetComponent<BoxProductData>();
+            }
+            foreach (Entity entity in Read(Path.Combine(staticData, "Products.bytes")).Entities)
+            {
+                List<BoosterProductData> opened = new List<BoosterProductData>();
+                foreach (RewardData reward in entity.GetComponent<RewardsData>().Rewards.Where(r => r.RewardType == RewardType.BoxProduct))
+                {
+                    for (int i = 0; i < reward.Amount; i++)
+                    {
+                        opened.AddRange(boxes[reward.ProductId].Boosters.Select(booster => boosters[booster]));
+                    }
+                }
+                data.ProductBoosters[entity.Id] = opened;
             }
             foreach (string file in Directory.GetFiles(Path.Combine(root, "002_MTGPQ", "Data", "GameData", "Cards"), "*.bytes"))
             {

@@ -1,4 +1,4 @@
-// Game server stand-in: the routes (game API under /game/, kill switch, test controls) and the in-memory accounts, tokens and profiles (with the acceptance of the terms, the currencies, potions and inventory: planeswalkers, cards, decks; the referral, the customization, the daily reward claimed and the activity log's messages with their gifts; the story's encounters won), the store's catalog, the words refused in a name, the rewards of a referral code and of an invite, the guilds the players create, join and leave, the rewards of the story fights' objectives granted, and the game data's events listed, joined and the player's score in each.
+// Game server stand-in: the routes (game API under /game/, kill switch, test controls) and the in-memory accounts, tokens and profiles (with the acceptance of the terms, the currencies, potions and inventory: planeswalkers, cards, decks; the referral, the customization, the daily reward claimed and the activity log's messages with their gifts; the story's encounters won), the store's catalog, the words refused in a name, the rewards of a referral code and of an invite, the guilds the players create, join and leave, the rewards of the story fights' objectives granted, the game data's events listed, joined and the player's score in each, and the claimable rewards claimed.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -523,6 +523,12 @@ namespace GameServer
                 return 200;
             }
 
+            // A claimable reward of the inventory claimed: the cards of its product, once
+            if (verb == "POST" && IsRoute(route, "rewards/", "/claim"))
+            {
+                return ClaimReward(caller, route.Substring("rewards/".Length, route.Length - "rewards/".Length - "/claim".Length), out body);
+            }
+
             // QA: every card of the game data in the inventory
             if (verb == "POST" && route == "qa/cards/unlock-all")
             {
@@ -879,15 +885,50 @@ namespace GameServer
             List<object> granted = new List<object>();
             for (int i = 0; i < booster.NbCards; i++)
             {
-                string cardId = Draw(candidates);
-                Item item = CardItem(account, cardId);
-                if (item == null)
+                granted.Add(GrantBoosterCard(account, Draw(candidates), i));
+            }
+            body = Json(new { profile = ProfileJson(account), inventory = granted });
+            return 200;
+        }
+
+        // A card of a booster added to the inventory, answered with its quantity and the booster of the answer it came in
+        private static object GrantBoosterCard(Account account, string cardId, int booster)
+        {
+            Item item = CardItem(account, cardId);
+            if (item == null)
+            {
+                item = new Item { Id = ++account.LastItemId, StaticId = cardId, Type = "card" };
+                account.Inventory.Add(item);
+            }
+            item.Quantity++;
+            return new { id = item.Id, static_id = cardId, type = "card", properties = CardProperties(item.Quantity, booster) };
+        }
+
+        // A claimable reward of the inventory (a product to claim, such as the tutorial's booster) claimed: the cards of the boosters
+        // its product's boxes open in the shipped game data, drawn by weight, each answered with its booster; the reward leaves the
+        // inventory, so it is claimed once (again: 409, which the client takes for a reward already received)
+        private int ClaimReward(Account account, string rewardId, out string body)
+        {
+            Item reward = account.Inventory.Find(item => item.Type == "claimableReward" && item.Id.ToString() == rewardId);
+            if (reward == null)
+            {
+                body = Error("Conflict", "No reward " + rewardId + " to claim", 409);
+                return 409;
+            }
+            List<BoosterProductData> boosters;
+            if (!_gameData.ProductBoosters.TryGetValue(reward.StaticId, out boosters))
+            {
+                body = Error("NotFound", "No product " + reward.StaticId, 404);
+                return 404;
+            }
+            account.Inventory.Remove(reward);
+            List<object> granted = new List<object>();
+            for (int i = 0; i < boosters.Count; i++)
+            {
+                for (int j = 0; j < boosters[i].NbCards; j++)
                 {
-                    item = new Item { Id = ++account.LastItemId, StaticId = cardId, Type = "card" };
-                    account.Inventory.Add(item);
+                    granted.Add(GrantBoosterCard(account, Draw(boosters[i].Weights), i));
                 }
-                item.Quantity++;
-                granted.Add(new { id = item.Id, static_id = cardId, type = "card", properties = CardProperties(item.Quantity, i) });
             }
             body = Json(new { profile = ProfileJson(account), inventory = granted });
             return 200;
