@@ -11,10 +11,13 @@ using static Tests.Frames;
 
 namespace Tests.Service
 {
-    // Against the game server's stand-in on 127.0.0.1:8787 (.ci/run starts it).
+    // Against the game server's stand-in that the build info names (.ci/run starts it); its controls on the same host
     public class ServerTests : IDisposable
     {
-        private static readonly HttpClient Control = new HttpClient { BaseAddress = new Uri("http://127.0.0.1:8787/control/") };
+        private static readonly HttpClient Control = new HttpClient
+        {
+            BaseAddress = new Uri(new Uri(Lorrorio.Unity.BuildTools.BuildInfo.Datas["service.LorrorioGameKillswitch.app.RootUrl"].ToString()).GetLeftPart(UriPartial.Authority) + "/control/")
+        };
         private readonly Boot _boot = Boot.Create(Path.Combine(AppContext.BaseDirectory, "states.json"));
 
         public void Dispose()
