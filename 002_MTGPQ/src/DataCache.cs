@@ -1,9 +1,10 @@
 using System;
 using System.Collections.Generic;
-using MTGPQ.Data;
 using MTGPQ.Model;
+using MTGPQ.Service;
+using MTGPQ.Service.Generic;
 
-// Data the views wait for before they open, gathered once from the static data: the store's product of each planeswalker
+// Data the views wait for before they open, gathered once: the store's product of each planeswalker
 public class DataCache
 {
 	public enum Cache
@@ -28,15 +29,16 @@ public class DataCache
 		return pProduct;
 	}
 
+	// The store's planeswalker products (NetworkPurchaseService's, read at once: the product database is loaded at the boot), by the planeswalkers they grant
 	private Dictionary<string, Product> GetPlaneswalkerProducts()
 	{
 		if (_planeswalkerProducts == null)
 		{
 			_planeswalkerProducts = new Dictionary<string, Product>();
-			StaticDatabaseLocator pLocator = ApplicationContextProxy.StaticDatabaseLocator;
-			foreach (Entity pEntity in pLocator.Get<IProductDatabase>().GetProducts())
+			IEnumerator<ServiceRequestStatus<IEnumerable<Product>>> pRequest = NetworkPurchaseService.GetPlaneswalkerProducts();
+			pRequest.MoveNext();
+			foreach (Product pProduct in pRequest.Current.Payload)
 			{
-				Product pProduct = new Product(pLocator.Get<IIAPDatabase>(), pLocator.Get<IBoxDatabase>(), pLocator.Get<IBoosterDatabase>(), pEntity);
 				foreach (string sPlaneswalkerId in pProduct.PlaneswalkerIds)
 				{
 					_planeswalkerProducts[sPlaneswalkerId] = pProduct;
