@@ -375,6 +375,8 @@ namespace GameDataGenerator
 				Configuration("color_mastery_tiers", "0,250,750,1500"),
 				// The friends' invites the server rewards a player for
 				Configuration("rewarded_invite_max_count", "3"),
+				// How often the static data's overrides are checked, in seconds (DatabaseOverrider.CheckUpdates)
+				Configuration("static_data_override_update_interval", "60"),
 				pSalvageSchedule,
 				pCraftingCost,
 				pSalvageValue);

@@ -45,6 +45,8 @@ namespace Tests.Data
             // The card sets of the group the salvage schedule puts in force
             Assert.Equal("Origins", locator.Get<ICardSetDatabase>().GetCardSetBySeries(SeriesType.Origins).InternalName);
             Assert.False(ApplicationContextProxy.ServiceLocator.Get<InitializeDBService>().NeedsInitialization());
+            // The interval the static data's overrides are checked at, as the game configurations hold it
+            Assert.Equal(60f, MTGPQ.Utilities.GameUtility.GetConfigurationValueFloat("static_data_override_update_interval", 0f));
         }
     }
 }
