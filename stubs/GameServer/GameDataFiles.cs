@@ -1,5 +1,5 @@
 // The shipped game data the server's stand-in takes prices and contents from, read through the game's own data classes:
-// the crafting and salvage costs (game configurations), the salvage boosters, the boosters of the products' boxes, the card sets, the cards, the rewards of the encounters' objectives
+// the crafting and salvage costs and the planeswalkers' health (game configurations), the salvage boosters, the boosters of the products' boxes, the card sets, the cards, the rewards of the encounters' objectives
 // and of their fights lost, the events; and the encounters of the story's planes, the server's own content (Planes.json).
 using System;
 using System.Collections.Generic;
@@ -15,6 +15,7 @@ namespace GameServer
         public SalvageConversionData CraftingCost;
         public SalvageConversionData SalvageValue;
         public int RewardedInviteMaxCount;
+        public int PlaneswalkerBaseHp;
         public readonly List<CardSetData> CardSets = new List<CardSetData>();
         public readonly List<BoosterProductData> SalvageBoosters = new List<BoosterProductData>();
         // The boosters a product's boxes open, in order, by product id
@@ -52,6 +53,10 @@ namespace GameServer
                 if (configuration != null && configuration.Name == "salvage_base_cost")
                 {
                     data.SalvageValue = entity.GetComponent<SalvageConversionData>();
+                }
+                if (configuration != null && configuration.Name == "planeswalker_base_hp")
+                {
+                    data.PlaneswalkerBaseHp = int.Parse(configuration.Value);
                 }
                 if (configuration != null && configuration.Name == "rewarded_invite_max_count")
                 {

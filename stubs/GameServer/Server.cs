@@ -1,4 +1,4 @@
-// Game server stand-in: the routes (game API under /game/, kill switch, test controls) and the in-memory accounts, tokens and profiles (with the acceptance of the terms, the currencies, potions and inventory: planeswalkers, cards, decks; the referral, the customization, the daily reward claimed and the activity log's messages with their gifts; the story's encounters won), the store's catalog, the words refused in a name, the rewards of a referral code and of an invite, the guilds the players create, join and leave, the rewards of the story fights' objectives granted, the game data's events listed, joined and the player's score in each, and the claimable rewards claimed.
+// Game server stand-in: the routes (game API under /game/, kill switch, test controls) and the in-memory accounts, tokens and profiles (with the acceptance of the terms, the currencies, potions and inventory: planeswalkers, cards, decks; the referral, the customization, the daily reward claimed and the activity log's messages with their gifts; the story's encounters won, a story fight abandoned or left unended leaving its planeswalker a tenth of its health), the store's catalog, the words refused in a name, the rewards of a referral code and of an invite, the guilds the players create, join and leave, the rewards of the story fights' objectives granted, the game data's events listed, joined and the player's score in each, and the claimable rewards claimed.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -46,6 +46,8 @@ namespace GameServer
             // issue 22: the story's encounters won (how many times), and the planeswalker of the story fight started
             public Dictionary<string, int> EncountersWon = new Dictionary<string, int>();
             public string FightPlaneswalkerId;
+            // issue 26: a story fight started and not yet ended nor abandoned
+            public bool StoryFightOpen;
             // issue 19: the events joined (by the server's event id) with the player's score in each
             public Dictionary<int, int> EventScores = new Dictionary<int, int>();
         }
@@ -193,6 +195,11 @@ namespace GameServer
                     return 401;
                 }
                 NewToken(account);
+                // issue 26: a story fight left unended when the player logs in again
+                if (route == "accounts/guest" && account.StoryFightOpen)
+                {
+                    LeaveTenthOfHealth(account);
+                }
                 body = route == "accounts/guest" ? InitGuest(account) : Json(AccountJson(account, false));
                 return 200;
             }
@@ -237,6 +244,7 @@ namespace GameServer
             if (verb == "POST" && (IsRoute(route, "encounters/", "/start") || IsRoute(route, "events/", "/encounter/start")))
             {
                 body = StartEncounter(caller, request);
+                caller.StoryFightOpen = route.StartsWith("encounters/");
                 return 200;
             }
 
@@ -254,10 +262,10 @@ namespace GameServer
                 return 200;
             }
 
-            // A story fight abandoned: its planeswalker keeps the damage the client sent
+            // A story fight abandoned, whatever damage the client sent
             if (verb == "POST" && route == "encounters/abandon")
             {
-                KeepDamage(caller, caller.FightPlaneswalkerId, request.QueryString["damagesTaken"]);
+                LeaveTenthOfHealth(caller);
                 body = "{}";
                 return 200;
             }
@@ -686,6 +694,7 @@ namespace GameServer
         // win, the event score of the objectives completed to the player's score in the events joined
         private string EndEncounter(Account account, string encounterId, HttpListenerRequest request)
         {
+            account.StoryFightOpen = false;
             KeepDamage(account, request.QueryString["planeswalkerId"], request.QueryString["damageTaken"]);
             List<RewardData> rewardsOnLost;
             if (request.QueryString["win"] != "true" && _gameData.RewardsOnLost.TryGetValue(encounterId, out rewardsOnLost))
@@ -728,6 +737,19 @@ namespace GameServer
             if (planeswalker != null)
             {
                 int.TryParse(damage, out planeswalker.DamagesTaken);
+            }
+        }
+
+        // issue 26: a story fight abandoned, or left unended when the player logs in again, leaves its planeswalker a tenth of the
+        // health it had (the game data's planeswalker_base_hp less the damage it took), rounded as Mathf.RoundToInt
+        private void LeaveTenthOfHealth(Account account)
+        {
+            account.StoryFightOpen = false;
+            Item planeswalker = account.Inventory.Find(item => item.Type == "planeswalker" && item.Id.ToString() == account.FightPlaneswalkerId);
+            if (planeswalker != null)
+            {
+                int health = Math.Max(0, _gameData.PlaneswalkerBaseHp - planeswalker.DamagesTaken);
+                planeswalker.DamagesTaken = _gameData.PlaneswalkerBaseHp - (int)Math.Round(health * 0.1f);
             }
         }
 
