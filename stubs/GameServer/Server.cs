@@ -43,11 +43,10 @@ namespace GameServer
             public List<Message> Messages = new List<Message>();
             // issue 19: the objectives of story fights whose rewards were granted
             public HashSet<string> CompletedObjectives = new HashSet<string>();
-            // issue 22: the story's encounters won (how many times), and the planeswalker of the story fight started
+            // issue 22: the story's encounters won (how many times), and the planeswalker of the story fight started (issue 26: until
+            // it ends or is abandoned; null when none is open)
             public Dictionary<string, int> EncountersWon = new Dictionary<string, int>();
             public string FightPlaneswalkerId;
-            // issue 26: a story fight started and not yet ended nor abandoned
-            public bool StoryFightOpen;
             // issue 19: the events joined (by the server's event id) with the player's score in each
             public Dictionary<int, int> EventScores = new Dictionary<int, int>();
         }
@@ -196,7 +195,7 @@ namespace GameServer
                 }
                 NewToken(account);
                 // issue 26: a story fight left unended when the player logs in again
-                if (route == "accounts/guest" && account.StoryFightOpen)
+                if (route == "accounts/guest" && account.FightPlaneswalkerId != null)
                 {
                     LeaveTenthOfHealth(account);
                 }
@@ -244,7 +243,10 @@ namespace GameServer
             if (verb == "POST" && (IsRoute(route, "encounters/", "/start") || IsRoute(route, "events/", "/encounter/start")))
             {
                 body = StartEncounter(caller, request);
-                caller.StoryFightOpen = route.StartsWith("encounters/");
+                if (!route.StartsWith("encounters/"))
+                {
+                    caller.FightPlaneswalkerId = null;
+                }
                 return 200;
             }
 
@@ -694,7 +696,7 @@ namespace GameServer
         // win, the event score of the objectives completed to the player's score in the events joined
         private string EndEncounter(Account account, string encounterId, HttpListenerRequest request)
         {
-            account.StoryFightOpen = false;
+            account.FightPlaneswalkerId = null;
             KeepDamage(account, request.QueryString["planeswalkerId"], request.QueryString["damageTaken"]);
             List<RewardData> rewardsOnLost;
             if (request.QueryString["win"] != "true" && _gameData.RewardsOnLost.TryGetValue(encounterId, out rewardsOnLost))
@@ -744,8 +746,8 @@ namespace GameServer
         // health it had (the game data's planeswalker_base_hp less the damage it took), rounded as Mathf.RoundToInt
         private void LeaveTenthOfHealth(Account account)
         {
-            account.StoryFightOpen = false;
             Item planeswalker = account.Inventory.Find(item => item.Type == "planeswalker" && item.Id.ToString() == account.FightPlaneswalkerId);
+            account.FightPlaneswalkerId = null;
             if (planeswalker != null)
             {
                 int health = Math.Max(0, _gameData.PlaneswalkerBaseHp - planeswalker.DamagesTaken);
