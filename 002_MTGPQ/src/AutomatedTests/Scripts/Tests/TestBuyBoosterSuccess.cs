@@ -45,7 +45,12 @@ namespace AutomatedTests.Scripts.Tests
                 {
                     var newCard = CardFactory.Instance.CreateCard(purchaseResult.Items.Cards[i].StaticId, false);
 
-                    if (j < cardInfo.BoosterIds.Count && !boosterToCard.ContainsKey(cardInfo.BoosterIds[j].Index))
+                    if (j >= cardInfo.BoosterIds.Count)
+                    {
+                        continue;
+                    }
+
+                    if (!boosterToCard.ContainsKey(cardInfo.BoosterIds[j].Index))
                     {
                         boosterToCard[cardInfo.BoosterIds[j].Index] = new List<Card>();
                     }
