@@ -43,7 +43,7 @@ namespace AutomatedTests.Scripts.Tests
                         boosterToCard[cardInfo.BoosterIds[j].Index] = new List<Card>();
                     }
 
-                    boosterToCard[cardInfo.BoosterIds[j].Index].Add(newCard);
+                    if (j < cardInfo.BoosterIds.Count) boosterToCard[cardInfo.BoosterIds[j].Index].Add(newCard);
                 }
             }
 
