@@ -256,6 +256,7 @@ namespace AutomatedTests.Scripts.Tests
                     Debug.LogWarning("Could not test encounter : " + encounter.Data.Name + " because the mandatory planeswalker is not in the vault.");
                     return null;
                 }
+                return mandatoryPlanewalker;
             }
 
             List<Planeswalker> validPlaneswalkers = new List<Planeswalker>();
