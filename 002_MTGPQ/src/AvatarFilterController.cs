@@ -88,6 +88,14 @@ public class AvatarFilterController : BaseFilterController<UGUIAvatarFilterView>
 			View.setGRN.isOn = false;
 			View.setHolidays.isOn = false;
 
+			foreach (Toggle pSetToggle in m_dSetTogglesIndex.Values)
+			{
+				pSetToggle.isOn = false;
+			}
+
+			View.locked.isOn = false;
+			View.unlocked.isOn = false;
+
 			// Search input field
 
 			View.SearchInputField.text = string.Empty;
@@ -271,6 +279,18 @@ public class AvatarFilterController : BaseFilterController<UGUIAvatarFilterView>
 		View.setM19.onValueChanged.AddListener(OnValueChange);
 		View.setGRN.onValueChanged.AddListener(OnValueChange);
 		View.setHolidays.onValueChanged.AddListener(OnValueChange);
+		View.setDuelDecks_NissaVsEldrazi.onValueChanged.AddListener(OnValueChange);
+		View.setRNA.onValueChanged.AddListener(OnValueChange);
+		View.setWAR.onValueChanged.AddListener(OnValueChange);
+		View.setM20.onValueChanged.AddListener(OnValueChange);
+		View.setELD.onValueChanged.AddListener(OnValueChange);
+		View.setTHB.onValueChanged.AddListener(OnValueChange);
+		View.setDVK.onValueChanged.AddListener(OnValueChange);
+		View.setIKO.onValueChanged.AddListener(OnValueChange);
+		View.setODY.onValueChanged.AddListener(OnValueChange);
+		View.setTOR.onValueChanged.AddListener(OnValueChange);
+		View.setM21.onValueChanged.AddListener(OnValueChange);
+		View.setJUD.onValueChanged.AddListener(OnValueChange);
 
 		View.orderAZ.onValueChanged.AddListener(OnSortingChange);
 		View.orderZA.onValueChanged.AddListener(OnSortingChange);
@@ -452,6 +472,14 @@ public class AvatarFilterController : BaseFilterController<UGUIAvatarFilterView>
 		if (View.setHolidays.isOn && View.setHolidays.IsActive())
 		{
 			return false;
+		}
+
+		foreach (Toggle pSetToggle in m_dSetTogglesIndex.Values)
+		{
+			if (pSetToggle.isOn && pSetToggle.IsActive())
+			{
+				return false;
+			}
 		}
 
 		return true;
