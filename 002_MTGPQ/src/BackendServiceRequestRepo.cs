@@ -82,7 +82,7 @@ public class BackendServiceRequestRepo
         }
 
         // Get first item in the queue
-        var item = _queue.First();
+        var item = _queue.OrderBy(entry => entry.Key).First();
         _queue.Remove(item.Key);
         id = item.Key;
         text = item.Value.Text;
