@@ -20,7 +20,7 @@ public class DebuggerDisableEventSystem : MonoBehaviour
            m_pEventSystem = FindObjectOfType<EventSystem>();    
         }
 	
-        if( m_pEventSystem != null && false == UGUIUtility.IsInputLocked() )
+        if( m_pEventSystem != null && m_pDebugger != null && false == UGUIUtility.IsInputLocked() )
         {
             m_pEventSystem.enabled = ( m_pDebugger.isVisible == false );
             m_pEventSystem.GetComponent<StandaloneInputModule>().enabled = ( m_pDebugger.isVisible == false );
