@@ -70,6 +70,7 @@ public class LeaderboardState : PresentationStateImplementation
                 relativeTarget.SetPath(random: false,
                     startGuid: Presentation.StatesGuid,
                     path: new string[] { ".." });
+                yield return status.SetReturn(relativeTarget);
             }            
 
             yield return status.SetBreak();
