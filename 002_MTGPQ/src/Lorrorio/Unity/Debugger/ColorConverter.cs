@@ -56,11 +56,11 @@ namespace Lorrorio.Unity.Debugger
             float b = color.b * 255;
             float a = color.a * 255;
 
-            string r1 = GetHex(Mathf.FloorToInt(r / 16));
+            string r1 = GetHex(Mathf.RoundToInt(r) / 16);
             string r2 = GetHex(Mathf.RoundToInt(r) % 16);
-            string g1 = GetHex(Mathf.FloorToInt(g / 16));
+            string g1 = GetHex(Mathf.RoundToInt(g) / 16);
             string g2 = GetHex(Mathf.RoundToInt(g) % 16);
-            string b1 = GetHex(Mathf.FloorToInt(b / 16));
+            string b1 = GetHex(Mathf.RoundToInt(b) / 16);
             string b2 = GetHex(Mathf.RoundToInt(b) % 16);
             string a1 = GetHex(Mathf.RoundToInt(a) / 16);
             string a2 = GetHex(Mathf.RoundToInt(a) % 16);
