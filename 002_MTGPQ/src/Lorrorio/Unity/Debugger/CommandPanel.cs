@@ -149,7 +149,7 @@ namespace Lorrorio.Unity.Debugger
                     else
                     {
                         current.commands.Remove(names[i]);
-                        if (current.commands.Count <= 0 && current.parent != null)
+                        if (current.commands.Count <= 0 && current.children.Count <= 0 && current.parent != null)
                         {
                             current.parent.children.Remove(current);
                         }
