@@ -54,7 +54,7 @@ namespace Lorrorio.Unity.Debugger {
                 // check if this message will be seen
                 Vector2 visibleArea = new Vector2(scrollPos.y - _kPadding, scrollPos.y + windowRect.height + _kPadding);
 
-                if ((lineHeight * (i + 0) < visibleArea.x || lineHeight * (i + 1) > visibleArea.y)) {
+                if ((height + space < visibleArea.x || height + space + lineHeight > visibleArea.y)) {
                     // hide the stack trace, and mark the space needed to display this message as a space
                     ce.ShowStackTrace = false;
                     space += lineHeight;
