@@ -11,7 +11,7 @@ namespace MTGPQ.Abilities
     {
         protected override bool CheckThis (AbilityEventData abilityEventData, AbilityData abilityData)
         {
-            if (!abilityData.Filter.EvergreenTypeFilter.GetEvergreenTypes().Contains(abilityEventData.EvergreenType))
+            if (abilityData.Filter.EvergreenTypeFilter != null && !abilityData.Filter.EvergreenTypeFilter.GetEvergreenTypes().Contains(abilityEventData.EvergreenType))
             {
                 return false;
             }
