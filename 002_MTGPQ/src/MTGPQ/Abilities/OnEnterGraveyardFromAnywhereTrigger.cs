@@ -37,9 +37,17 @@ namespace MTGPQ.Abilities
                 switch (pAbilityData.Filter.ControlType)
                 {
                     case ControlType.Control:
-                        return pAbilityEventData.SourceController == pAbilityEventData.TriggerController;
+                        if (pAbilityEventData.SourceController != pAbilityEventData.TriggerController)
+                        {
+                            return false;
+                        }
+                        break;
                     case ControlType.DontControl:
-                        return pAbilityEventData.SourceController != pAbilityEventData.TriggerController;
+                        if (pAbilityEventData.SourceController == pAbilityEventData.TriggerController)
+                        {
+                            return false;
+                        }
+                        break;
                 }
             }
             if (!pAbilityData.CanCardTriggerMaxPerTurnPerCardActivationLimit(pAbilityEventData.TriggerCard.GetInstanceID()))
