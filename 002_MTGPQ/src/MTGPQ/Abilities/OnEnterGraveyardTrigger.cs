@@ -64,7 +64,7 @@ namespace MTGPQ.Abilities
 
             sb.AppendFormat("Whenever {0}", Model.DescriptionGenerator.GetSubject(filter, "card"));
 
-            sb.AppendFormat(" enters the battlefield,");
+            sb.AppendFormat(" is put into a graveyard,");
             if (pAbilityData.Conditions != null && pAbilityData.Conditions.Count > 0)
             {
                 sb.AppendFormat(" {0},", Model.DescriptionGenerator.GetConditions(pCard, pAbilityData.Conditions));
