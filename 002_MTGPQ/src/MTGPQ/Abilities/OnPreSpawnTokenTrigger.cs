@@ -24,7 +24,7 @@ namespace MTGPQ.Abilities
                 return false;
             }
 
-            if (pAbilityData.Filter.ExcludeSelf && pAbilityEventData.TriggerCard == pAbilityEventData.SourceCard)
+            if (pAbilityData.Filter != null && pAbilityData.Filter.ExcludeSelf && pAbilityEventData.TriggerCard == pAbilityEventData.SourceCard)
             {
                 return false;
             }
