@@ -269,7 +269,7 @@ namespace MTGPQ.Actions
 				selection = new SelectionRequest();
 
 				Card pCard = _abilityEventData.SourceCard;
-				if (!pCard.IsCreature)
+				if (pCard == null || !pCard.IsCreature)
 				{
 					pCard = _abilityEventData.TriggerCard;
 				}
