@@ -125,7 +125,10 @@ namespace MTGPQ.Actions
 				pActionData.ActionFilter.CardTypeFilter.CardTypes == null ||
 				pActionData.ActionFilter.CardTypeFilter.CardTypes.Contains(CardType.Planeswalker) == false && pActionData.ActionFilter.CardTypeFilter.CardTypes.Contains(CardType.Creature) == false)
 			{
-				lConvertToColors = Gem.ManaColorToGemTypesList(pActionData.ActionFilter.ManaColorFilter.ManaColors, false);
+				if (pActionData.ActionFilter.ManaColorFilter != null)
+				{
+					lConvertToColors = Gem.ManaColorToGemTypesList(pActionData.ActionFilter.ManaColorFilter.ManaColors, false);
+				}
 			}
 			else if (pActionData.ActionFilter.CardTypeFilter.CardTypes.Contains(CardType.Planeswalker))
 			{
