@@ -209,17 +209,17 @@ namespace MTGPQ.Actions
 				{
 					for (int i = 0; i < pTargetGroup.Cards.Count; i++)
 					{
-						itemColors = Gem.ManaColorToGemTypesList( pTargetGroup.Cards[i].GetComponent<Mana>().Colors );
+						itemColors.AddRange( Gem.ManaColorToGemTypesList( pTargetGroup.Cards[i].GetComponent<Mana>().Colors ) );
 					}
 
 					for (int i = 0; i < pTargetGroup.Creatures.Count; i++)
 					{
-						itemColors = Gem.ManaColorToGemTypesList( pTargetGroup.Creatures[i].GetComponent<Mana>().Colors );
+						itemColors.AddRange( Gem.ManaColorToGemTypesList( pTargetGroup.Creatures[i].GetComponent<Mana>().Colors ) );
 					}
 
 					for (int i = 0; i < pTargetGroup.Supports.Count; i++)
 					{
-						itemColors = Gem.ManaColorToGemTypesList( pTargetGroup.Supports[i].GetComponent<Mana>().Colors );
+						itemColors.AddRange( Gem.ManaColorToGemTypesList( pTargetGroup.Supports[i].GetComponent<Mana>().Colors ) );
 					}
 				} else
 				{
