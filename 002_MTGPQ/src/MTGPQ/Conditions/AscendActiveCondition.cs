@@ -32,7 +32,7 @@ namespace MTGPQ.Conditions
 				}
 			}
 
-			return isAscendCheck;
+			return (filterData.Count != null && filterData.Count.Value != 0) ? !isAscendCheck : isAscendCheck;
 		}
 
 		public override string GetDescription(CardData cardData, ConditionData conditionData)
