@@ -62,7 +62,7 @@ namespace MTGPQ.Conditions
 				if (null == card)
 					continue;
 
-                if (pFilterData.ExcludeSelf && pAbilityEventData.SourceCard != null && string.Equals(pAbilityEventData.SourceCard.Data.Title, card.Data.Title)){
+                if (pFilterData.ExcludeSelf && pAbilityEventData != null && pAbilityEventData.SourceCard != null && string.Equals(pAbilityEventData.SourceCard.Data.Title, card.Data.Title)){
                     lCards.RemoveAt(i--);
                     continue;    
                 }
