@@ -182,7 +182,7 @@ namespace MTGPQ.Controller
 
 		public void OnOrientationChange(bool landscape)
 		{
-            _aspect = Aspect.Portrait;
+            _aspect = landscape ? Aspect.Landscape : Aspect.Portrait;
             
             if(landscape)
             {
