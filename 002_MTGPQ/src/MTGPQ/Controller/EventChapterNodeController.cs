@@ -54,9 +54,10 @@ namespace MTGPQ.Controller
 
                     TimeSpan ts = new TimeSpan(0, 0, 0, 0, c.RefillTime - rest);
 
-                    if (count > c.Refilled)
+                    int refilled = Mathf.Clamp(count * c.RefillCount, 0, c.PointUsed);
+                    if (refilled > c.Refilled)
                     {
-                        c.Refilled = Mathf.Clamp(count * c.RefillCount, 0, c.PointUsed);
+                        c.Refilled = refilled;
                         RefreshNodes();
                     }
 
