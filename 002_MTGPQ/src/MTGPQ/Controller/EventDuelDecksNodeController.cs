@@ -587,6 +587,10 @@ namespace MTGPQ.Controller
 			{
 				pDeck = encounter.SelectedDeck;
 			}
+			if (pDeck == null)
+			{
+				yield break;
+			}
 			int iDeckCardCount = pDeck.Cards.Count + (pDeck.Wishlist == null ? 0 : pDeck.Wishlist.Count);
 
 			_mainMenuEventDispatcher.Parameter = new DeckEditStateParameters()
@@ -711,6 +715,10 @@ namespace MTGPQ.Controller
 		void Pvp_UpdateAssignedPlaneswalker(Encounter pEncounter)
 		{
 			Planeswalker pPlaneswalker = GetAutoAssignPlaneswalker(pEncounter);
+			if (pPlaneswalker == null)
+			{
+				return;
+			}
 			bool bReassign = false;
 			Deck pDeck = null;
 			if( pEncounter.SelectedDeck == null || !pEncounter.SelectedDeck.DeckHasSource )
