@@ -296,8 +296,9 @@ namespace MTGPQ.Controller
 					{
 						ObjectiveCondition currentRankCondition = bracketObjective.Conditions.Find(c => c.ObjectiveType == ObjectiveType.LeaderboardRank);
 
-						ObjectiveCondition newRankCondition = gameEvent.GetBracket(gameEvent.Rank).Conditions.Find(c => c.ObjectiveType == ObjectiveType.LeaderboardRank);
-						if (newRankCondition.Value.Max <= currentRankCondition.Value.Value)
+						EncounterObjective newBracketObjective = gameEvent.GetBracket(gameEvent.Rank);
+						ObjectiveCondition newRankCondition = newBracketObjective != null ? newBracketObjective.Conditions.Find(c => c.ObjectiveType == ObjectiveType.LeaderboardRank) : null;
+						if (newRankCondition != null && newRankCondition.Value.Max <= currentRankCondition.Value.Value)
 						{
 							_bracketUpView.Bracket.text = string.Format("{0}-{1}", newRankCondition.Value.Value + 1, newRankCondition.Value.Max);
 							_bracketUpView.gameObject.SetActive(true);
@@ -1420,6 +1421,7 @@ namespace MTGPQ.Controller
 					_progressionBottomView.ScoreGain.gameObject.SetActive(false);
 				}
 
+				_progressionBottomView.ShowRewardButton.onClick.RemoveAllListeners();
 				_progressionBottomView.ShowRewardButton.onClick.AddListener(() =>
 				{
 					var eventRewardsParameters = new EventRewardsParameters
