@@ -239,14 +239,12 @@ namespace MTGPQ.Controller
 				    if (view.GameEvent.IsFinished())
 				    {
                       _gameEventEventDispatcher.TriggerEvent(GameEventEvent.Reload);
-				      _views = null;
 				      break; // break because the list has been reloaded
 				    }
 
                     if (view.GameEvent.IsOnGoing() && view.JoinedButton.isActiveAndEnabled)
                     {
                         _gameEventEventDispatcher.TriggerEvent(GameEventEvent.Reload);
-                        _views = null;
 						break; // break because the list has been reloaded
                     }
 				}
@@ -322,7 +320,7 @@ namespace MTGPQ.Controller
                                              Constants.kBackgroundSubPath + backgroundName);
           }
         }
-        _noEventRoot.SetActive(_contentRoot.transform.childCount == 0);
+        _noEventRoot.SetActive(_views.Count == 0);
         yield break;
     }
 
