@@ -15,6 +15,16 @@ namespace MTGPQ.Data
             List<PlayerController> playerList = GetPlayersInAbility(pAbilityEventData, pConditionData);
             bool toReturn = false;
 
+            if (pConditionData.ExtraBoolValue)
+            {
+                int sum = 0;
+                foreach (var player in playerList)
+                {
+                    sum += player.ManaController.GetExperienceCounter();
+                }
+                return filterData.Count.Check(sum, pAbilityEventData);
+            }
+
             foreach (var player in playerList)
             {
                 int counter = player.ManaController.GetExperienceCounter();
