@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using Lorrorio.Serialization;
 using Lorrorio.Serialization.Export;
 using UnityEngine;
@@ -49,7 +50,10 @@ namespace MTGPQ.Data
 
         public T GetConfigurationValue<T>(string key)
         {
-            return (T)Convert.ChangeType(GetConfigurationValue(key), typeof(T));
+            var value = GetConfigurationValue(key);
+            if (string.IsNullOrEmpty(value) && typeof(T) != typeof(string))
+                return default(T);
+            return (T)Convert.ChangeType(value, typeof(T), CultureInfo.InvariantCulture);
         }
 
         public Entity GetConfiguration(string key)
