@@ -349,7 +349,7 @@ namespace MTGPQ.Data
         oprot.WriteI32((int)TargetType);
         oprot.WriteFieldEnd();
       }
-      if (FilterData != null && __isset.filterData || forceIsSet) {
+      if (FilterData != null && (__isset.filterData || forceIsSet)) {
         field.Name = "filterData";
         field.Type = TType.Struct;
         field.ID = 3;
@@ -389,7 +389,7 @@ namespace MTGPQ.Data
         oprot.WriteBool(UseReinforceStats);
         oprot.WriteFieldEnd();
       }
-      if (MatchBonusFilter != null && __isset.matchBonusFilter || forceIsSet) {
+      if (MatchBonusFilter != null && (__isset.matchBonusFilter || forceIsSet)) {
         field.Name = "matchBonusFilter";
         field.Type = TType.Struct;
         field.ID = 8;
@@ -397,7 +397,7 @@ namespace MTGPQ.Data
         MatchBonusFilter.Write(oprot);
         oprot.WriteFieldEnd();
       }
-      if (ClampVariableData != null && __isset.clampVariableData || forceIsSet) {
+      if (ClampVariableData != null && (__isset.clampVariableData || forceIsSet)) {
         field.Name = "clampVariableData";
         field.Type = TType.Struct;
         field.ID = 9;
@@ -405,7 +405,7 @@ namespace MTGPQ.Data
         ClampVariableData.Write(oprot);
         oprot.WriteFieldEnd();
       }
-      if (FilterDataExtra != null && __isset.filterDataExtra || forceIsSet) {
+      if (FilterDataExtra != null && (__isset.filterDataExtra || forceIsSet)) {
         field.Name = "filterDataExtra";
         field.Type = TType.Struct;
         field.ID = 10;
