@@ -129,7 +129,7 @@ namespace MTGPQ.Data
         oprot.WriteI32((int)Type);
         oprot.WriteFieldEnd();
       }
-      if (LocalizationVariables != null && __isset.localizationVariables || forceIsSet) {
+      if (LocalizationVariables != null && (__isset.localizationVariables || forceIsSet)) {
         field.Name = "localizationVariables";
         field.Type = TType.List;
         field.ID = 2;
