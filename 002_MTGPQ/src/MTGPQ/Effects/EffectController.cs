@@ -630,7 +630,7 @@ namespace MTGPQ.Effects
                             Destroy((MonoBehaviour)pUntilEndOfTurnEffect);
                             _untilEndOfTurnEffects.RemoveAt(i--);
                         }
-                        else
+                        else if (pUntilEndOfTurnEffect == pEffectToRemove)
                         {
                             pUntilEndOfTurnEffect.NumTurnsDuration--;
                         }
@@ -655,7 +655,7 @@ namespace MTGPQ.Effects
                             Destroy((MonoBehaviour)pUntilBeginningOfTurn);
                             _untilBeginningOfTurnEffects.RemoveAt(i--);
                         }
-                        else
+                        else if (pUntilBeginningOfTurn == pEffectToRemove)
                         {
                             pUntilBeginningOfTurn.NumTurnsDuration--;
                         }
