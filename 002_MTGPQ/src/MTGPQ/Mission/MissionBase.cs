@@ -31,7 +31,7 @@ namespace MTGPQ.Mission
 				}
 			}
 			
-			return false;
+			return true;
 		}
 
 		public bool SatisfiesFilter(Card pCard, ObjectiveCondition pObjectiveCondition)
