@@ -19,7 +19,8 @@ namespace MTGPQ.Mission
             if (pObjectiveCondition != null
             && pObjectiveCondition.Value != null
             && pObjectiveCondition.SubTypes != null
-            && pGameStats.XSupportSubtypeCast != null)
+            && pGameStats != null
+            && pGameStats.XSubTypeCast != null)
             {
                 int _progress = 0;
 
@@ -42,7 +43,8 @@ namespace MTGPQ.Mission
             if (pObjectiveCondition != null
                 && pObjectiveCondition.Value != null
                 && pObjectiveCondition.SubTypes != null
-                && pGameStats.XSupportSubtypeCast != null)
+                && pGameStats != null
+                && pGameStats.XSubTypeCast != null)
             {
                 for (int i = 0; i < pObjectiveCondition.SubTypes.Count; i++)
                 {
