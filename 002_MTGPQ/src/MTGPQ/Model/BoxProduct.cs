@@ -40,6 +40,8 @@ namespace MTGPQ.Model
                     {
                         var boosterReference = boosters [i];
                         var boosterEntity = _boosterDatabase.GetBooster (boosterReference);
+                        if (boosterEntity == null)
+                            continue;
                         var boosterProduct = new BoosterProduct (boosterEntity);
                         if (boosterProduct.HideBoosterInCount == false)
                         {
