@@ -9,7 +9,7 @@ namespace MTGPQ.Model
 		private readonly CardSetData _data;
 		private readonly List<CollectionCard> _cards;
 		private readonly Dictionary<string, CollectionCard> _cardMap;
-		private bool _dirty;
+		private bool _dirty = true;
 		private int _ownedCount;
 		private readonly Dictionary<Rarity, int> _rarityCounts = new()
 		{
@@ -121,6 +121,10 @@ namespace MTGPQ.Model
 
 		public int GetRarityCount(Rarity rarity)
 		{
+			if (_dirty)
+			{
+				UpdateSetInfo();
+			}
 			return _rarityCounts[rarity];
 		}
 
