@@ -90,7 +90,7 @@ namespace MTGPQ.Model
 			{
 				if (Data.Active && NetworkTime.IsInDateRangeList(Data.Dates))
 				{
-					if (ePromotionType != null && Data.Type == ePromotionType)
+					if (ePromotionType == null || Data.Type == ePromotionType)
 						bEnabled = true;
 				}
 			}
