@@ -301,6 +301,7 @@ namespace MTGPQ.Model
                         indexFirst = m.Index;
                     int index = m.Index + m.Length;
                     int innerIndex = sValue.IndexOf("</saga>", index);
+                    if (innerIndex == -1) innerIndex = sValue.Length;
                     oTextData.SetText(sValue.Substring(index, innerIndex - index));
 
                     int indexInt = sValue.IndexOf('"', m.Index);
@@ -647,7 +648,7 @@ namespace MTGPQ.Model
             }
             else if (filter.Toughness != null && filter.Toughness.Value > 0)
             {
-                if (filter.CardTypeFilter.CardTypes.Contains(CardType.Support))
+                if (filter.CardTypeFilter != null && filter.CardTypeFilter.CardTypes.Contains(CardType.Support))
                 {
                     extraFilterDescription.AppendFormat(" with shield {0}", GetComparisonValue(filter.Toughness));
                 }
@@ -1047,7 +1048,7 @@ namespace MTGPQ.Model
                     }
                     else
                     {
-                        if (action.TargetFilter.Count.ComparisonType == ComparisonType.Range)
+                        if (action.TargetFilter != null && action.TargetFilter.Count != null && action.TargetFilter.Count.ComparisonType == ComparisonType.Range)
                         {
                             description += string.Format("{0} ", GetSubject(action.TargetFilter, string.Format("each between the last {0} and {1}", action.TargetFilter.Count.Value, action.TargetFilter.Count.Max), "card"));
                         }
@@ -2272,7 +2273,7 @@ namespace MTGPQ.Model
         public static string GetGemsDescription(FilterData filter, bool plural)
         {
             var abilityText = string.Empty;
-            if (filter.GemFilter.GemAbilityTypes != null && filter.GemFilter.GemAbilityTypes.Count > 0)
+            if (filter.GemFilter != null && filter.GemFilter.GemAbilityTypes != null && filter.GemFilter.GemAbilityTypes.Count > 0)
             {
                 abilityText += string.Format(", that {0} also", plural ? "are" : "is");
                 for (int j = 0; j < filter.GemFilter.GemAbilityTypes.Count; j++)
