@@ -60,6 +60,7 @@ namespace MTGPQ.Model
 			if ( _turn <= 1 )
 			{
 				_player = _players[0];
+				return;
 			}
 			
 			int idx = 0;
