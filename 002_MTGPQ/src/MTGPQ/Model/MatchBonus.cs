@@ -45,7 +45,7 @@ namespace MTGPQ.Model
         #region IComparer<MatchBonus>
         public int Compare(MatchBonus p1, MatchBonus p2)
         {
-            if (p1.Override && p2.Override)
+            if (p1.Override == p2.Override)
                 return 0;
 
             if (p1.Override)
