@@ -362,6 +362,11 @@ namespace MTGPQ.Model
 					lGemsThatHaveBeenAdded.Add(eGemType);
 					OnChangedManaIntensity();
 				}
+				else if (planeswalkerBonus != null)
+				{
+					lGemsThatHaveBeenAdded.Add(eGemType);
+					OnChangedManaIntensity();
+				}
 			}
 			return lGemsThatHaveBeenAdded;
 		}
