@@ -43,7 +43,7 @@ namespace MTGPQ.Model
                 {
                     result += " and ";
                 }
-                else if (i > 0)
+                else
                 {
                     result += ", ";
                 }
