@@ -137,9 +137,11 @@ namespace MTGPQ.Model {
             }
         }
         private Plan GetActivePlan() {
-            if ( m_pActivePlan != null && m_pPreviousActivePlan != m_pActivePlan && m_pActivePlan.IsActive() == false ) {
-                Debug.Log( "UpdateActivePlan due to expire." );
-                m_pPreviousActivePlan = m_pActivePlan;
+            if ( m_pActivePlan == null || m_pActivePlan.IsActive() == false ) {
+                if ( m_pActivePlan != null ) {
+                    Debug.Log( "UpdateActivePlan due to expire." );
+                    m_pPreviousActivePlan = m_pActivePlan;
+                }
                 UpdateActivePlan();
             }
             return m_pActivePlan;
@@ -222,8 +224,11 @@ namespace MTGPQ.Model {
             bool bResult = false;
 
             DateTime currentTime = NetworkTime.UtcTime();
-            TimeSpan offset = currentTime - GetExpireAt();
-            if ( offset.Ticks > 0 && GetVipPlan() != null && offset.TotalSeconds < GetVipPlan().GetExpiredWaitRenew() ) {
+            Plan pPlan = GetActivePlan() != null ? GetActivePlan() : m_pPreviousActivePlan;
+            DateTime expireAt = pPlan != null ? pPlan.GetExpireAt() : default( DateTime );
+            VipPlan pVipPlan = GetVipPlan( pPlan != null ? pPlan.GetVipType() : VIPType.None );
+            TimeSpan offset = currentTime - expireAt;
+            if ( offset.Ticks > 0 && pVipPlan != null && offset.TotalSeconds < pVipPlan.GetExpiredWaitRenew() ) {
                 bResult = true;
             }
 
