@@ -61,12 +61,14 @@ namespace MTGPQ.Model
 
             lUniqueRewards = new List<List<RewardData>>();
             lCommonRewards = new List<RewardData>();
+            bool bFirstRewards = true;
             foreach ( var rewardID in m_pData.RepeatedRewardsId )
             {
                 Entity pRewardEntity = pDB.GetReward( rewardID );
                 RewardsData pRewardsData = pRewardEntity.GetComponent<RewardsData>();
-                if ( lCommonRewards.Count == 0 )
+                if ( bFirstRewards )
                 {
+                    bFirstRewards = false;
                     lCommonRewards = new List<RewardData>( pRewardsData.Rewards );
                 }
                 else
