@@ -252,7 +252,7 @@ namespace MTGPQ.Selectors
                     cards.Remove(pCard);
                 }
 
-                if (pActionData.TargetType == TargetType.PickOne || pActionData.TargetType == TargetType.PickMultiple)
+                if (pActionData != null && (pActionData.TargetType == TargetType.PickOne || pActionData.TargetType == TargetType.PickMultiple))
                 {
                     for (int i = iNumCardsToPick; i < cards.Count; i++)
                     {
