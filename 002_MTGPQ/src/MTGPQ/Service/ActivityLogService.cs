@@ -67,7 +67,8 @@ namespace MTGPQ.Service
                     yield return null;
                 }
                 var product = getStarterPack.Current.Payload;
-                productList.Add(product);
+                if (product != null)
+                    productList.Add(product);
             }
 
             var getPromotions = NetworkPurchaseService.GetPromotionProducts();
@@ -76,9 +77,12 @@ namespace MTGPQ.Service
                 yield return null;
             }
             var promotions = getPromotions.Current.Payload;
-            foreach (var promotion in promotions)
+            if (promotions != null)
             {
-                productList.Add(promotion);
+                foreach (var promotion in promotions)
+                {
+                    productList.Add(promotion);
+                }
             }
 
             var promotionsMessage = CreateActivityLogForPromotions(productList);
