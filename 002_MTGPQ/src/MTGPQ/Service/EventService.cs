@@ -177,14 +177,17 @@ namespace MTGPQ.Service
 
 				GameEvent gameEvent	= ApplicationContextProxy.UserProfile.JoinedEvents.Find((GameEvent ev) => (ev.Id == payload.Context.ExtendedUserEvent.UserEvent.EventId.ToString()));
 
-				gameEvent.ScoreGain	= 0;
-
-				for (int i = 0; i < payload.Context.ObjectiveRewardLogList.Count; ++i)
+				if (gameEvent != null)
 				{
-					List<RewardLog> scoreGainRewardLogs = payload.Context.ObjectiveRewardLogList[i].RewardLogList.FindAll((RewardLog r) => r.RewardType == RewardType.EventScore);
-					for (int j = 0; j < scoreGainRewardLogs.Count; ++j)
+					gameEvent.ScoreGain	= 0;
+
+					for (int i = 0; i < payload.Context.ObjectiveRewardLogList.Count; ++i)
 					{
-						gameEvent.ScoreGain	+= scoreGainRewardLogs[j].Amount;
+						List<RewardLog> scoreGainRewardLogs = payload.Context.ObjectiveRewardLogList[i].RewardLogList.FindAll((RewardLog r) => r.RewardType == RewardType.EventScore);
+						for (int j = 0; j < scoreGainRewardLogs.Count; ++j)
+						{
+							gameEvent.ScoreGain	+= scoreGainRewardLogs[j].Amount;
+						}
 					}
 				}
 
