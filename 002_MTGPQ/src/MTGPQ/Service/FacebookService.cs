@@ -24,6 +24,7 @@ namespace MTGPQ.Service
 					else 
 					{
 						UnityEngine.Debug.Log("Failed to Initialize the Facebook SDK");
+						_loginStatus = ServiceRequestStatus.CreateError("Failed to Initialize the Facebook SDK");
 					}
 				});
 			}
