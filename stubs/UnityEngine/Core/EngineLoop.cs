@@ -1,7 +1,9 @@
 // Unity engine stand-in: the frame loop (Time, Start, Update, coroutines, LateUpdate, end of frame, destroys) and the object registry.
 using System;
+using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.Reflection;
+using System.Threading;
 
 namespace UnityEngine
 {
@@ -21,11 +23,15 @@ namespace UnityEngine
 
         static bool initializersRun;
         static int mainThreadId = -1;
+        static readonly MainThreadContext mainThreadContext = new MainThreadContext();
 
-        // The main thread is the first that uses the engine (creates an object or runs a frame).
+        // The main thread is the first that uses the engine (creates an object or runs a frame). As in the engine, its
+        // synchronization context (where it has none of its own) runs what other threads post to it during a frame.
         static void ClaimMainThread()
         {
-            if (mainThreadId < 0) mainThreadId = Environment.CurrentManagedThreadId;
+            if (mainThreadId >= 0) return;
+            mainThreadId = Environment.CurrentManagedThreadId;
+            if (SynchronizationContext.Current == null) SynchronizationContext.SetSynchronizationContext(mainThreadContext);
         }
 
         internal static bool IsMainThread
@@ -47,6 +53,7 @@ namespace UnityEngine
             foreach (MonoBehaviour mb in enabledBehaviours.ToArray())
                 if (mb.enableCalled && mb.startCalled && !mb.isDestroyed)
                     LifecycleMethods.Call(mb, "Update");
+            mainThreadContext.RunPosted();
             CurrentPhase = Phase.Coroutines;
             Coroutines.ResumeAfterUpdate();
             foreach (AsyncOperation op in asyncOperations.ToArray())
@@ -322,6 +329,23 @@ namespace UnityEngine
             foreach (GameObject g in affected)
                 foreach (Component c in g.components.ToArray())
                     if (c is MonoBehaviour mb && g.activeInHierarchy) Activate(mb);
+        }
+    }
+
+    // The main thread's synchronization context: what is posted to it waits for the next frame.
+    sealed class MainThreadContext : SynchronizationContext
+    {
+        readonly ConcurrentQueue<KeyValuePair<SendOrPostCallback, object>> posted = new ConcurrentQueue<KeyValuePair<SendOrPostCallback, object>>();
+
+        public override void Post(SendOrPostCallback d, object state)
+        {
+            posted.Enqueue(new KeyValuePair<SendOrPostCallback, object>(d, state));
+        }
+
+        internal void RunPosted()
+        {
+            KeyValuePair<SendOrPostCallback, object> work;
+            while (posted.TryDequeue(out work)) work.Key(work.Value);
         }
     }
 }

@@ -44,7 +44,7 @@ namespace MTGPQ.Service
 																			   "Could not resolve all Firebase dependencies: {0}", dependencyStatus));
 																		   // Firebase Unity SDK is not safe to use here.
 																	   }
-																   });
+																   }, System.Threading.Tasks.TaskScheduler.FromCurrentSynchronizationContext());
 		}
 
 		public static void	AddActionToQueue(System.Action pNewAction)
