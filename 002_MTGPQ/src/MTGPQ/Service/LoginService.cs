@@ -36,6 +36,7 @@ namespace MTGPQ.Service
 				{
 					string error_message = "Request for Account info was [null], this may indicate that a game service is not running.";
 					Debug.LogError(error_message);
+					status = ServiceRequestStatus.CreateError(error_message);
 				}else{
 					ApplicationContextProxy.UserProfile.InitAsGuestUser(account_info.Account_id.ToString(), account_info.Token);
 					ApplicationContextProxy.UserProfile.Identifier = account_info.Identifier;
