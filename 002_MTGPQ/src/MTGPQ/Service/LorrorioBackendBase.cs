@@ -249,7 +249,15 @@ namespace MTGPQ.Service
 								if (BuildInfo.UseJsonSerialization)
 								{
 									UnityEngine.Debug.Log(response.DataAsText);
-									responseData = JsonConvert.DeserializeObject<TResponseType>(response.DataAsText, _jsonNetSerializerSettings);
+									try
+									{
+										responseData = JsonConvert.DeserializeObject<TResponseType>(response.DataAsText, _jsonNetSerializerSettings);
+									}
+									catch (Exception)
+									{
+										result = ServiceRequestStatus<TResponseType>.CreateError( GenerateError( (RenrenorHTTPRequest)request ) );
+										return;
+									}
 								}
 								else
 								{
@@ -338,7 +346,15 @@ namespace MTGPQ.Service
 							if (BuildInfo.UseJsonSerialization)
 							{
 								UnityEngine.Debug.Log(response.DataAsText);
-								responseData = JsonConvert.DeserializeObject<TResponseType>(response.DataAsText, _jsonNetSerializerSettings);
+								try
+								{
+									responseData = JsonConvert.DeserializeObject<TResponseType>(response.DataAsText, _jsonNetSerializerSettings);
+								}
+								catch (Exception)
+								{
+									result = ServiceRequestStatus<TResponseType>.CreateError( GenerateError( (RenrenorHTTPRequest)request ) );
+									return;
+								}
 							}
 							else
 
@@ -440,7 +456,15 @@ namespace MTGPQ.Service
 						if (BuildInfo.UseJsonSerialization)
 						{
 							UnityEngine.Debug.Log(response.DataAsText);
-							responseData = JsonConvert.DeserializeObject<TResponseType>(response.DataAsText, _jsonNetSerializerSettings);
+							try
+							{
+								responseData = JsonConvert.DeserializeObject<TResponseType>(response.DataAsText, _jsonNetSerializerSettings);
+							}
+							catch (Exception)
+							{
+								result = ServiceRequestStatus<TResponseType>.CreateError(GenerateError((RenrenorHTTPRequest)request));
+								return;
+							}
 						}
 						else
 						{
@@ -684,7 +708,15 @@ namespace MTGPQ.Service
 						if (BuildInfo.UseJsonSerialization)
 						{
 							UnityEngine.Debug.Log(response.DataAsText);
-							responseData = JsonConvert.DeserializeObject<TResponseType>(response.DataAsText, _jsonNetSerializerSettings);
+							try
+							{
+								responseData = JsonConvert.DeserializeObject<TResponseType>(response.DataAsText, _jsonNetSerializerSettings);
+							}
+							catch (Exception)
+							{
+								result = ServiceRequestStatus<TResponseType>.CreateError(GenerateError((RenrenorHTTPRequest)request));
+								return;
+							}
 						}
 						else
 						{
