@@ -43,6 +43,8 @@ namespace MTGPQ.Service
                 if (account == null)
                 {
                     string message = "Request for Account info was [null], this may indicate that a game service is not running.";
+                    SingletonBehaviour<MixpanelManager>.Instance.TrackLogin("Guest", false);
+                    yield return ServiceRequestStatus.CreateError(message);
                 }
                 else
                 {
@@ -89,6 +91,12 @@ namespace MTGPQ.Service
             if (request.HasSucceeded)
             {
                 ServerAccount account = request.Payload.Account;
+                if (account == null)
+                {
+                    SingletonBehaviour<MixpanelManager>.Instance.TrackLogin("Facebook", false);
+                    yield return ServiceRequestStatus.CreateError("Login_Facebook_Error");
+                    yield break;
+                }
                 ApplicationContextProxy.UserProfile.CompleteFacebookUserInformation(account.Account_id.ToString(), account.Token);
                 
                 NetworkProfileService profileService = ApplicationContextProxy.ServiceLocator.Get<NetworkProfileService>();
