@@ -312,6 +312,7 @@ namespace MTGPQ.Service
                             objectiveProp.id                    = objectiveInfo.Id;
                             objectiveProp.completed             = objectiveInfo.Completed;
                             objectiveProp.rewardClaimed         = objectiveInfo.RewardClaimed;
+                            objectiveProp.unlocked              = objectiveInfo.Unlocked;
                             encounterProp.objectives.Add( objectiveProp );
                         }
 
