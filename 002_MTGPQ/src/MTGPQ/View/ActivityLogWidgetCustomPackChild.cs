@@ -31,7 +31,10 @@ namespace MTGPQ.View
 			yield return StartCoroutine(request);
 
 			var tex = request.Data;
-			_background.sprite = Sprite.Create(tex, new Rect(0, 0, tex.width, tex.height), Vector2.zero);
+			if (tex != null)
+			{
+				_background.sprite = Sprite.Create(tex, new Rect(0, 0, tex.width, tex.height), Vector2.zero);
+			}
 			StopBackgroundLoading();
 		}
 		
