@@ -225,6 +225,8 @@ namespace MTGPQ.View
 					pCustomData.Title = pCustomizationController.Id;
 				}
 
+				string sOldTitle = pCustomData.Title;
+				string sOldPreviousTitle = pCustomData.PreviousTitle;
 				sNewTitle = GameUtility.GetNewPreviousItemState(m_pSelectedTitleView.CustomizationItem, pCustomData.PreviousTitle, pCustomData.Title, sNewTitle);
 				pCustomData.PreviousTitle = sNewTitle;
 
@@ -243,7 +245,9 @@ namespace MTGPQ.View
 
 				if (!pRepo.IsBackendServiceRequestSuccessful(iRequestId))
 				{
-					yield return null;
+					pCustomData.Title = sOldTitle;
+					pCustomData.PreviousTitle = sOldPreviousTitle;
+					yield break;
 				}
 			}
 
