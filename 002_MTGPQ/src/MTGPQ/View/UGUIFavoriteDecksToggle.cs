@@ -63,6 +63,11 @@ namespace MTGPQ.View
                 ToggleFavoriteDecks();
         }
 
+        private void OnDestroy()
+        {
+            Destroy();
+        }
+
         protected virtual void Destroy()
         {
             if (m_pToggleDecksButton != null)
