@@ -28,7 +28,7 @@ public class OnCustomAbilityTrigger
 			return false;
 		}
 
-		if (pAbilityData.Filter.ExcludeSelf == true && pAbilityEventData.TriggerCard == pAbilityEventData.SourceCard)
+		if (pAbilityData.Filter != null && pAbilityData.Filter.ExcludeSelf == true && pAbilityEventData.TriggerCard == pAbilityEventData.SourceCard)
 		{
 			return false;
 		}
