@@ -206,7 +206,7 @@ namespace MTGPQ
                     lCards.RemoveAt(i);
             }
 
-            if (pFilterData.OnlyShowDistinctCards)
+            if (pFilterData != null && pFilterData.OnlyShowDistinctCards)
             {
                 lCards = RemoveDuplicates(lCards);
             }
