@@ -30,7 +30,7 @@ namespace MTGPQ.Actions
                 GameController.GetNextPlayerController(abilityEventData.SourceController.Player.Id).GetEffectController().GetOrAddEffect<PlaneswalkerDisabled>(abilityEventData.SourceController, abilityEventData.SourceCard, actionData, actionData.DurationType, actionData.NumTurnsDuration, abilityEventData.StaticTriggger);
             }
 
-            if (actionData.TargetFilter.LocationType == LocationType.Hand || actionData.LocationType == LocationType.Hand)
+            if ((actionData.TargetFilter.LocationType == LocationType.Hand || actionData.LocationType == LocationType.Hand) && actionData.Count == 0)
             {
                 List<Creature> lCreatures = new List<Creature>();
                 List<Support> lSupports = new List<Support>();
@@ -254,6 +254,20 @@ namespace MTGPQ.Actions
             {
                 foreach (Support support in targetGroup.Supports)
                 {
+                    if (actionData.Count != 0)
+                    {
+                        foreach (Disabled pDisabledEffect in support.Card.GetComponents<Disabled>())
+                        {
+                            if (actionData.ExtraBoolValue && pDisabledEffect.SourceCard != abilityEventData.SourceCard)
+                                continue;
+                            pDisabledEffect.NumTurnsDuration = 0;
+
+                            CoreTask task = CoreTask.Wrap(support.Card.GetEffectController().RemoveEffect(pDisabledEffect));
+                            if (task.Prime())
+                                yield return CoroutineHelper.Instance.StartCoroutine(task);
+                        }
+                        continue;
+                    }
                     if (support.Card.HasEffect<CantBeDisabledEvergreen>())
                     {
                         continue;
