@@ -158,6 +158,11 @@ namespace MTGPQ.Actions
 
                 int iRemovedShields = RemoveReinforcements(vReinforces, iNumReinforcementsToRemove);
 
+                if (iRemovedShields <= 0)
+                {
+                    continue;
+                }
+
                 AbilityEventData pTriggerData = CreateTriggerAbilityData(pAbilityEventData);
 
                 pTriggerData.ContextCard = pSupport.Card;
