@@ -133,13 +133,7 @@ namespace MTGPQ.Actions
                     }
                 }
 
-                if (bIsValid)
-                {
-                    if (!pActionData.ReverseEffect)
-                    {
-                        pResult.SubtractCooldown(pResult.Cooldown);
-                    }
-                }else
+                if (!bIsValid)
                 {
                     lActivatedAbilities.RemoveAt(i);
                 }
@@ -152,6 +146,14 @@ namespace MTGPQ.Actions
                 if (lActivatedAbilities.Count > iCount)
                 {
                     lActivatedAbilities.RemoveRange(iCount, lActivatedAbilities.Count - iCount);
+                }
+            }
+
+            if (!pActionData.ReverseEffect)
+            {
+                foreach (MTGPQ.Model.ActivatedAbility pAbility in lActivatedAbilities)
+                {
+                    pAbility.SubtractCooldown(pAbility.Cooldown);
                 }
             }
         }
