@@ -158,10 +158,10 @@ namespace MTGPQ.Controller
 
 		public void OpenNode(FightingNode fightingNode, GameEvent gameEvent)
 		{
-			_isNodeClicked = true;
-
 			if(fightingNode.FightLeft <= 0)
 				return;
+
+			_isNodeClicked = true;
 
 			Encounter encounter = gameEvent.GetEncounter(fightingNode.Id);
 
@@ -225,6 +225,7 @@ namespace MTGPQ.Controller
 			_preFightEventDispatcher.AddListener(PreFightEvents.Close, OnPlaneswalkerSelectedCancel);
 
 			_selectedPlaneswalker = null;
+			_selectedDeck = null;
 			_planesWalkerAssigned = false;
 			_deckAssigned = false;
 			while(!_planesWalkerAssigned || !_deckAssigned) yield return null;
