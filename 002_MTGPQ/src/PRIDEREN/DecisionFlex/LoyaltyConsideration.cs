@@ -21,7 +21,7 @@ namespace MTGPQ.DecisionFlex
                 float fAccumulated = pPlayer.PlaneswalkerAbilityController.PlaneswalkerAbilityPool.Accumulated;
                 // The amount of loyalty we want to calculate is the amount of Abilities we currently have
                 // compared to the amount of loyalty needed for the most expensive Ability
-                float fLoyaltyGainAmount = Mathf.InverseLerp(fAccumulated, 30, pMostExpensiveAbility.Cost);
+                float fLoyaltyGainAmount = Mathf.InverseLerp(0, pMostExpensiveAbility.Cost, fAccumulated);
                 // This checks if we got a planeswalker match so we know if our AI should use this consideration
                 for (int i = 0; i < pGemSwapOutcome.MatchResults.Count; i++)
                 {
