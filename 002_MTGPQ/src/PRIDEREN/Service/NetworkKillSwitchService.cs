@@ -55,7 +55,7 @@ namespace MTGPQ.Service
             {
                 ServiceResponseKillSwitch response = request.Payload;
 
-                if (response.message != null && response.status != null)
+                if (response.status != null)
                 {
                     if (response.status.id == killSwitchStatus)
                     {
@@ -63,7 +63,7 @@ namespace MTGPQ.Service
                         yield break;
                     }
 
-                    KillswitchInfo ksJson = JsonConvert.DeserializeObject<KillswitchInfo>(response.message);
+                    KillswitchInfo ksJson = response.message != null ? JsonConvert.DeserializeObject<KillswitchInfo>(response.message) : null;
 
                     if (ksJson != null)
                     {
@@ -160,8 +160,16 @@ namespace MTGPQ.Service
             {
                 if (response != null && response.IsSuccess)
                 {
-                    result = ServiceRequestStatus<TResponseType>.CreateSuccess(
-                        JsonConvert.DeserializeObject<TResponseType>(response.DataAsText));
+                    try
+                    {
+                        result = ServiceRequestStatus<TResponseType>.CreateSuccess(
+                            JsonConvert.DeserializeObject<TResponseType>(response.DataAsText));
+                    }
+                    catch (JsonException e)
+                    {
+                        result = ServiceRequestStatus<TResponseType>.CreateError(new ServiceRequestError(
+                            request.Uri.AbsolutePath, response.StatusCode, e.Message));
+                    }
                 }
                 else
                 {
