@@ -185,7 +185,7 @@ namespace MTGPQ.View
                         Time.timeScale = 1;
                         GameController.Instance.SetParticleVisibility(true);
 
-                        if (CanShowLoopPreventionTutorial())
+                        if (!CanShowLoopPreventionTutorial())
                         {
                             yield break;
                         }
