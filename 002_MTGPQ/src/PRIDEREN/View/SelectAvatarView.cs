@@ -232,6 +232,8 @@ namespace MTGPQ.View
                 }
                 sNewAvatar = GameUtility.GetNewPreviousItemState(this.m_pSelectedAvatarView.CustomizationItem, pCustomData.PreviousAvatar, pCustomData.Avatar, sNewAvatar);
 
+                string sOldPreviousAvatar = pCustomData.PreviousAvatar;
+                string sOldAvatar = pCustomData.Avatar;
                 pCustomData.PreviousAvatar = sNewAvatar;
                 string sProfileCustomizationItemId = this.m_pSelectedAvatarView.CustomizationItem.GetEntityId();
                 pCustomData.Avatar = sProfileCustomizationItemId;
@@ -250,7 +252,9 @@ namespace MTGPQ.View
 
                 if (!pRepo.IsBackendServiceRequestSuccessful(iRequestId))
                 {
-                    yield return null;
+                    pCustomData.PreviousAvatar = sOldPreviousAvatar;
+                    pCustomData.Avatar = sOldAvatar;
+                    yield break;
                 }
             }
 
@@ -294,7 +298,7 @@ namespace MTGPQ.View
             {
                 Collection pCollection = ApplicationContextProxy.ApplicationContext.UserProfile.Collection;
                 Planeswalker pPlaneswalker = pCollection.GetPlaneswalkerByStaticId(pItem.Id, true, true);
-                if (!pPlaneswalker.Owned)
+                if (pPlaneswalker == null || !pPlaneswalker.Owned)
                 {
                     pPlaneswalker = new Planeswalker(pItem, new PlaneswalkerInfo(), true);
                     pPlaneswalker.Locked = true;
