@@ -366,6 +366,10 @@ namespace MTGPQ.View
                 }
                 _spawnedObjectives.Clear();
             }
+            if (_newlyCompletedObjectives != null)
+            {
+                _newlyCompletedObjectives.Clear();
+            }
         }
     }
 }
