@@ -134,7 +134,7 @@ namespace MTGPQ.View
                         }
                         _progressionInfo.SetActive(false);
                         _colorProgressionText.text = progress + "/" + maxProgress;
-                        List<Color> pCurrentColors = ManaUtilities.ColorsFromString(pEncounter.PlaneswalkerColors);
+                        List<Color> pCurrentColors = pEncounter != null ? ManaUtilities.ColorsFromString(pEncounter.PlaneswalkerColors) : new List<Color>();
                         for (int iCounter = 0; iCounter < _colorNodes.Count; iCounter++)
                         {
                             if(iCounter >= condition.Value.Value)
