@@ -45,7 +45,7 @@ public class PlayerGuildState : PresentationStateImplementation
                     GuildController.SendLeaderChangedMessage();
                 }
             }
-            else
+            else if (serviceStatus.State == ServiceRequestStatusState.Success || (serviceStatus.Error != null && serviceStatus.Error.StatusCode == 404))
             {
                 // User does not have a guild (404 was the response)
                 MixpanelManager.Instance.TrackGuildStatus("0", false);
