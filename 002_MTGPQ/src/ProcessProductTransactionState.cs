@@ -64,6 +64,7 @@ public class ProcessProductTransactionState : PresentationStateImplementation {
 					if (profileServiceRequestStatus.State == ServiceRequestStatusState.Error) {
 						productTransaction.SetCompleted(profileServiceRequestStatus);
 						yield return status.SetBreak();
+						continue;
 					}
 				}
 
