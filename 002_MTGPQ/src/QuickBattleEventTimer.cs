@@ -33,6 +33,8 @@ public class QuickBattleEventTimer : MonoBehaviour
     }
     else
     {
+      _endDate.gameObject.SetActive(true);
+      _eventExpired.gameObject.SetActive(false);
       _dateOfNextExpiration = _quickBattleEvent.GetDateTimeToNextExpiration();
     }
   }
