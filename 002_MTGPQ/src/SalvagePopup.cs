@@ -123,7 +123,7 @@ public class SalvagePopup : MonoBehaviour
                 item.SetSelected(item.Format == format);
 
                 int cost = SalvageController.GetBoosterCost(item.Format, color, rarity, noDuplicates, false);
-                item.SetCurrency(cost, cost - totalCost, GameUtility.GetFormatCurrency(format));
+                item.SetCurrency(cost, cost - totalCost, GameUtility.GetFormatCurrency(item.Format));
             }
         }
 
