@@ -8,7 +8,7 @@ public class Tags : MonoBehaviour
 {
 	#region Member Variables
 	
-	private List<string> _tagList;
+	private List<string> _tagList = new List<string>();
 	#endregion
 
 	#region Methods
