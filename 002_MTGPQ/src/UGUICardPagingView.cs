@@ -36,6 +36,7 @@ public class UGUICardPagingView : DragReceiver
 
     private bool _inputDisabled = false;
     private bool _dragingPage = false;
+    private bool _dragDisabledInput = false;
     private bool _isInformationHidden = false;
 
     protected override void Start()
@@ -385,6 +386,7 @@ public class UGUICardPagingView : DragReceiver
                 NextPage();
             }
 
+            _dragDisabledInput = !InputDisabled;
             InputDisabled = true;
             _dragingPage = true;
         }
@@ -392,7 +394,11 @@ public class UGUICardPagingView : DragReceiver
 
     public override void OnEndDrag(object eventDataObject)
     {
-        InputDisabled = false;
+        if (_dragDisabledInput)
+        {
+            InputDisabled = false;
+            _dragDisabledInput = false;
+        }
         _dragingPage = false;
     }
 }
