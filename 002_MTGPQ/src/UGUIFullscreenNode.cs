@@ -71,6 +71,7 @@ public class UGUIFullscreenNode : MonoBehaviour
         {
             RemoveNodeContent(hideNode);
             Initialize();
+            _currentNodeIndex = index;
             UpdateTweenTransform();
         }
     }
