@@ -11,6 +11,12 @@ public class UIDragButton : Button, IDragHandler
         _dragging = true;
     }
 
+    public override void OnPointerDown(PointerEventData eventData)
+    {
+        _dragging = false;
+        base.OnPointerDown(eventData);
+    }
+
     public override void OnPointerClick(PointerEventData eventData)
     {
         if (_dragging)

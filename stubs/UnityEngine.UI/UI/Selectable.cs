@@ -31,6 +31,10 @@ namespace UnityEngine.UI
             return m_Interactable;
         }
 
+        public virtual void OnPointerDown(PointerEventData eventData)
+        {
+        }
+
         public virtual void Select()
         {
             if (EventSystem.current == null)
