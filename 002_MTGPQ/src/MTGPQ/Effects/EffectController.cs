@@ -680,7 +680,7 @@ namespace MTGPQ.Effects
                             Destroy((MonoBehaviour)pOnlyThisAbility);
                             m_lOnlyThisAbilityEffects.RemoveAt(i--);
                         }
-                        else
+                        else if (pOnlyThisAbility == pEffectToRemove)
                         {
                             pOnlyThisAbility.NumTurnsDuration--;
                         }
