@@ -186,15 +186,15 @@ namespace MTGPQ.Actions
 				{
 					for (int i = 0; i < pTargetGroup.Cards.Count; ++i)
 					{
-						lCreatureColors = Gem.ManaColorToGemTypesList(pTargetGroup.Cards[i].GetComponent<Mana>().Colors, false);
+						lCreatureColors.AddRange(Gem.ManaColorToGemTypesList(pTargetGroup.Cards[i].GetComponent<Mana>().Colors, false));
 					}
 					for (int i = 0; i < pTargetGroup.Creatures.Count; ++i)
 					{
-						lCreatureColors = Gem.ManaColorToGemTypesList(pTargetGroup.Creatures[i].GetComponent<Mana>().Colors, false);
+						lCreatureColors.AddRange(Gem.ManaColorToGemTypesList(pTargetGroup.Creatures[i].GetComponent<Mana>().Colors, false));
 					}
 					for (int i = 0; i < pTargetGroup.Supports.Count; ++i)
 					{
-						lCreatureColors = Gem.ManaColorToGemTypesList(pTargetGroup.Supports[i].GetComponent<Mana>().Colors, false);
+						lCreatureColors.AddRange(Gem.ManaColorToGemTypesList(pTargetGroup.Supports[i].GetComponent<Mana>().Colors, false));
 					}
 				}
 				else
