@@ -88,9 +88,10 @@ namespace MTGPQ.Controller
 					int ms = Mathf.FloorToInt(remainingTimeInMilliseconds % node.NodeRefillTime);
 					TimeSpan t = new TimeSpan(0,0,0,0,(node.NodeRefillTime - ms));
 
-					if (refillPoint > node.Refilled)
+					int refilled = Mathf.Clamp((refillPoint * node.RefillCount), 0, node.FightUsed);
+					if (refilled > node.Refilled)
 					{
-						node.Refilled = Mathf.Clamp((refillPoint * node.RefillCount), 0, node.FightUsed);
+						node.Refilled = refilled;
 
 						// Refill client.
 						bool refreshEvent = false;
