@@ -31,7 +31,7 @@ namespace MTGPQ.Abilities
             {
                 return false;
             }
-            if (abilityData.Filter.ExcludeSelf && abilityEventData.TriggerCard == abilityEventData.SourceCard)
+            if (abilityData.Filter != null && abilityData.Filter.ExcludeSelf && abilityEventData.TriggerCard == abilityEventData.SourceCard)
             {
                 return false;
             }

@@ -24,7 +24,7 @@ namespace MTGPQ.Abilities
                 return false;
             }
 
-            if (abilityData.Filter.ExcludeSelf && abilityEventData.TriggerCard == abilityEventData.SourceCard)
+            if (abilityData.Filter != null && abilityData.Filter.ExcludeSelf && abilityEventData.TriggerCard == abilityEventData.SourceCard)
             {
                 return false;
             }
