@@ -211,6 +211,22 @@ namespace Tests.Battle
         }
 
         [Fact]
+        public void RemovingOneEffectUntilEndOfTurnLeavesTheOthersTheirTurns()
+        {
+            Card boar = GiveFullMana(_human, "card_mossback_boar");
+            _game.Dispatcher.OnCastCard.Invoke(_human.Player.Id, boar.Id);
+            Settle();
+            EffectController effects = boar.GetComponent<EffectController>();
+            IEffect flying = effects.GetOrAddEffect<Flying>(_human, boar, this, DurationType.UntilEndOfTurn, 2);
+            IEffect fromToughness = effects.GetOrAddEffect<AssignDamageFromToughness>(_human, boar, this, DurationType.UntilEndOfTurn, 2);
+
+            Run(effects.RemoveEffect(fromToughness, false, false, DurationType.UntilEndOfTurn));
+
+            Assert.Equal(1, fromToughness.NumTurnsDuration);
+            Assert.Equal(2, flying.NumTurnsDuration);
+        }
+
+        [Fact]
         public void AMissionCountsTheSpellsCastAndReportsComplete()
         {
             ObjectiveCondition condition = new ObjectiveCondition
