@@ -29,7 +29,7 @@ namespace Tests.Flow
         }
 
         // Runs the boot until the main menu, answering the agreement through the generic popup's view; returns the states the main presentation entered
-        private List<string> BootToTheMainMenu()
+        private List<string> BootToTheMainMenu(Action<string> onEnter = null)
         {
             var main = _boot.Presentations["Main"].Presentation;
             var popup = _boot.Presentations["GenericPopup"].Presentation;
@@ -41,6 +41,7 @@ namespace Tests.Flow
                 if (entered.Count == 0 || entered[entered.Count - 1] != state)
                 {
                     entered.Add(state);
+                    onEnter?.Invoke(state);
                 }
                 if (popup.GetCurrentStateName() == "GenericPopupState" && view.Layout == "AcceptAgreement")
                 {
@@ -76,6 +77,21 @@ namespace Tests.Flow
             Assert.Equal(new[] { "LoadProfileState", "RootState", "InitGameEventState", "RootState", "InitCustomEventState", "RootState", "PlayerGuildState", "RootState", "MainMenuState" }, entered.GetRange(entered.Count - 9, 9));
             // The profile loaded after the agreement: the server kept the acceptance
             Assert.True(ApplicationContextProxy.UserProfile.HasAcceptedAgreement());
+        }
+
+        [Fact]
+        public void TheBootForgetsAGuildWhenTheServerAnswersThePlayerHasNone()
+        {
+            PlayerPrefs.DeleteAll();
+            BootToTheMainMenu(state =>
+            {
+                if (state == "PlayerGuildState")
+                {
+                    ApplicationContextProxy.UserProfile.SetPlayerGuild(new MTGPQ.Guilds.Guild { Id = -1, Name = "left" });
+                }
+            });
+
+            Assert.Null(ApplicationContextProxy.UserProfile.PlayerGuild);
         }
 
         [Fact]
