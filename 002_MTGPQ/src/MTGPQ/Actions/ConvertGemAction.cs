@@ -125,7 +125,10 @@ namespace MTGPQ.Actions
 				pActionData.ActionFilter.CardTypeFilter.CardTypes == null ||
 				pActionData.ActionFilter.CardTypeFilter.CardTypes.Contains(CardType.Planeswalker) == false && pActionData.ActionFilter.CardTypeFilter.CardTypes.Contains(CardType.Creature) == false)
 			{
-				lConvertToColors = Gem.ManaColorToGemTypesList(pActionData.ActionFilter.ManaColorFilter.ManaColors, false);
+				if (pActionData.ActionFilter.ManaColorFilter != null)
+				{
+					lConvertToColors = Gem.ManaColorToGemTypesList(pActionData.ActionFilter.ManaColorFilter.ManaColors, false);
+				}
 			}
 			else if (pActionData.ActionFilter.CardTypeFilter.CardTypes.Contains(CardType.Planeswalker))
 			{
@@ -183,15 +186,15 @@ namespace MTGPQ.Actions
 				{
 					for (int i = 0; i < pTargetGroup.Cards.Count; ++i)
 					{
-						lCreatureColors = Gem.ManaColorToGemTypesList(pTargetGroup.Cards[i].GetComponent<Mana>().Colors, false);
+						lCreatureColors.AddRange(Gem.ManaColorToGemTypesList(pTargetGroup.Cards[i].GetComponent<Mana>().Colors, false));
 					}
 					for (int i = 0; i < pTargetGroup.Creatures.Count; ++i)
 					{
-						lCreatureColors = Gem.ManaColorToGemTypesList(pTargetGroup.Creatures[i].GetComponent<Mana>().Colors, false);
+						lCreatureColors.AddRange(Gem.ManaColorToGemTypesList(pTargetGroup.Creatures[i].GetComponent<Mana>().Colors, false));
 					}
 					for (int i = 0; i < pTargetGroup.Supports.Count; ++i)
 					{
-						lCreatureColors = Gem.ManaColorToGemTypesList(pTargetGroup.Supports[i].GetComponent<Mana>().Colors, false);
+						lCreatureColors.AddRange(Gem.ManaColorToGemTypesList(pTargetGroup.Supports[i].GetComponent<Mana>().Colors, false));
 					}
 				}
 				else

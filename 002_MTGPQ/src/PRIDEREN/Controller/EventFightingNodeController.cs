@@ -88,9 +88,10 @@ namespace MTGPQ.Controller
 					int ms = Mathf.FloorToInt(remainingTimeInMilliseconds % node.NodeRefillTime);
 					TimeSpan t = new TimeSpan(0,0,0,0,(node.NodeRefillTime - ms));
 
-					if (refillPoint > node.Refilled)
+					int refilled = Mathf.Clamp((refillPoint * node.RefillCount), 0, node.FightUsed);
+					if (refilled > node.Refilled)
 					{
-						node.Refilled = Mathf.Clamp((refillPoint * node.RefillCount), 0, node.FightUsed);
+						node.Refilled = refilled;
 
 						// Refill client.
 						bool refreshEvent = false;
@@ -158,10 +159,10 @@ namespace MTGPQ.Controller
 
 		public void OpenNode(FightingNode fightingNode, GameEvent gameEvent)
 		{
-			_isNodeClicked = true;
-
 			if(fightingNode.FightLeft <= 0)
 				return;
+
+			_isNodeClicked = true;
 
 			Encounter encounter = gameEvent.GetEncounter(fightingNode.Id);
 
@@ -225,6 +226,7 @@ namespace MTGPQ.Controller
 			_preFightEventDispatcher.AddListener(PreFightEvents.Close, OnPlaneswalkerSelectedCancel);
 
 			_selectedPlaneswalker = null;
+			_selectedDeck = null;
 			_planesWalkerAssigned = false;
 			_deckAssigned = false;
 			while(!_planesWalkerAssigned || !_deckAssigned) yield return null;
