@@ -61,7 +61,7 @@ public class ActivityLogController : MonoBehaviour
         _dispatcher.TriggerEvent(evt);
     }
 
-    // issue 18: the log loaded again, its widgets made anew
+    // The log loaded again, its widgets made anew
     public void RefreshWidgets()
     {
         foreach (ActivityLogWidgetViewBase widget in Widgets)

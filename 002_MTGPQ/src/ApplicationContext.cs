@@ -132,7 +132,7 @@ public class ApplicationContext : MonoBehaviour
 		}
 	}
 
-	// issue 18: the data the views wait for before they open
+	// The data the views wait for before they open
 	private DataCache _dataCache = new DataCache();
 
 	public DataCache DataCache { get { return _dataCache; } }

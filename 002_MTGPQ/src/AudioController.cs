@@ -36,7 +36,7 @@ public class AudioController : MonoBehaviour
 		return PlayerPrefs.GetString(AudioTypes.SFX.ToString(), true.ToString()) == true.ToString();
 	}
 
-	// issue 18: the settings' toggles
+	// The settings' toggles
 	public void SetMX(bool on)
 	{
 		PlayerPrefs.SetString(AudioTypes.MX.ToString(), on.ToString());

@@ -12,7 +12,7 @@ public class BaseFilterController<TView> : MonoBehaviour where TView : MonoBehav
 
 	public TView View { get { return _view; } set { _view = value; } }
 
-	// issue 17: the filter panel's state (changed since opened, opening or closing, open), the event raised once the filters are chosen,
+	// The filter panel's state (changed since opened, opening or closing, open), the event raised once the filters are chosen,
 	// the panel's children and layout, and the sets no card of the game data is in (their toggles are hidden)
 	public readonly UnityEvent OnFilterChanged = new UnityEvent();
 

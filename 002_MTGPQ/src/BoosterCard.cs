@@ -12,6 +12,6 @@ public class BoosterCard
 	public CurrencyType DuplicateCurrency { get; set; }
 	public int DuplicateCurrencyAmount { get; set; }
 
-	// issue 17: the booster's recap page in the fullscreen carousel holds its cards here (none on a card's page)
+	// The booster's recap page in the fullscreen carousel holds its cards here (none on a card's page)
 	public List<BoosterCard> RecapData { get; set; }
 }

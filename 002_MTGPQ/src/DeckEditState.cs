@@ -107,7 +107,7 @@ public class DeckEditState : PresentationStateImplementation
         }
     }
 
-    // issue 19: the localization key naming the rule a deck breaks
+    // The localization key naming the rule a deck breaks
     public static string GetDeckValityTextKey(MTGPQ.Model.DeckManager.DeckValidity eValidity)
     {
         return "General_DeckInvalid_" + eValidity;

@@ -151,6 +151,6 @@ public class EventState : PresentationStateImplementation
 		}
 	}
 
-	// issue 19: the tab of the events screen that shows an event's leaderboard (its page)
+	// The tab of the events screen that shows an event's leaderboard (its page)
 	public const int LEADERBOARD = (int)MTGPQ.Controller.EventTransitionController.EventTransitionGameObject.Rewards;
 }

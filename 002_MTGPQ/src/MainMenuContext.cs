@@ -37,7 +37,7 @@ public class MainMenuContext : PresentationStateContext
 		_topBar.SetActive(false);
 	}
 
-	// issue 17: the top bar's currencies (the regular ones, or the crafting ones on the salvage screen) and the event the events screen opens at
+	// The top bar's currencies (the regular ones, or the crafting ones on the salvage screen) and the event the events screen opens at
 
 	[SerializeField]
 	private GameObject _regularCurrencies;
@@ -59,7 +59,6 @@ public class MainMenuContext : PresentationStateContext
 		_craftingCurrencies.SetActive(true);
 	}
 
-	// issue 19
 	// The main menu shown or hidden under a screen: its top bar
 	public void SetMainMenuVisible(bool visible)
 	{

@@ -56,7 +56,7 @@ public static class NetworkTime
 		return dates.Find(d => d.StartDate <= now && now < d.EndDate);
 	}
 
-	// issue 19: now, as a Unix timestamp in milliseconds
+	// Now, as a Unix timestamp in milliseconds
 	public static long UtcTimestamp()
 	{
 		return DateTimeToTimeStampMilliseconds(UtcTime());

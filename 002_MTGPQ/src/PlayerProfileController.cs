@@ -27,7 +27,7 @@ public class PlayerProfileController : MonoBehaviour
 		return null;
 	}
 
-	// issue 20: the screen's fields, the visit of another player's profile, the infos' panel
+	// The screen's fields, the visit of another player's profile, the infos' panel
 	[SerializeField]
 	private Text _username;
 	[SerializeField]
@@ -101,7 +101,7 @@ public class PlayerProfileController : MonoBehaviour
 		_guildController.GetPlayerGuildData();
 	}
 
-	// issue 20: the profile customization item of that id: the static data's, which every profile shares
+	// The profile customization item of that id: the static data's, which every profile shares
 	public static ProfileCustomizationItemData GetCustomizationItem(UserProfile pUserProfile, string sId)
 	{
 		List<Entity> lItems = ApplicationContextProxy.StaticDatabaseLocator.Get<IProfileCustomizationDatabase>().GetProfileCustomizations();

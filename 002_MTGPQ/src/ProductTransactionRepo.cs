@@ -46,7 +46,7 @@ public class ProductTransactionRepo
 		return _transactions[id].GetPayload<T>();
 	}
 
-	// issue 18: a purchase of a product known by its id, loaded when it is processed
+	// A purchase of a product known by its id, loaded when it is processed
 	public string CreateProductTransaction(string productId, int quantity, string planeswalkerId)
 	{
 		string id = (_nextId++).ToString();

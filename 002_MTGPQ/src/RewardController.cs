@@ -12,6 +12,6 @@ public class RewardController : MonoBehaviour
 
 	public RewardEventDispatcher Dispatcher { get; set; }
 
-	// issue 20: the reward screen's view
+	// The reward screen's view
 	public MTGPQ.View.UGUIRewardView ObjectiveView { get; set; }
 }

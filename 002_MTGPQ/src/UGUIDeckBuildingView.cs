@@ -144,7 +144,7 @@ public class UGUIDeckBuildingView : MenuViewSecondary
         }
     }
 
-    // issue 17: whether the deck's edit button takes a press (the button is the prefab's: a plain view keeps the state)
+    // Whether the deck's edit button takes a press (the button is the prefab's: a plain view keeps the state)
     public bool EditButtonInteractable { get; private set; }
 
     public void SetEditButtonInteratable(bool interactable)

@@ -35,7 +35,7 @@ public class UGUIFullscreenView : MenuViewSecondary
 		}
 	}
 
-	// issue 17: the fullscreen inventory's carousel: its nodes, title and roots a prefab gives it
+	// The fullscreen inventory's carousel: its nodes, title and roots a prefab gives it
 	[SerializeField] protected List<UGUIFullscreenNode> _fullscreenNodes = new List<UGUIFullscreenNode>();
 	[SerializeField] protected Text _title;
 	[SerializeField] protected Transform _root;

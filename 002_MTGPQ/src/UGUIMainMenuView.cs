@@ -7,7 +7,7 @@ public class UGUIMainMenuView : MonoBehaviour
 	{
 	}
 
-	// issue 18: whether the menu takes input, off while a popup is over it
+	// Whether the menu takes input, off while a popup is over it
 	public bool Interactable { get; private set; }
 
 	public void SetInteractable(bool bInteractable)

@@ -22,9 +22,9 @@ namespace GameServer
         public readonly Dictionary<string, List<BoosterProductData>> ProductBoosters = new Dictionary<string, List<BoosterProductData>>();
         public readonly Dictionary<string, CardData> Cards = new Dictionary<string, CardData>();
         public readonly Dictionary<string, ManaData> Mana = new Dictionary<string, ManaData>();
-        // issue 19: the rewards of the encounters' objectives, by objective id
+        // The rewards of the encounters' objectives, by objective id
         public readonly Dictionary<string, List<RewardData>> ObjectiveRewards = new Dictionary<string, List<RewardData>>();
-        // issue 22: the objectives and the rewards of an encounter's fight lost, by encounter id; the encounters each plane of the story holds, in
+        // The objectives and the rewards of an encounter's fight lost, by encounter id; the encounters each plane of the story holds, in
         // order: the server's own content (Planes.json beside it)
         public readonly Dictionary<string, List<string>> EncounterObjectives = new Dictionary<string, List<string>>();
         public readonly Dictionary<string, List<RewardData>> RewardsOnLost = new Dictionary<string, List<RewardData>>();
@@ -105,7 +105,7 @@ namespace GameServer
                     data.Mana[mana.Id] = mana;
                 }
             }
-            // issue 19: an event's file is named by its entity; its nodes are its chapters'; an event encounter's objective names a reward entity of the events' data
+            // An event's file is named by its entity; its nodes are its chapters'; an event encounter's objective names a reward entity of the events' data
             Dictionary<string, RewardsData> eventRewards = new Dictionary<string, RewardsData>();
             foreach (string file in Directory.GetFiles(Path.Combine(root, "002_MTGPQ", "GameData", "Events"), "*.bytes").OrderBy(f => f, StringComparer.Ordinal))
             {
@@ -212,7 +212,6 @@ namespace GameServer
             return currency.ToString().ToLowerInvariant();
         }
 
-        // issue 19
         // The events' static ids (the server's event id is the index plus one) and their nodes,
         // and the event score the reward of an event encounter's objective gives, by objective id
         public readonly List<string> Events = new List<string>();

@@ -41,13 +41,13 @@ namespace GameServer
             public int DailyRewardIndex;
             public long DailyRewardLastClaimed;
             public List<Message> Messages = new List<Message>();
-            // issue 19: the objectives of story fights whose rewards were granted
+            // The objectives of story fights whose rewards were granted
             public HashSet<string> CompletedObjectives = new HashSet<string>();
-            // issue 22: the story's encounters won (how many times), and the planeswalker of the story fight started (issue 26: until
+            // The story's encounters won (how many times), and the planeswalker of the story fight started (until
             // it ends or is abandoned; null when none is open)
             public Dictionary<string, int> EncountersWon = new Dictionary<string, int>();
             public string FightPlaneswalkerId;
-            // issue 19: the events joined (by the server's event id) with the player's score in each
+            // The events joined (by the server's event id) with the player's score in each
             public Dictionary<int, int> EventScores = new Dictionary<int, int>();
         }
 
@@ -124,7 +124,7 @@ namespace GameServer
         private int _lastGuildId;
         private int _lastMessageId;
         private bool _killSwitchOn;
-        // issue 19: the events are on from the stand-in's start
+        // The events are on from the stand-in's start
         private readonly DateTimeOffset _eventsStart = DateTimeOffset.UtcNow;
 
         public bool StopRequested { get; private set; }
@@ -194,7 +194,7 @@ namespace GameServer
                     return 401;
                 }
                 NewToken(account);
-                // issue 26: a story fight left unended when the player logs in again
+                // A story fight left unended when the player logs in again
                 if (route == "accounts/guest" && account.FightPlaneswalkerId != null)
                 {
                     LeaveTenthOfHealth(account);
@@ -718,7 +718,7 @@ namespace GameServer
                             GrantCurrency(account, reward);
                         }
                     }
-                    // issue 19: the event score of an event encounter's objective, in each joined event holding the encounter's node
+                    // The event score of an event encounter's objective, in each joined event holding the encounter's node
                     int score;
                     if (_gameData.ObjectiveEventScores.TryGetValue(objectiveId, out score))
                     {
@@ -742,7 +742,7 @@ namespace GameServer
             }
         }
 
-        // issue 26: a story fight abandoned, or left unended when the player logs in again, leaves its planeswalker a tenth of the
+        // A story fight abandoned, or left unended when the player logs in again, leaves its planeswalker a tenth of the
         // health it had (the game data's planeswalker_base_hp less the damage it took), rounded as Mathf.RoundToInt
         private void LeaveTenthOfHealth(Account account)
         {

@@ -58,7 +58,7 @@ namespace MTGPQ
             {
             }
 
-            // issue 20: a request done or cancelled (all are done at once here)
+            // A request done or cancelled (all are done at once here)
             public bool DoneOrCancelled
             {
                 get { return IsDone; }
@@ -134,7 +134,6 @@ namespace MTGPQ
         {
         }
 
-        // issue 19
         // The art, then the action once it is there: here at once
         public static Texture2DRequest RequestRawImageSprite(string sArtId, RawImage pImage, string sPath, Action pOnDone)
         {

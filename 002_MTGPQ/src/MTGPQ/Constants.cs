@@ -94,7 +94,7 @@ namespace MTGPQ
 		public const string kMusicMenus = "Menus";
 		public const string kMusicDeck = "Deck";
 
-		// issue 15: the card and fight views
+		// The card and fight views
 		// The colour of a card's type icon when the card has no valid target
 		public static readonly UnityEngine.Color kNoTargetColor = UnityEngine.Color.gray;
 
@@ -115,16 +115,15 @@ namespace MTGPQ
 		// The input resolver of a recorded fight's player: its inputs played again by the recorded player's controller
 		public const string kReplayResolver = "UserInputRecordPlayerController";
 
-		// issue 17: the fullscreen inventory's cards
+		// The fullscreen inventory's cards
 		// A card's size in the inventory list (half the preview, 5:7) and a slim card's strip in a deck list (the preview's width; no layout is measured here)
 		public static readonly UnityEngine.Vector2 kCardInventoryReference = new UnityEngine.Vector2(200, 280);
 		public static readonly UnityEngine.Vector2 kSlimReference = new UnityEngine.Vector2(400, 80);
 
-		// issue 20: the colour mastery's platinum popup
+		// The colour mastery's platinum popup
 		// The training plane of the SOI tutorial the popup leads to (the game data of this version holds no plane)
 		public const string kTrainingSOIPlaneId = "plane_training_soi";
 
-		// issue 19
 		// The size of a planeswalker's slim art (an event encounter's banner)
 		public static readonly UnityEngine.Vector2 kSlimPlaneswalkerReference = new UnityEngine.Vector2(400, 80);
 	}

@@ -37,7 +37,7 @@ namespace Solmevio.Utils {
 			pSecond = pTemp;
 		}
 
-		// issue 18: whether the value passes the validation: values and ranges (min-max) cut by commas, e.g. "1,5-10".
+		// Whether the value passes the validation: values and ranges (min-max) cut by commas, e.g. "1,5-10".
 		public static bool IsValueInValidation (int iValue, string sValidation) {
 			if (string.IsNullOrEmpty(sValidation)) {
 				return false;

@@ -30,12 +30,12 @@ namespace Lorrorio.UI
 		{
 		}
 
-		// issue 17: puts the tween back at its start, as a new content is dragged: nothing is tweened here
+		// Puts the tween back at its start, as a new content is dragged: nothing is tweened here
 		public void ResetTweenTime()
 		{
 		}
 
-		// issue 17: how far a drag moves the tween, and the tween's time: it rests halfway, between a drag to either side
+		// How far a drag moves the tween, and the tween's time: it rests halfway, between a drag to either side
 		public float DragSensitivity { get; set; }
 
 		public float CurrentTweenTime
@@ -43,7 +43,7 @@ namespace Lorrorio.UI
 			get { return 0.5f; }
 		}
 
-		// issue 19: a drag on another object handed on to the panel: no drag happens here
+		// A drag on another object handed on to the panel: no drag happens here
 		public void OnBeginDragForwarded(PointerEventData eventData)
 		{
 		}

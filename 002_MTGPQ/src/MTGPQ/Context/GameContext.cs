@@ -65,7 +65,6 @@ namespace MTGPQ.Context
 			yield return StartCoroutine(GameController.Initialize());
 		}
 
-		// issue 19
 		// The deck a static deck rule gives the player: its cards, with the rule's planeswalker; in no inventory
 		public static Deck CreateStaticDeck(MTGPQ.Data.EncounterSpecialRuleData rule)
 		{

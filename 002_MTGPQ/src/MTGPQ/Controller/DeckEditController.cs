@@ -13,7 +13,7 @@ namespace MTGPQ.Controller
             ViewDeck,
         }
 
-        // issue 19: the cards an encounter's eligibility lets the player fight with (the colors it names; no eligibility: all)
+        // The cards an encounter's eligibility lets the player fight with (the colors it names; no eligibility: all)
         public static List<CollectionCard> FilterElligibleCollection(List<CollectionCard> lCards, ElligibilityData pEligibility, ManaData pPlaneswalkerMana)
         {
             return lCards.FindAll(c => IsCardElligible(c.ManaData, pEligibility));

@@ -39,7 +39,7 @@ namespace MTGPQ.Controller
             return _currentTab;
         }
 
-        // issue 19: the events screen's tabs: the list, an event's page (its fighting nodes, leaderboard and rewards), an encounter
+        // The events screen's tabs: the list, an event's page (its fighting nodes, leaderboard and rewards), an encounter
         public enum EventTransitionGameObject
         {
             Home,

@@ -321,7 +321,6 @@ namespace MTGPQ.Data
       return clone;
     }
 
-    // issue 19
     // The planeswalker's part of the art shown on the story map; the game data files here carry none (the whole art)
     public RectData PlaneswalkerStoryRect { get; set; }
 

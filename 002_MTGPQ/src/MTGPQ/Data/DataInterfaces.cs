@@ -188,7 +188,6 @@ namespace MTGPQ.Data
 		IEnumerable<Entity> GetPlayablePlaneswalkers();
 		Entity GetPlaneswalker(string id);
 
-		// issue 19
 		IEnumerable<Entity> GetPlaneswalkers();
 	}
 

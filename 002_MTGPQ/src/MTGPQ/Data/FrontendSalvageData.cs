@@ -164,7 +164,7 @@ namespace MTGPQ.Data
 
   
 
-    // issue 17: the formats that can be crafted, for each group of card sets of the salvage schedule
+    // The formats that can be crafted, for each group of card sets of the salvage schedule
     public System.Collections.Generic.List<System.Collections.Generic.List<FormatType>> AvailableFormats
     {
       get

@@ -16,7 +16,6 @@ namespace MTGPQ.Data
 		public string BackgroundSmall { get; set; }
 		// The activity log invites the player to join it
 		public bool ShowInActivityLog { get; set; }
-		// issue 19
 		// The rewards its showcase shows off, the showcase's subtitle (a localization key) and the page it links to
 		public List<ShowcaseElementData> RewardShowcase { get; set; } = new List<ShowcaseElementData>();
 		public string RewardShowcaseSubtitle { get; set; }

@@ -35,7 +35,6 @@ namespace MTGPQ.Data
             return _planeswalkers.Values.Where(entity => entity.GetComponent<PlaneswalkerData>().Playable);
         }
 
-        // issue 19
         // Every planeswalker of the game data
         public IEnumerable<Entity> GetPlaneswalkers()
         {

@@ -25,7 +25,7 @@ namespace MTGPQ.Data
       }
     }
 
-    // issue 17: the product whose booster shows the cards crafted while this entry is in force
+    // The product whose booster shows the cards crafted while this entry is in force
     public string ProductId
     {
       get

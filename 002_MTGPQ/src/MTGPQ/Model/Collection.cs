@@ -271,7 +271,7 @@ namespace MTGPQ.Model
 			}
 		}
 
-		// issue 17: a card the player owns and hasn't looked at yet; the cards looked at are kept on the device
+		// A card the player owns and hasn't looked at yet; the cards looked at are kept on the device
 		private const string kSeenCardsKey = "Collection.SeenCards";
 
 		public bool IsCardNew(string staticId)

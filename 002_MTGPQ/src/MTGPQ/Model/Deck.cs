@@ -181,7 +181,6 @@ namespace MTGPQ.Model
 			return _info.Wishlist != null && _info.Wishlist.Remove(cardId);
 		}
 
-		// issue 19
 		// An event deck's source: the deck it was given, else the player's deck it was made from
 		private Deck _sourceDeck;
 
@@ -236,7 +235,7 @@ namespace MTGPQ.Model
 			get { return string.IsNullOrEmpty(_info.Id) && !_info.IsEventDeck; }
 		}
 
-		// issue 17: a VIP deck is shown to the players of a segment only; the game data's decks name no segment, so none is VIP and each meets its requirement
+		// A VIP deck is shown to the players of a segment only; the game data's decks name no segment, so none is VIP and each meets its requirement
 		public bool IsDeckVIP
 		{
 			get { return false; }

@@ -91,7 +91,7 @@ namespace MTGPQ.Model
 			}
 			return true;
 		}
-			// issue 17: the deck being edited on the deck building screen: its cards added, removed, cleared and saved, and the events the screen listens to
+			// The deck being edited on the deck building screen: its cards added, removed, cleared and saved, and the events the screen listens to
 
 		public UnityEvent<CollectionCard> OnCardAddedToDeck = new UnityEvent<CollectionCard>();
 		public UnityEvent<CollectionCard> OnCardRemovedFromDeck = new UnityEvent<CollectionCard>();
@@ -221,7 +221,7 @@ namespace MTGPQ.Model
 			return kind == null ? new List<CollectionCard>(deckCards) : deckCards.FindAll(c => c.Data.Types.Exists(kind.Contains));
 		}
 
-		// issue 17 (quick replace): the cards of the deck the chosen card can take the place of
+		// Quick replace: the cards of the deck the chosen card can take the place of
 		public List<CollectionCard> GetReplacementCandidates(CollectionCard card, List<CollectionCard> deckCards, Planeswalker planeswalker)
 		{
 			List<CollectionCard> candidates = GetCandidates(GetCardValidity(card, deckCards, planeswalker), deckCards);
@@ -229,7 +229,7 @@ namespace MTGPQ.Model
 			return candidates;
 		}
 
-		// issue 17 (auto fill): the deck filled up to kMaxCardsInDeck with the player's cards it can take, the rarest first, each added as a card added by hand
+		// Auto fill: the deck filled up to kMaxCardsInDeck with the player's cards it can take, the rarest first, each added as a card added by hand
 		public UnityEvent OnDeckAutoFilled = new UnityEvent();
 
 		public IEnumerator DoAutoFill(List<CollectionCard> deckCards, List<CollectionCard> collectionCards, Planeswalker planeswalker)
@@ -251,7 +251,7 @@ namespace MTGPQ.Model
 			OnDeckAutoFilled.Invoke();
 		}
 
-		// issue 17: the cards the deck doesn't hold and the planeswalker can play (of its colours), the rarest first; isLimited: only those the player owns
+		// The cards the deck doesn't hold and the planeswalker can play (of its colours), the rarest first; isLimited: only those the player owns
 		public List<CollectionCard> GetPropositionCandidates(List<CollectionCard> deckCards, List<CollectionCard> collectionCards, Planeswalker planeswalker, bool isLimited)
 		{
 			List<CollectionCard> candidates = collectionCards.FindAll(c => (!isLimited || c.Owned) && !IsCardPartOfDeck(c, deckCards) && IsColorAllowed(c, planeswalker));

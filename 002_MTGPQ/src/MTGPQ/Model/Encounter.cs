@@ -261,7 +261,7 @@ namespace MTGPQ.Model
 			}
 		}
 	
-		// issue 15: the fight's recording
+		// The fight's recording
 		// The names of the resolvers the opponent's AI decides with: its gem swaps and planeswalker abilities (the AI's own), its vanguard abilities (the encounter's data may name another)
 		public string GetAIGemSwapResolver()
 		{
@@ -279,7 +279,6 @@ namespace MTGPQ.Model
 		}
 
 
-		// issue 19
 		// A node of the map that only gives its reward: its objectives are reward-node objectives
 		public bool IsRewardNode()
 		{
@@ -301,7 +300,6 @@ namespace MTGPQ.Model
 			return encounter;
 		}
 
-		// issue 19
 		// The level shown for the encounter, from its static data
 		public int Level
 		{
@@ -336,7 +334,6 @@ namespace MTGPQ.Model
 			return teams;
 		}
 
-		// issue 22
 		// The rewards of a fight of the encounter lost, from its data
 		public List<RewardData> RewardsOnLost
 		{

@@ -39,7 +39,6 @@ namespace MTGPQ.Model
 
 		}
 
-		// issue 19
 		// The planeswalker the rule names (the static planeswalker the player fights with)
 		public PlaneswalkerInfo Planeswalker
 		{

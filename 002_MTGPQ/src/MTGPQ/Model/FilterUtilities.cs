@@ -34,7 +34,7 @@ namespace MTGPQ.Model
 		}
 	
 
-		// issue 17: the cards a salvage booster can give: those of the format's series, of the rarity and of the colour
+		// The cards a salvage booster can give: those of the format's series, of the rarity and of the colour
 		// (None: any; Colorless: no colour; Multicolor: several colours), and among them those the player doesn't own
 		public static void FilterCardsForSalvageBooster(ref List<CollectionCard> lBooster, ref List<CollectionCard> lUnownedBooster, Collection pCollection, List<SeriesType> lSeries, Rarity eRarity, ManaColor eColor)
 		{
@@ -65,7 +65,7 @@ namespace MTGPQ.Model
 			}
 		}
 
-		// issue 17: the cards the filter keeps (see CollectionCardFilter), the others removed from the list
+		// The cards the filter keeps (see CollectionCardFilter), the others removed from the list
 		public static void ApplyFilterOnCollectionCards(List<CollectionCard> lCards, CollectionCardFilter pFilter)
 		{
 			lCards.RemoveAll(c => !IsKept(c, pFilter));

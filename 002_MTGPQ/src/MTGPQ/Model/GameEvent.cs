@@ -411,7 +411,6 @@ namespace MTGPQ.Model
 			_alreadyShownBracketUp = true;
 		}
 
-		// issue 19
 		// The rewards the event's showcase shows off, from its static data
 		public List<ShowcaseElementData> RewardShowcase
 		{
@@ -428,7 +427,6 @@ namespace MTGPQ.Model
 			get { return Data.RewardShowcaseURL; }
 		}
 
-		// issue 19
 		// The name analytics track the event by, from its static data
 		public string MixpanelTracker
 		{

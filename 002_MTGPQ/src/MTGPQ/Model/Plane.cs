@@ -52,13 +52,12 @@ namespace MTGPQ.Model
 			return _encounters;
 		}
 
-		// issue 17: the player has unlocked the plane
+		// The player has unlocked the plane
 		public bool Unlocked
 		{
 			get { return _info.Unlocked; }
 		}
 
-		// issue 19
 		// The plane's background art, named after the plane as its map (Prefab_UI_Map_ + name) is
 		public string Background
 		{

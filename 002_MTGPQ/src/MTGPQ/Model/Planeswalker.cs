@@ -299,7 +299,7 @@ namespace MTGPQ.Model
 			return deck;
 		}
 
-		// issue 18: the store's product of the planeswalker, and whether the store sells it now or will later
+		// The store's product of the planeswalker, and whether the store sells it now or will later
 		public Product GetProduct()
 		{
 			return ApplicationContextProxy.ApplicationContext.DataCache.GetPlaneswalkerProduct(StaticId);
@@ -324,7 +324,7 @@ namespace MTGPQ.Model
 			}
 		}
 
-		// issue 17: the cards of its deck the deck screen edits (its first owned deck), by the inventory id of the player's card of each
+		// The cards of its deck the deck screen edits (its first owned deck), by the inventory id of the player's card of each
 		public List<string> Cards
 		{
 			get
@@ -346,7 +346,7 @@ namespace MTGPQ.Model
 			}
 		}
 
-		// issue 17: its decks read again from the player's collection, whose models a saved deck rebuilds
+		// Its decks read again from the player's collection, whose models a saved deck rebuilds
 		public void RefreshCards()
 		{
 			Planeswalker current = Owned ? ApplicationContextProxy.UserProfile.Collection.GetPlaneswalker(Id) : null;

@@ -280,7 +280,7 @@ namespace MTGPQ.Model
             return GetBoosterProducts().Exists(b => b.HasNoDuplicatedCard());
         }
 
-        // issue 17: what the card finder shows of a product: whether one of its boosters can give the card, and its booster's art
+        // What the card finder shows of a product: whether one of its boosters can give the card, and its booster's art
 
         public bool CanGrantCard(string cardId)
         {
@@ -302,7 +302,7 @@ namespace MTGPQ.Model
             get { return _storeData != null ? _storeData.BoosterBackground : null; }
         }
 
-        // issue 18: what the product's showcase popup shows of it
+        // What the product's showcase popup shows of it
 
         public string LongDescription
         {
@@ -315,7 +315,7 @@ namespace MTGPQ.Model
             get { return false; }
         }
 
-        // issue 18: a product the server offers specially (the activity log's offers, ProductLockedView)
+        // A product the server offers specially (the activity log's offers, ProductLockedView)
 
         private SpecialOfferData _specialOfferData;
 

@@ -60,7 +60,7 @@ namespace MTGPQ.Model
             ProductsLoaded = true;
         }
 
-        // issue 17: the player may buy one of its products
+        // The player may buy one of its products
         public bool IsAccessible()
         {
             return _products.Exists(p => p.IsAccessible());

@@ -675,16 +675,16 @@ namespace MTGPQ.Model
 			IgnoreServer = true;
 		}
 
-		// issue 18: the promotion the server runs now (the booster crafting discount), set by CustomEventService
+		// The promotion the server runs now (the booster crafting discount), set by CustomEventService
 		public CustomEvent CurrentCustomEvent { get; set; }
 
-		// issue 18: the player's purchases, each product with how many times and when last
+		// The player's purchases, each product with how many times and when last
 		public List<PurchaseHistoryInfo> GetPurchaseHistory()
 		{
 			return _info != null && _info.PurchaseHistory != null ? _info.PurchaseHistory.Purchases : new List<PurchaseHistoryInfo>();
 		}
 
-		// issue 18: what a support request tells of the player: the game, the language, the money spent, whether the account is new (under a week)
+		// What a support request tells of the player: the game, the language, the money spent, whether the account is new (under a week)
 		public ICustomerMetadata Metadata
 		{
 			get
@@ -711,7 +711,7 @@ namespace MTGPQ.Model
 			}
 		}
 
-		// issue 20: the referral, the player's customization and color mastery
+		// The referral, the player's customization and color mastery
 		// The players who entered the player's referral code and were rewarded for it
 		public int RewardedInviteCount
 		{

@@ -52,7 +52,7 @@ namespace MTGPQ.Service
 			yield return status;
 		}
 
-		// issue 20: joining and leaving a guild
+		// Joining and leaving a guild
 		public static IEnumerator<IServiceRequestStatus>	JoinGuild(int guildId)
 		{
 			ServiceRequestStatus	status	= ServiceRequestStatus.Active;

@@ -185,7 +185,7 @@ namespace MTGPQ.Service
         {
         }
 
-        // issue 18: the starter pack bought or not
+        // The starter pack bought or not
         public void TrackPurchaseCustomPack(string sProductId, bool bSuccess, int iSoftReward, int iHardReward, double fRevenue)
         {
         }

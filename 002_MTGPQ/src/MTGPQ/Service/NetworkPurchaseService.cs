@@ -957,7 +957,7 @@ namespace MTGPQ.Service
 				.CreateSuccess(new Product( IapDatabase, BoxDatabase, BoosterDatabase, product ));
 		}
 
-		// issue 18: the starter pack's product, as the service locator's purchase service
+		// The starter pack's product, as the service locator's purchase service
 		IEnumerator<ServiceRequestStatus<Product>> IPurchaseService.GetStarterPackProduct()
 		{
 			return GetStarterPackProduct();

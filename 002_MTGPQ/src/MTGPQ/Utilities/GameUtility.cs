@@ -509,7 +509,7 @@ namespace MTGPQ.Utilities
             return Lorrorio.Localization.Localization.GetString("RewardType_" + eType);
         }
 
-        // issue 15: the card views
+        // The card views
         // The evergreens whose icon shows the other face of a double-sided card
         public static bool IsFlippingEvergreen(EvergreenType eType)
         {
@@ -522,7 +522,7 @@ namespace MTGPQ.Utilities
             return string.Format("{0}{1}{2}", iShieldChange > 0 ? "+" : string.Empty, iShieldChange, sSuffix);
         }
 
-        // issue 18: the real money the player spent: the revenue of each app store product bought, times how many times
+        // The real money the player spent: the revenue of each app store product bought, times how many times
         public static float GetPlayerSpentValue()
         {
             float fSpent = 0.0f;
@@ -539,7 +539,7 @@ namespace MTGPQ.Utilities
             return fSpent;
         }
 
-        // issue 18: the bonus a product gives in place of an item the player already owns: its icon and its rewards
+        // The bonus a product gives in place of an item the player already owns: its icon and its rewards
         public class DiscountItem
         {
             private readonly string m_sIconPath;
@@ -569,14 +569,14 @@ namespace MTGPQ.Utilities
             }
         }
 
-        // issue 20: the player profile of another player
+        // The player profile of another player
         public static void DisplayPlayerProfile(string sProfileId)
         {
             ApplicationContextProxy.ApplicationEventDispatcher.ParameterObject = sProfileId;
             ApplicationContextProxy.ApplicationEventDispatcher.TriggerEvent(MTGPQ.Events.ApplicationEvents.ShowPlayerProfile);
         }
 
-        // issue 17: the currency a booster of a format is crafted with (its card sets' crafting currency), and the salvage schedule's entry in force
+        // The currency a booster of a format is crafted with (its card sets' crafting currency), and the salvage schedule's entry in force
 
         public static CurrencyType GetFormatCurrency(FormatType eFormat)
         {
@@ -602,7 +602,7 @@ namespace MTGPQ.Utilities
             return !pProduct.Enabled;
         }
 
-        // issue 18: the activity log loads its entries again
+        // The activity log loads its entries again
         public static void RefreshActivityLogItems()
         {
             ActivityLogController pActivityLogController = Object.FindObjectOfType<ActivityLogController>();
@@ -612,7 +612,7 @@ namespace MTGPQ.Utilities
             }
         }
 
-        // issue 18: the product's showcase and a planeswalker's info
+        // The product's showcase and a planeswalker's info
         // The bonus rewards given in place of the product's items the player owns, with how many times each: the game data of this version gives none
         public static List<int> GetBonusRewardCount(Product pProduct, List<DiscountItem> lDiscountItems)
         {
@@ -637,7 +637,7 @@ namespace MTGPQ.Utilities
             return pPlaneswalker.GetCurrentAbilites().ConvertAll(lRanks => lRanks[0]);
         }
 
-        // issue 20: the item a VIP customization item chosen replaces, kept to come back to: the current one, or the one kept already
+        // The item a VIP customization item chosen replaces, kept to come back to: the current one, or the one kept already
         // when a VIP item is replaced by another; an item that is no VIP's keeps none (sNone)
         public static string GetNewPreviousItemState(CustomizationItem pNewItem, string sPrevious, string sCurrent, string sNone)
         {
@@ -648,7 +648,7 @@ namespace MTGPQ.Utilities
             return string.IsNullOrEmpty(sPrevious) ? sCurrent : sPrevious;
         }
 
-        // issue 19: after rewards, the cards the player owns more than once are offered to the view that converts them
+        // After rewards, the cards the player owns more than once are offered to the view that converts them
         public static void CheckDuplicates(UGUIConvertDuplicatesView pView)
         {
             List<CollectionCard> lDuplicates = ApplicationContextProxy.UserProfile.Collection.AllCards.FindAll(c => c.Quantity > 1);

@@ -29,7 +29,7 @@ namespace MTGPQ.View
 			return pButton;
 		}
 
-		// issue 17: removes the buttons CreateButton made
+		// Removes the buttons CreateButton made
 		protected void CleanButtons()
 		{
 			foreach (Button pButton in _createdButtons)
@@ -41,7 +41,7 @@ namespace MTGPQ.View
 
 		private readonly List<Button> _createdButtons = new List<Button>();
 
-		// issue 17: a button in the prefab's other look (cancel, close, remove...): nothing is drawn here
+		// A button in the prefab's other look (cancel, close, remove...): nothing is drawn here
 		protected Button CreateButton(string sLabel, bool bSecondaryStyle, UnityAction pOnClick)
 		{
 			return CreateButton(sLabel, pOnClick);

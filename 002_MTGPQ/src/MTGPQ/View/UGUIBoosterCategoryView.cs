@@ -17,7 +17,7 @@ namespace MTGPQ.View
         {
         }
 
-        // issue 17: hides the category's info button (the prefab's): nothing is drawn here
+        // Hides the category's info button (the prefab's): nothing is drawn here
         public void HideInfo()
         {
         }

@@ -30,7 +30,6 @@ namespace MTGPQ.View
 			m_bDetailsVisible = true;
 		}
 
-		// issue 19
 		// One icon of the prefab under the root for each color of the mana
 		public static void InstantiateMana(MTGPQ.Data.ManaData mana, Transform root, GameObject prefab)
 		{

@@ -782,7 +782,6 @@ namespace Magic.Backend
             return serverPromise;
         }
 
-        // issue 19
         public ServerPromise< ServiceResponseEventMatch > GetPvpOpponent( string eventId )
         {
             ServerPromise< ServiceResponseEventMatch > serverPromise = new ServerPromise< ServiceResponseEventMatch >();

@@ -95,7 +95,6 @@ namespace Magic.Backend
         ServiceRequest<ServiceResponseEmpty> AddCurrency(int amount, string currencyName);
         ServiceRequest<ServiceResponseGetSdChanges> GetSdChanges(int iVersion);
 
-        // issue 19
         ServiceRequest<ServiceResponseEventMatch> GetPvpOpponent(string eventId);
         ServiceRequest<ServiceResponseLeaderboard> GetEventLeaderboard(string eventId);
     }

@@ -665,7 +665,6 @@ namespace Magic.Backend
 
 		#endregion
 
-		// issue 19
 		#region quick battle
 
 		public ServiceRequest<ServiceResponseEventMatch> GetPvpOpponent(string eventId)
