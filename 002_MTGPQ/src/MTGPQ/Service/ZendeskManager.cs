@@ -11,11 +11,11 @@ public class ZendeskManager : SingletonBehaviour<ZendeskManager>
   public void Initialize()
   {
     ZendeskBridge.Initialize(this.gameObject, ApplicationContextProxy.UserProfile.Username, ApplicationContextProxy.UserProfile.Username + "@guest-account.example", ApplicationContextProxy.UserProfile.ProfileId);
-    string str1 = string.Format("{0}: {1}.{2}", (object) Localization.GetString("Settings_ClientVersion"), (object) BuildInfo.AppVersionId, (object) BuildInfo.AppBuildId);
-    string str2 = string.Format("{0}: {1}", (object) Localization.GetString("Settings_DataVersion"), (object) ApplicationContextProxy.VersionModel.LatestDataVersion);
-    string str3 = string.Format("{0}: {1}", (object) Localization.GetString("Settings_ServerVersion"), (object) ApplicationContextProxy.VersionModel.LatestServerVersion);
-    string str4 = !ApplicationContextProxy.UserProfile.HasFacebook ? "Guest" : "Facebook";
-    ZDKConfig.SetCustomFields(new Hashtable() { { (object) 24672226, (object) ApplicationContextProxy.UserProfile.Identifier }, { (object) 23435558, (object) ApplicationContextProxy.UserProfile.ProfileId }, { (object) 24623363, (object) str1 }, { (object) 24672266, (object) str2 }, { (object) 24672286, (object) str3 }, { (object) 24672306, (object) str4 }, { (object) 23424817, (object) UnityEngine.SystemInfo.operatingSystem }, { (object) 24623383, (object) UnityEngine.SystemInfo.deviceModel } });
+    string sClientVersion = string.Format("{0}: {1}.{2}", Localization.GetString("Settings_ClientVersion"), BuildInfo.AppVersionId, BuildInfo.AppBuildId);
+    string sDataVersion = string.Format("{0}: {1}", Localization.GetString("Settings_DataVersion"), ApplicationContextProxy.VersionModel.LatestDataVersion);
+    string sServerVersion = string.Format("{0}: {1}", Localization.GetString("Settings_ServerVersion"), ApplicationContextProxy.VersionModel.LatestServerVersion);
+    string sLoginType = !ApplicationContextProxy.UserProfile.HasFacebook ? "Guest" : "Facebook";
+    ZDKConfig.SetCustomFields(new Hashtable() { { 24672226, ApplicationContextProxy.UserProfile.Identifier }, { 23435558, ApplicationContextProxy.UserProfile.ProfileId }, { 24623363, sClientVersion }, { 24672266, sDataVersion }, { 24672286, sServerVersion }, { 24672306, sLoginType }, { 23424817, UnityEngine.SystemInfo.operatingSystem }, { 24623383, UnityEngine.SystemInfo.deviceModel } });
   }
 
   public void OpenHelpCenter()
