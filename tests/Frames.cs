@@ -1,6 +1,8 @@
 using System;
+using System.Collections.Generic;
 using System.Reflection;
 using Host;
+using MTGPQ.Service;
 using MTGPQ.View;
 using UnityEngine;
 using Xunit;
@@ -18,6 +20,13 @@ namespace Tests
                 EngineLoop.RunFrame();
             }
             return condition();
+        }
+
+        // A service request run until it ends or the frames run out; its last status
+        public static IServiceRequestStatus Run(IEnumerator<IServiceRequestStatus> request)
+        {
+            RunUntil(() => !request.MoveNext() || request.Current.State != ServiceRequestStatusState.Active, 3000);
+            return request.Current;
         }
 
         // The boot, from a device with no data kept, through the agreement (answered through the generic popup's view) to the main menu

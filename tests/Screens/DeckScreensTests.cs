@@ -43,12 +43,6 @@ namespace Tests.Screens
         {
         }
 
-        internal static IServiceRequestStatus Run(IEnumerator<IServiceRequestStatus> request)
-        {
-            RunUntil(() => !request.MoveNext() || request.Current.State != ServiceRequestStatusState.Active, 3000);
-            return request.Current;
-        }
-
         private void RunCoroutine(System.Collections.IEnumerator routine)
         {
             bool done = false;

@@ -39,8 +39,7 @@ namespace Tests.Screens
 
         private static ServiceRequestStatus Run(IEnumerator<IServiceRequestStatus> request)
         {
-            RunUntil(() => !request.MoveNext() || request.Current.State != ServiceRequestStatusState.Active, 3000);
-            return (ServiceRequestStatus)request.Current;
+            return (ServiceRequestStatus)Frames.Run(request);
         }
 
         private static T Wait<T>(Magic.Backend.Backend.ServerPromise<T> promise) where T : class

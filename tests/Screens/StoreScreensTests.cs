@@ -34,12 +34,6 @@ namespace Tests.Screens
             EngineLoop.RunFrame();
         }
 
-        private static IServiceRequestStatus Run(IEnumerator<IServiceRequestStatus> request)
-        {
-            RunUntil(() => !request.MoveNext() || request.Current.State != ServiceRequestStatusState.Active, 3000);
-            return request.Current;
-        }
-
         private static void Post(string route)
         {
             Assert.True(Control.PostAsync(route, new StringContent("")).Result.IsSuccessStatusCode);

@@ -69,12 +69,6 @@ namespace Tests.Service
             }
         }
 
-        private static IServiceRequestStatus Run(System.Collections.Generic.IEnumerator<IServiceRequestStatus> request)
-        {
-            Assert.True(RunUntil(() => !request.MoveNext() || request.Current.State != ServiceRequestStatusState.Active, 3000), "the request is still waiting");
-            return request.Current;
-        }
-
         [Fact]
         public void AGameRequestWhoseAnswerIsNoJsonEndsInAnError()
         {

@@ -27,12 +27,6 @@ namespace Tests.Service
             EngineLoop.RunFrame();
         }
 
-        private static IServiceRequestStatus Run(IEnumerator<IServiceRequestStatus> request)
-        {
-            RunUntil(() => !request.MoveNext() || request.Current.State != ServiceRequestStatusState.Active, 3000);
-            return request.Current;
-        }
-
         [Fact]
         public void TheBootLogsInAsAGuestAndTheProfileLoads()
         {
