@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Threading;
 using Solmevio.Threading;
 using Xunit;
 
@@ -37,6 +38,19 @@ namespace Tests.Library
             pController.WaitFinish();
 
             Assert.Equal(new[] { 1, 2, 4 }, pController.GetResults().OrderBy(i => i));
+        }
+
+        [Fact]
+        public void DumpWhileRunningNamesNoItemPastTheSourcesEnd()
+        {
+            var pController = new ThreadPoolProcessController<int, int>(1, new[] { 1, 2 }, i => i);
+
+            pController.Start();
+            Assert.True(SpinWait.SpinUntil(() => pController.GetProgress() >= 1.0f, 3000));
+
+            Assert.True(pController.IsRunning());
+            Assert.StartsWith("Thread 0 processing []", pController.Dump());
+            pController.WaitFinish();
         }
     }
 }
