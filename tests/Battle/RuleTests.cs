@@ -1,4 +1,7 @@
+using System.Collections.Generic;
 using Lorrorio.Core;
+using MTGPQ.Abilities;
+using MTGPQ.Actions;
 using MTGPQ.Controller;
 using MTGPQ.Data;
 using MTGPQ.Effects;
@@ -61,6 +64,33 @@ namespace Tests.Battle
 
             Assert.Equal(iHumanHealth + 6, _human.Player.Health);
             Assert.Equal(iOpponentHealth, _opponent.Player.Health);
+        }
+
+        [Fact]
+        public void AnAbilityOnItsControllersEventsIgnoresTheOpponentsConversionsCastsAndPlaneswalkerAbilities()
+        {
+            Card source = Cast(_human, "card_ashen_mourner");
+            FilterData filter = new FilterData
+            {
+                ControlType = ControlType.Control,
+                ManaColorFilter = new ManaColorFilterData { ManaColors = new List<ManaColor> { ManaColor.Red } },
+                Count = new ComparisonValue { ComparisonType = ComparisonType.GreaterEqual, Value = 1 },
+            };
+            AbilityData ability = new AbilityData { SourceType = SourceType.Any, Filter = filter, Conditions = new List<ConditionData>() };
+            var triggers = new TriggerBase[] { new OnGemConvertedTrigger(), new OnPostCastCardTrigger(), new OnPlaneswalkerUseAbilityTrigger() };
+            foreach (PlayerController player in new[] { _human, _opponent })
+            {
+                AbilityEventData data = new AbilityEventData
+                {
+                    SourceCard = source, SourceController = _human,
+                    TriggerCard = CardFactory.CreateCard("card_cinder_pup", player), TriggerController = player,
+                    MatchResult = new MatchResult { Matches = new List<Match> { new Match { Type = GemType.Red } } },
+                };
+                foreach (TriggerBase trigger in triggers)
+                {
+                    Assert.True(trigger.Check(data, ability) == (player == _human), trigger.GetType().Name);
+                }
+            }
         }
     }
 }

@@ -28,6 +28,10 @@ namespace MTGPQ.Abilities
             bool matched = false;
 
             FilterData filterData = pAbilityData.Filter;
+            if (!ControllerMatchesFilter(pAbilityEventData.TriggerController, pAbilityEventData.SourceController, filterData))
+            {
+                return false;
+            }
             List<ManaColor> matchColors = filterData.ManaColorFilter.ManaColors;
             List<Match> matches = pAbilityEventData.MatchResult.Matches;
             int count = matches.Count(match => matchColors.Exists(color => match.Color == color));

@@ -26,7 +26,7 @@ namespace MTGPQ.Abilities
 
         protected override bool CheckAny(AbilityEventData abilityEventData, AbilityData abilityData)
         {
-            return true;
+            return ControllerMatchesFilter(abilityEventData.TriggerController, abilityEventData.SourceController, abilityData.Filter);
         }
 
         protected override string GetDescriptionThis(CardData card, AbilityData abilityData)

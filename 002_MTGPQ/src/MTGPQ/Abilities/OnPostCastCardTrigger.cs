@@ -27,6 +27,11 @@ namespace MTGPQ.Abilities
 
         protected override bool CheckAny(AbilityEventData abilityEventData, AbilityData abilityData)
         {
+            if (!ControllerMatchesFilter(abilityEventData.TriggerController, abilityEventData.SourceController, abilityData.Filter))
+            {
+                return false;
+            }
+
             if (abilityData.Filter.ExcludeSelf && abilityEventData.TriggerCard == abilityEventData.SourceCard)
             {
                 return false;
