@@ -92,5 +92,16 @@ namespace Tests.Battle
                 }
             }
         }
+
+        [Fact]
+        public void AnAnyTriggerWithoutAFilterIsDescribedAsAnyPlayers()
+        {
+            CardData card = CardFactory.CreateCard("card_ashen_mourner", _human).Data;
+            AbilityData ability = new AbilityData { SourceType = SourceType.Any };
+
+            Assert.Equal("Whenever a card is casted,", new OnCastCardTrigger().GetDescription(card, ability));
+            Assert.Equal("Whenever a player gains life,", new OnGainLifeTrigger().GetDescription(card, ability));
+            Assert.Equal("Whenever any aura is casted or enchantment enter battlefield", new OnConstellationTrigger().GetDescription(card, ability));
+        }
     }
 }

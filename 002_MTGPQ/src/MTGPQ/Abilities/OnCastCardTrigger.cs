@@ -36,9 +36,9 @@ namespace MTGPQ.Abilities
 			StringBuilder builder = new StringBuilder();
 			FilterData filter = abilityData.Filter;
 			string subject = DescriptionGenerator.GetSubject(filter, "card", false);
-			if (filter.ControlType == ControlType.Control)
+			if (filter != null && filter.ControlType == ControlType.Control)
 				builder.AppendFormat("Whenever you cast {0},", subject);
-			else if (filter.ControlType == ControlType.DontControl)
+			else if (filter != null && filter.ControlType == ControlType.DontControl)
 				builder.AppendFormat("Whenever your opponent casts {0},", subject);
 			else
 				builder.AppendFormat("Whenever {0} is casted,", subject);

@@ -56,7 +56,7 @@ namespace MTGPQ.Abilities
 
             // filter
             var filter = abilityData.Filter;
-            if(filter.ControlType == ControlType.Any)
+            if(filter == null || filter.ControlType == ControlType.Any)
             {
                 sb.AppendFormat("Whenever any aura is casted or enchantment enter battlefield");
             }

@@ -36,9 +36,9 @@ namespace MTGPQ.Abilities
 		protected override string GetDescriptionAny(CardData card, AbilityData abilityData)
 		{
 			StringBuilder builder = new StringBuilder();
-			if (abilityData.Filter.ControlType == ControlType.Control)
+			if (abilityData.Filter != null && abilityData.Filter.ControlType == ControlType.Control)
 				builder.Append("Whenever you gain life,");
-			else if (abilityData.Filter.ControlType == ControlType.DontControl)
+			else if (abilityData.Filter != null && abilityData.Filter.ControlType == ControlType.DontControl)
 				builder.Append("Whenever your opponent gains life,");
 			else
 				builder.Append("Whenever a player gains life,");
