@@ -103,5 +103,18 @@ namespace Tests.Battle
             Assert.Equal("Whenever a player gains life,", new OnGainLifeTrigger().GetDescription(card, ability));
             Assert.Equal("Whenever any aura is casted or enchantment enter battlefield", new OnConstellationTrigger().GetDescription(card, ability));
         }
+
+        [Fact]
+        public void ACardPutOnTopOfTheLibraryItIsInMovesToItsTop()
+        {
+            CardStack library = _human.Player.Library;
+            Card last = library.GetLast();
+            int iCount = library.Count;
+
+            _human.Player.MoveCardToLibrary(last, StackPosition.First);
+
+            Assert.Same(last, library.GetFirst());
+            Assert.Equal(iCount, library.Count);
+        }
     }
 }

@@ -108,6 +108,13 @@ namespace MTGPQ.Model
 
 			card.transform.SetParent(transform);
 
+			if (card.CardStack != null)
+			{
+				card.PreviousCardStackIndex = card.GetIndexInStack();
+			}
+
+			TriggerCardRemoved(card);
+
 			if (position == StackPosition.Last)
 			{
 				m_lCards.Add(card);
@@ -126,13 +133,6 @@ namespace MTGPQ.Model
 			{
 				m_lCards.Add(card);
 			}
-
-			if (card.CardStack != null)
-			{
-				card.PreviousCardStackIndex = card.GetIndexInStack();
-			}
-
-			TriggerCardRemoved(card);
 
 			card.PreviousCardStack = card.CardStack;
 			// Must be before InternalOnCardAddded() since that function might move the card to a new CardStack right away.
