@@ -116,5 +116,24 @@ namespace Tests.Battle
             Assert.Same(last, library.GetFirst());
             Assert.Equal(iCount, library.Count);
         }
+
+        [Fact]
+        public void TheDiscardPriorityChoosesWhichCardOfTheHandGoes()
+        {
+            CardStack hand = _human.Player.Hand;
+            foreach (TargetPriority ePriority in new[] { TargetPriority.LastToFirst, TargetPriority.FirstToLast })
+            {
+                Card first = hand.GetFirst();
+                TargetGroup targets = new TargetGroup();
+                targets.Cards.AddRange(hand.GetCards());
+                AbilityEventData data = new AbilityEventData { SourceController = _human, SourceCard = first };
+
+                Run(new DiscardCardAction().DoResolve(data, new ActionData { Count = 1, TargetPriority = ePriority }, targets, null));
+
+                Assert.Equal(ePriority == TargetPriority.LastToFirst, first.Location == LocationType.Graveyard);
+                Assert.Equal(1, _human.Player.Graveyard.Count);
+                _human.Player.MoveCardToHand(_human.Player.Graveyard.GetFirst());
+            }
+        }
     }
 }

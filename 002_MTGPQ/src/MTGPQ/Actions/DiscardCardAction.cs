@@ -37,16 +37,6 @@ namespace MTGPQ.Actions
                 }
             }
 
-            switch (actionData.TargetPriority)
-            {
-                case TargetPriority.Random:
-                    GetRandomScope().Shuffle(targetGroup.Cards);
-                    break;
-                case TargetPriority.FirstToLast:
-                    targetGroup.Cards.Reverse();
-                    break;
-            }
-
             int discarded = 0;
             if (targetGroup.Creatures.Count > 0)
             {
@@ -64,6 +54,16 @@ namespace MTGPQ.Actions
                 }
             }
             targetGroup.Cards.Sort((x, y) => x.GetIndexInStack().CompareTo(y.GetIndexInStack()));
+
+            switch (actionData.TargetPriority)
+            {
+                case TargetPriority.Random:
+                    GetRandomScope().Shuffle(targetGroup.Cards);
+                    break;
+                case TargetPriority.FirstToLast:
+                    targetGroup.Cards.Reverse();
+                    break;
+            }
 
             for (int i = 0; i < targetGroup.Cards.Count && discarded < count; i++)
             {
