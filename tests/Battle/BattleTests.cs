@@ -53,7 +53,7 @@ namespace Tests.Battle
 
         private Card GiveFullMana(PlayerController player, string sCardId)
         {
-            Card card = player.Player.Hand.FindCardByStaticID(sCardId) ?? player.Player.Library.FindCardByStaticID(sCardId);
+            Card card = player.Player.Hand.FindCardByStaticID(sCardId) ?? player.Player.Library.FindCardByStaticID(sCardId) ?? CardFactory.CreateCard(sCardId, player);
             player.Player.MoveCardToHand(card);
             foreach (ManaColor color in card.Mana.Colors)
             {
@@ -243,6 +243,32 @@ namespace Tests.Battle
 
             Assert.Equal(LocationType.Graveyard, volley.Location);
             Assert.True(ApplicationContextProxy.Missions.IsComplete(stats, _human, ApplicationContextProxy.Encounter, condition));
+        }
+
+        [Fact]
+        public void ASingleTurnMissionCountsTheBestTurnNotTheFightsSum()
+        {
+            ObjectiveCondition condition = new ObjectiveCondition
+            {
+                ObjectiveType = ObjectiveType.XDestroyCardSingleTurn,
+                Value = new ComparisonValue { ComparisonType = ComparisonType.GreaterEqual, Value = 2 },
+            };
+            GameStats stats = CombatLog.Instance.CurrentGameStatByPlayer[_human.Player];
+            foreach (int iPups in new[] { 1, 1, 2 })
+            {
+                for (int i = 0; i < iPups; i++)
+                {
+                    Run(_opponent.CardController.DoCastCard(CardFactory.CreateCard("card_cinder_pup", _opponent)));
+                }
+                Card volley = GiveFullMana(_human, "card_ember_volley");
+                _game.Dispatcher.OnCastCard.Invoke(_human.Player.Id, volley.Id);
+                Settle();
+                ApplicationContextProxy.Missions.GetProgress(stats, CombatLog.Instance.GetTurn(CombatLog.Instance.TurnsCount - 1), _human, ApplicationContextProxy.Encounter, condition);
+
+                Assert.Equal(iPups == 2, ApplicationContextProxy.Missions.IsComplete(stats, _human, ApplicationContextProxy.Encounter, condition));
+                EndTurn();
+                EndTurn();
+            }
         }
 
         [Fact]

@@ -11,7 +11,7 @@ namespace MTGPQ.Mission {
             bool returnValue = false;
             if (pObjectiveCondition != null && pObjectiveCondition.Value != null && pEncounter != null) {
 
-                returnValue = pObjectiveCondition.Value.Check(pMissionProgress.GetTotalProgress());
+                returnValue = pObjectiveCondition.Value.Check(pMissionProgress.MaxProgress);
 
             }
             
@@ -40,7 +40,7 @@ namespace MTGPQ.Mission {
                 if (totalDestroyed > 0) {
                     pMissionProgress.AddProgress(pBattleLogTurn.Turn, totalDestroyed);
                 }
-                totalDestroyed = pMissionProgress.GetTotalProgress();
+                totalDestroyed = pMissionProgress.MaxProgress;
             }
             
             return totalDestroyed;
