@@ -272,6 +272,24 @@ namespace Tests.Battle
         }
 
         [Fact]
+        public void AFightLostAsATurnBeginsKeepsThePlayersAndTheBoardLocked()
+        {
+            Card totem = GiveFullMana(_human, "card_wildgrowth_totem");
+            _game.Dispatcher.OnCastCard.Invoke(_human.Player.Id, totem.Id);
+            Settle();
+            EndTurn();
+            // The card drawn as the player's turn begins ends the fight
+            _human.Player.Hand.OnCardAdded.AddListener(card => { _human.Player.Health = 0; _game.CheckGameOver(); });
+
+            EndTurn();
+            EngineLoop.RunFrames(30);
+
+            Assert.True(_game.IsGameOver);
+            Assert.True(_human.Locked);
+            Assert.True(_game.BoardController.Locked);
+        }
+
+        [Fact]
         public void TheCardTextGeneratorWritesTheTextOfAGameDataCardsAbility()
         {
             Card pup = GiveFullMana(_human, "card_cinder_pup");

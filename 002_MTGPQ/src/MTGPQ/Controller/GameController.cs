@@ -219,6 +219,10 @@ namespace MTGPQ.Controller
 			yield return RunTask(BoardController.DoSpawnActivatedAbilities(activatedAbilities, null));
 			yield return RunTask(BoardController.DoBeginTurn(playerController.ShouldHighlightBoardDuringTurn));
 			yield return RunTask(playerController.DoEnterMainPhase(false));
+			if (IsGameOver)
+			{
+				yield break;
+			}
 			playerController.Unlock();
 			BoardController.Unlock();
 		}
