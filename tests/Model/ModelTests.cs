@@ -102,5 +102,25 @@ namespace Tests.Model
             Assert.True(gameEvent.IsRoomExpired);
             Assert.True(gameEvent.IsFinished());
         }
+
+        [Fact]
+        public void AProfileLevelConditionHoldsFromThePlayersLevelOn()
+        {
+            UserProfile profile = ApplicationContextProxy.UserProfile;
+            profile.UpdateInfo(new ServerProfile { Properties = "{\"softCurrency\":500}" });
+            int iLevel = profile.GetLevel();
+
+            Assert.True(MTGPQ.Utilities.GameUtility.IsPlayerObjectiveUnlocked(profile, new List<ObjectiveCondition> { ProfileLevel(iLevel) }));
+            Assert.False(MTGPQ.Utilities.GameUtility.IsPlayerObjectiveUnlocked(profile, new List<ObjectiveCondition> { ProfileLevel(iLevel + 1) }));
+        }
+
+        private static ObjectiveCondition ProfileLevel(int iLevel)
+        {
+            return new ObjectiveCondition
+            {
+                ObjectiveType = ObjectiveType.ProfileLevel,
+                Value = new ComparisonValue { ComparisonType = ComparisonType.GreaterEqual, Value = iLevel },
+            };
+        }
     }
 }

@@ -9,7 +9,7 @@ namespace MTGPQ.Mission
 	{
 		public override bool IsCompleteByProfile(UserProfile pUserProfile, ObjectiveCondition pObjectiveCondition)
 		{
-			return pObjectiveCondition.Value.Check(pUserProfile.Currency.Soft);
+			return pObjectiveCondition.Value.Check(pUserProfile.GetLevel());
 		}
 	}
 }
