@@ -14,6 +14,7 @@ namespace Tests.Library
             public float[] Values;
         }
 
+        [System.Flags]
         public enum Kind { None, Fire, Water }
 
         private class NodeData : BaseXMLData
@@ -95,6 +96,9 @@ namespace Tests.Library
 
             pCopy.FromXml("<doc level=\"2\"><kind>Earth</kind></doc>");
             Assert.Equal(Kind.None, pCopy.Kind);
+
+            pCopy.FromXml("<doc level=\"2\"><kind>Fire, Water</kind></doc>");
+            Assert.Equal(Kind.Fire | Kind.Water, pCopy.Kind);
         }
     }
 }
