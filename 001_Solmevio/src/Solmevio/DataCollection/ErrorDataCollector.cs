@@ -10,7 +10,7 @@ namespace Solmevio.DataCollection {
 			public int Count;
 		}
 
-		public ErrorDataCollector () : base(new RequestDataCollector.DailySendRule()) {
+		public ErrorDataCollector () : base(new RequestDataCollector.DailySendRule("DataCollection.Errors")) {
 		}
 
 		public override string Name {

@@ -20,28 +20,32 @@ namespace Solmevio.DataCollection {
 			}
 		}
 
-		// Lets the stats go once a day.
+		// Lets the stats go once a day, the last send kept under the collector's own key.
 		public class DailySendRule : IDataCollectorSendRule {
-			private const string kLastSendKey = "DataCollection.Requests.LastSend";
+			private readonly string m_sLastSendKey;
 			private static readonly TimeSpan s_pInterval = TimeSpan.FromDays(1);
+
+			public DailySendRule (string sSaveName) {
+				m_sLastSendKey = sSaveName + ".LastSend";
+			}
 
 			public bool CanSend {
 				get {
-					if (!PlayerPrefs.HasKey(kLastSendKey)) {
+					if (!PlayerPrefs.HasKey(m_sLastSendKey)) {
 						Reset();
 						return false;
 					}
-					long iLastSend = long.Parse(PlayerPrefs.GetString(kLastSendKey));
+					long iLastSend = long.Parse(PlayerPrefs.GetString(m_sLastSendKey));
 					return DateTime.UtcNow - new DateTime(iLastSend, DateTimeKind.Utc) >= s_pInterval;
 				}
 			}
 
 			public void Reset () {
-				PlayerPrefs.SetString(kLastSendKey, DateTime.UtcNow.Ticks.ToString());
+				PlayerPrefs.SetString(m_sLastSendKey, DateTime.UtcNow.Ticks.ToString());
 			}
 		}
 
-		public RequestDataCollector () : base(new DailySendRule()) {
+		public RequestDataCollector () : base(new DailySendRule("DataCollection.Requests")) {
 		}
 
 		public override string Name {
