@@ -74,6 +74,25 @@ namespace Tests.UI
         }
 
         [Fact]
+        public void ASelectionListKeepsOneItemForADatumAddedTwiceAndClearsIt()
+        {
+            var sample = new GameObject("Sample").AddComponent<Lorrorio.UI.UISelectionListItem>();
+            var list = new GameObject("List").AddComponent<Lorrorio.UI.UISelectionList>();
+            SetField(list, "m_tSampleItem", sample.transform);
+
+            list.AddItem("card_cinder_pup");
+            list.AddItem("card_cinder_pup");
+            Assert.Single(list.GetItems());
+
+            list.Clear();
+            Assert.Empty(list.GetItems());
+
+            Object.Destroy(list.gameObject);
+            Object.Destroy(sample.gameObject);
+            EngineLoop.RunFrame();
+        }
+
+        [Fact]
         public void ListContainerShowsTenItemsWithThreeInstancesAndAssignsOnlyTheOneThatCameIntoView()
         {
             var prefab = new GameObject("Item").AddComponent<NumberItem>();

@@ -43,8 +43,10 @@ namespace Lorrorio.UI
 			get { return m_pCarousel; }
 		}
 
+		// A datum has one item: adding it again replaces its item
 		public Transform AddItem(object pData)
 		{
+			RemoveItem(pData);
 			Transform tItem = Instantiate(m_tSampleItem, ListRoot);
 			tItem.gameObject.SetActive(true);
 			m_dItems[pData] = tItem;
