@@ -46,7 +46,7 @@ namespace MTGPQ.Actions
                                 Card pCard = cards[i];
                                 if (WillPreventFetchCard(actionData, pCard))
                                 {
-                                    yield return CoreTask.Wrap(PreventFetchCard(actionData, abilityEventData, targetGroup));
+                                    yield return CoreTask.Wrap(PreventFetchCard(actionData, abilityEventData, targetGroup, pCard));
                                     continue;
                                 }
                                 if (pCard.SatisfiesFilter(actionData.TargetFilter.CardTypeFilter)
@@ -193,7 +193,7 @@ namespace MTGPQ.Actions
                 Card pCard = targetCards[i];
                 if (WillPreventFetchCard(actionData, pCard))
                 {
-                    yield return CoreTask.Wrap(PreventFetchCard(actionData, abilityEventData, targetGroup));
+                    yield return CoreTask.Wrap(PreventFetchCard(actionData, abilityEventData, targetGroup, pCard));
                     continue;
                 }
                 LocationType eLocation = pCard.Location;
@@ -719,7 +719,7 @@ namespace MTGPQ.Actions
             return false;
         }
 
-        private IEnumerator PreventFetchCard(ActionData pSourceAction, AbilityEventData pSourceAbilityEventData, TargetGroup pSourceTargetGroup)
+        private IEnumerator PreventFetchCard(ActionData pSourceAction, AbilityEventData pSourceAbilityEventData, TargetGroup pSourceTargetGroup, Card pPreventedCard)
         {
             PlayerController pSourcePlayer = pSourceAbilityEventData.SourceController;
             if ( pSourceAction.TargetFilter.ControlType == ControlType.DontControl ) 
@@ -768,7 +768,7 @@ namespace MTGPQ.Actions
                             bResetNextGroup = true;
                         }
 
-                        ReplaceItems<Card>(pSourceTargetGroup.Cards, pActionRunner.TargetGroup.Cards);
+                        ReplaceItems<Card>(pSourceTargetGroup.Cards, pPreventedCard, pActionRunner.TargetGroup.Cards);
 
                     }
                 }
@@ -777,11 +777,11 @@ namespace MTGPQ.Actions
             }
         }
 
-        protected void ReplaceItems<T>(List<T> lSource, List<T> lNew)
+        protected void ReplaceItems<T>(List<T> lSource, T pOld, List<T> lNew)
         {
             if (lSource.Count > 0 && lNew.Count > 0)
             {
-                lSource.RemoveRange(0, lNew.Count);
+                lSource.Remove(pOld);
                 lSource.AddRange(lNew);
             }
         }
