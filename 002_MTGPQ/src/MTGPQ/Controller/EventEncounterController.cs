@@ -1325,7 +1325,7 @@ namespace MTGPQ.Controller
 				}
 				else
 				{
-					if (ApplicationContextProxy.UserProfile.PlayerGuild == null)
+					if (gameEvent.Rank < 1)
 					{
 						_competitionBottomView.RankText.text = Localization.GetString("Leaderboard_List_Rank");
 					}
