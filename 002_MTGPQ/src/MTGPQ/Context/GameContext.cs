@@ -22,7 +22,7 @@ namespace MTGPQ.Context
 		/// <summary>
 		/// The seed of the fight's random scope; a recorded fight is played again from its seed
 		/// </summary>
-		public int Seed { get; set; } = Random.Range(0, int.MaxValue);
+		public int Seed { get; set; }
 
 		public RectTransform AnimationParent
 		{
@@ -38,6 +38,7 @@ namespace MTGPQ.Context
 
 		public override void Awake()
 		{
+			Seed = Random.Range(0, int.MaxValue);
 			Instance = this;
 			base.Awake();
 		}
