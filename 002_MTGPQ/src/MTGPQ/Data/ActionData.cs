@@ -1410,7 +1410,7 @@ namespace MTGPQ.Data
         oprot.WriteI32((int)TargetType);
         oprot.WriteFieldEnd();
       }
-      if (TargetFilter != null && __isset.targetFilter || forceIsSet) {
+      if (TargetFilter != null && (__isset.targetFilter || forceIsSet)) {
         field.Name = "targetFilter";
         field.Type = TType.Struct;
         field.ID = 3;
@@ -1418,7 +1418,7 @@ namespace MTGPQ.Data
         TargetFilter.Write(oprot);
         oprot.WriteFieldEnd();
       }
-      if (TargetFilterAdditive != null && __isset.targetFilterAdditive || forceIsSet) {
+      if (TargetFilterAdditive != null && (__isset.targetFilterAdditive || forceIsSet)) {
         field.Name = "targetFilterAdditive";
         field.Type = TType.Struct;
         field.ID = 4;
@@ -1426,7 +1426,7 @@ namespace MTGPQ.Data
         TargetFilterAdditive.Write(oprot);
         oprot.WriteFieldEnd();
       }
-      if (ActionFilter != null && __isset.actionFilter || forceIsSet) {
+      if (ActionFilter != null && (__isset.actionFilter || forceIsSet)) {
         field.Name = "actionFilter";
         field.Type = TType.Struct;
         field.ID = 5;
@@ -1434,7 +1434,7 @@ namespace MTGPQ.Data
         ActionFilter.Write(oprot);
         oprot.WriteFieldEnd();
       }
-      if (AdditionalFilter != null && __isset.additionalFilter || forceIsSet) {
+      if (AdditionalFilter != null && (__isset.additionalFilter || forceIsSet)) {
         field.Name = "additionalFilter";
         field.Type = TType.Struct;
         field.ID = 6;
@@ -1442,7 +1442,7 @@ namespace MTGPQ.Data
         AdditionalFilter.Write(oprot);
         oprot.WriteFieldEnd();
       }
-      if (Conditions != null && __isset.conditions || forceIsSet) {
+      if (Conditions != null && (__isset.conditions || forceIsSet)) {
         field.Name = "conditions";
         field.Type = TType.List;
         field.ID = 7;
@@ -1497,7 +1497,7 @@ namespace MTGPQ.Data
         oprot.WriteI32((int)MultiplierType);
         oprot.WriteFieldEnd();
       }
-      if (ClampVariableData != null && __isset.clampVariableData || forceIsSet) {
+      if (ClampVariableData != null && (__isset.clampVariableData || forceIsSet)) {
         field.Name = "clampVariableData";
         field.Type = TType.Struct;
         field.ID = 13;
@@ -1505,7 +1505,7 @@ namespace MTGPQ.Data
         ClampVariableData.Write(oprot);
         oprot.WriteFieldEnd();
       }
-      if (VariableCountData != null && __isset.variableCountData || forceIsSet) {
+      if (VariableCountData != null && (__isset.variableCountData || forceIsSet)) {
         field.Name = "variableCountData";
         field.Type = TType.Struct;
         field.ID = 14;
@@ -1545,7 +1545,7 @@ namespace MTGPQ.Data
         oprot.WriteI32(VariablePowerMultiplier);
         oprot.WriteFieldEnd();
       }
-      if (VariablePowerData != null && __isset.variablePowerData || forceIsSet) {
+      if (VariablePowerData != null && (__isset.variablePowerData || forceIsSet)) {
         field.Name = "variablePowerData";
         field.Type = TType.Struct;
         field.ID = 19;
@@ -1569,7 +1569,7 @@ namespace MTGPQ.Data
         oprot.WriteI32(VariableToughnessMultiplier);
         oprot.WriteFieldEnd();
       }
-      if (VariableToughnessData != null && __isset.variableToughnessData || forceIsSet) {
+      if (VariableToughnessData != null && (__isset.variableToughnessData || forceIsSet)) {
         field.Name = "variableToughnessData";
         field.Type = TType.Struct;
         field.ID = 22;
@@ -1617,7 +1617,7 @@ namespace MTGPQ.Data
         oprot.WriteI32((int)EvergreenType);
         oprot.WriteFieldEnd();
       }
-      if (EvergreenFilter != null && __isset.evergreenFilter || forceIsSet) {
+      if (EvergreenFilter != null && (__isset.evergreenFilter || forceIsSet)) {
         field.Name = "evergreenFilter";
         field.Type = TType.Struct;
         field.ID = 28;
@@ -1633,7 +1633,7 @@ namespace MTGPQ.Data
         oprot.WriteI32((int)SubType);
         oprot.WriteFieldEnd();
       }
-      if (SubTypeTargets != null && __isset.subTypeTargets || forceIsSet) {
+      if (SubTypeTargets != null && (__isset.subTypeTargets || forceIsSet)) {
         field.Name = "subTypeTargets";
         field.Type = TType.List;
         field.ID = 30;
@@ -1760,7 +1760,7 @@ namespace MTGPQ.Data
         oprot.WriteBool(ShowCastConfirmationPopup);
         oprot.WriteFieldEnd();
       }
-      if (ContextString != null && __isset.contextString || forceIsSet) {
+      if (ContextString != null && (__isset.contextString || forceIsSet)) {
         field.Name = "contextString";
         field.Type = TType.String;
         field.ID = 45;
@@ -1768,7 +1768,7 @@ namespace MTGPQ.Data
         oprot.WriteString(ContextString);
         oprot.WriteFieldEnd();
       }
-      if (ContextData != null && __isset.contextData || forceIsSet) {
+      if (ContextData != null && (__isset.contextData || forceIsSet)) {
         field.Name = "contextData";
         field.Type = TType.List;
         field.ID = 46;
@@ -1783,7 +1783,7 @@ namespace MTGPQ.Data
         }
         oprot.WriteFieldEnd();
       }
-      if (CustomAbilityName != null && __isset.customAbilityName || forceIsSet) {
+      if (CustomAbilityName != null && (__isset.customAbilityName || forceIsSet)) {
         field.Name = "customAbilityName";
         field.Type = TType.String;
         field.ID = 47;
@@ -1791,7 +1791,7 @@ namespace MTGPQ.Data
         oprot.WriteString(CustomAbilityName);
         oprot.WriteFieldEnd();
       }
-      if (CardDescriptionStringPattern != null && __isset.cardDescriptionStringPattern || forceIsSet) {
+      if (CardDescriptionStringPattern != null && (__isset.cardDescriptionStringPattern || forceIsSet)) {
         field.Name = "cardDescriptionStringPattern";
         field.Type = TType.String;
         field.ID = 48;
@@ -1815,7 +1815,7 @@ namespace MTGPQ.Data
         oprot.WriteI32((int)ActionConsiderationType);
         oprot.WriteFieldEnd();
       }
-      if (TargetResolver != null && __isset.targetResolver || forceIsSet) {
+      if (TargetResolver != null && (__isset.targetResolver || forceIsSet)) {
         field.Name = "targetResolver";
         field.Type = TType.String;
         field.ID = 51;
@@ -1823,7 +1823,7 @@ namespace MTGPQ.Data
         oprot.WriteString(TargetResolver);
         oprot.WriteFieldEnd();
       }
-      if (TargetResolverParameters != null && __isset.targetResolverParameters || forceIsSet) {
+      if (TargetResolverParameters != null && (__isset.targetResolverParameters || forceIsSet)) {
         field.Name = "targetResolverParameters";
         field.Type = TType.List;
         field.ID = 52;
@@ -1854,7 +1854,7 @@ namespace MTGPQ.Data
         oprot.WriteI32((int)ReplacementTriggerType);
         oprot.WriteFieldEnd();
       }
-      if (AdditionalActions != null && __isset.additionalActions || forceIsSet) {
+      if (AdditionalActions != null && (__isset.additionalActions || forceIsSet)) {
         field.Name = "additionalActions";
         field.Type = TType.List;
         field.ID = 55;
@@ -1885,7 +1885,7 @@ namespace MTGPQ.Data
         oprot.WriteI32(MatchBonusLimit);
         oprot.WriteFieldEnd();
       }
-      if (LocalizationVarLink != null && __isset.localizationVarLink || forceIsSet) {
+      if (LocalizationVarLink != null && (__isset.localizationVarLink || forceIsSet)) {
         field.Name = "localizationVarLink";
         field.Type = TType.List;
         field.ID = 58;

@@ -109,7 +109,7 @@ namespace MTGPQ.Data
       TStruct struc = new TStruct("BoosterRotationData");
       oprot.WriteStructBegin(struc);
       TField field = new TField();
-      if (Boosters != null && __isset.boosters || forceIsSet) {
+      if (Boosters != null && (__isset.boosters || forceIsSet)) {
         field.Name = "boosters";
         field.Type = TType.List;
         field.ID = 1;
@@ -124,7 +124,7 @@ namespace MTGPQ.Data
         }
         oprot.WriteFieldEnd();
       }
-      if (Dates != null && __isset.dates || forceIsSet) {
+      if (Dates != null && (__isset.dates || forceIsSet)) {
         field.Name = "dates";
         field.Type = TType.List;
         field.ID = 2;
