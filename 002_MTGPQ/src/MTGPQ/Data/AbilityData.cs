@@ -469,7 +469,7 @@ namespace MTGPQ.Data
       Thrift.Protocol.TStruct struc = new Thrift.Protocol.TStruct("AbilityData");
       oprot.WriteStructBegin(struc);
       Thrift.Protocol.TField field = new Thrift.Protocol.TField();
-      if (Id != null && __isset.id || forceIsSet)
+      if (Id != null && (__isset.id || forceIsSet))
       {
         field.Name = "id";
         field.Type = Thrift.Protocol.TType.String;
@@ -487,7 +487,7 @@ namespace MTGPQ.Data
         oprot.WriteI32((int)TriggerType);
         oprot.WriteFieldEnd();
       }
-      if (Filter != null && __isset.filter || forceIsSet)
+      if (Filter != null && (__isset.filter || forceIsSet))
       {
         field.Name = "filter";
         field.Type = Thrift.Protocol.TType.Struct;
@@ -496,7 +496,7 @@ namespace MTGPQ.Data
         Filter.Write(oprot);
         oprot.WriteFieldEnd();
       }
-      if (Conditions != null && __isset.conditions || forceIsSet)
+      if (Conditions != null && (__isset.conditions || forceIsSet))
       {
         field.Name = "conditions";
         field.Type = Thrift.Protocol.TType.List;
@@ -512,7 +512,7 @@ namespace MTGPQ.Data
         }
         oprot.WriteFieldEnd();
       }
-      if (Actions != null && __isset.actions || forceIsSet)
+      if (Actions != null && (__isset.actions || forceIsSet))
       {
         field.Name = "actions";
         field.Type = Thrift.Protocol.TType.List;
@@ -564,7 +564,7 @@ namespace MTGPQ.Data
         oprot.WriteI32(PerTurnActivateLimit);
         oprot.WriteFieldEnd();
       }
-      if (CustomAbilityName != null && __isset.customAbilityName || forceIsSet)
+      if (CustomAbilityName != null && (__isset.customAbilityName || forceIsSet))
       {
         field.Name = "customAbilityName";
         field.Type = Thrift.Protocol.TType.String;
@@ -582,7 +582,7 @@ namespace MTGPQ.Data
         oprot.WriteI32(SelectionStatusType);
         oprot.WriteFieldEnd();
       }
-      if (LocalizationVarLink != null && __isset.localizationVarLink || forceIsSet)
+      if (LocalizationVarLink != null && (__isset.localizationVarLink || forceIsSet))
       {
         field.Name = "localizationVarLink";
         field.Type = Thrift.Protocol.TType.List;

@@ -338,7 +338,7 @@ namespace MTGPQ.Data
       Thrift.Protocol.TStruct struc = new Thrift.Protocol.TStruct("ActivityLogCustomPackData");
       oprot.WriteStructBegin(struc);
       Thrift.Protocol.TField field = new Thrift.Protocol.TField();
-      if (Id != null && __isset.id || forceIsSet)
+      if (Id != null && (__isset.id || forceIsSet))
       {
         field.Name = "id";
         field.Type = Thrift.Protocol.TType.String;
@@ -347,7 +347,7 @@ namespace MTGPQ.Data
         oprot.WriteString(Id);
         oprot.WriteFieldEnd();
       }
-      if (Title != null && __isset.title || forceIsSet)
+      if (Title != null && (__isset.title || forceIsSet))
       {
         field.Name = "title";
         field.Type = Thrift.Protocol.TType.String;
@@ -356,7 +356,7 @@ namespace MTGPQ.Data
         oprot.WriteString(Title);
         oprot.WriteFieldEnd();
       }
-      if (Message != null && __isset.message || forceIsSet)
+      if (Message != null && (__isset.message || forceIsSet))
       {
         field.Name = "message";
         field.Type = Thrift.Protocol.TType.String;
@@ -365,7 +365,7 @@ namespace MTGPQ.Data
         oprot.WriteString(Message);
         oprot.WriteFieldEnd();
       }
-      if (Caption != null && __isset.caption || forceIsSet)
+      if (Caption != null && (__isset.caption || forceIsSet))
       {
         field.Name = "caption";
         field.Type = Thrift.Protocol.TType.String;
@@ -392,7 +392,7 @@ namespace MTGPQ.Data
         oprot.WriteI32(HardCurrency);
         oprot.WriteFieldEnd();
       }
-      if (Items != null && __isset.items || forceIsSet)
+      if (Items != null && (__isset.items || forceIsSet))
       {
         field.Name = "items";
         field.Type = Thrift.Protocol.TType.List;
@@ -408,7 +408,7 @@ namespace MTGPQ.Data
         }
         oprot.WriteFieldEnd();
       }
-      if (CallToAction1 != null && __isset.callToAction1 || forceIsSet)
+      if (CallToAction1 != null && (__isset.callToAction1 || forceIsSet))
       {
         field.Name = "callToAction1";
         field.Type = Thrift.Protocol.TType.Struct;
@@ -417,7 +417,7 @@ namespace MTGPQ.Data
         CallToAction1.Write(oprot);
         oprot.WriteFieldEnd();
       }
-      if (CallToAction2 != null && __isset.callToAction2 || forceIsSet)
+      if (CallToAction2 != null && (__isset.callToAction2 || forceIsSet))
       {
         field.Name = "callToAction2";
         field.Type = Thrift.Protocol.TType.Struct;
@@ -444,7 +444,7 @@ namespace MTGPQ.Data
         oprot.WriteI32((int)Size);
         oprot.WriteFieldEnd();
       }
-      if (Picture != null && __isset.picture || forceIsSet)
+      if (Picture != null && (__isset.picture || forceIsSet))
       {
         field.Name = "picture";
         field.Type = Thrift.Protocol.TType.String;
@@ -453,7 +453,7 @@ namespace MTGPQ.Data
         oprot.WriteString(Picture);
         oprot.WriteFieldEnd();
       }
-      if (ProductId != null && __isset.productId || forceIsSet)
+      if (ProductId != null && (__isset.productId || forceIsSet))
       {
         field.Name = "productId";
         field.Type = Thrift.Protocol.TType.String;

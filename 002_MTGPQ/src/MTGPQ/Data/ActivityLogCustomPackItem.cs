@@ -87,7 +87,7 @@ namespace MTGPQ.Data
       TStruct struc = new TStruct("ActivityLogCustomPackItem");
       oprot.WriteStructBegin(struc);
       TField field = new TField();
-      if (Name != null && __isset.name || forceIsSet) {
+      if (Name != null && (__isset.name || forceIsSet)) {
         field.Name = "name";
         field.Type = TType.String;
         field.ID = 1;
@@ -95,7 +95,7 @@ namespace MTGPQ.Data
         oprot.WriteString(Name);
         oprot.WriteFieldEnd();
       }
-      if (Background != null && __isset.background || forceIsSet) {
+      if (Background != null && (__isset.background || forceIsSet)) {
         field.Name = "background";
         field.Type = TType.String;
         field.ID = 2;

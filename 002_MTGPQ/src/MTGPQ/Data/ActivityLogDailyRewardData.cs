@@ -93,7 +93,7 @@ namespace MTGPQ.Data
       Thrift.Protocol.TStruct struc = new Thrift.Protocol.TStruct("ActivityLogDailyRewardData");
       oprot.WriteStructBegin(struc);
       Thrift.Protocol.TField field = new Thrift.Protocol.TField();
-      if (Id != null && __isset.id || forceIsSet)
+      if (Id != null && (__isset.id || forceIsSet))
       {
         field.Name = "id";
         field.Type = Thrift.Protocol.TType.String;
@@ -102,7 +102,7 @@ namespace MTGPQ.Data
         oprot.WriteString(Id);
         oprot.WriteFieldEnd();
       }
-      if (Entries != null && __isset.entries || forceIsSet)
+      if (Entries != null && (__isset.entries || forceIsSet))
       {
         field.Name = "entries";
         field.Type = Thrift.Protocol.TType.List;

@@ -468,7 +468,7 @@ namespace MTGPQ.Data
       Thrift.Protocol.TStruct struc = new Thrift.Protocol.TStruct("ActivityLogMessageData");
       oprot.WriteStructBegin(struc);
       Thrift.Protocol.TField field = new Thrift.Protocol.TField();
-      if (Id != null && __isset.id || forceIsSet)
+      if (Id != null && (__isset.id || forceIsSet))
       {
         field.Name = "id";
         field.Type = Thrift.Protocol.TType.String;
@@ -477,7 +477,7 @@ namespace MTGPQ.Data
         oprot.WriteString(Id);
         oprot.WriteFieldEnd();
       }
-      if (Title != null && __isset.title || forceIsSet)
+      if (Title != null && (__isset.title || forceIsSet))
       {
         field.Name = "title";
         field.Type = Thrift.Protocol.TType.String;
@@ -486,7 +486,7 @@ namespace MTGPQ.Data
         oprot.WriteString(Title);
         oprot.WriteFieldEnd();
       }
-      if (Message != null && __isset.message || forceIsSet)
+      if (Message != null && (__isset.message || forceIsSet))
       {
         field.Name = "message";
         field.Type = Thrift.Protocol.TType.String;
@@ -495,7 +495,7 @@ namespace MTGPQ.Data
         oprot.WriteString(Message);
         oprot.WriteFieldEnd();
       }
-      if (TitleLocVariable != null && __isset.titleLocVariable || forceIsSet)
+      if (TitleLocVariable != null && (__isset.titleLocVariable || forceIsSet))
       {
         field.Name = "titleLocVariable";
         field.Type = Thrift.Protocol.TType.List;
@@ -511,7 +511,7 @@ namespace MTGPQ.Data
         }
         oprot.WriteFieldEnd();
       }
-      if (MessageTitleLocVariable != null && __isset.messageTitleLocVariable || forceIsSet)
+      if (MessageTitleLocVariable != null && (__isset.messageTitleLocVariable || forceIsSet))
       {
         field.Name = "messageTitleLocVariable";
         field.Type = Thrift.Protocol.TType.List;
@@ -527,7 +527,7 @@ namespace MTGPQ.Data
         }
         oprot.WriteFieldEnd();
       }
-      if (Variables != null && __isset.variables || forceIsSet)
+      if (Variables != null && (__isset.variables || forceIsSet))
       {
         field.Name = "variables";
         field.Type = Thrift.Protocol.TType.List;
@@ -543,7 +543,7 @@ namespace MTGPQ.Data
         }
         oprot.WriteFieldEnd();
       }
-      if (Background != null && __isset.background || forceIsSet)
+      if (Background != null && (__isset.background || forceIsSet))
       {
         field.Name = "background";
         field.Type = Thrift.Protocol.TType.String;
@@ -552,7 +552,7 @@ namespace MTGPQ.Data
         oprot.WriteString(Background);
         oprot.WriteFieldEnd();
       }
-      if (BackgroundSolidColor != null && __isset.backgroundSolidColor || forceIsSet)
+      if (BackgroundSolidColor != null && (__isset.backgroundSolidColor || forceIsSet))
       {
         field.Name = "backgroundSolidColor";
         field.Type = Thrift.Protocol.TType.Struct;
@@ -561,7 +561,7 @@ namespace MTGPQ.Data
         BackgroundSolidColor.Write(oprot);
         oprot.WriteFieldEnd();
       }
-      if (Picture != null && __isset.picture || forceIsSet)
+      if (Picture != null && (__isset.picture || forceIsSet))
       {
         field.Name = "picture";
         field.Type = Thrift.Protocol.TType.String;
@@ -588,7 +588,7 @@ namespace MTGPQ.Data
         oprot.WriteI32((int)Size);
         oprot.WriteFieldEnd();
       }
-      if (CallToAction1 != null && __isset.callToAction1 || forceIsSet)
+      if (CallToAction1 != null && (__isset.callToAction1 || forceIsSet))
       {
         field.Name = "callToAction1";
         field.Type = Thrift.Protocol.TType.Struct;
@@ -597,7 +597,7 @@ namespace MTGPQ.Data
         CallToAction1.Write(oprot);
         oprot.WriteFieldEnd();
       }
-      if (CallToAction2 != null && __isset.callToAction2 || forceIsSet)
+      if (CallToAction2 != null && (__isset.callToAction2 || forceIsSet))
       {
         field.Name = "callToAction2";
         field.Type = Thrift.Protocol.TType.Struct;
@@ -606,7 +606,7 @@ namespace MTGPQ.Data
         CallToAction2.Write(oprot);
         oprot.WriteFieldEnd();
       }
-      if (ExpirationDate != null && __isset.expirationDate || forceIsSet)
+      if (ExpirationDate != null && (__isset.expirationDate || forceIsSet))
       {
         field.Name = "expirationDate";
         field.Type = Thrift.Protocol.TType.String;
@@ -633,7 +633,7 @@ namespace MTGPQ.Data
         oprot.WriteBool(Claimed);
         oprot.WriteFieldEnd();
       }
-      if (GiftId != null && __isset.giftId || forceIsSet)
+      if (GiftId != null && (__isset.giftId || forceIsSet))
       {
         field.Name = "giftId";
         field.Type = Thrift.Protocol.TType.String;

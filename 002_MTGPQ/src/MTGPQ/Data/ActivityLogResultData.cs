@@ -105,7 +105,7 @@ namespace MTGPQ.Data
       Thrift.Protocol.TStruct struc = new Thrift.Protocol.TStruct("ActivityLogResultData");
       oprot.WriteStructBegin(struc);
       Thrift.Protocol.TField field = new Thrift.Protocol.TField();
-      if (Id != null && __isset.id || forceIsSet)
+      if (Id != null && (__isset.id || forceIsSet))
       {
         field.Name = "id";
         field.Type = Thrift.Protocol.TType.String;
@@ -114,7 +114,7 @@ namespace MTGPQ.Data
         oprot.WriteString(Id);
         oprot.WriteFieldEnd();
       }
-      if (Message != null && __isset.message || forceIsSet)
+      if (Message != null && (__isset.message || forceIsSet))
       {
         field.Name = "message";
         field.Type = Thrift.Protocol.TType.String;

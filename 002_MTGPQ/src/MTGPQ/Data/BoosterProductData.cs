@@ -204,7 +204,7 @@ namespace MTGPQ.Data
       Thrift.Protocol.TStruct struc = new Thrift.Protocol.TStruct("BoosterProductData");
       oprot.WriteStructBegin(struc);
       Thrift.Protocol.TField field = new Thrift.Protocol.TField();
-      if (Id != null && __isset.id || forceIsSet)
+      if (Id != null && (__isset.id || forceIsSet))
       {
         field.Name = "id";
         field.Type = Thrift.Protocol.TType.String;
@@ -222,7 +222,7 @@ namespace MTGPQ.Data
         oprot.WriteI32(NbCards);
         oprot.WriteFieldEnd();
       }
-      if (Background != null && __isset.background || forceIsSet)
+      if (Background != null && (__isset.background || forceIsSet))
       {
         field.Name = "background";
         field.Type = Thrift.Protocol.TType.String;
@@ -231,7 +231,7 @@ namespace MTGPQ.Data
         oprot.WriteString(Background);
         oprot.WriteFieldEnd();
       }
-      if (Weights != null && __isset.weights || forceIsSet)
+      if (Weights != null && (__isset.weights || forceIsSet))
       {
         field.Name = "weights";
         field.Type = Thrift.Protocol.TType.List;

@@ -126,7 +126,7 @@ namespace MTGPQ.Data
       Thrift.Protocol.TStruct struc = new Thrift.Protocol.TStruct("BoxProductData");
       oprot.WriteStructBegin(struc);
       Thrift.Protocol.TField field = new Thrift.Protocol.TField();
-      if (Id != null && __isset.id || forceIsSet)
+      if (Id != null && (__isset.id || forceIsSet))
       {
         field.Name = "id";
         field.Type = Thrift.Protocol.TType.String;
@@ -135,7 +135,7 @@ namespace MTGPQ.Data
         oprot.WriteString(Id);
         oprot.WriteFieldEnd();
       }
-      if (Boosters != null && __isset.boosters || forceIsSet)
+      if (Boosters != null && (__isset.boosters || forceIsSet))
       {
         field.Name = "boosters";
         field.Type = Thrift.Protocol.TType.List;
@@ -151,7 +151,7 @@ namespace MTGPQ.Data
         }
         oprot.WriteFieldEnd();
       }
-      if (RotationBoosters != null && __isset.rotationBoosters || forceIsSet)
+      if (RotationBoosters != null && (__isset.rotationBoosters || forceIsSet))
       {
         field.Name = "rotationBoosters";
         field.Type = Thrift.Protocol.TType.List;

@@ -174,7 +174,7 @@ namespace MTGPQ.Data
         oprot.WriteI32((int)Type);
         oprot.WriteFieldEnd();
       }
-      if (Argument != null && __isset.argument || forceIsSet) {
+      if (Argument != null && (__isset.argument || forceIsSet)) {
         field.Name = "argument";
         field.Type = TType.String;
         field.ID = 2;
@@ -182,7 +182,7 @@ namespace MTGPQ.Data
         oprot.WriteString(Argument);
         oprot.WriteFieldEnd();
       }
-      if (Argument2 != null && __isset.argument2 || forceIsSet) {
+      if (Argument2 != null && (__isset.argument2 || forceIsSet)) {
         field.Name = "argument2";
         field.Type = TType.String;
         field.ID = 3;
@@ -190,7 +190,7 @@ namespace MTGPQ.Data
         oprot.WriteString(Argument2);
         oprot.WriteFieldEnd();
       }
-      if (Text != null && __isset.text || forceIsSet) {
+      if (Text != null && (__isset.text || forceIsSet)) {
         field.Name = "text";
         field.Type = TType.String;
         field.ID = 4;
@@ -198,7 +198,7 @@ namespace MTGPQ.Data
         oprot.WriteString(Text);
         oprot.WriteFieldEnd();
       }
-      if (TextLocalizationMap != null && __isset.textLocalizationMap || forceIsSet) {
+      if (TextLocalizationMap != null && (__isset.textLocalizationMap || forceIsSet)) {
         field.Name = "textLocalizationMap";
         field.Type = TType.Map;
         field.ID = 5;

@@ -196,7 +196,7 @@ namespace MTGPQ.Data
       Thrift.Protocol.TStruct struc = new Thrift.Protocol.TStruct("CardArtData");
       oprot.WriteStructBegin(struc);
       Thrift.Protocol.TField field = new Thrift.Protocol.TField();
-      if (Id != null && __isset.id || forceIsSet)
+      if (Id != null && (__isset.id || forceIsSet))
       {
         field.Name = "id";
         field.Type = Thrift.Protocol.TType.String;
@@ -205,7 +205,7 @@ namespace MTGPQ.Data
         oprot.WriteString(Id);
         oprot.WriteFieldEnd();
       }
-      if (ArtId != null && __isset.artId || forceIsSet)
+      if (ArtId != null && (__isset.artId || forceIsSet))
       {
         field.Name = "artId";
         field.Type = Thrift.Protocol.TType.String;
@@ -223,7 +223,7 @@ namespace MTGPQ.Data
         oprot.WriteI32((int)TextureSizeRefType);
         oprot.WriteFieldEnd();
       }
-      if (SlimRect != null && __isset.slimRect || forceIsSet)
+      if (SlimRect != null && (__isset.slimRect || forceIsSet))
       {
         field.Name = "slimRect";
         field.Type = Thrift.Protocol.TType.Struct;
@@ -232,7 +232,7 @@ namespace MTGPQ.Data
         SlimRect.Write(oprot);
         oprot.WriteFieldEnd();
       }
-      if (HandFullRect != null && __isset.handFullRect || forceIsSet)
+      if (HandFullRect != null && (__isset.handFullRect || forceIsSet))
       {
         field.Name = "handFullRect";
         field.Type = Thrift.Protocol.TType.Struct;
@@ -241,7 +241,7 @@ namespace MTGPQ.Data
         HandFullRect.Write(oprot);
         oprot.WriteFieldEnd();
       }
-      if (FullscreenRect != null && __isset.fullscreenRect || forceIsSet)
+      if (FullscreenRect != null && (__isset.fullscreenRect || forceIsSet))
       {
         field.Name = "fullscreenRect";
         field.Type = Thrift.Protocol.TType.Struct;
@@ -250,7 +250,7 @@ namespace MTGPQ.Data
         FullscreenRect.Write(oprot);
         oprot.WriteFieldEnd();
       }
-      if (PromotionalImageUrl != null && __isset.promotionalImageUrl || forceIsSet)
+      if (PromotionalImageUrl != null && (__isset.promotionalImageUrl || forceIsSet))
       {
         field.Name = "promotionalImageUrl";
         field.Type = Thrift.Protocol.TType.String;

@@ -562,7 +562,7 @@ namespace MTGPQ.Data
       Thrift.Protocol.TStruct struc = new Thrift.Protocol.TStruct("CardData");
       oprot.WriteStructBegin(struc);
       Thrift.Protocol.TField field = new Thrift.Protocol.TField();
-      if (Id != null && __isset.id || forceIsSet)
+      if (Id != null && (__isset.id || forceIsSet))
       {
         field.Name = "id";
         field.Type = Thrift.Protocol.TType.String;
@@ -571,7 +571,7 @@ namespace MTGPQ.Data
         oprot.WriteString(Id);
         oprot.WriteFieldEnd();
       }
-      if (Title != null && __isset.title || forceIsSet)
+      if (Title != null && (__isset.title || forceIsSet))
       {
         field.Name = "title";
         field.Type = Thrift.Protocol.TType.String;
@@ -580,7 +580,7 @@ namespace MTGPQ.Data
         oprot.WriteString(Title);
         oprot.WriteFieldEnd();
       }
-      if (Types != null && __isset.types || forceIsSet)
+      if (Types != null && (__isset.types || forceIsSet))
       {
         field.Name = "types";
         field.Type = Thrift.Protocol.TType.List;
@@ -596,7 +596,7 @@ namespace MTGPQ.Data
         }
         oprot.WriteFieldEnd();
       }
-      if (SubTypes != null && __isset.subTypes || forceIsSet)
+      if (SubTypes != null && (__isset.subTypes || forceIsSet))
       {
         field.Name = "subTypes";
         field.Type = Thrift.Protocol.TType.List;
@@ -630,7 +630,7 @@ namespace MTGPQ.Data
         oprot.WriteI32((int)Series);
         oprot.WriteFieldEnd();
       }
-      if (Tags != null && __isset.tags || forceIsSet)
+      if (Tags != null && (__isset.tags || forceIsSet))
       {
         field.Name = "tags";
         field.Type = Thrift.Protocol.TType.List;
@@ -700,7 +700,7 @@ namespace MTGPQ.Data
         oprot.WriteI32(ConvokeCost);
         oprot.WriteFieldEnd();
       }
-      if (LocalizationVariables != null && __isset.localizationVariables || forceIsSet)
+      if (LocalizationVariables != null && (__isset.localizationVariables || forceIsSet))
       {
         field.Name = "localizationVariables";
         field.Type = Thrift.Protocol.TType.List;
@@ -716,7 +716,7 @@ namespace MTGPQ.Data
         }
         oprot.WriteFieldEnd();
       }
-      if (DependencyComponents != null && __isset.dependencyComponents || forceIsSet)
+      if (DependencyComponents != null && (__isset.dependencyComponents || forceIsSet))
       {
         field.Name = "dependencyComponents";
         field.Type = Thrift.Protocol.TType.List;
@@ -732,7 +732,7 @@ namespace MTGPQ.Data
         }
         oprot.WriteFieldEnd();
       }
-      if (DependencyAssets != null && __isset.dependencyAssets || forceIsSet)
+      if (DependencyAssets != null && (__isset.dependencyAssets || forceIsSet))
       {
         field.Name = "dependencyAssets";
         field.Type = Thrift.Protocol.TType.List;
@@ -748,7 +748,7 @@ namespace MTGPQ.Data
         }
         oprot.WriteFieldEnd();
       }
-      if (PreProcessedData != null && __isset.preProcessedData || forceIsSet)
+      if (PreProcessedData != null && (__isset.preProcessedData || forceIsSet))
       {
         field.Name = "preProcessedData";
         field.Type = Thrift.Protocol.TType.Map;
@@ -765,7 +765,7 @@ namespace MTGPQ.Data
         }
         oprot.WriteFieldEnd();
       }
-      if (TransformId != null && __isset.transformId || forceIsSet)
+      if (TransformId != null && (__isset.transformId || forceIsSet))
       {
         field.Name = "transformId";
         field.Type = Thrift.Protocol.TType.String;
@@ -774,7 +774,7 @@ namespace MTGPQ.Data
         oprot.WriteString(TransformId);
         oprot.WriteFieldEnd();
       }
-      if (InventoryFullscreenString != null && __isset.inventoryFullscreenString || forceIsSet)
+      if (InventoryFullscreenString != null && (__isset.inventoryFullscreenString || forceIsSet))
       {
         field.Name = "inventoryFullscreenString";
         field.Type = Thrift.Protocol.TType.String;
@@ -783,7 +783,7 @@ namespace MTGPQ.Data
         oprot.WriteString(InventoryFullscreenString);
         oprot.WriteFieldEnd();
       }
-      if (LocalizationVarLink != null && __isset.localizationVarLink || forceIsSet)
+      if (LocalizationVarLink != null && (__isset.localizationVarLink || forceIsSet))
       {
         field.Name = "localizationVarLink";
         field.Type = Thrift.Protocol.TType.List;

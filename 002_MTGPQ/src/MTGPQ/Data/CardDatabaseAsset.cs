@@ -242,7 +242,7 @@ namespace MTGPQ.Data
       TStruct struc = new TStruct("CardDatabaseAsset");
       oprot.WriteStructBegin(struc);
       TField field = new TField();
-      if (Cards != null && __isset.cards || forceIsSet) {
+      if (Cards != null && (__isset.cards || forceIsSet)) {
         field.Name = "cards";
         field.Type = TType.List;
         field.ID = 1;
@@ -257,7 +257,7 @@ namespace MTGPQ.Data
         }
         oprot.WriteFieldEnd();
       }
-      if (Abilities != null && __isset.abilities || forceIsSet) {
+      if (Abilities != null && (__isset.abilities || forceIsSet)) {
         field.Name = "abilities";
         field.Type = TType.List;
         field.ID = 2;
@@ -272,7 +272,7 @@ namespace MTGPQ.Data
         }
         oprot.WriteFieldEnd();
       }
-      if (CardArts != null && __isset.cardArts || forceIsSet) {
+      if (CardArts != null && (__isset.cardArts || forceIsSet)) {
         field.Name = "cardArts";
         field.Type = TType.List;
         field.ID = 3;
@@ -287,7 +287,7 @@ namespace MTGPQ.Data
         }
         oprot.WriteFieldEnd();
       }
-      if (Evergreens != null && __isset.evergreens || forceIsSet) {
+      if (Evergreens != null && (__isset.evergreens || forceIsSet)) {
         field.Name = "evergreens";
         field.Type = TType.List;
         field.ID = 4;
@@ -302,7 +302,7 @@ namespace MTGPQ.Data
         }
         oprot.WriteFieldEnd();
       }
-      if (Mana != null && __isset.mana || forceIsSet) {
+      if (Mana != null && (__isset.mana || forceIsSet)) {
         field.Name = "mana";
         field.Type = TType.List;
         field.ID = 5;
@@ -317,7 +317,7 @@ namespace MTGPQ.Data
         }
         oprot.WriteFieldEnd();
       }
-      if (Stats != null && __isset.stats || forceIsSet) {
+      if (Stats != null && (__isset.stats || forceIsSet)) {
         field.Name = "stats";
         field.Type = TType.List;
         field.ID = 6;

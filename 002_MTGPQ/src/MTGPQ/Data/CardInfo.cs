@@ -166,7 +166,7 @@ namespace MTGPQ.Data
       TStruct struc = new TStruct("CardInfo");
       oprot.WriteStructBegin(struc);
       TField field = new TField();
-      if (Id != null && __isset.id || forceIsSet) {
+      if (Id != null && (__isset.id || forceIsSet)) {
         field.Name = "id";
         field.Type = TType.String;
         field.ID = 1;
@@ -174,7 +174,7 @@ namespace MTGPQ.Data
         oprot.WriteString(Id);
         oprot.WriteFieldEnd();
       }
-      if (StaticId != null && __isset.staticId || forceIsSet) {
+      if (StaticId != null && (__isset.staticId || forceIsSet)) {
         field.Name = "staticId";
         field.Type = TType.String;
         field.ID = 2;
@@ -198,7 +198,7 @@ namespace MTGPQ.Data
         oprot.WriteI32(Xp);
         oprot.WriteFieldEnd();
       }
-      if (BoosterIds != null && __isset.boosterIds || forceIsSet) {
+      if (BoosterIds != null && (__isset.boosterIds || forceIsSet)) {
         field.Name = "boosterIds";
         field.Type = TType.List;
         field.ID = 5;

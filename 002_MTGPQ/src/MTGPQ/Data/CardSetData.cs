@@ -215,7 +215,7 @@ namespace MTGPQ.Data
       Thrift.Protocol.TStruct struc = new Thrift.Protocol.TStruct("CardSetData");
       oprot.WriteStructBegin(struc);
       Thrift.Protocol.TField field = new Thrift.Protocol.TField();
-      if (Id != null && __isset.id || forceIsSet)
+      if (Id != null && (__isset.id || forceIsSet))
       {
         field.Name = "id";
         field.Type = Thrift.Protocol.TType.String;
@@ -224,7 +224,7 @@ namespace MTGPQ.Data
         oprot.WriteString(Id);
         oprot.WriteFieldEnd();
       }
-      if (InternalName != null && __isset.internalName || forceIsSet)
+      if (InternalName != null && (__isset.internalName || forceIsSet))
       {
         field.Name = "internalName";
         field.Type = Thrift.Protocol.TType.String;
@@ -233,7 +233,7 @@ namespace MTGPQ.Data
         oprot.WriteString(InternalName);
         oprot.WriteFieldEnd();
       }
-      if (NameLocalizationKey != null && __isset.nameLocalizationKey || forceIsSet)
+      if (NameLocalizationKey != null && (__isset.nameLocalizationKey || forceIsSet))
       {
         field.Name = "nameLocalizationKey";
         field.Type = Thrift.Protocol.TType.String;
@@ -242,7 +242,7 @@ namespace MTGPQ.Data
         oprot.WriteString(NameLocalizationKey);
         oprot.WriteFieldEnd();
       }
-      if (Acronym != null && __isset.acronym || forceIsSet)
+      if (Acronym != null && (__isset.acronym || forceIsSet))
       {
         field.Name = "acronym";
         field.Type = Thrift.Protocol.TType.String;

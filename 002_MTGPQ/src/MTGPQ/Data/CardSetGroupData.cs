@@ -93,7 +93,7 @@ namespace MTGPQ.Data
       Thrift.Protocol.TStruct struc = new Thrift.Protocol.TStruct("CardSetGroupData");
       oprot.WriteStructBegin(struc);
       Thrift.Protocol.TField field = new Thrift.Protocol.TField();
-      if (Id != null && __isset.id || forceIsSet)
+      if (Id != null && (__isset.id || forceIsSet))
       {
         field.Name = "id";
         field.Type = Thrift.Protocol.TType.String;
@@ -102,7 +102,7 @@ namespace MTGPQ.Data
         oprot.WriteString(Id);
         oprot.WriteFieldEnd();
       }
-      if (CardSetsRefs != null && __isset.cardSetsRefs || forceIsSet)
+      if (CardSetsRefs != null && (__isset.cardSetsRefs || forceIsSet))
       {
         field.Name = "cardSetsRefs";
         field.Type = Thrift.Protocol.TType.List;

@@ -98,7 +98,7 @@ namespace MTGPQ.Data
       TStruct struc = new TStruct("CardSubTypeFilterData");
       oprot.WriteStructBegin(struc);
       TField field = new TField();
-      if (CardSubTypes != null && __isset.cardSubTypes || forceIsSet) {
+      if (CardSubTypes != null && (__isset.cardSubTypes || forceIsSet)) {
         field.Name = "cardSubTypes";
         field.Type = TType.List;
         field.ID = 1;

@@ -98,7 +98,7 @@ namespace MTGPQ.Data
       TStruct struc = new TStruct("CardTagFilterData");
       oprot.WriteStructBegin(struc);
       TField field = new TField();
-      if (Tags != null && __isset.tags || forceIsSet) {
+      if (Tags != null && (__isset.tags || forceIsSet)) {
         field.Name = "tags";
         field.Type = TType.List;
         field.ID = 1;

@@ -98,7 +98,7 @@ namespace MTGPQ.Data
       TStruct struc = new TStruct("CardTypeFilterData");
       oprot.WriteStructBegin(struc);
       TField field = new TField();
-      if (CardTypes != null && __isset.cardTypes || forceIsSet) {
+      if (CardTypes != null && (__isset.cardTypes || forceIsSet)) {
         field.Name = "cardTypes";
         field.Type = TType.List;
         field.ID = 1;

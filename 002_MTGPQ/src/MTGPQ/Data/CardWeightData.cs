@@ -87,7 +87,7 @@ namespace MTGPQ.Data
       TStruct struc = new TStruct("CardWeightData");
       oprot.WriteStructBegin(struc);
       TField field = new TField();
-      if (CardId != null && __isset.cardId || forceIsSet) {
+      if (CardId != null && (__isset.cardId || forceIsSet)) {
         field.Name = "cardId";
         field.Type = TType.String;
         field.ID = 1;

@@ -137,7 +137,7 @@ namespace MTGPQ.Data
       Thrift.Protocol.TStruct struc = new Thrift.Protocol.TStruct("ChapterData");
       oprot.WriteStructBegin(struc);
       Thrift.Protocol.TField field = new Thrift.Protocol.TField();
-      if (Id != null && __isset.id || forceIsSet)
+      if (Id != null && (__isset.id || forceIsSet))
       {
         field.Name = "id";
         field.Type = Thrift.Protocol.TType.String;
@@ -146,7 +146,7 @@ namespace MTGPQ.Data
         oprot.WriteString(Id);
         oprot.WriteFieldEnd();
       }
-      if (Name != null && __isset.name || forceIsSet)
+      if (Name != null && (__isset.name || forceIsSet))
       {
         field.Name = "name";
         field.Type = Thrift.Protocol.TType.String;
@@ -155,7 +155,7 @@ namespace MTGPQ.Data
         oprot.WriteString(Name);
         oprot.WriteFieldEnd();
       }
-      if (Background != null && __isset.background || forceIsSet)
+      if (Background != null && (__isset.background || forceIsSet))
       {
         field.Name = "background";
         field.Type = Thrift.Protocol.TType.String;
@@ -164,7 +164,7 @@ namespace MTGPQ.Data
         oprot.WriteString(Background);
         oprot.WriteFieldEnd();
       }
-      if (Nodes != null && __isset.nodes || forceIsSet)
+      if (Nodes != null && (__isset.nodes || forceIsSet))
       {
         field.Name = "nodes";
         field.Type = Thrift.Protocol.TType.List;

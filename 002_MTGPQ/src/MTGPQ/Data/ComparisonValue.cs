@@ -156,7 +156,7 @@ namespace MTGPQ.Data
         oprot.WriteI32(Max);
         oprot.WriteFieldEnd();
       }
-      if (VariableCountData != null && __isset.variableCountData || forceIsSet) {
+      if (VariableCountData != null && (__isset.variableCountData || forceIsSet)) {
         field.Name = "variableCountData";
         field.Type = TType.Struct;
         field.ID = 4;

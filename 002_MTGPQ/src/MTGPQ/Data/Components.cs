@@ -1892,7 +1892,7 @@ namespace MTGPQ.Data
       TStruct struc = new TStruct("Components");
       oprot.WriteStructBegin(struc);
       TField field = new TField();
-      if (AbilityDataList != null && __isset.abilityDataList || forceIsSet) {
+      if (AbilityDataList != null && (__isset.abilityDataList || forceIsSet)) {
         field.Name = "abilityDataList";
         field.Type = TType.List;
         field.ID = 1;
@@ -1907,7 +1907,7 @@ namespace MTGPQ.Data
         }
         oprot.WriteFieldEnd();
       }
-      if (ActivityLogCustomPackDataList != null && __isset.activityLogCustomPackDataList || forceIsSet) {
+      if (ActivityLogCustomPackDataList != null && (__isset.activityLogCustomPackDataList || forceIsSet)) {
         field.Name = "activityLogCustomPackDataList";
         field.Type = TType.List;
         field.ID = 2;
@@ -1922,7 +1922,7 @@ namespace MTGPQ.Data
         }
         oprot.WriteFieldEnd();
       }
-      if (ActivityLogDailyEventExpiredDataList != null && __isset.activityLogDailyEventExpiredDataList || forceIsSet) {
+      if (ActivityLogDailyEventExpiredDataList != null && (__isset.activityLogDailyEventExpiredDataList || forceIsSet)) {
         field.Name = "activityLogDailyEventExpiredDataList";
         field.Type = TType.List;
         field.ID = 3;
@@ -1937,7 +1937,7 @@ namespace MTGPQ.Data
         }
         oprot.WriteFieldEnd();
       }
-      if (ActivityLogDailyEventToJoinDataList != null && __isset.activityLogDailyEventToJoinDataList || forceIsSet) {
+      if (ActivityLogDailyEventToJoinDataList != null && (__isset.activityLogDailyEventToJoinDataList || forceIsSet)) {
         field.Name = "activityLogDailyEventToJoinDataList";
         field.Type = TType.List;
         field.ID = 4;
@@ -1952,7 +1952,7 @@ namespace MTGPQ.Data
         }
         oprot.WriteFieldEnd();
       }
-      if (ActivityLogDailyEventV2ExpiredDataList != null && __isset.activityLogDailyEventV2ExpiredDataList || forceIsSet) {
+      if (ActivityLogDailyEventV2ExpiredDataList != null && (__isset.activityLogDailyEventV2ExpiredDataList || forceIsSet)) {
         field.Name = "activityLogDailyEventV2ExpiredDataList";
         field.Type = TType.List;
         field.ID = 5;
@@ -1967,7 +1967,7 @@ namespace MTGPQ.Data
         }
         oprot.WriteFieldEnd();
       }
-      if (ActivityLogDailyRewardDataList != null && __isset.activityLogDailyRewardDataList || forceIsSet) {
+      if (ActivityLogDailyRewardDataList != null && (__isset.activityLogDailyRewardDataList || forceIsSet)) {
         field.Name = "activityLogDailyRewardDataList";
         field.Type = TType.List;
         field.ID = 6;
@@ -1982,7 +1982,7 @@ namespace MTGPQ.Data
         }
         oprot.WriteFieldEnd();
       }
-      if (ActivityLogDateDataList != null && __isset.activityLogDateDataList || forceIsSet) {
+      if (ActivityLogDateDataList != null && (__isset.activityLogDateDataList || forceIsSet)) {
         field.Name = "activityLogDateDataList";
         field.Type = TType.List;
         field.ID = 7;
@@ -1997,7 +1997,7 @@ namespace MTGPQ.Data
         }
         oprot.WriteFieldEnd();
       }
-      if (ActivityLogEntryDataList != null && __isset.activityLogEntryDataList || forceIsSet) {
+      if (ActivityLogEntryDataList != null && (__isset.activityLogEntryDataList || forceIsSet)) {
         field.Name = "activityLogEntryDataList";
         field.Type = TType.List;
         field.ID = 8;
@@ -2012,7 +2012,7 @@ namespace MTGPQ.Data
         }
         oprot.WriteFieldEnd();
       }
-      if (ActivityLogMessageDataList != null && __isset.activityLogMessageDataList || forceIsSet) {
+      if (ActivityLogMessageDataList != null && (__isset.activityLogMessageDataList || forceIsSet)) {
         field.Name = "activityLogMessageDataList";
         field.Type = TType.List;
         field.ID = 9;
@@ -2027,7 +2027,7 @@ namespace MTGPQ.Data
         }
         oprot.WriteFieldEnd();
       }
-      if (ActivityLogResultDataList != null && __isset.activityLogResultDataList || forceIsSet) {
+      if (ActivityLogResultDataList != null && (__isset.activityLogResultDataList || forceIsSet)) {
         field.Name = "activityLogResultDataList";
         field.Type = TType.List;
         field.ID = 10;
@@ -2042,7 +2042,7 @@ namespace MTGPQ.Data
         }
         oprot.WriteFieldEnd();
       }
-      if (ActivityLogStaticWidgetsDataList != null && __isset.activityLogStaticWidgetsDataList || forceIsSet) {
+      if (ActivityLogStaticWidgetsDataList != null && (__isset.activityLogStaticWidgetsDataList || forceIsSet)) {
         field.Name = "activityLogStaticWidgetsDataList";
         field.Type = TType.List;
         field.ID = 11;
@@ -2057,7 +2057,7 @@ namespace MTGPQ.Data
         }
         oprot.WriteFieldEnd();
       }
-      if (AnalyticsKeyValueDataList != null && __isset.analyticsKeyValueDataList || forceIsSet) {
+      if (AnalyticsKeyValueDataList != null && (__isset.analyticsKeyValueDataList || forceIsSet)) {
         field.Name = "analyticsKeyValueDataList";
         field.Type = TType.List;
         field.ID = 12;
@@ -2072,7 +2072,7 @@ namespace MTGPQ.Data
         }
         oprot.WriteFieldEnd();
       }
-      if (BoosterProductDataList != null && __isset.boosterProductDataList || forceIsSet) {
+      if (BoosterProductDataList != null && (__isset.boosterProductDataList || forceIsSet)) {
         field.Name = "boosterProductDataList";
         field.Type = TType.List;
         field.ID = 13;
@@ -2087,7 +2087,7 @@ namespace MTGPQ.Data
         }
         oprot.WriteFieldEnd();
       }
-      if (BotParameterDataList != null && __isset.botParameterDataList || forceIsSet) {
+      if (BotParameterDataList != null && (__isset.botParameterDataList || forceIsSet)) {
         field.Name = "botParameterDataList";
         field.Type = TType.List;
         field.ID = 14;
@@ -2102,7 +2102,7 @@ namespace MTGPQ.Data
         }
         oprot.WriteFieldEnd();
       }
-      if (BoxProductDataList != null && __isset.boxProductDataList || forceIsSet) {
+      if (BoxProductDataList != null && (__isset.boxProductDataList || forceIsSet)) {
         field.Name = "boxProductDataList";
         field.Type = TType.List;
         field.ID = 15;
@@ -2117,7 +2117,7 @@ namespace MTGPQ.Data
         }
         oprot.WriteFieldEnd();
       }
-      if (CardArtDataList != null && __isset.cardArtDataList || forceIsSet) {
+      if (CardArtDataList != null && (__isset.cardArtDataList || forceIsSet)) {
         field.Name = "cardArtDataList";
         field.Type = TType.List;
         field.ID = 16;
@@ -2132,7 +2132,7 @@ namespace MTGPQ.Data
         }
         oprot.WriteFieldEnd();
       }
-      if (CardConversionDataList != null && __isset.cardConversionDataList || forceIsSet) {
+      if (CardConversionDataList != null && (__isset.cardConversionDataList || forceIsSet)) {
         field.Name = "cardConversionDataList";
         field.Type = TType.List;
         field.ID = 17;
@@ -2147,7 +2147,7 @@ namespace MTGPQ.Data
         }
         oprot.WriteFieldEnd();
       }
-      if (CardDataList != null && __isset.cardDataList || forceIsSet) {
+      if (CardDataList != null && (__isset.cardDataList || forceIsSet)) {
         field.Name = "cardDataList";
         field.Type = TType.List;
         field.ID = 18;
@@ -2162,7 +2162,7 @@ namespace MTGPQ.Data
         }
         oprot.WriteFieldEnd();
       }
-      if (CardFamilyDataList != null && __isset.cardFamilyDataList || forceIsSet) {
+      if (CardFamilyDataList != null && (__isset.cardFamilyDataList || forceIsSet)) {
         field.Name = "cardFamilyDataList";
         field.Type = TType.List;
         field.ID = 19;
@@ -2177,7 +2177,7 @@ namespace MTGPQ.Data
         }
         oprot.WriteFieldEnd();
       }
-      if (CardSetDataList != null && __isset.cardSetDataList || forceIsSet) {
+      if (CardSetDataList != null && (__isset.cardSetDataList || forceIsSet)) {
         field.Name = "cardSetDataList";
         field.Type = TType.List;
         field.ID = 20;
@@ -2192,7 +2192,7 @@ namespace MTGPQ.Data
         }
         oprot.WriteFieldEnd();
       }
-      if (CardSetGroupDataList != null && __isset.cardSetGroupDataList || forceIsSet) {
+      if (CardSetGroupDataList != null && (__isset.cardSetGroupDataList || forceIsSet)) {
         field.Name = "cardSetGroupDataList";
         field.Type = TType.List;
         field.ID = 21;
@@ -2207,7 +2207,7 @@ namespace MTGPQ.Data
         }
         oprot.WriteFieldEnd();
       }
-      if (ChapterDataList != null && __isset.chapterDataList || forceIsSet) {
+      if (ChapterDataList != null && (__isset.chapterDataList || forceIsSet)) {
         field.Name = "chapterDataList";
         field.Type = TType.List;
         field.ID = 22;
@@ -2222,7 +2222,7 @@ namespace MTGPQ.Data
         }
         oprot.WriteFieldEnd();
       }
-      if (DailyRewardsDataList != null && __isset.dailyRewardsDataList || forceIsSet) {
+      if (DailyRewardsDataList != null && (__isset.dailyRewardsDataList || forceIsSet)) {
         field.Name = "dailyRewardsDataList";
         field.Type = TType.List;
         field.ID = 23;
@@ -2237,7 +2237,7 @@ namespace MTGPQ.Data
         }
         oprot.WriteFieldEnd();
       }
-      if (DeckDataList != null && __isset.deckDataList || forceIsSet) {
+      if (DeckDataList != null && (__isset.deckDataList || forceIsSet)) {
         field.Name = "deckDataList";
         field.Type = TType.List;
         field.ID = 24;
@@ -2252,7 +2252,7 @@ namespace MTGPQ.Data
         }
         oprot.WriteFieldEnd();
       }
-      if (ElligibilityDataList != null && __isset.elligibilityDataList || forceIsSet) {
+      if (ElligibilityDataList != null && (__isset.elligibilityDataList || forceIsSet)) {
         field.Name = "elligibilityDataList";
         field.Type = TType.List;
         field.ID = 25;
@@ -2267,7 +2267,7 @@ namespace MTGPQ.Data
         }
         oprot.WriteFieldEnd();
       }
-      if (EncounterDataList != null && __isset.encounterDataList || forceIsSet) {
+      if (EncounterDataList != null && (__isset.encounterDataList || forceIsSet)) {
         field.Name = "encounterDataList";
         field.Type = TType.List;
         field.ID = 26;
@@ -2282,7 +2282,7 @@ namespace MTGPQ.Data
         }
         oprot.WriteFieldEnd();
       }
-      if (EncounterSpecialRuleDataList != null && __isset.encounterSpecialRuleDataList || forceIsSet) {
+      if (EncounterSpecialRuleDataList != null && (__isset.encounterSpecialRuleDataList || forceIsSet)) {
         field.Name = "encounterSpecialRuleDataList";
         field.Type = TType.List;
         field.ID = 27;
@@ -2297,7 +2297,7 @@ namespace MTGPQ.Data
         }
         oprot.WriteFieldEnd();
       }
-      if (EncounterTutorialEventDataList != null && __isset.encounterTutorialEventDataList || forceIsSet) {
+      if (EncounterTutorialEventDataList != null && (__isset.encounterTutorialEventDataList || forceIsSet)) {
         field.Name = "encounterTutorialEventDataList";
         field.Type = TType.List;
         field.ID = 28;
@@ -2312,7 +2312,7 @@ namespace MTGPQ.Data
         }
         oprot.WriteFieldEnd();
       }
-      if (EnumListDataList != null && __isset.enumListDataList || forceIsSet) {
+      if (EnumListDataList != null && (__isset.enumListDataList || forceIsSet)) {
         field.Name = "enumListDataList";
         field.Type = TType.List;
         field.ID = 29;
@@ -2327,7 +2327,7 @@ namespace MTGPQ.Data
         }
         oprot.WriteFieldEnd();
       }
-      if (EvergreenDataList != null && __isset.evergreenDataList || forceIsSet) {
+      if (EvergreenDataList != null && (__isset.evergreenDataList || forceIsSet)) {
         field.Name = "evergreenDataList";
         field.Type = TType.List;
         field.ID = 30;
@@ -2342,7 +2342,7 @@ namespace MTGPQ.Data
         }
         oprot.WriteFieldEnd();
       }
-      if (FightingNodeDataList != null && __isset.fightingNodeDataList || forceIsSet) {
+      if (FightingNodeDataList != null && (__isset.fightingNodeDataList || forceIsSet)) {
         field.Name = "fightingNodeDataList";
         field.Type = TType.List;
         field.ID = 31;
@@ -2357,7 +2357,7 @@ namespace MTGPQ.Data
         }
         oprot.WriteFieldEnd();
       }
-      if (FightingPointsDataList != null && __isset.fightingPointsDataList || forceIsSet) {
+      if (FightingPointsDataList != null && (__isset.fightingPointsDataList || forceIsSet)) {
         field.Name = "fightingPointsDataList";
         field.Type = TType.List;
         field.ID = 32;
@@ -2372,7 +2372,7 @@ namespace MTGPQ.Data
         }
         oprot.WriteFieldEnd();
       }
-      if (FrontendSalvageDataList != null && __isset.frontendSalvageDataList || forceIsSet) {
+      if (FrontendSalvageDataList != null && (__isset.frontendSalvageDataList || forceIsSet)) {
         field.Name = "frontendSalvageDataList";
         field.Type = TType.List;
         field.ID = 33;
@@ -2387,7 +2387,7 @@ namespace MTGPQ.Data
         }
         oprot.WriteFieldEnd();
       }
-      if (GameConfigurationDataList != null && __isset.gameConfigurationDataList || forceIsSet) {
+      if (GameConfigurationDataList != null && (__isset.gameConfigurationDataList || forceIsSet)) {
         field.Name = "gameConfigurationDataList";
         field.Type = TType.List;
         field.ID = 34;
@@ -2402,7 +2402,7 @@ namespace MTGPQ.Data
         }
         oprot.WriteFieldEnd();
       }
-      if (GiftRewardConfigurationDataList != null && __isset.giftRewardConfigurationDataList || forceIsSet) {
+      if (GiftRewardConfigurationDataList != null && (__isset.giftRewardConfigurationDataList || forceIsSet)) {
         field.Name = "giftRewardConfigurationDataList";
         field.Type = TType.List;
         field.ID = 35;
@@ -2417,7 +2417,7 @@ namespace MTGPQ.Data
         }
         oprot.WriteFieldEnd();
       }
-      if (LevelProgressionDataList != null && __isset.levelProgressionDataList || forceIsSet) {
+      if (LevelProgressionDataList != null && (__isset.levelProgressionDataList || forceIsSet)) {
         field.Name = "levelProgressionDataList";
         field.Type = TType.List;
         field.ID = 36;
@@ -2432,7 +2432,7 @@ namespace MTGPQ.Data
         }
         oprot.WriteFieldEnd();
       }
-      if (ManaDataList != null && __isset.manaDataList || forceIsSet) {
+      if (ManaDataList != null && (__isset.manaDataList || forceIsSet)) {
         field.Name = "manaDataList";
         field.Type = TType.List;
         field.ID = 37;
@@ -2447,7 +2447,7 @@ namespace MTGPQ.Data
         }
         oprot.WriteFieldEnd();
       }
-      if (ObjectiveDataList != null && __isset.objectiveDataList || forceIsSet) {
+      if (ObjectiveDataList != null && (__isset.objectiveDataList || forceIsSet)) {
         field.Name = "objectiveDataList";
         field.Type = TType.List;
         field.ID = 38;
@@ -2462,7 +2462,7 @@ namespace MTGPQ.Data
         }
         oprot.WriteFieldEnd();
       }
-      if (PlaneDataList != null && __isset.planeDataList || forceIsSet) {
+      if (PlaneDataList != null && (__isset.planeDataList || forceIsSet)) {
         field.Name = "planeDataList";
         field.Type = TType.List;
         field.ID = 39;
@@ -2477,7 +2477,7 @@ namespace MTGPQ.Data
         }
         oprot.WriteFieldEnd();
       }
-      if (PlaneswalkerAbilityDataList != null && __isset.planeswalkerAbilityDataList || forceIsSet) {
+      if (PlaneswalkerAbilityDataList != null && (__isset.planeswalkerAbilityDataList || forceIsSet)) {
         field.Name = "planeswalkerAbilityDataList";
         field.Type = TType.List;
         field.ID = 40;
@@ -2492,7 +2492,7 @@ namespace MTGPQ.Data
         }
         oprot.WriteFieldEnd();
       }
-      if (PlaneswalkerDataList != null && __isset.planeswalkerDataList || forceIsSet) {
+      if (PlaneswalkerDataList != null && (__isset.planeswalkerDataList || forceIsSet)) {
         field.Name = "planeswalkerDataList";
         field.Type = TType.List;
         field.ID = 41;
@@ -2507,7 +2507,7 @@ namespace MTGPQ.Data
         }
         oprot.WriteFieldEnd();
       }
-      if (ProductIAPCostDataList != null && __isset.productIAPCostDataList || forceIsSet) {
+      if (ProductIAPCostDataList != null && (__isset.productIAPCostDataList || forceIsSet)) {
         field.Name = "productIAPCostDataList";
         field.Type = TType.List;
         field.ID = 42;
@@ -2522,7 +2522,7 @@ namespace MTGPQ.Data
         }
         oprot.WriteFieldEnd();
       }
-      if (ProductStoreDataList != null && __isset.productStoreDataList || forceIsSet) {
+      if (ProductStoreDataList != null && (__isset.productStoreDataList || forceIsSet)) {
         field.Name = "productStoreDataList";
         field.Type = TType.List;
         field.ID = 43;
@@ -2537,7 +2537,7 @@ namespace MTGPQ.Data
         }
         oprot.WriteFieldEnd();
       }
-      if (ProfileCustomizationItemDataList != null && __isset.profileCustomizationItemDataList || forceIsSet) {
+      if (ProfileCustomizationItemDataList != null && (__isset.profileCustomizationItemDataList || forceIsSet)) {
         field.Name = "profileCustomizationItemDataList";
         field.Type = TType.List;
         field.ID = 44;
@@ -2552,7 +2552,7 @@ namespace MTGPQ.Data
         }
         oprot.WriteFieldEnd();
       }
-      if (ProfileProgresssionRewardDataList != null && __isset.profileProgresssionRewardDataList || forceIsSet) {
+      if (ProfileProgresssionRewardDataList != null && (__isset.profileProgresssionRewardDataList || forceIsSet)) {
         field.Name = "profileProgresssionRewardDataList";
         field.Type = TType.List;
         field.ID = 45;
@@ -2567,7 +2567,7 @@ namespace MTGPQ.Data
         }
         oprot.WriteFieldEnd();
       }
-      if (PromotionDataList != null && __isset.promotionDataList || forceIsSet) {
+      if (PromotionDataList != null && (__isset.promotionDataList || forceIsSet)) {
         field.Name = "promotionDataList";
         field.Type = TType.List;
         field.ID = 46;
@@ -2582,7 +2582,7 @@ namespace MTGPQ.Data
         }
         oprot.WriteFieldEnd();
       }
-      if (RewardsDataList != null && __isset.rewardsDataList || forceIsSet) {
+      if (RewardsDataList != null && (__isset.rewardsDataList || forceIsSet)) {
         field.Name = "rewardsDataList";
         field.Type = TType.List;
         field.ID = 47;
@@ -2597,7 +2597,7 @@ namespace MTGPQ.Data
         }
         oprot.WriteFieldEnd();
       }
-      if (SalvageConversionDataList != null && __isset.salvageConversionDataList || forceIsSet) {
+      if (SalvageConversionDataList != null && (__isset.salvageConversionDataList || forceIsSet)) {
         field.Name = "salvageConversionDataList";
         field.Type = TType.List;
         field.ID = 48;
@@ -2612,7 +2612,7 @@ namespace MTGPQ.Data
         }
         oprot.WriteFieldEnd();
       }
-      if (SalvageScheduleDataList != null && __isset.salvageScheduleDataList || forceIsSet) {
+      if (SalvageScheduleDataList != null && (__isset.salvageScheduleDataList || forceIsSet)) {
         field.Name = "salvageScheduleDataList";
         field.Type = TType.List;
         field.ID = 49;
@@ -2627,7 +2627,7 @@ namespace MTGPQ.Data
         }
         oprot.WriteFieldEnd();
       }
-      if (SeriesDataList != null && __isset.seriesDataList || forceIsSet) {
+      if (SeriesDataList != null && (__isset.seriesDataList || forceIsSet)) {
         field.Name = "seriesDataList";
         field.Type = TType.List;
         field.ID = 50;
@@ -2642,7 +2642,7 @@ namespace MTGPQ.Data
         }
         oprot.WriteFieldEnd();
       }
-      if (SplashScreenDataList != null && __isset.splashScreenDataList || forceIsSet) {
+      if (SplashScreenDataList != null && (__isset.splashScreenDataList || forceIsSet)) {
         field.Name = "splashScreenDataList";
         field.Type = TType.List;
         field.ID = 51;
@@ -2657,7 +2657,7 @@ namespace MTGPQ.Data
         }
         oprot.WriteFieldEnd();
       }
-      if (StatsDataList != null && __isset.statsDataList || forceIsSet) {
+      if (StatsDataList != null && (__isset.statsDataList || forceIsSet)) {
         field.Name = "statsDataList";
         field.Type = TType.List;
         field.ID = 52;
@@ -2672,7 +2672,7 @@ namespace MTGPQ.Data
         }
         oprot.WriteFieldEnd();
       }
-      if (TeamDisplayDataList != null && __isset.teamDisplayDataList || forceIsSet) {
+      if (TeamDisplayDataList != null && (__isset.teamDisplayDataList || forceIsSet)) {
         field.Name = "teamDisplayDataList";
         field.Type = TType.List;
         field.ID = 53;
@@ -2687,7 +2687,7 @@ namespace MTGPQ.Data
         }
         oprot.WriteFieldEnd();
       }
-      if (TiersDataList != null && __isset.tiersDataList || forceIsSet) {
+      if (TiersDataList != null && (__isset.tiersDataList || forceIsSet)) {
         field.Name = "tiersDataList";
         field.Type = TType.List;
         field.ID = 54;
@@ -2702,7 +2702,7 @@ namespace MTGPQ.Data
         }
         oprot.WriteFieldEnd();
       }
-      if (VipPlanDataList != null && __isset.vipPlanDataList || forceIsSet) {
+      if (VipPlanDataList != null && (__isset.vipPlanDataList || forceIsSet)) {
         field.Name = "vipPlanDataList";
         field.Type = TType.List;
         field.ID = 55;
@@ -2717,7 +2717,7 @@ namespace MTGPQ.Data
         }
         oprot.WriteFieldEnd();
       }
-      if (VipTierDataList != null && __isset.vipTierDataList || forceIsSet) {
+      if (VipTierDataList != null && (__isset.vipTierDataList || forceIsSet)) {
         field.Name = "vipTierDataList";
         field.Type = TType.List;
         field.ID = 56;

@@ -296,7 +296,7 @@ namespace MTGPQ.Data
         oprot.WriteI32((int)ConditionType);
         oprot.WriteFieldEnd();
       }
-      if (Filter != null && __isset.filter || forceIsSet) {
+      if (Filter != null && (__isset.filter || forceIsSet)) {
         field.Name = "filter";
         field.Type = TType.Struct;
         field.ID = 2;
@@ -304,7 +304,7 @@ namespace MTGPQ.Data
         Filter.Write(oprot);
         oprot.WriteFieldEnd();
       }
-      if (FilterDataExtra != null && __isset.filterDataExtra || forceIsSet) {
+      if (FilterDataExtra != null && (__isset.filterDataExtra || forceIsSet)) {
         field.Name = "filterDataExtra";
         field.Type = TType.Struct;
         field.ID = 3;
@@ -312,7 +312,7 @@ namespace MTGPQ.Data
         FilterDataExtra.Write(oprot);
         oprot.WriteFieldEnd();
       }
-      if (AdditiveFilterData != null && __isset.additiveFilterData || forceIsSet) {
+      if (AdditiveFilterData != null && (__isset.additiveFilterData || forceIsSet)) {
         field.Name = "additiveFilterData";
         field.Type = TType.Struct;
         field.ID = 4;

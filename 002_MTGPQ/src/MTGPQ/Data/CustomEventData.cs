@@ -190,7 +190,7 @@ namespace MTGPQ.Data
       TStruct struc = new TStruct("CustomEventData");
       oprot.WriteStructBegin(struc);
       TField field = new TField();
-      if (Id != null && __isset.id || forceIsSet) {
+      if (Id != null && (__isset.id || forceIsSet)) {
         field.Name = "id";
         field.Type = TType.String;
         field.ID = 1;
@@ -214,7 +214,7 @@ namespace MTGPQ.Data
         oprot.WriteI32((int)Type);
         oprot.WriteFieldEnd();
       }
-      if (Dates != null && __isset.dates || forceIsSet) {
+      if (Dates != null && (__isset.dates || forceIsSet)) {
         field.Name = "dates";
         field.Type = TType.List;
         field.ID = 4;
@@ -229,7 +229,7 @@ namespace MTGPQ.Data
         }
         oprot.WriteFieldEnd();
       }
-      if (Data != null && __isset.data || forceIsSet) {
+      if (Data != null && (__isset.data || forceIsSet)) {
         field.Name = "data";
         field.Type = TType.Struct;
         field.ID = 5;
@@ -237,7 +237,7 @@ namespace MTGPQ.Data
         Data.Write(oprot);
         oprot.WriteFieldEnd();
       }
-      if (Localization != null && __isset.localization || forceIsSet) {
+      if (Localization != null && (__isset.localization || forceIsSet)) {
         field.Name = "localization";
         field.Type = TType.Struct;
         field.ID = 6;

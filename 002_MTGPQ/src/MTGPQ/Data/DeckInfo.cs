@@ -306,7 +306,7 @@ namespace MTGPQ.Data
       TStruct struc = new TStruct("DeckInfo");
       oprot.WriteStructBegin(struc);
       TField field = new TField();
-      if (Id != null && __isset.id || forceIsSet) {
+      if (Id != null && (__isset.id || forceIsSet)) {
         field.Name = "id";
         field.Type = TType.String;
         field.ID = 1;
@@ -314,7 +314,7 @@ namespace MTGPQ.Data
         oprot.WriteString(Id);
         oprot.WriteFieldEnd();
       }
-      if (StaticId != null && __isset.staticId || forceIsSet) {
+      if (StaticId != null && (__isset.staticId || forceIsSet)) {
         field.Name = "staticId";
         field.Type = TType.String;
         field.ID = 2;
@@ -322,7 +322,7 @@ namespace MTGPQ.Data
         oprot.WriteString(StaticId);
         oprot.WriteFieldEnd();
       }
-      if (Name != null && __isset.name || forceIsSet) {
+      if (Name != null && (__isset.name || forceIsSet)) {
         field.Name = "name";
         field.Type = TType.String;
         field.ID = 3;
@@ -330,7 +330,7 @@ namespace MTGPQ.Data
         oprot.WriteString(Name);
         oprot.WriteFieldEnd();
       }
-      if (PlaneswalkerId != null && __isset.planeswalkerId || forceIsSet) {
+      if (PlaneswalkerId != null && (__isset.planeswalkerId || forceIsSet)) {
         field.Name = "planeswalkerId";
         field.Type = TType.String;
         field.ID = 4;
@@ -338,7 +338,7 @@ namespace MTGPQ.Data
         oprot.WriteString(PlaneswalkerId);
         oprot.WriteFieldEnd();
       }
-      if (Cards != null && __isset.cards || forceIsSet) {
+      if (Cards != null && (__isset.cards || forceIsSet)) {
         field.Name = "cards";
         field.Type = TType.List;
         field.ID = 5;
@@ -353,7 +353,7 @@ namespace MTGPQ.Data
         }
         oprot.WriteFieldEnd();
       }
-      if (Wishlist != null && __isset.wishlist || forceIsSet) {
+      if (Wishlist != null && (__isset.wishlist || forceIsSet)) {
         field.Name = "wishlist";
         field.Type = TType.List;
         field.ID = 6;
@@ -400,7 +400,7 @@ namespace MTGPQ.Data
         oprot.WriteBool(RewardClaimed);
         oprot.WriteFieldEnd();
       }
-      if (SourceDeckId != null && __isset.sourceDeckId || forceIsSet) {
+      if (SourceDeckId != null && (__isset.sourceDeckId || forceIsSet)) {
         field.Name = "sourceDeckId";
         field.Type = TType.String;
         field.ID = 11;

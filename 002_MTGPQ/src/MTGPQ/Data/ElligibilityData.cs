@@ -138,7 +138,7 @@ namespace MTGPQ.Data
       Thrift.Protocol.TStruct struc = new Thrift.Protocol.TStruct("ElligibilityData");
       oprot.WriteStructBegin(struc);
       Thrift.Protocol.TField field = new Thrift.Protocol.TField();
-      if (Id != null && __isset.id || forceIsSet)
+      if (Id != null && (__isset.id || forceIsSet))
       {
         field.Name = "id";
         field.Type = Thrift.Protocol.TType.String;
@@ -147,7 +147,7 @@ namespace MTGPQ.Data
         oprot.WriteString(Id);
         oprot.WriteFieldEnd();
       }
-      if (Color != null && __isset.color || forceIsSet)
+      if (Color != null && (__isset.color || forceIsSet))
       {
         field.Name = "color";
         field.Type = Thrift.Protocol.TType.Struct;
@@ -156,7 +156,7 @@ namespace MTGPQ.Data
         Color.Write(oprot);
         oprot.WriteFieldEnd();
       }
-      if (IncludeThemedDecks != null && __isset.includeThemedDecks || forceIsSet)
+      if (IncludeThemedDecks != null && (__isset.includeThemedDecks || forceIsSet))
       {
         field.Name = "includeThemedDecks";
         field.Type = Thrift.Protocol.TType.List;
@@ -172,7 +172,7 @@ namespace MTGPQ.Data
         }
         oprot.WriteFieldEnd();
       }
-      if (MandatoryPlaneswalker != null && __isset.mandatoryPlaneswalker || forceIsSet)
+      if (MandatoryPlaneswalker != null && (__isset.mandatoryPlaneswalker || forceIsSet))
       {
         field.Name = "mandatoryPlaneswalker";
         field.Type = Thrift.Protocol.TType.String;

@@ -469,7 +469,7 @@ namespace MTGPQ.Data
       Thrift.Protocol.TStruct struc = new Thrift.Protocol.TStruct("EncounterData");
       oprot.WriteStructBegin(struc);
       Thrift.Protocol.TField field = new Thrift.Protocol.TField();
-      if (Id != null && __isset.id || forceIsSet)
+      if (Id != null && (__isset.id || forceIsSet))
       {
         field.Name = "id";
         field.Type = Thrift.Protocol.TType.String;
@@ -478,7 +478,7 @@ namespace MTGPQ.Data
         oprot.WriteString(Id);
         oprot.WriteFieldEnd();
       }
-      if (Name != null && __isset.name || forceIsSet)
+      if (Name != null && (__isset.name || forceIsSet))
       {
         field.Name = "name";
         field.Type = Thrift.Protocol.TType.String;
@@ -487,7 +487,7 @@ namespace MTGPQ.Data
         oprot.WriteString(Name);
         oprot.WriteFieldEnd();
       }
-      if (Planeswalker != null && __isset.planeswalker || forceIsSet)
+      if (Planeswalker != null && (__isset.planeswalker || forceIsSet))
       {
         field.Name = "planeswalker";
         field.Type = Thrift.Protocol.TType.Struct;
@@ -496,7 +496,7 @@ namespace MTGPQ.Data
         Planeswalker.Write(oprot);
         oprot.WriteFieldEnd();
       }
-      if (Deck != null && __isset.deck || forceIsSet)
+      if (Deck != null && (__isset.deck || forceIsSet))
       {
         field.Name = "deck";
         field.Type = Thrift.Protocol.TType.Struct;
@@ -505,7 +505,7 @@ namespace MTGPQ.Data
         Deck.Write(oprot);
         oprot.WriteFieldEnd();
       }
-      if (Environment != null && __isset.environment || forceIsSet)
+      if (Environment != null && (__isset.environment || forceIsSet))
       {
         field.Name = "environment";
         field.Type = Thrift.Protocol.TType.String;
@@ -514,7 +514,7 @@ namespace MTGPQ.Data
         oprot.WriteString(Environment);
         oprot.WriteFieldEnd();
       }
-      if (ObjectivesRef != null && __isset.objectivesRef || forceIsSet)
+      if (ObjectivesRef != null && (__isset.objectivesRef || forceIsSet))
       {
         field.Name = "objectivesRef";
         field.Type = Thrift.Protocol.TType.List;
@@ -530,7 +530,7 @@ namespace MTGPQ.Data
         }
         oprot.WriteFieldEnd();
       }
-      if (SpecialRulesRef != null && __isset.specialRulesRef || forceIsSet)
+      if (SpecialRulesRef != null && (__isset.specialRulesRef || forceIsSet))
       {
         field.Name = "specialRulesRef";
         field.Type = Thrift.Protocol.TType.List;
@@ -546,7 +546,7 @@ namespace MTGPQ.Data
         }
         oprot.WriteFieldEnd();
       }
-      if (TutorialEventsRef != null && __isset.tutorialEventsRef || forceIsSet)
+      if (TutorialEventsRef != null && (__isset.tutorialEventsRef || forceIsSet))
       {
         field.Name = "tutorialEventsRef";
         field.Type = Thrift.Protocol.TType.List;
@@ -598,7 +598,7 @@ namespace MTGPQ.Data
         oprot.WriteBool(DefaultUnlocked);
         oprot.WriteFieldEnd();
       }
-      if (EncounterUnlocks != null && __isset.encounterUnlocks || forceIsSet)
+      if (EncounterUnlocks != null && (__isset.encounterUnlocks || forceIsSet))
       {
         field.Name = "encounterUnlocks";
         field.Type = Thrift.Protocol.TType.List;
@@ -614,7 +614,7 @@ namespace MTGPQ.Data
         }
         oprot.WriteFieldEnd();
       }
-      if (VanguardAbilityResolver != null && __isset.vanguardAbilityResolver || forceIsSet)
+      if (VanguardAbilityResolver != null && (__isset.vanguardAbilityResolver || forceIsSet))
       {
         field.Name = "vanguardAbilityResolver";
         field.Type = Thrift.Protocol.TType.String;
@@ -632,7 +632,7 @@ namespace MTGPQ.Data
         oprot.WriteI32(Level);
         oprot.WriteFieldEnd();
       }
-      if (LocalizedParams != null && __isset.localizedParams || forceIsSet)
+      if (LocalizedParams != null && (__isset.localizedParams || forceIsSet))
       {
         field.Name = "localizedParams";
         field.Type = Thrift.Protocol.TType.List;
@@ -648,7 +648,7 @@ namespace MTGPQ.Data
         }
         oprot.WriteFieldEnd();
       }
-      if (RewardsOnLostRef != null && __isset.rewardsOnLostRef || forceIsSet)
+      if (RewardsOnLostRef != null && (__isset.rewardsOnLostRef || forceIsSet))
       {
         field.Name = "rewardsOnLostRef";
         field.Type = Thrift.Protocol.TType.String;

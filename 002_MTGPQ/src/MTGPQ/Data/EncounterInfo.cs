@@ -165,7 +165,7 @@ namespace MTGPQ.Data
       TStruct struc = new TStruct("EncounterInfo");
       oprot.WriteStructBegin(struc);
       TField field = new TField();
-      if (Id != null && __isset.id || forceIsSet) {
+      if (Id != null && (__isset.id || forceIsSet)) {
         field.Name = "id";
         field.Type = TType.String;
         field.ID = 1;
@@ -189,7 +189,7 @@ namespace MTGPQ.Data
         oprot.WriteBool(Unlocked);
         oprot.WriteFieldEnd();
       }
-      if (PlaneswalkerColors != null && __isset.planeswalkerColors || forceIsSet) {
+      if (PlaneswalkerColors != null && (__isset.planeswalkerColors || forceIsSet)) {
         field.Name = "planeswalkerColors";
         field.Type = TType.String;
         field.ID = 4;
@@ -197,7 +197,7 @@ namespace MTGPQ.Data
         oprot.WriteString(PlaneswalkerColors);
         oprot.WriteFieldEnd();
       }
-      if (Objectives != null && __isset.objectives || forceIsSet) {
+      if (Objectives != null && (__isset.objectives || forceIsSet)) {
         field.Name = "objectives";
         field.Type = TType.List;
         field.ID = 5;

@@ -160,7 +160,7 @@ namespace MTGPQ.Data
       Thrift.Protocol.TStruct struc = new Thrift.Protocol.TStruct("EncounterSpecialRuleData");
       oprot.WriteStructBegin(struc);
       Thrift.Protocol.TField field = new Thrift.Protocol.TField();
-      if (Id != null && __isset.id || forceIsSet)
+      if (Id != null && (__isset.id || forceIsSet))
       {
         field.Name = "id";
         field.Type = Thrift.Protocol.TType.String;
@@ -178,7 +178,7 @@ namespace MTGPQ.Data
         oprot.WriteI32((int)SpecialRuleType);
         oprot.WriteFieldEnd();
       }
-      if (Planeswalker != null && __isset.planeswalker || forceIsSet)
+      if (Planeswalker != null && (__isset.planeswalker || forceIsSet))
       {
         field.Name = "planeswalker";
         field.Type = Thrift.Protocol.TType.Struct;
@@ -187,7 +187,7 @@ namespace MTGPQ.Data
         Planeswalker.Write(oprot);
         oprot.WriteFieldEnd();
       }
-      if (CardIds != null && __isset.cardIds || forceIsSet)
+      if (CardIds != null && (__isset.cardIds || forceIsSet))
       {
         field.Name = "cardIds";
         field.Type = Thrift.Protocol.TType.List;
@@ -203,7 +203,7 @@ namespace MTGPQ.Data
         }
         oprot.WriteFieldEnd();
       }
-      if (Extra != null && __isset.extra || forceIsSet)
+      if (Extra != null && (__isset.extra || forceIsSet))
       {
         field.Name = "extra";
         field.Type = Thrift.Protocol.TType.String;

@@ -544,7 +544,7 @@ namespace MTGPQ.Data
       Thrift.Protocol.TStruct struc = new Thrift.Protocol.TStruct("EncounterTutorialEventData");
       oprot.WriteStructBegin(struc);
       Thrift.Protocol.TField field = new Thrift.Protocol.TField();
-      if (Id != null && __isset.id || forceIsSet)
+      if (Id != null && (__isset.id || forceIsSet))
       {
         field.Name = "id";
         field.Type = Thrift.Protocol.TType.String;
@@ -553,7 +553,7 @@ namespace MTGPQ.Data
         oprot.WriteString(Id);
         oprot.WriteFieldEnd();
       }
-      if (Title != null && __isset.title || forceIsSet)
+      if (Title != null && (__isset.title || forceIsSet))
       {
         field.Name = "title";
         field.Type = Thrift.Protocol.TType.String;
@@ -562,7 +562,7 @@ namespace MTGPQ.Data
         oprot.WriteString(Title);
         oprot.WriteFieldEnd();
       }
-      if (Text != null && __isset.text || forceIsSet)
+      if (Text != null && (__isset.text || forceIsSet))
       {
         field.Name = "text";
         field.Type = Thrift.Protocol.TType.String;
@@ -607,7 +607,7 @@ namespace MTGPQ.Data
         oprot.WriteI32((int)DismissTriggerType);
         oprot.WriteFieldEnd();
       }
-      if (DismissTriggerInfo != null && __isset.dismissTriggerInfo || forceIsSet)
+      if (DismissTriggerInfo != null && (__isset.dismissTriggerInfo || forceIsSet))
       {
         field.Name = "dismissTriggerInfo";
         field.Type = Thrift.Protocol.TType.Struct;
@@ -670,7 +670,7 @@ namespace MTGPQ.Data
         oprot.WriteI32((int)Evergreen);
         oprot.WriteFieldEnd();
       }
-      if (CardIds != null && __isset.cardIds || forceIsSet)
+      if (CardIds != null && (__isset.cardIds || forceIsSet))
       {
         field.Name = "cardIds";
         field.Type = Thrift.Protocol.TType.List;
@@ -713,7 +713,7 @@ namespace MTGPQ.Data
         oprot.WriteBool(RaidEffectCard);
         oprot.WriteFieldEnd();
       }
-      if (BlockInputs != null && __isset.blockInputs || forceIsSet)
+      if (BlockInputs != null && (__isset.blockInputs || forceIsSet))
       {
         field.Name = "blockInputs";
         field.Type = Thrift.Protocol.TType.List;

@@ -115,7 +115,7 @@ namespace MTGPQ.Data
       Thrift.Protocol.TStruct struc = new Thrift.Protocol.TStruct("EnumListData");
       oprot.WriteStructBegin(struc);
       Thrift.Protocol.TField field = new Thrift.Protocol.TField();
-      if (Id != null && __isset.id || forceIsSet)
+      if (Id != null && (__isset.id || forceIsSet))
       {
         field.Name = "id";
         field.Type = Thrift.Protocol.TType.String;
@@ -133,7 +133,7 @@ namespace MTGPQ.Data
         oprot.WriteI32((int)EnumType);
         oprot.WriteFieldEnd();
       }
-      if (Values != null && __isset.values || forceIsSet)
+      if (Values != null && (__isset.values || forceIsSet))
       {
         field.Name = "values";
         field.Type = Thrift.Protocol.TType.List;

@@ -120,7 +120,7 @@ namespace MTGPQ.Data
       TStruct struc = new TStruct("EvergreenTypeFilterData");
       oprot.WriteStructBegin(struc);
       TField field = new TField();
-      if (EvergreenTypes != null && __isset.evergreenTypes || forceIsSet) {
+      if (EvergreenTypes != null && (__isset.evergreenTypes || forceIsSet)) {
         field.Name = "evergreenTypes";
         field.Type = TType.List;
         field.ID = 1;

@@ -109,7 +109,7 @@ namespace MTGPQ.Data
       TStruct struc = new TStruct("FavoriteDeckInfo");
       oprot.WriteStructBegin(struc);
       TField field = new TField();
-      if (Id != null && __isset.id || forceIsSet) {
+      if (Id != null && (__isset.id || forceIsSet)) {
         field.Name = "id";
         field.Type = TType.String;
         field.ID = 1;
@@ -117,7 +117,7 @@ namespace MTGPQ.Data
         oprot.WriteString(Id);
         oprot.WriteFieldEnd();
       }
-      if (StaticId != null && __isset.staticId || forceIsSet) {
+      if (StaticId != null && (__isset.staticId || forceIsSet)) {
         field.Name = "staticId";
         field.Type = TType.String;
         field.ID = 2;
@@ -125,7 +125,7 @@ namespace MTGPQ.Data
         oprot.WriteString(StaticId);
         oprot.WriteFieldEnd();
       }
-      if (DeckId != null && __isset.deckId || forceIsSet) {
+      if (DeckId != null && (__isset.deckId || forceIsSet)) {
         field.Name = "deckId";
         field.Type = TType.String;
         field.ID = 3;

@@ -896,7 +896,7 @@ namespace MTGPQ.Data
       TStruct struc = new TStruct("FilterData");
       oprot.WriteStructBegin(struc);
       TField field = new TField();
-      if (Count != null && __isset.count || forceIsSet) {
+      if (Count != null && (__isset.count || forceIsSet)) {
         field.Name = "count";
         field.Type = TType.Struct;
         field.ID = 1;
@@ -944,7 +944,7 @@ namespace MTGPQ.Data
         oprot.WriteI32((int)LastLocationType);
         oprot.WriteFieldEnd();
       }
-      if (ManaColorFilter != null && __isset.manaColorFilter || forceIsSet) {
+      if (ManaColorFilter != null && (__isset.manaColorFilter || forceIsSet)) {
         field.Name = "manaColorFilter";
         field.Type = TType.Struct;
         field.ID = 7;
@@ -952,7 +952,7 @@ namespace MTGPQ.Data
         ManaColorFilter.Write(oprot);
         oprot.WriteFieldEnd();
       }
-      if (CardTypeFilter != null && __isset.cardTypeFilter || forceIsSet) {
+      if (CardTypeFilter != null && (__isset.cardTypeFilter || forceIsSet)) {
         field.Name = "cardTypeFilter";
         field.Type = TType.Struct;
         field.ID = 8;
@@ -960,7 +960,7 @@ namespace MTGPQ.Data
         CardTypeFilter.Write(oprot);
         oprot.WriteFieldEnd();
       }
-      if (CardSubTypeFilter != null && __isset.cardSubTypeFilter || forceIsSet) {
+      if (CardSubTypeFilter != null && (__isset.cardSubTypeFilter || forceIsSet)) {
         field.Name = "cardSubTypeFilter";
         field.Type = TType.Struct;
         field.ID = 9;
@@ -968,7 +968,7 @@ namespace MTGPQ.Data
         CardSubTypeFilter.Write(oprot);
         oprot.WriteFieldEnd();
       }
-      if (CardTagFilter != null && __isset.cardTagFilter || forceIsSet) {
+      if (CardTagFilter != null && (__isset.cardTagFilter || forceIsSet)) {
         field.Name = "cardTagFilter";
         field.Type = TType.Struct;
         field.ID = 10;
@@ -976,7 +976,7 @@ namespace MTGPQ.Data
         CardTagFilter.Write(oprot);
         oprot.WriteFieldEnd();
       }
-      if (EvergreenTypeFilter != null && __isset.evergreenTypeFilter || forceIsSet) {
+      if (EvergreenTypeFilter != null && (__isset.evergreenTypeFilter || forceIsSet)) {
         field.Name = "evergreenTypeFilter";
         field.Type = TType.Struct;
         field.ID = 11;
@@ -984,7 +984,7 @@ namespace MTGPQ.Data
         EvergreenTypeFilter.Write(oprot);
         oprot.WriteFieldEnd();
       }
-      if (GemFilter != null && __isset.gemFilter || forceIsSet) {
+      if (GemFilter != null && (__isset.gemFilter || forceIsSet)) {
         field.Name = "gemFilter";
         field.Type = TType.Struct;
         field.ID = 12;
@@ -1016,7 +1016,7 @@ namespace MTGPQ.Data
         oprot.WriteI32((int)CardInstanceType);
         oprot.WriteFieldEnd();
       }
-      if (Power != null && __isset.power || forceIsSet) {
+      if (Power != null && (__isset.power || forceIsSet)) {
         field.Name = "power";
         field.Type = TType.Struct;
         field.ID = 16;
@@ -1024,7 +1024,7 @@ namespace MTGPQ.Data
         Power.Write(oprot);
         oprot.WriteFieldEnd();
       }
-      if (Toughness != null && __isset.toughness || forceIsSet) {
+      if (Toughness != null && (__isset.toughness || forceIsSet)) {
         field.Name = "toughness";
         field.Type = TType.Struct;
         field.ID = 17;
@@ -1032,7 +1032,7 @@ namespace MTGPQ.Data
         Toughness.Write(oprot);
         oprot.WriteFieldEnd();
       }
-      if (ConvertedCost != null && __isset.convertedCost || forceIsSet) {
+      if (ConvertedCost != null && (__isset.convertedCost || forceIsSet)) {
         field.Name = "convertedCost";
         field.Type = TType.Struct;
         field.ID = 18;
@@ -1040,7 +1040,7 @@ namespace MTGPQ.Data
         ConvertedCost.Write(oprot);
         oprot.WriteFieldEnd();
       }
-      if (ConvertedCostRemaining != null && __isset.convertedCostRemaining || forceIsSet) {
+      if (ConvertedCostRemaining != null && (__isset.convertedCostRemaining || forceIsSet)) {
         field.Name = "convertedCostRemaining";
         field.Type = TType.Struct;
         field.ID = 19;
@@ -1048,7 +1048,7 @@ namespace MTGPQ.Data
         ConvertedCostRemaining.Write(oprot);
         oprot.WriteFieldEnd();
       }
-      if (ConvertedCostAccumulated != null && __isset.convertedCostAccumulated || forceIsSet) {
+      if (ConvertedCostAccumulated != null && (__isset.convertedCostAccumulated || forceIsSet)) {
         field.Name = "convertedCostAccumulated";
         field.Type = TType.Struct;
         field.ID = 20;
@@ -1056,7 +1056,7 @@ namespace MTGPQ.Data
         ConvertedCostAccumulated.Write(oprot);
         oprot.WriteFieldEnd();
       }
-      if (NumberOfReinforcements != null && __isset.numberOfReinforcements || forceIsSet) {
+      if (NumberOfReinforcements != null && (__isset.numberOfReinforcements || forceIsSet)) {
         field.Name = "numberOfReinforcements";
         field.Type = TType.Struct;
         field.ID = 21;
@@ -1064,7 +1064,7 @@ namespace MTGPQ.Data
         NumberOfReinforcements.Write(oprot);
         oprot.WriteFieldEnd();
       }
-      if (Counters != null && __isset.counters || forceIsSet) {
+      if (Counters != null && (__isset.counters || forceIsSet)) {
         field.Name = "counters";
         field.Type = TType.Struct;
         field.ID = 22;
@@ -1072,7 +1072,7 @@ namespace MTGPQ.Data
         Counters.Write(oprot);
         oprot.WriteFieldEnd();
       }
-      if (ColorsCount != null && __isset.colorsCount || forceIsSet) {
+      if (ColorsCount != null && (__isset.colorsCount || forceIsSet)) {
         field.Name = "colorsCount";
         field.Type = TType.Struct;
         field.ID = 23;
@@ -1080,7 +1080,7 @@ namespace MTGPQ.Data
         ColorsCount.Write(oprot);
         oprot.WriteFieldEnd();
       }
-      if (CardOrder != null && __isset.cardOrder || forceIsSet) {
+      if (CardOrder != null && (__isset.cardOrder || forceIsSet)) {
         field.Name = "cardOrder";
         field.Type = TType.Struct;
         field.ID = 24;
@@ -1112,7 +1112,7 @@ namespace MTGPQ.Data
         oprot.WriteI32((int)MultiplierType);
         oprot.WriteFieldEnd();
       }
-      if (ClampVariableData != null && __isset.clampVariableData || forceIsSet) {
+      if (ClampVariableData != null && (__isset.clampVariableData || forceIsSet)) {
         field.Name = "clampVariableData";
         field.Type = TType.Struct;
         field.ID = 28;
@@ -1152,7 +1152,7 @@ namespace MTGPQ.Data
         oprot.WriteBool(OnlyShowDistinctCards);
         oprot.WriteFieldEnd();
       }
-      if (CardId != null && __isset.cardId || forceIsSet) {
+      if (CardId != null && (__isset.cardId || forceIsSet)) {
         field.Name = "cardId";
         field.Type = TType.String;
         field.ID = 33;
@@ -1160,7 +1160,7 @@ namespace MTGPQ.Data
         oprot.WriteString(CardId);
         oprot.WriteFieldEnd();
       }
-      if (IgnoreCardId != null && __isset.ignoreCardId || forceIsSet) {
+      if (IgnoreCardId != null && (__isset.ignoreCardId || forceIsSet)) {
         field.Name = "ignoreCardId";
         field.Type = TType.String;
         field.ID = 34;
@@ -1168,7 +1168,7 @@ namespace MTGPQ.Data
         oprot.WriteString(IgnoreCardId);
         oprot.WriteFieldEnd();
       }
-      if (SortParams != null && __isset.sortParams || forceIsSet) {
+      if (SortParams != null && (__isset.sortParams || forceIsSet)) {
         field.Name = "sortParams";
         field.Type = TType.List;
         field.ID = 35;
@@ -1191,7 +1191,7 @@ namespace MTGPQ.Data
         oprot.WriteI32(AbilityTag);
         oprot.WriteFieldEnd();
       }
-      if (LocalizationVarLink != null && __isset.localizationVarLink || forceIsSet) {
+      if (LocalizationVarLink != null && (__isset.localizationVarLink || forceIsSet)) {
         field.Name = "localizationVarLink";
         field.Type = TType.List;
         field.ID = 37;

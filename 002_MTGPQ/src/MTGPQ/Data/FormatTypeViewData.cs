@@ -65,7 +65,7 @@ namespace MTGPQ.Data
       TStruct struc = new TStruct("FormatTypeViewData");
       oprot.WriteStructBegin(struc);
       TField field = new TField();
-      if (TextureName != null && __isset.textureName || forceIsSet) {
+      if (TextureName != null && (__isset.textureName || forceIsSet)) {
         field.Name = "textureName";
         field.Type = TType.String;
         field.ID = 1;

@@ -106,7 +106,7 @@ namespace MTGPQ.Data
       Thrift.Protocol.TStruct struc = new Thrift.Protocol.TStruct("FrontendSalvageData");
       oprot.WriteStructBegin(struc);
       Thrift.Protocol.TField field = new Thrift.Protocol.TField();
-      if (Id != null && __isset.id || forceIsSet)
+      if (Id != null && (__isset.id || forceIsSet))
       {
         field.Name = "id";
         field.Type = Thrift.Protocol.TType.String;
@@ -115,7 +115,7 @@ namespace MTGPQ.Data
         oprot.WriteString(Id);
         oprot.WriteFieldEnd();
       }
-      if (FormatViewMapping != null && __isset.formatViewMapping || forceIsSet)
+      if (FormatViewMapping != null && (__isset.formatViewMapping || forceIsSet))
       {
         field.Name = "formatViewMapping";
         field.Type = Thrift.Protocol.TType.List;

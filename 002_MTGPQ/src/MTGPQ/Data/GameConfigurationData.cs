@@ -105,7 +105,7 @@ namespace MTGPQ.Data
       Thrift.Protocol.TStruct struc = new Thrift.Protocol.TStruct("GameConfigurationData");
       oprot.WriteStructBegin(struc);
       Thrift.Protocol.TField field = new Thrift.Protocol.TField();
-      if (Id != null && __isset.id || forceIsSet)
+      if (Id != null && (__isset.id || forceIsSet))
       {
         field.Name = "id";
         field.Type = Thrift.Protocol.TType.String;
@@ -114,7 +114,7 @@ namespace MTGPQ.Data
         oprot.WriteString(Id);
         oprot.WriteFieldEnd();
       }
-      if (Name != null && __isset.name || forceIsSet)
+      if (Name != null && (__isset.name || forceIsSet))
       {
         field.Name = "name";
         field.Type = Thrift.Protocol.TType.String;
@@ -123,7 +123,7 @@ namespace MTGPQ.Data
         oprot.WriteString(Name);
         oprot.WriteFieldEnd();
       }
-      if (Value != null && __isset.value || forceIsSet)
+      if (Value != null && (__isset.value || forceIsSet))
       {
         field.Name = "value";
         field.Type = Thrift.Protocol.TType.String;

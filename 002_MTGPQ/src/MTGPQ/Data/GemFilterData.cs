@@ -164,7 +164,7 @@ namespace MTGPQ.Data
       TStruct struc = new TStruct("GemFilterData");
       oprot.WriteStructBegin(struc);
       TField field = new TField();
-      if (GemAbilityTypes != null && __isset.gemAbilityTypes || forceIsSet) {
+      if (GemAbilityTypes != null && (__isset.gemAbilityTypes || forceIsSet)) {
         field.Name = "gemAbilityTypes";
         field.Type = TType.List;
         field.ID = 1;

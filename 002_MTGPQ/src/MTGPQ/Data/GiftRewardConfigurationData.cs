@@ -94,7 +94,7 @@ namespace MTGPQ.Data
       Thrift.Protocol.TStruct struc = new Thrift.Protocol.TStruct("GiftRewardConfigurationData");
       oprot.WriteStructBegin(struc);
       Thrift.Protocol.TField field = new Thrift.Protocol.TField();
-      if (Id != null && __isset.id || forceIsSet)
+      if (Id != null && (__isset.id || forceIsSet))
       {
         field.Name = "id";
         field.Type = Thrift.Protocol.TType.String;
@@ -103,7 +103,7 @@ namespace MTGPQ.Data
         oprot.WriteString(Id);
         oprot.WriteFieldEnd();
       }
-      if (Items != null && __isset.items || forceIsSet)
+      if (Items != null && (__isset.items || forceIsSet))
       {
         field.Name = "items";
         field.Type = Thrift.Protocol.TType.List;

@@ -131,7 +131,7 @@ namespace MTGPQ.Data
       TStruct struc = new TStruct("GiftRewardConfigurationItemData");
       oprot.WriteStructBegin(struc);
       TField field = new TField();
-      if (Id != null && __isset.id || forceIsSet) {
+      if (Id != null && (__isset.id || forceIsSet)) {
         field.Name = "id";
         field.Type = TType.String;
         field.ID = 1;
@@ -147,7 +147,7 @@ namespace MTGPQ.Data
         oprot.WriteBool(Notify);
         oprot.WriteFieldEnd();
       }
-      if (NotificationKey != null && __isset.notificationKey || forceIsSet) {
+      if (NotificationKey != null && (__isset.notificationKey || forceIsSet)) {
         field.Name = "notificationKey";
         field.Type = TType.String;
         field.ID = 3;

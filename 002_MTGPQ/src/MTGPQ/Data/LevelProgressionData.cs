@@ -116,7 +116,7 @@ namespace MTGPQ.Data
       Thrift.Protocol.TStruct struc = new Thrift.Protocol.TStruct("LevelProgressionData");
       oprot.WriteStructBegin(struc);
       Thrift.Protocol.TField field = new Thrift.Protocol.TField();
-      if (Id != null && __isset.id || forceIsSet)
+      if (Id != null && (__isset.id || forceIsSet))
       {
         field.Name = "id";
         field.Type = Thrift.Protocol.TType.String;
@@ -134,7 +134,7 @@ namespace MTGPQ.Data
         oprot.WriteI32(MaxLevel);
         oprot.WriteFieldEnd();
       }
-      if (Levels != null && __isset.levels || forceIsSet)
+      if (Levels != null && (__isset.levels || forceIsSet))
       {
         field.Name = "levels";
         field.Type = Thrift.Protocol.TType.List;

@@ -110,7 +110,7 @@ namespace MTGPQ.Data
       TStruct struc = new TStruct("LocalizationVarLinkData");
       oprot.WriteStructBegin(struc);
       TField field = new TField();
-      if (Field != null && __isset.field || forceIsSet) {
+      if (Field != null && (__isset.field || forceIsSet)) {
         field.Name = "field";
         field.Type = TType.String;
         field.ID = 1;

@@ -186,7 +186,7 @@ namespace MTGPQ.Data
       TStruct struc = new TStruct("ManaColorFilterData");
       oprot.WriteStructBegin(struc);
       TField field = new TField();
-      if (ManaColors != null && __isset.manaColors || forceIsSet) {
+      if (ManaColors != null && (__isset.manaColors || forceIsSet)) {
         field.Name = "manaColors";
         field.Type = TType.List;
         field.ID = 1;

@@ -515,7 +515,7 @@ namespace MTGPQ.Data
         oprot.WriteI32((int)ObjectiveType);
         oprot.WriteFieldEnd();
       }
-      if (Value != null && __isset.value || forceIsSet) {
+      if (Value != null && (__isset.value || forceIsSet)) {
         field.Name = "value";
         field.Type = TType.Struct;
         field.ID = 2;
@@ -523,7 +523,7 @@ namespace MTGPQ.Data
         Value.Write(oprot);
         oprot.WriteFieldEnd();
       }
-      if (Types != null && __isset.types || forceIsSet) {
+      if (Types != null && (__isset.types || forceIsSet)) {
         field.Name = "types";
         field.Type = TType.List;
         field.ID = 3;
@@ -538,7 +538,7 @@ namespace MTGPQ.Data
         }
         oprot.WriteFieldEnd();
       }
-      if (SubTypes != null && __isset.subTypes || forceIsSet) {
+      if (SubTypes != null && (__isset.subTypes || forceIsSet)) {
         field.Name = "subTypes";
         field.Type = TType.List;
         field.ID = 4;
@@ -561,7 +561,7 @@ namespace MTGPQ.Data
         oprot.WriteI32((int)SubtypeBooleanOperator);
         oprot.WriteFieldEnd();
       }
-      if (ManaColors != null && __isset.manaColors || forceIsSet) {
+      if (ManaColors != null && (__isset.manaColors || forceIsSet)) {
         field.Name = "manaColors";
         field.Type = TType.Struct;
         field.ID = 6;
@@ -569,7 +569,7 @@ namespace MTGPQ.Data
         ManaColors.Write(oprot);
         oprot.WriteFieldEnd();
       }
-      if (EvergreenTypes != null && __isset.evergreenTypes || forceIsSet) {
+      if (EvergreenTypes != null && (__isset.evergreenTypes || forceIsSet)) {
         field.Name = "evergreenTypes";
         field.Type = TType.List;
         field.ID = 7;
@@ -592,7 +592,7 @@ namespace MTGPQ.Data
         oprot.WriteI32((int)EvergreenVar);
         oprot.WriteFieldEnd();
       }
-      if (Rarities != null && __isset.rarities || forceIsSet) {
+      if (Rarities != null && (__isset.rarities || forceIsSet)) {
         field.Name = "rarities";
         field.Type = TType.List;
         field.ID = 9;
@@ -607,7 +607,7 @@ namespace MTGPQ.Data
         }
         oprot.WriteFieldEnd();
       }
-      if (Tags != null && __isset.tags || forceIsSet) {
+      if (Tags != null && (__isset.tags || forceIsSet)) {
         field.Name = "tags";
         field.Type = TType.List;
         field.ID = 10;
@@ -622,7 +622,7 @@ namespace MTGPQ.Data
         }
         oprot.WriteFieldEnd();
       }
-      if (ConvertedCost != null && __isset.convertedCost || forceIsSet) {
+      if (ConvertedCost != null && (__isset.convertedCost || forceIsSet)) {
         field.Name = "convertedCost";
         field.Type = TType.Struct;
         field.ID = 11;
@@ -630,7 +630,7 @@ namespace MTGPQ.Data
         ConvertedCost.Write(oprot);
         oprot.WriteFieldEnd();
       }
-      if (BasePower != null && __isset.basePower || forceIsSet) {
+      if (BasePower != null && (__isset.basePower || forceIsSet)) {
         field.Name = "basePower";
         field.Type = TType.Struct;
         field.ID = 12;
@@ -638,7 +638,7 @@ namespace MTGPQ.Data
         BasePower.Write(oprot);
         oprot.WriteFieldEnd();
       }
-      if (BaseToughness != null && __isset.baseToughness || forceIsSet) {
+      if (BaseToughness != null && (__isset.baseToughness || forceIsSet)) {
         field.Name = "baseToughness";
         field.Type = TType.Struct;
         field.ID = 13;
@@ -646,7 +646,7 @@ namespace MTGPQ.Data
         BaseToughness.Write(oprot);
         oprot.WriteFieldEnd();
       }
-      if (BaseShield != null && __isset.baseShield || forceIsSet) {
+      if (BaseShield != null && (__isset.baseShield || forceIsSet)) {
         field.Name = "baseShield";
         field.Type = TType.Struct;
         field.ID = 14;
@@ -654,7 +654,7 @@ namespace MTGPQ.Data
         BaseShield.Write(oprot);
         oprot.WriteFieldEnd();
       }
-      if (EntityIds != null && __isset.entityIds || forceIsSet) {
+      if (EntityIds != null && (__isset.entityIds || forceIsSet)) {
         field.Name = "entityIds";
         field.Type = TType.List;
         field.ID = 15;
@@ -685,7 +685,7 @@ namespace MTGPQ.Data
         oprot.WriteBool(ExtraBoolValue);
         oprot.WriteFieldEnd();
       }
-      if (EventTeamResult != null && __isset.eventTeamResult || forceIsSet) {
+      if (EventTeamResult != null && (__isset.eventTeamResult || forceIsSet)) {
         field.Name = "eventTeamResult";
         field.Type = TType.Struct;
         field.ID = 18;

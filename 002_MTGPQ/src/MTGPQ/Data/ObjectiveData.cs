@@ -204,7 +204,7 @@ namespace MTGPQ.Data
       Thrift.Protocol.TStruct struc = new Thrift.Protocol.TStruct("ObjectiveData");
       oprot.WriteStructBegin(struc);
       Thrift.Protocol.TField field = new Thrift.Protocol.TField();
-      if (Id != null && __isset.id || forceIsSet)
+      if (Id != null && (__isset.id || forceIsSet))
       {
         field.Name = "id";
         field.Type = Thrift.Protocol.TType.String;
@@ -213,7 +213,7 @@ namespace MTGPQ.Data
         oprot.WriteString(Id);
         oprot.WriteFieldEnd();
       }
-      if (Title != null && __isset.title || forceIsSet)
+      if (Title != null && (__isset.title || forceIsSet))
       {
         field.Name = "title";
         field.Type = Thrift.Protocol.TType.String;
@@ -222,7 +222,7 @@ namespace MTGPQ.Data
         oprot.WriteString(Title);
         oprot.WriteFieldEnd();
       }
-      if (Description != null && __isset.description || forceIsSet)
+      if (Description != null && (__isset.description || forceIsSet))
       {
         field.Name = "description";
         field.Type = Thrift.Protocol.TType.String;
@@ -231,7 +231,7 @@ namespace MTGPQ.Data
         oprot.WriteString(Description);
         oprot.WriteFieldEnd();
       }
-      if (Image != null && __isset.image || forceIsSet)
+      if (Image != null && (__isset.image || forceIsSet))
       {
         field.Name = "image";
         field.Type = Thrift.Protocol.TType.String;
@@ -240,7 +240,7 @@ namespace MTGPQ.Data
         oprot.WriteString(Image);
         oprot.WriteFieldEnd();
       }
-      if (Conditions != null && __isset.conditions || forceIsSet)
+      if (Conditions != null && (__isset.conditions || forceIsSet))
       {
         field.Name = "conditions";
         field.Type = Thrift.Protocol.TType.List;
@@ -256,7 +256,7 @@ namespace MTGPQ.Data
         }
         oprot.WriteFieldEnd();
       }
-      if (RewardRef != null && __isset.rewardRef || forceIsSet)
+      if (RewardRef != null && (__isset.rewardRef || forceIsSet))
       {
         field.Name = "rewardRef";
         field.Type = Thrift.Protocol.TType.String;
@@ -265,7 +265,7 @@ namespace MTGPQ.Data
         oprot.WriteString(RewardRef);
         oprot.WriteFieldEnd();
       }
-      if (RepeatableRewardRef != null && __isset.repeatableRewardRef || forceIsSet)
+      if (RepeatableRewardRef != null && (__isset.repeatableRewardRef || forceIsSet))
       {
         field.Name = "repeatableRewardRef";
         field.Type = Thrift.Protocol.TType.String;

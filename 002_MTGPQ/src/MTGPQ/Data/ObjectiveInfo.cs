@@ -131,7 +131,7 @@ namespace MTGPQ.Data
       TStruct struc = new TStruct("ObjectiveInfo");
       oprot.WriteStructBegin(struc);
       TField field = new TField();
-      if (Id != null && __isset.id || forceIsSet) {
+      if (Id != null && (__isset.id || forceIsSet)) {
         field.Name = "id";
         field.Type = TType.String;
         field.ID = 1;

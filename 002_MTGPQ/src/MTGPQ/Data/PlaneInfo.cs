@@ -121,7 +121,7 @@ namespace MTGPQ.Data
       TStruct struc = new TStruct("PlaneInfo");
       oprot.WriteStructBegin(struc);
       TField field = new TField();
-      if (Id != null && __isset.id || forceIsSet) {
+      if (Id != null && (__isset.id || forceIsSet)) {
         field.Name = "id";
         field.Type = TType.String;
         field.ID = 1;
@@ -137,7 +137,7 @@ namespace MTGPQ.Data
         oprot.WriteBool(Unlocked);
         oprot.WriteFieldEnd();
       }
-      if (Encounters != null && __isset.encounters || forceIsSet) {
+      if (Encounters != null && (__isset.encounters || forceIsSet)) {
         field.Name = "encounters";
         field.Type = TType.List;
         field.ID = 3;

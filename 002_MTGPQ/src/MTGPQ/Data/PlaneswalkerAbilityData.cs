@@ -159,7 +159,7 @@ namespace MTGPQ.Data
       Thrift.Protocol.TStruct struc = new Thrift.Protocol.TStruct("PlaneswalkerAbilityData");
       oprot.WriteStructBegin(struc);
       Thrift.Protocol.TField field = new Thrift.Protocol.TField();
-      if (Id != null && __isset.id || forceIsSet)
+      if (Id != null && (__isset.id || forceIsSet))
       {
         field.Name = "id";
         field.Type = Thrift.Protocol.TType.String;
@@ -168,7 +168,7 @@ namespace MTGPQ.Data
         oprot.WriteString(Id);
         oprot.WriteFieldEnd();
       }
-      if (TitleKey != null && __isset.titleKey || forceIsSet)
+      if (TitleKey != null && (__isset.titleKey || forceIsSet))
       {
         field.Name = "titleKey";
         field.Type = Thrift.Protocol.TType.String;
@@ -177,7 +177,7 @@ namespace MTGPQ.Data
         oprot.WriteString(TitleKey);
         oprot.WriteFieldEnd();
       }
-      if (DescriptionKey != null && __isset.descriptionKey || forceIsSet)
+      if (DescriptionKey != null && (__isset.descriptionKey || forceIsSet))
       {
         field.Name = "descriptionKey";
         field.Type = Thrift.Protocol.TType.String;
@@ -195,7 +195,7 @@ namespace MTGPQ.Data
         oprot.WriteI32(Cost);
         oprot.WriteFieldEnd();
       }
-      if (LocalizationVariables != null && __isset.localizationVariables || forceIsSet)
+      if (LocalizationVariables != null && (__isset.localizationVariables || forceIsSet))
       {
         field.Name = "localizationVariables";
         field.Type = Thrift.Protocol.TType.List;

@@ -271,7 +271,7 @@ namespace MTGPQ.Data
       Thrift.Protocol.TStruct struc = new Thrift.Protocol.TStruct("PlaneswalkerData");
       oprot.WriteStructBegin(struc);
       Thrift.Protocol.TField field = new Thrift.Protocol.TField();
-      if (Id != null && __isset.id || forceIsSet)
+      if (Id != null && (__isset.id || forceIsSet))
       {
         field.Name = "id";
         field.Type = Thrift.Protocol.TType.String;
@@ -280,7 +280,7 @@ namespace MTGPQ.Data
         oprot.WriteString(Id);
         oprot.WriteFieldEnd();
       }
-      if (Name != null && __isset.name || forceIsSet)
+      if (Name != null && (__isset.name || forceIsSet))
       {
         field.Name = "name";
         field.Type = Thrift.Protocol.TType.String;
@@ -298,7 +298,7 @@ namespace MTGPQ.Data
         oprot.WriteI32((int)Series);
         oprot.WriteFieldEnd();
       }
-      if (Mana != null && __isset.mana || forceIsSet)
+      if (Mana != null && (__isset.mana || forceIsSet))
       {
         field.Name = "mana";
         field.Type = Thrift.Protocol.TType.Struct;
@@ -307,7 +307,7 @@ namespace MTGPQ.Data
         Mana.Write(oprot);
         oprot.WriteFieldEnd();
       }
-      if (Art != null && __isset.art || forceIsSet)
+      if (Art != null && (__isset.art || forceIsSet))
       {
         field.Name = "art";
         field.Type = Thrift.Protocol.TType.Struct;
@@ -316,7 +316,7 @@ namespace MTGPQ.Data
         Art.Write(oprot);
         oprot.WriteFieldEnd();
       }
-      if (ArtMenu != null && __isset.artMenu || forceIsSet)
+      if (ArtMenu != null && (__isset.artMenu || forceIsSet))
       {
         field.Name = "artMenu";
         field.Type = Thrift.Protocol.TType.String;
@@ -325,7 +325,7 @@ namespace MTGPQ.Data
         oprot.WriteString(ArtMenu);
         oprot.WriteFieldEnd();
       }
-      if (ArtGameScene != null && __isset.artGameScene || forceIsSet)
+      if (ArtGameScene != null && (__isset.artGameScene || forceIsSet))
       {
         field.Name = "artGameScene";
         field.Type = Thrift.Protocol.TType.String;
@@ -334,7 +334,7 @@ namespace MTGPQ.Data
         oprot.WriteString(ArtGameScene);
         oprot.WriteFieldEnd();
       }
-      if (BackstoryKey != null && __isset.backstoryKey || forceIsSet)
+      if (BackstoryKey != null && (__isset.backstoryKey || forceIsSet))
       {
         field.Name = "backstoryKey";
         field.Type = Thrift.Protocol.TType.String;
@@ -352,7 +352,7 @@ namespace MTGPQ.Data
         oprot.WriteBool(Playable);
         oprot.WriteFieldEnd();
       }
-      if (DependencyAssets != null && __isset.dependencyAssets || forceIsSet)
+      if (DependencyAssets != null && (__isset.dependencyAssets || forceIsSet))
       {
         field.Name = "dependencyAssets";
         field.Type = Thrift.Protocol.TType.List;

@@ -218,7 +218,7 @@ namespace MTGPQ.Data
       TStruct struc = new TStruct("PlaneswalkerInfo");
       oprot.WriteStructBegin(struc);
       TField field = new TField();
-      if (Id != null && __isset.id || forceIsSet) {
+      if (Id != null && (__isset.id || forceIsSet)) {
         field.Name = "id";
         field.Type = TType.String;
         field.ID = 1;
@@ -226,7 +226,7 @@ namespace MTGPQ.Data
         oprot.WriteString(Id);
         oprot.WriteFieldEnd();
       }
-      if (StaticId != null && __isset.staticId || forceIsSet) {
+      if (StaticId != null && (__isset.staticId || forceIsSet)) {
         field.Name = "staticId";
         field.Type = TType.String;
         field.ID = 2;
@@ -258,7 +258,7 @@ namespace MTGPQ.Data
         oprot.WriteI64(DamageTakenTimestamp);
         oprot.WriteFieldEnd();
       }
-      if (CustomDecks != null && __isset.customDecks || forceIsSet) {
+      if (CustomDecks != null && (__isset.customDecks || forceIsSet)) {
         field.Name = "customDecks";
         field.Type = TType.List;
         field.ID = 6;
@@ -273,7 +273,7 @@ namespace MTGPQ.Data
         }
         oprot.WriteFieldEnd();
       }
-      if (ThemeDecks != null && __isset.themeDecks || forceIsSet) {
+      if (ThemeDecks != null && (__isset.themeDecks || forceIsSet)) {
         field.Name = "themeDecks";
         field.Type = TType.List;
         field.ID = 7;

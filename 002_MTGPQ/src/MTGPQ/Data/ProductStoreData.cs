@@ -393,7 +393,7 @@ namespace MTGPQ.Data
       Thrift.Protocol.TStruct struc = new Thrift.Protocol.TStruct("ProductStoreData");
       oprot.WriteStructBegin(struc);
       Thrift.Protocol.TField field = new Thrift.Protocol.TField();
-      if (Id != null && __isset.id || forceIsSet)
+      if (Id != null && (__isset.id || forceIsSet))
       {
         field.Name = "id";
         field.Type = Thrift.Protocol.TType.String;
@@ -402,7 +402,7 @@ namespace MTGPQ.Data
         oprot.WriteString(Id);
         oprot.WriteFieldEnd();
       }
-      if (NameLocKey != null && __isset.nameLocKey || forceIsSet)
+      if (NameLocKey != null && (__isset.nameLocKey || forceIsSet))
       {
         field.Name = "nameLocKey";
         field.Type = Thrift.Protocol.TType.String;
@@ -411,7 +411,7 @@ namespace MTGPQ.Data
         oprot.WriteString(NameLocKey);
         oprot.WriteFieldEnd();
       }
-      if (Caption != null && __isset.caption || forceIsSet)
+      if (Caption != null && (__isset.caption || forceIsSet))
       {
         field.Name = "caption";
         field.Type = Thrift.Protocol.TType.String;
@@ -420,7 +420,7 @@ namespace MTGPQ.Data
         oprot.WriteString(Caption);
         oprot.WriteFieldEnd();
       }
-      if (Description != null && __isset.description || forceIsSet)
+      if (Description != null && (__isset.description || forceIsSet))
       {
         field.Name = "description";
         field.Type = Thrift.Protocol.TType.String;
@@ -429,7 +429,7 @@ namespace MTGPQ.Data
         oprot.WriteString(Description);
         oprot.WriteFieldEnd();
       }
-      if (LongDescription != null && __isset.longDescription || forceIsSet)
+      if (LongDescription != null && (__isset.longDescription || forceIsSet))
       {
         field.Name = "longDescription";
         field.Type = Thrift.Protocol.TType.String;
@@ -438,7 +438,7 @@ namespace MTGPQ.Data
         oprot.WriteString(LongDescription);
         oprot.WriteFieldEnd();
       }
-      if (IconMiddle != null && __isset.iconMiddle || forceIsSet)
+      if (IconMiddle != null && (__isset.iconMiddle || forceIsSet))
       {
         field.Name = "iconMiddle";
         field.Type = Thrift.Protocol.TType.String;
@@ -447,7 +447,7 @@ namespace MTGPQ.Data
         oprot.WriteString(IconMiddle);
         oprot.WriteFieldEnd();
       }
-      if (ProductBanner != null && __isset.productBanner || forceIsSet)
+      if (ProductBanner != null && (__isset.productBanner || forceIsSet))
       {
         field.Name = "productBanner";
         field.Type = Thrift.Protocol.TType.String;
@@ -456,7 +456,7 @@ namespace MTGPQ.Data
         oprot.WriteString(ProductBanner);
         oprot.WriteFieldEnd();
       }
-      if (BoosterBackground != null && __isset.boosterBackground || forceIsSet)
+      if (BoosterBackground != null && (__isset.boosterBackground || forceIsSet))
       {
         field.Name = "boosterBackground";
         field.Type = Thrift.Protocol.TType.String;
@@ -492,7 +492,7 @@ namespace MTGPQ.Data
         oprot.WriteI32((int)PromoLayout);
         oprot.WriteFieldEnd();
       }
-      if (SpecialTitle != null && __isset.specialTitle || forceIsSet)
+      if (SpecialTitle != null && (__isset.specialTitle || forceIsSet))
       {
         field.Name = "specialTitle";
         field.Type = Thrift.Protocol.TType.String;
@@ -501,7 +501,7 @@ namespace MTGPQ.Data
         oprot.WriteString(SpecialTitle);
         oprot.WriteFieldEnd();
       }
-      if (SpecialRemainingTime != null && __isset.specialRemainingTime || forceIsSet)
+      if (SpecialRemainingTime != null && (__isset.specialRemainingTime || forceIsSet))
       {
         field.Name = "specialRemainingTime";
         field.Type = Thrift.Protocol.TType.String;
@@ -510,7 +510,7 @@ namespace MTGPQ.Data
         oprot.WriteString(SpecialRemainingTime);
         oprot.WriteFieldEnd();
       }
-      if (Dates != null && __isset.dates || forceIsSet) {
+      if (Dates != null && (__isset.dates || forceIsSet)) {
         field.Name = "dates";
         field.Type = Thrift.Protocol.TType.List;
         field.ID = 14;
@@ -525,7 +525,7 @@ namespace MTGPQ.Data
         }
         oprot.WriteFieldEnd();
       }
-      if (VisibleSegments != null && __isset.visibleSegments || forceIsSet) {
+      if (VisibleSegments != null && (__isset.visibleSegments || forceIsSet)) {
         field.Name = "visibleSegments";
         field.Type = Thrift.Protocol.TType.List;
         field.ID = 15;

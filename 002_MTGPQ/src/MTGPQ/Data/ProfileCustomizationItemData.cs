@@ -346,7 +346,7 @@ namespace MTGPQ.Data
       Thrift.Protocol.TStruct struc = new Thrift.Protocol.TStruct("ProfileCustomizationItemData");
       oprot.WriteStructBegin(struc);
       Thrift.Protocol.TField field = new Thrift.Protocol.TField();
-      if (Id != null && __isset.id || forceIsSet) {
+      if (Id != null && (__isset.id || forceIsSet)) {
         field.Name = "id";
         field.Type = Thrift.Protocol.TType.String;
         field.ID = 1;
@@ -354,7 +354,7 @@ namespace MTGPQ.Data
         oprot.WriteString(Id);
         oprot.WriteFieldEnd();
       }
-      if (Conditions != null && __isset.conditions || forceIsSet) {
+      if (Conditions != null && (__isset.conditions || forceIsSet)) {
         field.Name = "conditions";
         field.Type = Thrift.Protocol.TType.List;
         field.ID = 2;
@@ -377,7 +377,7 @@ namespace MTGPQ.Data
         oprot.WriteI32((int)ItemType);
         oprot.WriteFieldEnd();
       }
-      if (DisplayAssetName != null && __isset.displayAssetName || forceIsSet) {
+      if (DisplayAssetName != null && (__isset.displayAssetName || forceIsSet)) {
         field.Name = "displayAssetName";
         field.Type = Thrift.Protocol.TType.String;
         field.ID = 4;
@@ -385,7 +385,7 @@ namespace MTGPQ.Data
         oprot.WriteString(DisplayAssetName);
         oprot.WriteFieldEnd();
       }
-      if (DisplayAssetSet != null && __isset.displayAssetSet || forceIsSet) {
+      if (DisplayAssetSet != null && (__isset.displayAssetSet || forceIsSet)) {
         field.Name = "displayAssetSet";
         field.Type = Thrift.Protocol.TType.String;
         field.ID = 5;
@@ -393,7 +393,7 @@ namespace MTGPQ.Data
         oprot.WriteString(DisplayAssetSet);
         oprot.WriteFieldEnd();
       }
-      if (DisplayAssetRectDataGrid != null && __isset.displayAssetRectDataGrid || forceIsSet) {
+      if (DisplayAssetRectDataGrid != null && (__isset.displayAssetRectDataGrid || forceIsSet)) {
         field.Name = "displayAssetRectDataGrid";
         field.Type = Thrift.Protocol.TType.Struct;
         field.ID = 6;
@@ -401,7 +401,7 @@ namespace MTGPQ.Data
         DisplayAssetRectDataGrid.Write(oprot);
         oprot.WriteFieldEnd();
       }
-      if (DisplayAssetRectDataTall != null && __isset.displayAssetRectDataTall || forceIsSet) {
+      if (DisplayAssetRectDataTall != null && (__isset.displayAssetRectDataTall || forceIsSet)) {
         field.Name = "displayAssetRectDataTall";
         field.Type = Thrift.Protocol.TType.Struct;
         field.ID = 7;
@@ -417,7 +417,7 @@ namespace MTGPQ.Data
         oprot.WriteI32((int)TextureSizeType);
         oprot.WriteFieldEnd();
       }
-      if (DisplayTitleKeyName != null && __isset.displayTitleKeyName || forceIsSet) {
+      if (DisplayTitleKeyName != null && (__isset.displayTitleKeyName || forceIsSet)) {
         field.Name = "displayTitleKeyName";
         field.Type = Thrift.Protocol.TType.String;
         field.ID = 9;
@@ -425,7 +425,7 @@ namespace MTGPQ.Data
         oprot.WriteString(DisplayTitleKeyName);
         oprot.WriteFieldEnd();
       }
-      if (DisplayTitleKeyDesc != null && __isset.displayTitleKeyDesc || forceIsSet) {
+      if (DisplayTitleKeyDesc != null && (__isset.displayTitleKeyDesc || forceIsSet)) {
         field.Name = "displayTitleKeyDesc";
         field.Type = Thrift.Protocol.TType.String;
         field.ID = 10;
@@ -441,7 +441,7 @@ namespace MTGPQ.Data
         oprot.WriteI32((int)CardType);
         oprot.WriteFieldEnd();
       }
-      if (ManaColors != null && __isset.manaColors || forceIsSet) {
+      if (ManaColors != null && (__isset.manaColors || forceIsSet)) {
         field.Name = "manaColors";
         field.Type = Thrift.Protocol.TType.List;
         field.ID = 12;

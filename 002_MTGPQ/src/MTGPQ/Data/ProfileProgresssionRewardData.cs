@@ -138,7 +138,7 @@ namespace MTGPQ.Data
       Thrift.Protocol.TStruct struc = new Thrift.Protocol.TStruct("ProfileProgresssionRewardData");
       oprot.WriteStructBegin(struc);
       Thrift.Protocol.TField field = new Thrift.Protocol.TField();
-      if (Id != null && __isset.id || forceIsSet)
+      if (Id != null && (__isset.id || forceIsSet))
       {
         field.Name = "id";
         field.Type = Thrift.Protocol.TType.String;
@@ -156,7 +156,7 @@ namespace MTGPQ.Data
         oprot.WriteI32((int)ProgressionType);
         oprot.WriteFieldEnd();
       }
-      if (DescriptionKey != null && __isset.descriptionKey || forceIsSet)
+      if (DescriptionKey != null && (__isset.descriptionKey || forceIsSet))
       {
         field.Name = "descriptionKey";
         field.Type = Thrift.Protocol.TType.String;
@@ -165,7 +165,7 @@ namespace MTGPQ.Data
         oprot.WriteString(DescriptionKey);
         oprot.WriteFieldEnd();
       }
-      if (Conditions != null && __isset.conditions || forceIsSet)
+      if (Conditions != null && (__isset.conditions || forceIsSet))
       {
         field.Name = "conditions";
         field.Type = Thrift.Protocol.TType.List;

@@ -77,7 +77,7 @@ namespace MTGPQ.Data
       TStruct struc = new TStruct("ProgressionInfo");
       oprot.WriteStructBegin(struc);
       TField field = new TField();
-      if (Planes != null && __isset.planes || forceIsSet) {
+      if (Planes != null && (__isset.planes || forceIsSet)) {
         field.Name = "planes";
         field.Type = TType.List;
         field.ID = 1;

@@ -197,7 +197,7 @@ namespace MTGPQ.Data
       TStruct struc = new TStruct("RewardData");
       oprot.WriteStructBegin(struc);
       TField field = new TField();
-      if (Id != null && __isset.id || forceIsSet) {
+      if (Id != null && (__isset.id || forceIsSet)) {
         field.Name = "id";
         field.Type = TType.String;
         field.ID = 1;
@@ -221,7 +221,7 @@ namespace MTGPQ.Data
         oprot.WriteI32(Amount);
         oprot.WriteFieldEnd();
       }
-      if (ProductId != null && __isset.productId || forceIsSet) {
+      if (ProductId != null && (__isset.productId || forceIsSet)) {
         field.Name = "productId";
         field.Type = TType.String;
         field.ID = 4;

@@ -94,7 +94,7 @@ namespace MTGPQ.Data
       Thrift.Protocol.TStruct struc = new Thrift.Protocol.TStruct("RewardsData");
       oprot.WriteStructBegin(struc);
       Thrift.Protocol.TField field = new Thrift.Protocol.TField();
-      if (Id != null && __isset.id || forceIsSet)
+      if (Id != null && (__isset.id || forceIsSet))
       {
         field.Name = "id";
         field.Type = Thrift.Protocol.TType.String;
@@ -103,7 +103,7 @@ namespace MTGPQ.Data
         oprot.WriteString(Id);
         oprot.WriteFieldEnd();
       }
-      if (Rewards != null && __isset.rewards || forceIsSet)
+      if (Rewards != null && (__isset.rewards || forceIsSet))
       {
         field.Name = "rewards";
         field.Type = Thrift.Protocol.TType.List;

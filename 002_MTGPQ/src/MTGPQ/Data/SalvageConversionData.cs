@@ -198,7 +198,7 @@ namespace MTGPQ.Data
       Thrift.Protocol.TStruct struc = new Thrift.Protocol.TStruct("SalvageConversionData");
       oprot.WriteStructBegin(struc);
       Thrift.Protocol.TField field = new Thrift.Protocol.TField();
-      if (Id != null && __isset.id || forceIsSet)
+      if (Id != null && (__isset.id || forceIsSet))
       {
         field.Name = "id";
         field.Type = Thrift.Protocol.TType.String;
@@ -207,7 +207,7 @@ namespace MTGPQ.Data
         oprot.WriteString(Id);
         oprot.WriteFieldEnd();
       }
-      if (Format != null && __isset.format || forceIsSet)
+      if (Format != null && (__isset.format || forceIsSet))
       {
         field.Name = "format";
         field.Type = Thrift.Protocol.TType.Map;
@@ -224,7 +224,7 @@ namespace MTGPQ.Data
         }
         oprot.WriteFieldEnd();
       }
-      if (Color != null && __isset.color || forceIsSet)
+      if (Color != null && (__isset.color || forceIsSet))
       {
         field.Name = "color";
         field.Type = Thrift.Protocol.TType.Map;
@@ -241,7 +241,7 @@ namespace MTGPQ.Data
         }
         oprot.WriteFieldEnd();
       }
-      if (Rarity != null && __isset.rarity || forceIsSet)
+      if (Rarity != null && (__isset.rarity || forceIsSet))
       {
         field.Name = "rarity";
         field.Type = Thrift.Protocol.TType.Map;

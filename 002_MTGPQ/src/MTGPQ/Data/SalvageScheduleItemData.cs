@@ -89,7 +89,7 @@ namespace MTGPQ.Data
       TStruct struc = new TStruct("SalvageScheduleItemData");
       oprot.WriteStructBegin(struc);
       TField field = new TField();
-      if (Date != null && __isset.date || forceIsSet) {
+      if (Date != null && (__isset.date || forceIsSet)) {
         field.Name = "date";
         field.Type = TType.Struct;
         field.ID = 1;
@@ -97,7 +97,7 @@ namespace MTGPQ.Data
         Date.Write(oprot);
         oprot.WriteFieldEnd();
       }
-      if (ProductId != null && __isset.productId || forceIsSet) {
+      if (ProductId != null && (__isset.productId || forceIsSet)) {
         field.Name = "productId";
         field.Type = TType.String;
         field.ID = 2;

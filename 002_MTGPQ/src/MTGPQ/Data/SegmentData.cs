@@ -109,7 +109,7 @@ namespace MTGPQ.Data
       TStruct struc = new TStruct("SegmentData");
       oprot.WriteStructBegin(struc);
       TField field = new TField();
-      if (Name != null && __isset.name || forceIsSet) {
+      if (Name != null && (__isset.name || forceIsSet)) {
         field.Name = "name";
         field.Type = TType.String;
         field.ID = 1;

@@ -127,7 +127,7 @@ namespace MTGPQ.Data
       Thrift.Protocol.TStruct struc = new Thrift.Protocol.TStruct("SeriesData");
       oprot.WriteStructBegin(struc);
       Thrift.Protocol.TField field = new Thrift.Protocol.TField();
-      if (Id != null && __isset.id || forceIsSet)
+      if (Id != null && (__isset.id || forceIsSet))
       {
         field.Name = "id";
         field.Type = Thrift.Protocol.TType.String;
@@ -145,7 +145,7 @@ namespace MTGPQ.Data
         oprot.WriteI32((int)SerieType);
         oprot.WriteFieldEnd();
       }
-      if (TitleLocKey != null && __isset.titleLocKey || forceIsSet)
+      if (TitleLocKey != null && (__isset.titleLocKey || forceIsSet))
       {
         field.Name = "titleLocKey";
         field.Type = Thrift.Protocol.TType.String;
@@ -154,7 +154,7 @@ namespace MTGPQ.Data
         oprot.WriteString(TitleLocKey);
         oprot.WriteFieldEnd();
       }
-      if (Background != null && __isset.background || forceIsSet)
+      if (Background != null && (__isset.background || forceIsSet))
       {
         field.Name = "background";
         field.Type = Thrift.Protocol.TType.String;

@@ -132,7 +132,7 @@ namespace MTGPQ.Data
       TStruct struc = new TStruct("SpecialOfferData");
       oprot.WriteStructBegin(struc);
       TField field = new TField();
-      if (Static_id != null && __isset.static_id || forceIsSet) {
+      if (Static_id != null && (__isset.static_id || forceIsSet)) {
         field.Name = "static_id";
         field.Type = TType.String;
         field.ID = 1;
@@ -140,7 +140,7 @@ namespace MTGPQ.Data
         oprot.WriteString(Static_id);
         oprot.WriteFieldEnd();
       }
-      if (End_date != null && __isset.end_date || forceIsSet) {
+      if (End_date != null && (__isset.end_date || forceIsSet)) {
         field.Name = "end_date";
         field.Type = TType.String;
         field.ID = 2;
@@ -156,7 +156,7 @@ namespace MTGPQ.Data
         oprot.WriteI32(Event_id);
         oprot.WriteFieldEnd();
       }
-      if (Json_data != null && __isset.json_data || forceIsSet) {
+      if (Json_data != null && (__isset.json_data || forceIsSet)) {
         field.Name = "json_data";
         field.Type = TType.Struct;
         field.ID = 4;

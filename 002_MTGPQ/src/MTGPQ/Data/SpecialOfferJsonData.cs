@@ -66,7 +66,7 @@ namespace MTGPQ.Data
       TStruct struc = new TStruct("SpecialOfferJsonData");
       oprot.WriteStructBegin(struc);
       TField field = new TField();
-      if (Node_id != null && __isset.node_id || forceIsSet) {
+      if (Node_id != null && (__isset.node_id || forceIsSet)) {
         field.Name = "node_id";
         field.Type = TType.String;
         field.ID = 1;

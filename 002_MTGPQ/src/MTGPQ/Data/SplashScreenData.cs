@@ -106,7 +106,7 @@ namespace MTGPQ.Data
       Thrift.Protocol.TStruct struc = new Thrift.Protocol.TStruct("SplashScreenData");
       oprot.WriteStructBegin(struc);
       Thrift.Protocol.TField field = new Thrift.Protocol.TField();
-      if (Id != null && __isset.id || forceIsSet)
+      if (Id != null && (__isset.id || forceIsSet))
       {
         field.Name = "id";
         field.Type = Thrift.Protocol.TType.String;
@@ -115,7 +115,7 @@ namespace MTGPQ.Data
         oprot.WriteString(Id);
         oprot.WriteFieldEnd();
       }
-      if (AssetId != null && __isset.assetId || forceIsSet)
+      if (AssetId != null && (__isset.assetId || forceIsSet))
       {
         field.Name = "assetId";
         field.Type = Thrift.Protocol.TType.String;
@@ -124,7 +124,7 @@ namespace MTGPQ.Data
         oprot.WriteString(AssetId);
         oprot.WriteFieldEnd();
       }
-      if (RectData != null && __isset.rectData || forceIsSet)
+      if (RectData != null && (__isset.rectData || forceIsSet))
       {
         field.Name = "rectData";
         field.Type = Thrift.Protocol.TType.Struct;

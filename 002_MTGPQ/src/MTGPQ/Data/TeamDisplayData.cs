@@ -216,7 +216,7 @@ namespace MTGPQ.Data
       Thrift.Protocol.TStruct struc = new Thrift.Protocol.TStruct("TeamDisplayData");
       oprot.WriteStructBegin(struc);
       Thrift.Protocol.TField field = new Thrift.Protocol.TField();
-      if (Id != null && __isset.id || forceIsSet)
+      if (Id != null && (__isset.id || forceIsSet))
       {
         field.Name = "id";
         field.Type = Thrift.Protocol.TType.String;
@@ -234,7 +234,7 @@ namespace MTGPQ.Data
         oprot.WriteI32(TeamNumber);
         oprot.WriteFieldEnd();
       }
-      if (TeamColor != null && __isset.teamColor || forceIsSet)
+      if (TeamColor != null && (__isset.teamColor || forceIsSet))
       {
         field.Name = "teamColor";
         field.Type = Thrift.Protocol.TType.Struct;
@@ -243,7 +243,7 @@ namespace MTGPQ.Data
         TeamColor.Write(oprot);
         oprot.WriteFieldEnd();
       }
-      if (NameLocalizationKey != null && __isset.nameLocalizationKey || forceIsSet)
+      if (NameLocalizationKey != null && (__isset.nameLocalizationKey || forceIsSet))
       {
         field.Name = "nameLocalizationKey";
         field.Type = Thrift.Protocol.TType.String;
@@ -252,7 +252,7 @@ namespace MTGPQ.Data
         oprot.WriteString(NameLocalizationKey);
         oprot.WriteFieldEnd();
       }
-      if (RewardBundleName != null && __isset.rewardBundleName || forceIsSet)
+      if (RewardBundleName != null && (__isset.rewardBundleName || forceIsSet))
       {
         field.Name = "rewardBundleName";
         field.Type = Thrift.Protocol.TType.String;
@@ -261,7 +261,7 @@ namespace MTGPQ.Data
         oprot.WriteString(RewardBundleName);
         oprot.WriteFieldEnd();
       }
-      if (RewardArtId != null && __isset.rewardArtId || forceIsSet)
+      if (RewardArtId != null && (__isset.rewardArtId || forceIsSet))
       {
         field.Name = "rewardArtId";
         field.Type = Thrift.Protocol.TType.String;
@@ -270,7 +270,7 @@ namespace MTGPQ.Data
         oprot.WriteString(RewardArtId);
         oprot.WriteFieldEnd();
       }
-      if (ResultBundleName != null && __isset.resultBundleName || forceIsSet)
+      if (ResultBundleName != null && (__isset.resultBundleName || forceIsSet))
       {
         field.Name = "resultBundleName";
         field.Type = Thrift.Protocol.TType.String;
@@ -279,7 +279,7 @@ namespace MTGPQ.Data
         oprot.WriteString(ResultBundleName);
         oprot.WriteFieldEnd();
       }
-      if (ResultArtId != null && __isset.resultArtId || forceIsSet)
+      if (ResultArtId != null && (__isset.resultArtId || forceIsSet))
       {
         field.Name = "resultArtId";
         field.Type = Thrift.Protocol.TType.String;

@@ -109,7 +109,7 @@ namespace MTGPQ.Data
       TStruct struc = new TStruct("TierData");
       oprot.WriteStructBegin(struc);
       TField field = new TField();
-      if (Id != null && __isset.id || forceIsSet) {
+      if (Id != null && (__isset.id || forceIsSet)) {
         field.Name = "id";
         field.Type = TType.String;
         field.ID = 1;
@@ -117,7 +117,7 @@ namespace MTGPQ.Data
         oprot.WriteString(Id);
         oprot.WriteFieldEnd();
       }
-      if (Name != null && __isset.name || forceIsSet) {
+      if (Name != null && (__isset.name || forceIsSet)) {
         field.Name = "name";
         field.Type = TType.String;
         field.ID = 2;
@@ -125,7 +125,7 @@ namespace MTGPQ.Data
         oprot.WriteString(Name);
         oprot.WriteFieldEnd();
       }
-      if (Icon != null && __isset.icon || forceIsSet) {
+      if (Icon != null && (__isset.icon || forceIsSet)) {
         field.Name = "icon";
         field.Type = TType.String;
         field.ID = 3;

@@ -563,7 +563,7 @@ namespace MTGPQ.Data
         oprot.WriteBool(IsRoomExpired);
         oprot.WriteFieldEnd();
       }
-      if (Objectives != null && __isset.objectives || forceIsSet) {
+      if (Objectives != null && (__isset.objectives || forceIsSet)) {
         field.Name = "objectives";
         field.Type = TType.List;
         field.ID = 15;
@@ -578,7 +578,7 @@ namespace MTGPQ.Data
         }
         oprot.WriteFieldEnd();
       }
-      if (Chapters != null && __isset.chapters || forceIsSet) {
+      if (Chapters != null && (__isset.chapters || forceIsSet)) {
         field.Name = "chapters";
         field.Type = TType.List;
         field.ID = 16;
@@ -593,7 +593,7 @@ namespace MTGPQ.Data
         }
         oprot.WriteFieldEnd();
       }
-      if (Encounters != null && __isset.encounters || forceIsSet) {
+      if (Encounters != null && (__isset.encounters || forceIsSet)) {
         field.Name = "encounters";
         field.Type = TType.List;
         field.ID = 17;

@@ -144,7 +144,7 @@ namespace MTGPQ.Data
         }
         oprot.WriteFieldEnd();
       }
-      if (LocalizedName != null && __isset.localizedName || forceIsSet) {
+      if (LocalizedName != null && (__isset.localizedName || forceIsSet)) {
         field.Name = "localizedName";
         field.Type = TType.String;
         field.ID = 3;

@@ -302,7 +302,7 @@ namespace MTGPQ.Data
       Thrift.Protocol.TStruct struc = new Thrift.Protocol.TStruct("VipPlanData");
       oprot.WriteStructBegin(struc);
       Thrift.Protocol.TField field = new Thrift.Protocol.TField();
-      if (Id != null && __isset.id || forceIsSet)
+      if (Id != null && (__isset.id || forceIsSet))
       {
         field.Name = "id";
         field.Type = Thrift.Protocol.TType.String;
@@ -311,7 +311,7 @@ namespace MTGPQ.Data
         oprot.WriteString(Id);
         oprot.WriteFieldEnd();
       }
-      if (LocalizedName != null && __isset.localizedName || forceIsSet)
+      if (LocalizedName != null && (__isset.localizedName || forceIsSet))
       {
         field.Name = "localizedName";
         field.Type = Thrift.Protocol.TType.String;
@@ -356,7 +356,7 @@ namespace MTGPQ.Data
         oprot.WriteI32(ExpirationWarning);
         oprot.WriteFieldEnd();
       }
-      if (InstantRewardId != null && __isset.instantRewardId || forceIsSet)
+      if (InstantRewardId != null && (__isset.instantRewardId || forceIsSet))
       {
         field.Name = "instantRewardId";
         field.Type = Thrift.Protocol.TType.String;
@@ -365,7 +365,7 @@ namespace MTGPQ.Data
         oprot.WriteString(InstantRewardId);
         oprot.WriteFieldEnd();
       }
-      if (RepeatedRewardsId != null && __isset.repeatedRewardsId || forceIsSet)
+      if (RepeatedRewardsId != null && (__isset.repeatedRewardsId || forceIsSet))
       {
         field.Name = "repeatedRewardsId";
         field.Type = Thrift.Protocol.TType.List;
@@ -381,7 +381,7 @@ namespace MTGPQ.Data
         }
         oprot.WriteFieldEnd();
       }
-      if (Permissions != null && __isset.permissions || forceIsSet)
+      if (Permissions != null && (__isset.permissions || forceIsSet))
       {
         field.Name = "permissions";
         field.Type = Thrift.Protocol.TType.List;

@@ -170,7 +170,7 @@ namespace MTGPQ.Data
       Thrift.Protocol.TStruct struc = new Thrift.Protocol.TStruct("VipTierData");
       oprot.WriteStructBegin(struc);
       Thrift.Protocol.TField field = new Thrift.Protocol.TField();
-      if (Id != null && __isset.id || forceIsSet)
+      if (Id != null && (__isset.id || forceIsSet))
       {
         field.Name = "id";
         field.Type = Thrift.Protocol.TType.String;
@@ -188,7 +188,7 @@ namespace MTGPQ.Data
         oprot.WriteI32(Tier);
         oprot.WriteFieldEnd();
       }
-      if (EligibleTypes != null && __isset.eligibleTypes || forceIsSet)
+      if (EligibleTypes != null && (__isset.eligibleTypes || forceIsSet))
       {
         field.Name = "eligibleTypes";
         field.Type = Thrift.Protocol.TType.List;
@@ -204,7 +204,7 @@ namespace MTGPQ.Data
         }
         oprot.WriteFieldEnd();
       }
-      if (InstantRewardId != null && __isset.instantRewardId || forceIsSet)
+      if (InstantRewardId != null && (__isset.instantRewardId || forceIsSet))
       {
         field.Name = "instantRewardId";
         field.Type = Thrift.Protocol.TType.String;
@@ -213,7 +213,7 @@ namespace MTGPQ.Data
         oprot.WriteString(InstantRewardId);
         oprot.WriteFieldEnd();
       }
-      if (Permissions != null && __isset.permissions || forceIsSet)
+      if (Permissions != null && (__isset.permissions || forceIsSet))
       {
         field.Name = "permissions";
         field.Type = Thrift.Protocol.TType.List;

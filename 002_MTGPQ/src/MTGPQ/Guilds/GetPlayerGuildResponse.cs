@@ -66,7 +66,7 @@ namespace MTGPQ.Guilds
       TStruct struc = new TStruct("GetPlayerGuildResponse");
       oprot.WriteStructBegin(struc);
       TField field = new TField();
-      if (Guild != null && __isset.guild || forceIsSet) {
+      if (Guild != null && (__isset.guild || forceIsSet)) {
         field.Name = "guild";
         field.Type = TType.Struct;
         field.ID = 1;

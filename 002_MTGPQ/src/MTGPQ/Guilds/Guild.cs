@@ -183,7 +183,7 @@ namespace MTGPQ.Guilds
         oprot.WriteI32(Id);
         oprot.WriteFieldEnd();
       }
-      if (Name != null && __isset.name || forceIsSet) {
+      if (Name != null && (__isset.name || forceIsSet)) {
         field.Name = "name";
         field.Type = TType.String;
         field.ID = 2;
@@ -191,7 +191,7 @@ namespace MTGPQ.Guilds
         oprot.WriteString(Name);
         oprot.WriteFieldEnd();
       }
-      if (IconId != null && __isset.iconId || forceIsSet) {
+      if (IconId != null && (__isset.iconId || forceIsSet)) {
         field.Name = "iconId";
         field.Type = TType.String;
         field.ID = 3;
@@ -207,7 +207,7 @@ namespace MTGPQ.Guilds
         oprot.WriteBool(IsPrivate);
         oprot.WriteFieldEnd();
       }
-      if (CreatedAt != null && __isset.createdAt || forceIsSet) {
+      if (CreatedAt != null && (__isset.createdAt || forceIsSet)) {
         field.Name = "createdAt";
         field.Type = TType.String;
         field.ID = 5;

@@ -117,7 +117,7 @@ namespace MTGPQ.Guilds
         oprot.WriteI32(Id);
         oprot.WriteFieldEnd();
       }
-      if (Name != null && __isset.name || forceIsSet) {
+      if (Name != null && (__isset.name || forceIsSet)) {
         field.Name = "name";
         field.Type = TType.String;
         field.ID = 2;

@@ -88,7 +88,7 @@ namespace MTGPQ.Guilds
       TStruct struc = new TStruct("GuildMemberLeaderboard");
       oprot.WriteStructBegin(struc);
       TField field = new TField();
-      if (Member != null && __isset.member || forceIsSet) {
+      if (Member != null && (__isset.member || forceIsSet)) {
         field.Name = "member";
         field.Type = TType.Struct;
         field.ID = 1;

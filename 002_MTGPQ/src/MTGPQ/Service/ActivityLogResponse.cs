@@ -233,7 +233,7 @@ namespace MTGPQ.Service
       TStruct struc = new TStruct("ActivityLogResponse");
       oprot.WriteStructBegin(struc);
       TField field = new TField();
-      if (Entries != null && __isset.entries || forceIsSet) {
+      if (Entries != null && (__isset.entries || forceIsSet)) {
         field.Name = "entries";
         field.Type = TType.List;
         field.ID = 1;
@@ -248,7 +248,7 @@ namespace MTGPQ.Service
         }
         oprot.WriteFieldEnd();
       }
-      if (EntriesData != null && __isset.entriesData || forceIsSet) {
+      if (EntriesData != null && (__isset.entriesData || forceIsSet)) {
         field.Name = "entriesData";
         field.Type = TType.List;
         field.ID = 2;
@@ -263,7 +263,7 @@ namespace MTGPQ.Service
         }
         oprot.WriteFieldEnd();
       }
-      if (Messages != null && __isset.messages || forceIsSet) {
+      if (Messages != null && (__isset.messages || forceIsSet)) {
         field.Name = "messages";
         field.Type = TType.List;
         field.ID = 3;
@@ -278,7 +278,7 @@ namespace MTGPQ.Service
         }
         oprot.WriteFieldEnd();
       }
-      if (Results != null && __isset.results || forceIsSet) {
+      if (Results != null && (__isset.results || forceIsSet)) {
         field.Name = "results";
         field.Type = TType.List;
         field.ID = 4;
@@ -293,7 +293,7 @@ namespace MTGPQ.Service
         }
         oprot.WriteFieldEnd();
       }
-      if (Pack != null && __isset.pack || forceIsSet) {
+      if (Pack != null && (__isset.pack || forceIsSet)) {
         field.Name = "pack";
         field.Type = TType.Struct;
         field.ID = 5;
@@ -301,7 +301,7 @@ namespace MTGPQ.Service
         Pack.Write(oprot);
         oprot.WriteFieldEnd();
       }
-      if (Dates != null && __isset.dates || forceIsSet) {
+      if (Dates != null && (__isset.dates || forceIsSet)) {
         field.Name = "dates";
         field.Type = TType.List;
         field.ID = 6;

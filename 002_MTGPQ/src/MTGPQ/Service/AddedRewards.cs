@@ -143,7 +143,7 @@ namespace MTGPQ.Service
       TStruct struc = new TStruct("AddedRewards");
       oprot.WriteStructBegin(struc);
       TField field = new TField();
-      if (AddedItems != null && __isset.addedItems || forceIsSet) {
+      if (AddedItems != null && (__isset.addedItems || forceIsSet)) {
         field.Name = "addedItems";
         field.Type = TType.List;
         field.ID = 1;

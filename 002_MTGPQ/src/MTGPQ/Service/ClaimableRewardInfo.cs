@@ -87,7 +87,7 @@ namespace MTGPQ.Service
       TStruct struc = new TStruct("ClaimableRewardInfo");
       oprot.WriteStructBegin(struc);
       TField field = new TField();
-      if (Id != null && __isset.id || forceIsSet) {
+      if (Id != null && (__isset.id || forceIsSet)) {
         field.Name = "id";
         field.Type = TType.String;
         field.ID = 1;
@@ -95,7 +95,7 @@ namespace MTGPQ.Service
         oprot.WriteString(Id);
         oprot.WriteFieldEnd();
       }
-      if (StaticId != null && __isset.staticId || forceIsSet) {
+      if (StaticId != null && (__isset.staticId || forceIsSet)) {
         field.Name = "staticId";
         field.Type = TType.String;
         field.ID = 2;

@@ -210,7 +210,7 @@ namespace MTGPQ.Service
       TStruct struc = new TStruct("CollectionInfo");
       oprot.WriteStructBegin(struc);
       TField field = new TField();
-      if (Cards != null && __isset.cards || forceIsSet) {
+      if (Cards != null && (__isset.cards || forceIsSet)) {
         field.Name = "cards";
         field.Type = TType.List;
         field.ID = 1;
@@ -225,7 +225,7 @@ namespace MTGPQ.Service
         }
         oprot.WriteFieldEnd();
       }
-      if (Planeswalkers != null && __isset.planeswalkers || forceIsSet) {
+      if (Planeswalkers != null && (__isset.planeswalkers || forceIsSet)) {
         field.Name = "planeswalkers";
         field.Type = TType.List;
         field.ID = 2;
@@ -240,7 +240,7 @@ namespace MTGPQ.Service
         }
         oprot.WriteFieldEnd();
       }
-      if (ClaimableRewards != null && __isset.claimableRewards || forceIsSet) {
+      if (ClaimableRewards != null && (__isset.claimableRewards || forceIsSet)) {
         field.Name = "claimableRewards";
         field.Type = TType.List;
         field.ID = 3;
@@ -255,7 +255,7 @@ namespace MTGPQ.Service
         }
         oprot.WriteFieldEnd();
       }
-      if (Decks != null && __isset.decks || forceIsSet) {
+      if (Decks != null && (__isset.decks || forceIsSet)) {
         field.Name = "decks";
         field.Type = TType.List;
         field.ID = 4;
@@ -270,7 +270,7 @@ namespace MTGPQ.Service
         }
         oprot.WriteFieldEnd();
       }
-      if (FavoriteDecks != null && __isset.favoriteDecks || forceIsSet) {
+      if (FavoriteDecks != null && (__isset.favoriteDecks || forceIsSet)) {
         field.Name = "favoriteDecks";
         field.Type = TType.List;
         field.ID = 5;

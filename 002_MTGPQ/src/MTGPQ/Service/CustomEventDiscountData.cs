@@ -108,7 +108,7 @@ namespace MTGPQ.Service
       TStruct struc = new TStruct("CustomEventDiscountData");
       oprot.WriteStructBegin(struc);
       TField field = new TField();
-      if (DiscountTiers != null && __isset.discountTiers || forceIsSet) {
+      if (DiscountTiers != null && (__isset.discountTiers || forceIsSet)) {
         field.Name = "discountTiers";
         field.Type = TType.List;
         field.ID = 1;
@@ -123,7 +123,7 @@ namespace MTGPQ.Service
         }
         oprot.WriteFieldEnd();
       }
-      if (Discounts != null && __isset.discounts || forceIsSet) {
+      if (Discounts != null && (__isset.discounts || forceIsSet)) {
         field.Name = "discounts";
         field.Type = TType.List;
         field.ID = 2;

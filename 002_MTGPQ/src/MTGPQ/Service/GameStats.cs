@@ -417,7 +417,7 @@ namespace MTGPQ.Service
         oprot.WriteI32(DamagesTaken);
         oprot.WriteFieldEnd();
       }
-      if (XEvergreen != null && __isset.xEvergreen || forceIsSet) {
+      if (XEvergreen != null && (__isset.xEvergreen || forceIsSet)) {
         field.Name = "xEvergreen";
         field.Type = TType.Map;
         field.ID = 10;
@@ -433,7 +433,7 @@ namespace MTGPQ.Service
         }
         oprot.WriteFieldEnd();
       }
-      if (XSubTypeCast != null && __isset.xSubTypeCast || forceIsSet) {
+      if (XSubTypeCast != null && (__isset.xSubTypeCast || forceIsSet)) {
         field.Name = "xSubTypeCast";
         field.Type = TType.Map;
         field.ID = 11;
@@ -449,7 +449,7 @@ namespace MTGPQ.Service
         }
         oprot.WriteFieldEnd();
       }
-      if (XSupportSubtypeCast != null && __isset.xSupportSubtypeCast || forceIsSet) {
+      if (XSupportSubtypeCast != null && (__isset.xSupportSubtypeCast || forceIsSet)) {
         field.Name = "xSupportSubtypeCast";
         field.Type = TType.Map;
         field.ID = 12;

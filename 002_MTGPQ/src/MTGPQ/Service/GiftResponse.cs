@@ -100,7 +100,7 @@ namespace MTGPQ.Service
       TStruct struc = new TStruct("GiftResponse");
       oprot.WriteStructBegin(struc);
       TField field = new TField();
-      if (Profile != null && __isset.profile || forceIsSet) {
+      if (Profile != null && (__isset.profile || forceIsSet)) {
         field.Name = "profile";
         field.Type = TType.Struct;
         field.ID = 1;
@@ -108,7 +108,7 @@ namespace MTGPQ.Service
         Profile.Write(oprot);
         oprot.WriteFieldEnd();
       }
-      if (Inventory != null && __isset.inventory || forceIsSet) {
+      if (Inventory != null && (__isset.inventory || forceIsSet)) {
         field.Name = "inventory";
         field.Type = TType.List;
         field.ID = 2;

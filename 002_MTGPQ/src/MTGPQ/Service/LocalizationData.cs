@@ -87,7 +87,7 @@ namespace MTGPQ.Service
       TStruct struc = new TStruct("LocalizationData");
       oprot.WriteStructBegin(struc);
       TField field = new TField();
-      if (Name != null && __isset.name || forceIsSet) {
+      if (Name != null && (__isset.name || forceIsSet)) {
         field.Name = "name";
         field.Type = TType.String;
         field.ID = 1;
@@ -95,7 +95,7 @@ namespace MTGPQ.Service
         oprot.WriteString(Name);
         oprot.WriteFieldEnd();
       }
-      if (Description != null && __isset.description || forceIsSet) {
+      if (Description != null && (__isset.description || forceIsSet)) {
         field.Name = "description";
         field.Type = TType.String;
         field.ID = 2;

@@ -137,7 +137,7 @@ namespace MTGPQ.Service
       TStruct struc = new TStruct("MagicContext");
       oprot.WriteStructBegin(struc);
       TField field = new TField();
-      if (Profile != null && __isset.profile || forceIsSet) {
+      if (Profile != null && (__isset.profile || forceIsSet)) {
         field.Name = "profile";
         field.Type = TType.Struct;
         field.ID = 1;
@@ -145,7 +145,7 @@ namespace MTGPQ.Service
         Profile.Write(oprot);
         oprot.WriteFieldEnd();
       }
-      if (Inventory != null && __isset.inventory || forceIsSet) {
+      if (Inventory != null && (__isset.inventory || forceIsSet)) {
         field.Name = "inventory";
         field.Type = TType.List;
         field.ID = 2;
@@ -158,7 +158,7 @@ namespace MTGPQ.Service
         oprot.WriteListEnd();
         oprot.WriteFieldEnd();
       }
-      if (ObjectiveRewardLogList != null && __isset.objectiveRewardLogList || forceIsSet) {
+      if (ObjectiveRewardLogList != null && (__isset.objectiveRewardLogList || forceIsSet)) {
         field.Name = "objectiveRewardLogList";
         field.Type = TType.List;
         field.ID = 3;
@@ -171,7 +171,7 @@ namespace MTGPQ.Service
         oprot.WriteListEnd();
         oprot.WriteFieldEnd();
       }
-      if (ExtendedUserEvent != null && __isset.extendedUserEvent || forceIsSet) {
+      if (ExtendedUserEvent != null && (__isset.extendedUserEvent || forceIsSet)) {
         field.Name = "extendedUserEvent";
         field.Type = TType.Struct;
         field.ID = 4;

@@ -266,7 +266,7 @@ namespace MTGPQ.Service
       TStruct struc = new TStruct("Message");
       oprot.WriteStructBegin(struc);
       TField field = new TField();
-      if (Id != null && __isset.id || forceIsSet) {
+      if (Id != null && (__isset.id || forceIsSet)) {
         field.Name = "id";
         field.Type = TType.String;
         field.ID = 1;
@@ -274,7 +274,7 @@ namespace MTGPQ.Service
         oprot.WriteString(Id);
         oprot.WriteFieldEnd();
       }
-      if (TitleLocalizationMap != null && __isset.titleLocalizationMap || forceIsSet) {
+      if (TitleLocalizationMap != null && (__isset.titleLocalizationMap || forceIsSet)) {
         field.Name = "titleLocalizationMap";
         field.Type = TType.Map;
         field.ID = 2;
@@ -290,7 +290,7 @@ namespace MTGPQ.Service
         }
         oprot.WriteFieldEnd();
       }
-      if (MessageLocalizationMap != null && __isset.messageLocalizationMap || forceIsSet) {
+      if (MessageLocalizationMap != null && (__isset.messageLocalizationMap || forceIsSet)) {
         field.Name = "messageLocalizationMap";
         field.Type = TType.Map;
         field.ID = 3;
@@ -306,7 +306,7 @@ namespace MTGPQ.Service
         }
         oprot.WriteFieldEnd();
       }
-      if (Properties != null && __isset.properties || forceIsSet) {
+      if (Properties != null && (__isset.properties || forceIsSet)) {
         field.Name = "properties";
         field.Type = TType.String;
         field.ID = 4;
@@ -314,7 +314,7 @@ namespace MTGPQ.Service
         oprot.WriteString(Properties);
         oprot.WriteFieldEnd();
       }
-      if (SmallIconUrl != null && __isset.smallIconUrl || forceIsSet) {
+      if (SmallIconUrl != null && (__isset.smallIconUrl || forceIsSet)) {
         field.Name = "smallIconUrl";
         field.Type = TType.String;
         field.ID = 5;
@@ -322,7 +322,7 @@ namespace MTGPQ.Service
         oprot.WriteString(SmallIconUrl);
         oprot.WriteFieldEnd();
       }
-      if (LargeIconUrl != null && __isset.largeIconUrl || forceIsSet) {
+      if (LargeIconUrl != null && (__isset.largeIconUrl || forceIsSet)) {
         field.Name = "largeIconUrl";
         field.Type = TType.String;
         field.ID = 6;
@@ -330,7 +330,7 @@ namespace MTGPQ.Service
         oprot.WriteString(LargeIconUrl);
         oprot.WriteFieldEnd();
       }
-      if (ExpirationDateIso != null && __isset.expirationDateIso || forceIsSet) {
+      if (ExpirationDateIso != null && (__isset.expirationDateIso || forceIsSet)) {
         field.Name = "expirationDateIso";
         field.Type = TType.String;
         field.ID = 7;
@@ -338,7 +338,7 @@ namespace MTGPQ.Service
         oprot.WriteString(ExpirationDateIso);
         oprot.WriteFieldEnd();
       }
-      if (GiftId != null && __isset.giftId || forceIsSet) {
+      if (GiftId != null && (__isset.giftId || forceIsSet)) {
         field.Name = "giftId";
         field.Type = TType.String;
         field.ID = 8;

@@ -77,7 +77,7 @@ namespace MTGPQ.Service
       TStruct struc = new TStruct("MessageResponse");
       oprot.WriteStructBegin(struc);
       TField field = new TField();
-      if (Messages != null && __isset.messages || forceIsSet) {
+      if (Messages != null && (__isset.messages || forceIsSet)) {
         field.Name = "messages";
         field.Type = TType.List;
         field.ID = 1;

@@ -99,7 +99,7 @@ namespace MTGPQ.Service
       TStruct struc = new TStruct("ObjectiveRewardLog");
       oprot.WriteStructBegin(struc);
       TField field = new TField();
-      if (ObjectiveId != null && __isset.objectiveId || forceIsSet) {
+      if (ObjectiveId != null && (__isset.objectiveId || forceIsSet)) {
         field.Name = "objectiveId";
         field.Type = TType.String;
         field.ID = 1;
@@ -107,7 +107,7 @@ namespace MTGPQ.Service
         oprot.WriteString(ObjectiveId);
         oprot.WriteFieldEnd();
       }
-      if (RewardLogList != null && __isset.rewardLogList || forceIsSet) {
+      if (RewardLogList != null && (__isset.rewardLogList || forceIsSet)) {
         field.Name = "rewardLogList";
         field.Type = TType.List;
         field.ID = 2;

@@ -131,7 +131,7 @@ namespace MTGPQ.Service
       TStruct struc = new TStruct("PlayerCustomData");
       oprot.WriteStructBegin(struc);
       TField field = new TField();
-      if (Title != null && __isset.title || forceIsSet) {
+      if (Title != null && (__isset.title || forceIsSet)) {
         field.Name = "title";
         field.Type = TType.String;
         field.ID = 1;
@@ -139,7 +139,7 @@ namespace MTGPQ.Service
         oprot.WriteString(Title);
         oprot.WriteFieldEnd();
       }
-      if (Avatar != null && __isset.avatar || forceIsSet) {
+      if (Avatar != null && (__isset.avatar || forceIsSet)) {
         field.Name = "avatar";
         field.Type = TType.String;
         field.ID = 2;
@@ -147,7 +147,7 @@ namespace MTGPQ.Service
         oprot.WriteString(Avatar);
         oprot.WriteFieldEnd();
       }
-      if (PreviousTitle != null && __isset.previousTitle || forceIsSet) {
+      if (PreviousTitle != null && (__isset.previousTitle || forceIsSet)) {
         field.Name = "previousTitle";
         field.Type = TType.String;
         field.ID = 3;
@@ -155,7 +155,7 @@ namespace MTGPQ.Service
         oprot.WriteString(PreviousTitle);
         oprot.WriteFieldEnd();
       }
-      if (PreviousAvatar != null && __isset.previousAvatar || forceIsSet) {
+      if (PreviousAvatar != null && (__isset.previousAvatar || forceIsSet)) {
         field.Name = "previousAvatar";
         field.Type = TType.String;
         field.ID = 4;

@@ -87,7 +87,7 @@ namespace MTGPQ.Service
       TStruct struc = new TStruct("PlayerMetaData");
       oprot.WriteStructBegin(struc);
       TField field = new TField();
-      if (MixpanelId != null && __isset.mixpanelId || forceIsSet) {
+      if (MixpanelId != null && (__isset.mixpanelId || forceIsSet)) {
         field.Name = "mixpanelId";
         field.Type = TType.String;
         field.ID = 1;
@@ -95,7 +95,7 @@ namespace MTGPQ.Service
         oprot.WriteString(MixpanelId);
         oprot.WriteFieldEnd();
       }
-      if (AppsflyerId != null && __isset.appsflyerId || forceIsSet) {
+      if (AppsflyerId != null && (__isset.appsflyerId || forceIsSet)) {
         field.Name = "appsflyerId";
         field.Type = TType.String;
         field.ID = 2;

@@ -76,7 +76,7 @@ namespace MTGPQ.Service
       TStruct struc = new TStruct("PlayerRestrictionData");
       oprot.WriteStructBegin(struc);
       TField field = new TField();
-      if (Iap != null && __isset.iap || forceIsSet) {
+      if (Iap != null && (__isset.iap || forceIsSet)) {
         field.Name = "iap";
         field.Type = TType.List;
         field.ID = 1;

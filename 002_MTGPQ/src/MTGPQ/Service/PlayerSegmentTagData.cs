@@ -109,7 +109,7 @@ namespace MTGPQ.Service
       TStruct struc = new TStruct("PlayerSegmentTagData");
       oprot.WriteStructBegin(struc);
       TField field = new TField();
-      if (Segment != null && __isset.segment || forceIsSet) {
+      if (Segment != null && (__isset.segment || forceIsSet)) {
         field.Name = "segment";
         field.Type = TType.String;
         field.ID = 1;
@@ -117,7 +117,7 @@ namespace MTGPQ.Service
         oprot.WriteString(Segment);
         oprot.WriteFieldEnd();
       }
-      if (Start_at != null && __isset.start_at || forceIsSet) {
+      if (Start_at != null && (__isset.start_at || forceIsSet)) {
         field.Name = "start_at";
         field.Type = TType.String;
         field.ID = 2;
@@ -125,7 +125,7 @@ namespace MTGPQ.Service
         oprot.WriteString(Start_at);
         oprot.WriteFieldEnd();
       }
-      if (Expire_at != null && __isset.expire_at || forceIsSet) {
+      if (Expire_at != null && (__isset.expire_at || forceIsSet)) {
         field.Name = "expire_at";
         field.Type = TType.String;
         field.ID = 3;

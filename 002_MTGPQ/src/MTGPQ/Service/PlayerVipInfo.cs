@@ -77,7 +77,7 @@ namespace MTGPQ.Service
       TStruct struc = new TStruct("PlayerVipInfo");
       oprot.WriteStructBegin(struc);
       TField field = new TField();
-      if (VipPlans != null && __isset.vipPlans || forceIsSet) {
+      if (VipPlans != null && (__isset.vipPlans || forceIsSet)) {
         field.Name = "vipPlans";
         field.Type = TType.List;
         field.ID = 1;

@@ -170,7 +170,7 @@ namespace MTGPQ.Service
         oprot.WriteI32(Tier);
         oprot.WriteFieldEnd();
       }
-      if (Start_at != null && __isset.start_at || forceIsSet) {
+      if (Start_at != null && (__isset.start_at || forceIsSet)) {
         field.Name = "start_at";
         field.Type = TType.String;
         field.ID = 3;
@@ -178,7 +178,7 @@ namespace MTGPQ.Service
         oprot.WriteString(Start_at);
         oprot.WriteFieldEnd();
       }
-      if (Expire_at != null && __isset.expire_at || forceIsSet) {
+      if (Expire_at != null && (__isset.expire_at || forceIsSet)) {
         field.Name = "expire_at";
         field.Type = TType.String;
         field.ID = 4;

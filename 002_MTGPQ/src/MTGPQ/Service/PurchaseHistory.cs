@@ -77,7 +77,7 @@ namespace MTGPQ.Service
       TStruct struc = new TStruct("PurchaseHistory");
       oprot.WriteStructBegin(struc);
       TField field = new TField();
-      if (Purchases != null && __isset.purchases || forceIsSet) {
+      if (Purchases != null && (__isset.purchases || forceIsSet)) {
         field.Name = "purchases";
         field.Type = TType.List;
         field.ID = 1;

@@ -109,7 +109,7 @@ namespace MTGPQ.Service
       TStruct struc = new TStruct("PurchaseHistoryInfo");
       oprot.WriteStructBegin(struc);
       TField field = new TField();
-      if (Id != null && __isset.id || forceIsSet) {
+      if (Id != null && (__isset.id || forceIsSet)) {
         field.Name = "id";
         field.Type = TType.String;
         field.ID = 1;

@@ -195,7 +195,7 @@ namespace MTGPQ.Service
         oprot.WriteI32((int)RewardType);
         oprot.WriteFieldEnd();
       }
-      if (RewardId != null && __isset.rewardId || forceIsSet) {
+      if (RewardId != null && (__isset.rewardId || forceIsSet)) {
         field.Name = "rewardId";
         field.Type = TType.String;
         field.ID = 2;
@@ -211,7 +211,7 @@ namespace MTGPQ.Service
         oprot.WriteI32(Amount);
         oprot.WriteFieldEnd();
       }
-      if (ItemId != null && __isset.itemId || forceIsSet) {
+      if (ItemId != null && (__isset.itemId || forceIsSet)) {
         field.Name = "itemId";
         field.Type = TType.String;
         field.ID = 4;
@@ -219,7 +219,7 @@ namespace MTGPQ.Service
         oprot.WriteString(ItemId);
         oprot.WriteFieldEnd();
       }
-      if (ItemIds != null && __isset.itemIds || forceIsSet) {
+      if (ItemIds != null && (__isset.itemIds || forceIsSet)) {
         field.Name = "itemIds";
         field.Type = TType.List;
         field.ID = 5;

@@ -139,7 +139,7 @@ namespace MTGPQ.Service
         oprot.WriteI32(Account_id);
         oprot.WriteFieldEnd();
       }
-      if (Token != null && __isset.token || forceIsSet) {
+      if (Token != null && (__isset.token || forceIsSet)) {
         field.Name = "token";
         field.Type = TType.String;
         field.ID = 2;
@@ -147,7 +147,7 @@ namespace MTGPQ.Service
         oprot.WriteString(Token);
         oprot.WriteFieldEnd();
       }
-      if (Identifier != null && __isset.identifier || forceIsSet) {
+      if (Identifier != null && (__isset.identifier || forceIsSet)) {
         field.Name = "identifier";
         field.Type = TType.String;
         field.ID = 3;

@@ -218,7 +218,7 @@ namespace MTGPQ.Service
         oprot.WriteI32(Id);
         oprot.WriteFieldEnd();
       }
-      if (StaticId != null && __isset.staticId || forceIsSet) {
+      if (StaticId != null && (__isset.staticId || forceIsSet)) {
         field.Name = "staticId";
         field.Type = TType.String;
         field.ID = 2;
@@ -226,7 +226,7 @@ namespace MTGPQ.Service
         oprot.WriteString(StaticId);
         oprot.WriteFieldEnd();
       }
-      if (NodeList != null && __isset.nodeList || forceIsSet) {
+      if (NodeList != null && (__isset.nodeList || forceIsSet)) {
         field.Name = "nodeList";
         field.Type = TType.List;
         field.ID = 3;

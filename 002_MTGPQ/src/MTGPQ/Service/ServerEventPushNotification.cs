@@ -106,7 +106,7 @@ namespace MTGPQ.Service
             TStruct struc = new TStruct("ServerEventPushNotification");
             oprot.WriteStructBegin(struc);
             TField field = new TField();
-            if (this.TitleKey != null && __isset.titleKey || forceIsSet) {
+            if (this.TitleKey != null && (__isset.titleKey || forceIsSet)) {
                 field.Name = "titleKey";
                 field.Type = TType.String;
                 field.ID = 1;
@@ -114,7 +114,7 @@ namespace MTGPQ.Service
                 oprot.WriteString(TitleKey);
                 oprot.WriteFieldEnd();
             }
-            if (this.DescriptionKey != null && __isset.descriptionKey || forceIsSet) {
+            if (this.DescriptionKey != null && (__isset.descriptionKey || forceIsSet)) {
                 field.Name = "descriptionKey";
                 field.Type = TType.String;
                 field.ID = 2;

@@ -99,7 +99,7 @@ namespace MTGPQ.Service
       TStruct struc = new TStruct("ServerExpItem");
       oprot.WriteStructBegin(struc);
       TField field = new TField();
-      if (Source_id != null && __isset.source_id || forceIsSet) {
+      if (Source_id != null && (__isset.source_id || forceIsSet)) {
         field.Name = "source_id";
         field.Type = TType.String;
         field.ID = 1;
@@ -107,7 +107,7 @@ namespace MTGPQ.Service
         oprot.WriteString(Source_id);
         oprot.WriteFieldEnd();
       }
-      if (Sources != null && __isset.sources || forceIsSet) {
+      if (Sources != null && (__isset.sources || forceIsSet)) {
         field.Name = "sources";
         field.Type = TType.List;
         field.ID = 2;

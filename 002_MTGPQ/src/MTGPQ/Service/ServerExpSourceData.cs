@@ -109,7 +109,7 @@ namespace MTGPQ.Service
       TStruct struc = new TStruct("ServerExpSourceData");
       oprot.WriteStructBegin(struc);
       TField field = new TField();
-      if (Static_id != null && __isset.static_id || forceIsSet) {
+      if (Static_id != null && (__isset.static_id || forceIsSet)) {
         field.Name = "static_id";
         field.Type = TType.String;
         field.ID = 1;

@@ -66,7 +66,7 @@ namespace MTGPQ.Service
       TStruct struc = new TStruct("ServerExpSourceItem");
       oprot.WriteStructBegin(struc);
       TField field = new TField();
-      if (SourceData != null && __isset.sourceData || forceIsSet) {
+      if (SourceData != null && (__isset.sourceData || forceIsSet)) {
         field.Name = "sourceData";
         field.Type = TType.Struct;
         field.ID = 1;

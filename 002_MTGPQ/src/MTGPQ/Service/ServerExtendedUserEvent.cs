@@ -215,7 +215,7 @@ namespace MTGPQ.Service
       TStruct struc = new TStruct("ServerExtendedUserEvent");
       oprot.WriteStructBegin(struc);
       TField field = new TField();
-      if (UserEvent != null && __isset.userEvent || forceIsSet) {
+      if (UserEvent != null && (__isset.userEvent || forceIsSet)) {
         field.Name = "userEvent";
         field.Type = TType.Struct;
         field.ID = 1;
@@ -223,7 +223,7 @@ namespace MTGPQ.Service
         UserEvent.Write(oprot);
         oprot.WriteFieldEnd();
       }
-      if (Progression != null && __isset.progression || forceIsSet) {
+      if (Progression != null && (__isset.progression || forceIsSet)) {
         field.Name = "progression";
         field.Type = TType.Struct;
         field.ID = 2;
@@ -231,7 +231,7 @@ namespace MTGPQ.Service
         Progression.Write(oprot);
         oprot.WriteFieldEnd();
       }
-      if (Leaderboard != null && __isset.leaderboard || forceIsSet) {
+      if (Leaderboard != null && (__isset.leaderboard || forceIsSet)) {
         field.Name = "leaderboard";
         field.Type = TType.Struct;
         field.ID = 3;
@@ -239,7 +239,7 @@ namespace MTGPQ.Service
         Leaderboard.Write(oprot);
         oprot.WriteFieldEnd();
       }
-      if (GuildLeaderboard != null && __isset.guildLeaderboard || forceIsSet) {
+      if (GuildLeaderboard != null && (__isset.guildLeaderboard || forceIsSet)) {
         field.Name = "guildLeaderboard";
         field.Type = TType.Struct;
         field.ID = 4;
@@ -255,7 +255,7 @@ namespace MTGPQ.Service
         oprot.WriteI32(TotalGuildScore);
         oprot.WriteFieldEnd();
       }
-      if (EventScore != null && __isset.eventScore || forceIsSet) {
+      if (EventScore != null && (__isset.eventScore || forceIsSet)) {
         field.Name = "eventScore";
         field.Type = TType.Struct;
         field.ID = 6;
@@ -263,7 +263,7 @@ namespace MTGPQ.Service
         EventScore.Write(oprot);
         oprot.WriteFieldEnd();
       }
-      if (Offers != null && __isset.offers || forceIsSet) {
+      if (Offers != null && (__isset.offers || forceIsSet)) {
         field.Name = "offers";
         field.Type = TType.List;
         field.ID = 7;

@@ -77,7 +77,7 @@ namespace MTGPQ.Service
       TStruct struc = new TStruct("ServerExtendedUserEvents");
       oprot.WriteStructBegin(struc);
       TField field = new TField();
-      if (ExtendedUserEvents != null && __isset.extendedUserEvents || forceIsSet) {
+      if (ExtendedUserEvents != null && (__isset.extendedUserEvents || forceIsSet)) {
         field.Name = "extendedUserEvents";
         field.Type = TType.List;
         field.ID = 1;

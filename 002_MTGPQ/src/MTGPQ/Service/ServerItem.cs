@@ -139,7 +139,7 @@ namespace MTGPQ.Service
         oprot.WriteI32(Id);
         oprot.WriteFieldEnd();
       }
-      if (Static_id != null && __isset.static_id || forceIsSet) {
+      if (Static_id != null && (__isset.static_id || forceIsSet)) {
         field.Name = "static_id";
         field.Type = TType.String;
         field.ID = 2;
@@ -147,7 +147,7 @@ namespace MTGPQ.Service
         oprot.WriteString(Static_id);
         oprot.WriteFieldEnd();
       }
-      if (Type != null && __isset.type || forceIsSet) {
+      if (Type != null && (__isset.type || forceIsSet)) {
         field.Name = "type";
         field.Type = TType.String;
         field.ID = 3;
@@ -155,7 +155,7 @@ namespace MTGPQ.Service
         oprot.WriteString(Type);
         oprot.WriteFieldEnd();
       }
-      if (Properties != null && __isset.properties || forceIsSet) {
+      if (Properties != null && (__isset.properties || forceIsSet)) {
         field.Name = "properties";
         field.Type = TType.String;
         field.ID = 4;

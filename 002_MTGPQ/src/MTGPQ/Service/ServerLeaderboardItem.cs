@@ -139,7 +139,7 @@ namespace MTGPQ.Service
         oprot.WriteI32(AccountId);
         oprot.WriteFieldEnd();
       }
-      if (Name != null && __isset.name || forceIsSet) {
+      if (Name != null && (__isset.name || forceIsSet)) {
         field.Name = "name";
         field.Type = TType.String;
         field.ID = 2;

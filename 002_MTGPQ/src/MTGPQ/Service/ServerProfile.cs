@@ -164,7 +164,7 @@ namespace MTGPQ.Service
         oprot.WriteI32(Account_id);
         oprot.WriteFieldEnd();
       }
-      if (Properties != null && __isset.properties || forceIsSet) {
+      if (Properties != null && (__isset.properties || forceIsSet)) {
         field.Name = "properties";
         field.Type = TType.String;
         field.ID = 2;
@@ -172,7 +172,7 @@ namespace MTGPQ.Service
         oprot.WriteString(Properties);
         oprot.WriteFieldEnd();
       }
-      if (Tutorial != null && __isset.tutorial || forceIsSet) {
+      if (Tutorial != null && (__isset.tutorial || forceIsSet)) {
         field.Name = "tutorial";
         field.Type = TType.Struct;
         field.ID = 3;
@@ -180,7 +180,7 @@ namespace MTGPQ.Service
         Tutorial.Write(oprot);
         oprot.WriteFieldEnd();
       }
-      if (Vip != null && __isset.vip || forceIsSet) {
+      if (Vip != null && (__isset.vip || forceIsSet)) {
         field.Name = "vip";
         field.Type = TType.Struct;
         field.ID = 4;
@@ -188,7 +188,7 @@ namespace MTGPQ.Service
         Vip.Write(oprot);
         oprot.WriteFieldEnd();
       }
-      if (Username != null && __isset.username || forceIsSet) {
+      if (Username != null && (__isset.username || forceIsSet)) {
         field.Name = "username";
         field.Type = TType.String;
         field.ID = 5;

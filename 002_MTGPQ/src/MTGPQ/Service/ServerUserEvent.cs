@@ -346,7 +346,7 @@ namespace MTGPQ.Service
         oprot.WriteI32(NumberOfPlayerInRoom);
         oprot.WriteFieldEnd();
       }
-      if (CompletedObjectivesId != null && __isset.completedObjectivesId || forceIsSet) {
+      if (CompletedObjectivesId != null && (__isset.completedObjectivesId || forceIsSet)) {
         field.Name = "completedObjectivesId";
         field.Type = TType.List;
         field.ID = 10;

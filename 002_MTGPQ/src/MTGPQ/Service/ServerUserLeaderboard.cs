@@ -133,7 +133,7 @@ namespace MTGPQ.Service
       TStruct struc = new TStruct("ServerUserLeaderboard");
       oprot.WriteStructBegin(struc);
       TField field = new TField();
-      if (Entry != null && __isset.entry || forceIsSet) {
+      if (Entry != null && (__isset.entry || forceIsSet)) {
         field.Name = "entry";
         field.Type = TType.Struct;
         field.ID = 1;
@@ -141,7 +141,7 @@ namespace MTGPQ.Service
         Entry.Write(oprot);
         oprot.WriteFieldEnd();
       }
-      if (Top != null && __isset.top || forceIsSet) {
+      if (Top != null && (__isset.top || forceIsSet)) {
         field.Name = "top";
         field.Type = TType.List;
         field.ID = 2;
@@ -156,7 +156,7 @@ namespace MTGPQ.Service
         }
         oprot.WriteFieldEnd();
       }
-      if (AroundUser != null && __isset.aroundUser || forceIsSet) {
+      if (AroundUser != null && (__isset.aroundUser || forceIsSet)) {
         field.Name = "aroundUser";
         field.Type = TType.List;
         field.ID = 3;

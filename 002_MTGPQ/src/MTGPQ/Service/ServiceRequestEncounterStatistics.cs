@@ -380,7 +380,7 @@ namespace MTGPQ.Service
       TStruct struc = new TStruct("ServiceRequestEncounterStatistics");
       oprot.WriteStructBegin(struc);
       TField field = new TField();
-      if (Event_id != null && __isset.event_id || forceIsSet) {
+      if (Event_id != null && (__isset.event_id || forceIsSet)) {
         field.Name = "event_id";
         field.Type = TType.String;
         field.ID = 1;
@@ -388,7 +388,7 @@ namespace MTGPQ.Service
         oprot.WriteString(Event_id);
         oprot.WriteFieldEnd();
       }
-      if (Player_id != null && __isset.player_id || forceIsSet) {
+      if (Player_id != null && (__isset.player_id || forceIsSet)) {
         field.Name = "player_id";
         field.Type = TType.String;
         field.ID = 2;
@@ -396,7 +396,7 @@ namespace MTGPQ.Service
         oprot.WriteString(Player_id);
         oprot.WriteFieldEnd();
       }
-      if (Opponent_id != null && __isset.opponent_id || forceIsSet) {
+      if (Opponent_id != null && (__isset.opponent_id || forceIsSet)) {
         field.Name = "opponent_id";
         field.Type = TType.String;
         field.ID = 3;
@@ -420,7 +420,7 @@ namespace MTGPQ.Service
         oprot.WriteI32(Player_team);
         oprot.WriteFieldEnd();
       }
-      if (Player_card_ids != null && __isset.player_card_ids || forceIsSet) {
+      if (Player_card_ids != null && (__isset.player_card_ids || forceIsSet)) {
         field.Name = "player_card_ids";
         field.Type = TType.List;
         field.ID = 6;
@@ -433,7 +433,7 @@ namespace MTGPQ.Service
         oprot.WriteListEnd();
         oprot.WriteFieldEnd();
       }
-      if (Opponent_card_ids != null && __isset.opponent_card_ids || forceIsSet) {
+      if (Opponent_card_ids != null && (__isset.opponent_card_ids || forceIsSet)) {
         field.Name = "opponent_card_ids";
         field.Type = TType.List;
         field.ID = 7;
@@ -462,7 +462,7 @@ namespace MTGPQ.Service
         oprot.WriteBool(Abandoned);
         oprot.WriteFieldEnd();
       }
-      if (Player_planeswalker_static_id != null && __isset.player_planeswalker_static_id || forceIsSet) {
+      if (Player_planeswalker_static_id != null && (__isset.player_planeswalker_static_id || forceIsSet)) {
         field.Name = "player_planeswalker_static_id";
         field.Type = TType.String;
         field.ID = 10;
@@ -470,7 +470,7 @@ namespace MTGPQ.Service
         oprot.WriteString(Player_planeswalker_static_id);
         oprot.WriteFieldEnd();
       }
-      if (Opponent_planeswalker_static_id != null && __isset.opponent_planeswalker_static_id || forceIsSet) {
+      if (Opponent_planeswalker_static_id != null && (__isset.opponent_planeswalker_static_id || forceIsSet)) {
         field.Name = "opponent_planeswalker_static_id";
         field.Type = TType.String;
         field.ID = 11;
@@ -502,7 +502,7 @@ namespace MTGPQ.Service
         oprot.WriteI32(Player_tier);
         oprot.WriteFieldEnd();
       }
-      if (Player_game_stats != null && __isset.player_game_stats || forceIsSet) {
+      if (Player_game_stats != null && (__isset.player_game_stats || forceIsSet)) {
         field.Name = "player_game_stats";
         field.Type = TType.Struct;
         field.ID = 15;
@@ -510,7 +510,7 @@ namespace MTGPQ.Service
         Player_game_stats.Write(oprot);
         oprot.WriteFieldEnd();
       }
-      if (Opponent_game_stats != null && __isset.opponent_game_stats || forceIsSet) {
+      if (Opponent_game_stats != null && (__isset.opponent_game_stats || forceIsSet)) {
         field.Name = "opponent_game_stats";
         field.Type = TType.Struct;
         field.ID = 16;

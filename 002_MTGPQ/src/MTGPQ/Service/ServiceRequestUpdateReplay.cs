@@ -138,7 +138,7 @@ namespace MTGPQ.Service
       TStruct struc = new TStruct("ServiceRequestUpdateReplay");
       oprot.WriteStructBegin(struc);
       TField field = new TField();
-      if (Replay_id != null && __isset.replay_id || forceIsSet) {
+      if (Replay_id != null && (__isset.replay_id || forceIsSet)) {
         field.Name = "replay_id";
         field.Type = TType.String;
         field.ID = 1;
@@ -154,7 +154,7 @@ namespace MTGPQ.Service
         oprot.WriteI32(Account_id);
         oprot.WriteFieldEnd();
       }
-      if (Encounter_id != null && __isset.encounter_id || forceIsSet) {
+      if (Encounter_id != null && (__isset.encounter_id || forceIsSet)) {
         field.Name = "encounter_id";
         field.Type = TType.String;
         field.ID = 3;
@@ -162,7 +162,7 @@ namespace MTGPQ.Service
         oprot.WriteString(Encounter_id);
         oprot.WriteFieldEnd();
       }
-      if (Replay_data != null && __isset.replay_data || forceIsSet) {
+      if (Replay_data != null && (__isset.replay_data || forceIsSet)) {
         field.Name = "replay_data";
         field.Type = TType.String;
         field.ID = 4;

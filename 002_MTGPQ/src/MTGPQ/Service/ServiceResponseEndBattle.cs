@@ -66,7 +66,7 @@ namespace MTGPQ.Service
       TStruct struc = new TStruct("ServiceResponseEndBattle");
       oprot.WriteStructBegin(struc);
       TField field = new TField();
-      if (Context != null && __isset.context || forceIsSet) {
+      if (Context != null && (__isset.context || forceIsSet)) {
         field.Name = "context";
         field.Type = TType.Struct;
         field.ID = 1;

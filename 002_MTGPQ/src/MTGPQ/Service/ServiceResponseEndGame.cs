@@ -165,7 +165,7 @@ namespace MTGPQ.Service
       TStruct struc = new TStruct("ServiceResponseEndGame");
       oprot.WriteStructBegin(struc);
       TField field = new TField();
-      if (Profile != null && __isset.profile || forceIsSet) {
+      if (Profile != null && (__isset.profile || forceIsSet)) {
         field.Name = "profile";
         field.Type = TType.Struct;
         field.ID = 1;
@@ -173,7 +173,7 @@ namespace MTGPQ.Service
         Profile.Write(oprot);
         oprot.WriteFieldEnd();
       }
-      if (Inventory != null && __isset.inventory || forceIsSet) {
+      if (Inventory != null && (__isset.inventory || forceIsSet)) {
         field.Name = "inventory";
         field.Type = TType.List;
         field.ID = 2;
@@ -188,7 +188,7 @@ namespace MTGPQ.Service
         }
         oprot.WriteFieldEnd();
       }
-      if (XpChanges != null && __isset.xpChanges || forceIsSet) {
+      if (XpChanges != null && (__isset.xpChanges || forceIsSet)) {
         field.Name = "xpChanges";
         field.Type = TType.List;
         field.ID = 3;
@@ -203,7 +203,7 @@ namespace MTGPQ.Service
         }
         oprot.WriteFieldEnd();
       }
-      if (MasteredCardIds != null && __isset.masteredCardIds || forceIsSet) {
+      if (MasteredCardIds != null && (__isset.masteredCardIds || forceIsSet)) {
         field.Name = "masteredCardIds";
         field.Type = TType.List;
         field.ID = 4;

@@ -90,7 +90,7 @@ namespace MTGPQ.Service
       TStruct struc = new TStruct("ServiceResponseEventMatch");
       oprot.WriteStructBegin(struc);
       TField field = new TField();
-      if (LeaderboardEntry != null && __isset.leaderboardEntry || forceIsSet) {
+      if (LeaderboardEntry != null && (__isset.leaderboardEntry || forceIsSet)) {
         field.Name = "leaderboardEntry";
         field.Type = TType.Struct;
         field.ID = 1;
@@ -98,7 +98,7 @@ namespace MTGPQ.Service
         LeaderboardEntry.Write(oprot);
         oprot.WriteFieldEnd();
       }
-      if (PlayerPlaneswalker != null && __isset.playerPlaneswalker || forceIsSet) {
+      if (PlayerPlaneswalker != null && (__isset.playerPlaneswalker || forceIsSet)) {
         field.Name = "playerPlaneswalker";
         field.Type = TType.Struct;
         field.ID = 2;

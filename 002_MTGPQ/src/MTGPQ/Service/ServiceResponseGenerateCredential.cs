@@ -87,7 +87,7 @@ namespace MTGPQ.Service
       TStruct struc = new TStruct("ServiceResponseGenerateCredential");
       oprot.WriteStructBegin(struc);
       TField field = new TField();
-      if (Identifier != null && __isset.identifier || forceIsSet) {
+      if (Identifier != null && (__isset.identifier || forceIsSet)) {
         field.Name = "identifier";
         field.Type = TType.String;
         field.ID = 1;
@@ -95,7 +95,7 @@ namespace MTGPQ.Service
         oprot.WriteString(Identifier);
         oprot.WriteFieldEnd();
       }
-      if (Password != null && __isset.password || forceIsSet) {
+      if (Password != null && (__isset.password || forceIsSet)) {
         field.Name = "password";
         field.Type = TType.String;
         field.ID = 2;

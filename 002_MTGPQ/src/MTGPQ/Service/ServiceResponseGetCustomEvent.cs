@@ -67,7 +67,7 @@ namespace MTGPQ.Service
       TStruct struc = new TStruct("ServiceResponseGetCustomEvent");
       oprot.WriteStructBegin(struc);
       TField field = new TField();
-      if (Event != null && __isset.@event || forceIsSet) {
+      if (Event != null && (__isset.@event || forceIsSet)) {
         field.Name = "event";
         field.Type = TType.Struct;
         field.ID = 1;

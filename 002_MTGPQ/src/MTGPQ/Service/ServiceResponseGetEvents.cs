@@ -77,7 +77,7 @@ namespace MTGPQ.Service
       TStruct struc = new TStruct("ServiceResponseGetEvents");
       oprot.WriteStructBegin(struc);
       TField field = new TField();
-      if (EventList != null && __isset.eventList || forceIsSet) {
+      if (EventList != null && (__isset.eventList || forceIsSet)) {
         field.Name = "eventList";
         field.Type = TType.List;
         field.ID = 1;

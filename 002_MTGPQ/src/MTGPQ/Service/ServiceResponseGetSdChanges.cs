@@ -65,7 +65,7 @@ namespace MTGPQ.Service
       TStruct struc = new TStruct("ServiceResponseGetSdChanges");
       oprot.WriteStructBegin(struc);
       TField field = new TField();
-      if (Json != null && __isset.json || forceIsSet) {
+      if (Json != null && (__isset.json || forceIsSet)) {
         field.Name = "json";
         field.Type = TType.String;
         field.ID = 1;

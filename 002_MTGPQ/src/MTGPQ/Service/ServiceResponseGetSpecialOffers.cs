@@ -78,7 +78,7 @@ namespace MTGPQ.Service
       TStruct struc = new TStruct("ServiceResponseGetSpecialOffers");
       oprot.WriteStructBegin(struc);
       TField field = new TField();
-      if (Offers != null && __isset.offers || forceIsSet) {
+      if (Offers != null && (__isset.offers || forceIsSet)) {
         field.Name = "offers";
         field.Type = TType.List;
         field.ID = 1;

@@ -123,7 +123,7 @@ namespace MTGPQ.Service
       TStruct struc = new TStruct("ServiceResponseInit");
       oprot.WriteStructBegin(struc);
       TField field = new TField();
-      if (Account != null && __isset.account || forceIsSet) {
+      if (Account != null && (__isset.account || forceIsSet)) {
         field.Name = "account";
         field.Type = TType.Struct;
         field.ID = 1;
@@ -131,7 +131,7 @@ namespace MTGPQ.Service
         Account.Write(oprot);
         oprot.WriteFieldEnd();
       }
-      if (Profile != null && __isset.profile || forceIsSet) {
+      if (Profile != null && (__isset.profile || forceIsSet)) {
         field.Name = "profile";
         field.Type = TType.Struct;
         field.ID = 2;
@@ -139,7 +139,7 @@ namespace MTGPQ.Service
         Profile.Write(oprot);
         oprot.WriteFieldEnd();
       }
-      if (Inventory != null && __isset.inventory || forceIsSet) {
+      if (Inventory != null && (__isset.inventory || forceIsSet)) {
         field.Name = "inventory";
         field.Type = TType.List;
         field.ID = 3;

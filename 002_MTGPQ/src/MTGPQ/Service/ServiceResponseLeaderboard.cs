@@ -140,7 +140,7 @@ namespace MTGPQ.Service
         oprot.WriteI32(UserPosition);
         oprot.WriteFieldEnd();
       }
-      if (Top10 != null && __isset.top10 || forceIsSet) {
+      if (Top10 != null && (__isset.top10 || forceIsSet)) {
         field.Name = "top10";
         field.Type = TType.List;
         field.ID = 2;
@@ -155,7 +155,7 @@ namespace MTGPQ.Service
         }
         oprot.WriteFieldEnd();
       }
-      if (UserLeaderboard != null && __isset.userLeaderboard || forceIsSet) {
+      if (UserLeaderboard != null && (__isset.userLeaderboard || forceIsSet)) {
         field.Name = "userLeaderboard";
         field.Type = TType.List;
         field.ID = 3;

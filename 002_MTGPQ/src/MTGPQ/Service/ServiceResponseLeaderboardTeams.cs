@@ -77,7 +77,7 @@ namespace MTGPQ.Service
       TStruct struc = new TStruct("ServiceResponseLeaderboardTeams");
       oprot.WriteStructBegin(struc);
       TField field = new TField();
-      if (Teams != null && __isset.teams || forceIsSet) {
+      if (Teams != null && (__isset.teams || forceIsSet)) {
         field.Name = "teams";
         field.Type = TType.List;
         field.ID = 1;

@@ -77,7 +77,7 @@ namespace MTGPQ.Service
       TStruct struc = new TStruct("ServiceResponsePlayerList");
       oprot.WriteStructBegin(struc);
       TField field = new TField();
-      if (Players != null && __isset.players || forceIsSet) {
+      if (Players != null && (__isset.players || forceIsSet)) {
         field.Name = "players";
         field.Type = TType.List;
         field.ID = 1;

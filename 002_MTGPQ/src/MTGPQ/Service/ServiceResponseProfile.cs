@@ -66,7 +66,7 @@ namespace MTGPQ.Service
       TStruct struc = new TStruct("ServiceResponseProfile");
       oprot.WriteStructBegin(struc);
       TField field = new TField();
-      if (Profile != null && __isset.profile || forceIsSet) {
+      if (Profile != null && (__isset.profile || forceIsSet)) {
         field.Name = "profile";
         field.Type = TType.Struct;
         field.ID = 1;

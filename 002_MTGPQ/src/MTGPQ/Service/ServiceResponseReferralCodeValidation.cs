@@ -133,7 +133,7 @@ namespace MTGPQ.Service
       TStruct struc = new TStruct("ServiceResponseReferralCodeValidation");
       oprot.WriteStructBegin(struc);
       TField field = new TField();
-      if (Profile != null && __isset.profile || forceIsSet) {
+      if (Profile != null && (__isset.profile || forceIsSet)) {
         field.Name = "profile";
         field.Type = TType.Struct;
         field.ID = 1;
@@ -141,7 +141,7 @@ namespace MTGPQ.Service
         Profile.Write(oprot);
         oprot.WriteFieldEnd();
       }
-      if (AddedRewards != null && __isset.addedRewards || forceIsSet) {
+      if (AddedRewards != null && (__isset.addedRewards || forceIsSet)) {
         field.Name = "addedRewards";
         field.Type = TType.Struct;
         field.ID = 2;
@@ -149,7 +149,7 @@ namespace MTGPQ.Service
         AddedRewards.Write(oprot);
         oprot.WriteFieldEnd();
       }
-      if (ReferrerId != null && __isset.referrerId || forceIsSet) {
+      if (ReferrerId != null && (__isset.referrerId || forceIsSet)) {
         field.Name = "referrerId";
         field.Type = TType.String;
         field.ID = 3;
@@ -157,7 +157,7 @@ namespace MTGPQ.Service
         oprot.WriteString(ReferrerId);
         oprot.WriteFieldEnd();
       }
-      if (PrimaryReferrerId != null && __isset.primaryReferrerId || forceIsSet) {
+      if (PrimaryReferrerId != null && (__isset.primaryReferrerId || forceIsSet)) {
         field.Name = "primaryReferrerId";
         field.Type = TType.String;
         field.ID = 4;

@@ -89,7 +89,7 @@ namespace MTGPQ.Service
       TStruct struc = new TStruct("ServiceResponseRegeneratePlaneswalker");
       oprot.WriteStructBegin(struc);
       TField field = new TField();
-      if (Profile != null && __isset.profile || forceIsSet) {
+      if (Profile != null && (__isset.profile || forceIsSet)) {
         field.Name = "profile";
         field.Type = TType.Struct;
         field.ID = 1;
@@ -97,7 +97,7 @@ namespace MTGPQ.Service
         Profile.Write(oprot);
         oprot.WriteFieldEnd();
       }
-      if (Planeswalker != null && __isset.planeswalker || forceIsSet) {
+      if (Planeswalker != null && (__isset.planeswalker || forceIsSet)) {
         field.Name = "planeswalker";
         field.Type = TType.Struct;
         field.ID = 2;

@@ -76,7 +76,7 @@ namespace MTGPQ.Service
       TStruct struc = new TStruct("ServiceResponseSetTutorial");
       oprot.WriteStructBegin(struc);
       TField field = new TField();
-      if (Rewards != null && __isset.rewards || forceIsSet) {
+      if (Rewards != null && (__isset.rewards || forceIsSet)) {
         field.Name = "rewards";
         field.Type = TType.List;
         field.ID = 1;

@@ -67,7 +67,7 @@ namespace MTGPQ.Service
       TStruct struc = new TStruct("ServiceResponseUpdateDeck");
       oprot.WriteStructBegin(struc);
       TField field = new TField();
-      if (Deck != null && __isset.deck || forceIsSet) {
+      if (Deck != null && (__isset.deck || forceIsSet)) {
         field.Name = "deck";
         field.Type = TType.Struct;
         field.ID = 1;

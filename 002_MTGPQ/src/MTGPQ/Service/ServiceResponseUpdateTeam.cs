@@ -66,7 +66,7 @@ namespace MTGPQ.Service
       TStruct struc = new TStruct("ServiceResponseUpdateTeam");
       oprot.WriteStructBegin(struc);
       TField field = new TField();
-      if (UserEvent != null && __isset.userEvent || forceIsSet) {
+      if (UserEvent != null && (__isset.userEvent || forceIsSet)) {
         field.Name = "userEvent";
         field.Type = TType.Struct;
         field.ID = 1;

@@ -77,7 +77,7 @@ namespace MTGPQ.Service
       TStruct struc = new TStruct("ServiceUserSegmentResponse");
       oprot.WriteStructBegin(struc);
       TField field = new TField();
-      if (PlayerSegmentTags != null && __isset.playerSegmentTags || forceIsSet) {
+      if (PlayerSegmentTags != null && (__isset.playerSegmentTags || forceIsSet)) {
         field.Name = "playerSegmentTags";
         field.Type = TType.List;
         field.ID = 1;

@@ -274,7 +274,7 @@ namespace MTGPQ.Service
       TStruct struc = new TStruct("TutorialInfo");
       oprot.WriteStructBegin(struc);
       TField field = new TField();
-      if (CompletedContextualTutorials != null && __isset.completedContextualTutorials || forceIsSet) {
+      if (CompletedContextualTutorials != null && (__isset.completedContextualTutorials || forceIsSet)) {
         field.Name = "completedContextualTutorials";
         field.Type = TType.List;
         field.ID = 1;

@@ -634,7 +634,7 @@ namespace MTGPQ.Service
       TStruct struc = new TStruct("UserProfileInfo");
       oprot.WriteStructBegin(struc);
       TField field = new TField();
-      if (Currency != null && __isset.currency || forceIsSet) {
+      if (Currency != null && (__isset.currency || forceIsSet)) {
         field.Name = "currency";
         field.Type = TType.Struct;
         field.ID = 1;
@@ -642,7 +642,7 @@ namespace MTGPQ.Service
         Currency.Write(oprot);
         oprot.WriteFieldEnd();
       }
-      if (Progression != null && __isset.progression || forceIsSet) {
+      if (Progression != null && (__isset.progression || forceIsSet)) {
         field.Name = "progression";
         field.Type = TType.Struct;
         field.ID = 2;
@@ -650,7 +650,7 @@ namespace MTGPQ.Service
         Progression.Write(oprot);
         oprot.WriteFieldEnd();
       }
-      if (PurchaseHistory != null && __isset.purchaseHistory || forceIsSet) {
+      if (PurchaseHistory != null && (__isset.purchaseHistory || forceIsSet)) {
         field.Name = "purchaseHistory";
         field.Type = TType.Struct;
         field.ID = 3;
@@ -770,7 +770,7 @@ namespace MTGPQ.Service
         oprot.WriteBool(Cheater);
         oprot.WriteFieldEnd();
       }
-      if (ReferralCode != null && __isset.referralCode || forceIsSet) {
+      if (ReferralCode != null && (__isset.referralCode || forceIsSet)) {
         field.Name = "referralCode";
         field.Type = TType.String;
         field.ID = 18;
@@ -778,7 +778,7 @@ namespace MTGPQ.Service
         oprot.WriteString(ReferralCode);
         oprot.WriteFieldEnd();
       }
-      if (ReferrerId != null && __isset.referrerId || forceIsSet) {
+      if (ReferrerId != null && (__isset.referrerId || forceIsSet)) {
         field.Name = "referrerId";
         field.Type = TType.String;
         field.ID = 19;
@@ -786,7 +786,7 @@ namespace MTGPQ.Service
         oprot.WriteString(ReferrerId);
         oprot.WriteFieldEnd();
       }
-      if (PrimaryReferrerId != null && __isset.primaryReferrerId || forceIsSet) {
+      if (PrimaryReferrerId != null && (__isset.primaryReferrerId || forceIsSet)) {
         field.Name = "primaryReferrerId";
         field.Type = TType.String;
         field.ID = 20;
@@ -810,7 +810,7 @@ namespace MTGPQ.Service
         oprot.WriteBool(AcceptedAgreement);
         oprot.WriteFieldEnd();
       }
-      if (PlayerSegmentTags != null && __isset.playerSegmentTags || forceIsSet) {
+      if (PlayerSegmentTags != null && (__isset.playerSegmentTags || forceIsSet)) {
         field.Name = "playerSegmentTags";
         field.Type = TType.List;
         field.ID = 23;
@@ -825,7 +825,7 @@ namespace MTGPQ.Service
         }
         oprot.WriteFieldEnd();
       }
-      if (PlayerCustomData != null && __isset.playerCustomData || forceIsSet) {
+      if (PlayerCustomData != null && (__isset.playerCustomData || forceIsSet)) {
         field.Name = "playerCustomData";
         field.Type = TType.Struct;
         field.ID = 24;
@@ -833,7 +833,7 @@ namespace MTGPQ.Service
         PlayerCustomData.Write(oprot);
         oprot.WriteFieldEnd();
       }
-      if (PlayerMetaData != null && __isset.playerMetaData || forceIsSet) {
+      if (PlayerMetaData != null && (__isset.playerMetaData || forceIsSet)) {
         field.Name = "playerMetaData";
         field.Type = TType.Struct;
         field.ID = 25;
@@ -841,7 +841,7 @@ namespace MTGPQ.Service
         PlayerMetaData.Write(oprot);
         oprot.WriteFieldEnd();
       }
-      if (Restrictions != null && __isset.restrictions || forceIsSet) {
+      if (Restrictions != null && (__isset.restrictions || forceIsSet)) {
         field.Name = "restrictions";
         field.Type = TType.Struct;
         field.ID = 26;

@@ -87,7 +87,7 @@ namespace MTGPQ.Service
       TStruct struc = new TStruct("VersionResponse");
       oprot.WriteStructBegin(struc);
       TField field = new TField();
-      if (DataVersion != null && __isset.dataVersion || forceIsSet) {
+      if (DataVersion != null && (__isset.dataVersion || forceIsSet)) {
         field.Name = "dataVersion";
         field.Type = TType.String;
         field.ID = 1;
@@ -95,7 +95,7 @@ namespace MTGPQ.Service
         oprot.WriteString(DataVersion);
         oprot.WriteFieldEnd();
       }
-      if (ServerVersion != null && __isset.serverVersion || forceIsSet) {
+      if (ServerVersion != null && (__isset.serverVersion || forceIsSet)) {
         field.Name = "serverVersion";
         field.Type = TType.String;
         field.ID = 2;
